@@ -1,0 +1,26 @@
+using Tallenex.Mui;
+
+namespace TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.F
+{
+    /// <summary>
+    /// The tab for the start or end connection of inner sheathing.
+    /// </summary>
+    public class FreeStartEndInner : MouseMoveChangeImageTabBase
+    {
+        public FreeStartEndInner()
+        {
+            // The tag is shared with the other connection tabs and must not change.
+            TAG = "PartConnectionSettingsTab"; // Do notChange
+               DisplayName = Localization.GetString("globalCaptionStartEndConnectionInnerSheathing");
+            BaseImagePath = "pack://application:,,,/TelvaVia.Revit.FramingExtensions4D;component\\Forms\\PartConfiguration\\Resources\\Images\\Tabs\\" +
+                            "EndConnection\\Start-End-Connection-Inner\\";
+            BaseImageName = "EndConnectionTree_Tab1";
+            // Default pictures are built from the paths set above.
+            SetDefaultImages();
+        }
+
+        public void RefreshTabImages( SheathingConfigurationVM settings)
+        {
+        }
+    }
+}

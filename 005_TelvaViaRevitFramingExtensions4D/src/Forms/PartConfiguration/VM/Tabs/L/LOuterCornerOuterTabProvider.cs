@@ -1,0 +1,26 @@
+using Tallenex.Mui;
+
+namespace TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.L
+{
+    /// <summary>
+    /// The tab for outer sheathing at an outer L corner.
+    /// </summary>
+    public class LOuterCornerOuterTabProvider : MouseMoveChangeImageTabBase
+    {
+        public LOuterCornerOuterTabProvider()
+        {
+            // The tag is shared with the other connection tabs and must not change.
+            TAG = "PartConnectionSettingsTab"; // Do notChange
+               DisplayName = Localization.GetString("globalCaptionOuterOutterSheating");
+            BaseImagePath = "pack://application:,,,/TelvaVia.Revit.FramingExtensions4D;component\\Forms\\PartConfiguration\\Resources\\Images\\Tabs\\" +
+                            "L\\Outer-Corner-Outer-Sheating\\";
+            BaseImageName = "LConnectionTree_Tab3";
+            // Default pictures are built from the paths set above.
+            SetDefaultImages();
+        }
+
+        public void RefreshTabImages( SheathingConfigurationVM settings)
+        {
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Runtime.InteropServices;
+using Tallenex.Mui;
+using TelvaVia.Revit.FramingExtensions4D.Classes.Utils;
+
+namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs
+{
+    /// <summary>
+    /// Point-based tab for detail priority 4. It shares its base picture with the other point-based
+    /// tabs.
+    /// </summary>
+    public class PointBasedTab4 : MouseMoveChangeImageTabBase
+    {
+        [DllImport("gdi32.dll")]
+        public static extern bool DeleteObject(IntPtr hObject);
+
+        public PointBasedTab4()
+        {
+            TAG = "PointBasedTab4";
+            // The title joins the localized priority label and " 4". Only the number differs
+            // between the numbered tabs.
+            DisplayName = Localization.GetString("labelDetailPriority", "Detail Priority") + " 4";
+            System.Drawing.Bitmap hbmp = null;
+            // Same localized point-based resource picture as the other point-based tabs, so
+            // changing this file name alters one tab only.
+            TabInnerImage = @"pack://application:,,,/TelvaVia.Revit.FramingExtensions4D;component\Forms\SmartDetails\Resources\Images\Tabs\" + LocalizedFileNameProvider.GetLocalizedFileName("PointTopBottomFacesTree_Tab1_2D_X.png");
+        }
+
+        public void RefreshTabImages(SmartDetailsConfiguration settings)
+        {
+
+        }
+    }
+}

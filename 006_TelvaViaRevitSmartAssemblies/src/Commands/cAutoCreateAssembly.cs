@@ -1,0 +1,44 @@
+using TelvaVia.Revit.Extentions;
+using TelvaVia.Revit.FramingDimensioning.Plugin.Starts;
+using TelvaVia.Revit.SmartAssemblies.Core;
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+
+using Ac.AppApi.Controllers.Interfaces;
+
+namespace TelvaVia.Revit.SmartAssemblies.Commands
+{
+    /// <summary>
+    /// Starts the shared core with the action name "cAutoCreateAssembly".
+    /// </summary>
+    [Transaction(TransactionMode.Manual)]
+    [Regeneration(RegenerationOption.Manual)]
+    public class cAutoCreateAssembly : IExternalCommand, IExternalCommandAvailability, ISmartRevitAppWithResult
+    {
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+           return Start(commandData.Application);
+        }
+
+        public bool IsCommandAvailable(UIApplication applicationData, CategorySet selectedCategories)
+        {
+            return true;
+        }
+
+        public Result Start(UIApplication uiApp)
+        {
+            Core.Core cct = new Core.Core();
+
+            // uiApp and TransactionGroupName are static, so they must be set before Start on each
+            // run.
+            Core.Core.uiApp = uiApp;
+
+            cct.action = "cAutoCreateAssembly";
+            Core.Core.TransactionGroupName = Mui.Localization.GetString("cAutoCreateAssembly");
+            cct.actionParam = "";
+            cct.Start();
+            return cct.Result;
+        }
+    }
+}
