@@ -1,0 +1,87 @@
+// Stand-in for the Revit API (Autodesk.Revit.Creation and Autodesk.Revit.ApplicationServices): what the
+// project creates through Document.Create, and the application object.
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
+
+namespace Autodesk.Revit.Creation
+{
+    public partial class Document
+    {
+        private readonly Autodesk.Revit.DB.Document document;
+        public Document(Autodesk.Revit.DB.Document document) { this.document = document; }
+
+        private FamilyInstance Place(FamilySymbol symbol, Location location, Element host, Level level, StructuralType type)
+        {
+            var fi = new FamilyInstance
+            {
+                Category = symbol?.Family?.Category ?? symbol?.Category,
+                Name = symbol?.Name ?? "",
+                StructuralType = type,
+                HostId = host?.Id ?? ElementId.InvalidElementId,
+                LevelId = level?.Id ?? ElementId.InvalidElementId,
+            };
+            fi.Symbol = symbol;
+            fi.Location = location;
+            document.AddElement(fi);
+            return fi;
+        }
+
+        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, StructuralType structuralType) =>
+            Place(symbol, new LocationPoint(location), null, null, structuralType);
+        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Level level, StructuralType structuralType) =>
+            Place(symbol, new LocationPoint(location), null, level, structuralType);
+        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Element host, StructuralType structuralType) =>
+            Place(symbol, new LocationPoint(location), host, null, structuralType);
+        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, XYZ referenceDirection, Element host, StructuralType structuralType)
+        {
+            var fi = Place(symbol, new LocationPoint(location), host, null, structuralType);
+            fi.HandOrientation = referenceDirection.Normalize();
+            return fi;
+        }
+        public FamilyInstance NewFamilyInstance(Curve curve, FamilySymbol symbol, Level level, StructuralType structuralType)
+        {
+            var fi = Place(symbol, new LocationCurve(curve), null, level, structuralType);
+            if (curve is Line line)
+            {
+                fi.HandOrientation = line.Direction;
+                fi.FacingOrientation = XYZ.BasisZ.CrossProduct(line.Direction).IsZeroLength() ? XYZ.BasisY : XYZ.BasisZ.CrossProduct(line.Direction).Normalize();
+            }
+            return fi;
+        }
+        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, View view) =>
+            Place(symbol, new LocationPoint(location), null, null, StructuralType.NonStructural).InView(view);
+    }
+}
+
+namespace Autodesk.Revit.DB
+{
+    public partial class FamilyInstance
+    {
+        internal FamilyInstance InView(View view) { OwnerViewId = view?.Id ?? ElementId.InvalidElementId; return this; }
+    }
+}
+
+namespace Autodesk.Revit.ApplicationServices
+{
+    public enum LanguageType { Unknown = -1, English_USA = 0, German = 1, Spanish = 2, French = 3, Italian = 4, Dutch = 5, Chinese_Simplified = 6, Chinese_Traditional = 7, Japanese = 8, Korean = 9, Russian = 10, Czech = 11, Polish = 12, Hungarian = 13, Brazilian_Portuguese = 14, English_GB = 15 }
+
+    public partial class Application
+    {
+        public string VersionNumber { get; set; } = "2024";
+        public string VersionName => "Revit " + VersionNumber;
+        public string VersionBuild { get; set; } = "stand-in";
+        public string SubVersionNumber => VersionNumber + ".0";
+        public LanguageType Language { get; set; } = LanguageType.English_USA;
+        public string Username { get; set; } = "user";
+        public double ShortCurveTolerance => 1.0 / 256;
+        public double VertexTolerance => 0.0005233832795;
+        public List<Autodesk.Revit.DB.Document> OpenDocuments { get; } = new List<Autodesk.Revit.DB.Document>();
+        public Autodesk.Revit.DB.Document NewProjectDocument(string templateFile)
+        {
+            var d = new Autodesk.Revit.DB.Document { Application = this };
+            OpenDocuments.Add(d);
+            return d;
+        }
+    }
+}

@@ -1,0 +1,113 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.Document): a plain in-memory model that holds elements
+// by id and records which ids were added, changed and deleted.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public partial class Document : IDisposable
+    {
+        private readonly Dictionary<long, Element> elements = new Dictionary<long, Element>();
+        private long nextId = 1000;
+
+        public Document() { Create = new Autodesk.Revit.Creation.Document(this); }
+
+        public string Title { get; set; } = "Model";
+        public string PathName { get; set; } = "";
+        public bool IsFamilyDocument { get; set; }
+        public bool IsModified => Added.Count + Modified.Count + Deleted.Count > 0;
+        public bool IsReadOnly => false;
+        public bool IsWorkshared => false;
+        public bool IsModifiable => OpenTransaction != null;
+        public Autodesk.Revit.Creation.Document Create { get; }
+        public Autodesk.Revit.ApplicationServices.Application Application { get; set; }
+        public View ActiveView { get; set; }
+        public Transaction OpenTransaction { get; internal set; }
+
+        /// <summary>Stand-in: every element of the model.</summary>
+        public IEnumerable<Element> Elements => elements.Values.ToList();
+        /// <summary>Stand-in: what changed since the model was loaded (or since ResetChanges).</summary>
+        public SortedSet<long> Added { get; } = new SortedSet<long>();
+        public SortedSet<long> Modified { get; } = new SortedSet<long>();
+        public SortedSet<long> Deleted { get; } = new SortedSet<long>();
+        public void ResetChanges() { Added.Clear(); Modified.Clear(); Deleted.Clear(); }
+
+        /// <summary>Stand-in: puts an element into the model; an element without an id gets the next free one.</summary>
+        public T AddElement<T>(T element, long id = -1) where T : Element
+        {
+            if (id < 0) id = element.Id != ElementId.InvalidElementId && !elements.ContainsKey(element.Id.Value) ? element.Id.Value : nextId;
+            nextId = Math.Max(nextId, id + 1);
+            element.Id = new ElementId(id);
+            element.Document = this;
+            if (string.IsNullOrEmpty(element.UniqueId)) element.UniqueId = Guid.NewGuid() + "-" + id.ToString("x8");
+            elements[id] = element;
+            Added.Add(id);
+            return element;
+        }
+
+        internal void MarkModified(ElementId id)
+        {
+            if (id != null && elements.ContainsKey(id.Value) && !Added.Contains(id.Value)) Modified.Add(id.Value);
+        }
+
+        public bool Contains(ElementId id) => id != null && elements.ContainsKey(id.Value);
+        public Element GetElement(ElementId id) => id != null && elements.TryGetValue(id.Value, out var e) ? e : null;
+        public Element GetElement(string uniqueId) => elements.Values.FirstOrDefault(e => e.UniqueId == uniqueId);
+        public Element GetElement(Reference reference) => reference == null ? null : GetElement(reference.ElementId);
+
+        public ICollection<ElementId> Delete(ElementId id)
+        {
+            var removed = new List<ElementId>();
+            if (id == null || !elements.TryGetValue(id.Value, out var e)) return removed;
+            elements.Remove(id.Value);
+            removed.Add(id);
+            if (!Added.Remove(id.Value)) Deleted.Add(id.Value);
+            Modified.Remove(id.Value);
+            // what is hosted by or nested in the deleted element goes with it
+            foreach (var dependent in elements.Values.Where(x => x.HostId == id || (x as FamilyInstance)?.SuperComponentId == id).ToList())
+                removed.AddRange(Delete(dependent.Id));
+            return removed;
+        }
+        public ICollection<ElementId> Delete(ICollection<ElementId> ids) => ids.ToList().SelectMany(Delete).ToList();
+
+        /// <summary>Stand-in: a copy of an element added to the model under a new id.</summary>
+        public Element CopyElementObject(Element source)
+        {
+            var copy = source.CloneForCopy();
+            copy.Id = ElementId.InvalidElementId;
+            copy.UniqueId = "";
+            return AddElement(copy);
+        }
+
+        public void Regenerate() { }
+        public bool Close(bool saveModified = false) => true;
+        public void Save() { }
+        public void SaveAs(string path) { PathName = path; }
+        public void Dispose() { }
+    }
+
+    public partial class Element
+    {
+        /// <summary>Stand-in: a member-wise copy with its own parameters and location.</summary>
+        internal Element CloneForCopy()
+        {
+            var copy = (Element)MemberwiseClone();
+            copy.Document = null;
+            copy.parameters = parameters.Select(p => p.CopyTo(copy)).ToList();
+            if (Location is LocationPoint lp) copy.Location = new LocationPoint(lp.Point, lp.Rotation);
+            else if (Location is LocationCurve lc) copy.Location = new LocationCurve(lc.Curve);
+            return copy;
+        }
+    }
+
+    public partial class Parameter
+    {
+        internal Parameter CopyTo(Element owner)
+        {
+            var p = new Parameter(owner, Definition.Name, StorageType, Definition.BuiltInParameter) { IsReadOnly = IsReadOnly, IsShared = IsShared, GUID = GUID };
+            p.value = value;
+            return p;
+        }
+    }
+}

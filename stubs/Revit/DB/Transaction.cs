@@ -1,0 +1,88 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB): transactions, sub-transactions and groups that keep their status.
+using System;
+
+namespace Autodesk.Revit.DB
+{
+    public enum TransactionStatus { Uninitialized, Started, RolledBack, Committed, Pending, Error, Proceed }
+
+    public partial class Transaction : IDisposable
+    {
+        private readonly Document document;
+        private TransactionStatus status = TransactionStatus.Uninitialized;
+        public Transaction(Document document) : this(document, "") { }
+        public Transaction(Document document, string name) { this.document = document; Name = name; }
+        public string Name { get; set; }
+        public string GetName() => Name;
+        public void SetName(string name) => Name = name;
+        public TransactionStatus GetStatus() => status;
+        public bool HasStarted() => status == TransactionStatus.Started;
+        public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;
+        public bool IsValidObject => true;
+        public TransactionStatus Start(string name) { Name = name; return Start(); }
+        public TransactionStatus Start()
+        {
+            if (status == TransactionStatus.Started || document.OpenTransaction != null)
+                throw new Autodesk.Revit.Exceptions.InvalidOperationException("A transaction is already open.");
+            if (string.IsNullOrEmpty(Name)) throw new Autodesk.Revit.Exceptions.InvalidOperationException("A transaction must have a name.");
+            document.OpenTransaction = this;
+            return status = TransactionStatus.Started;
+        }
+        public TransactionStatus Commit() => End(TransactionStatus.Committed);
+        public TransactionStatus Commit(FailureHandlingOptions options) => Commit();
+        public TransactionStatus RollBack() => End(TransactionStatus.RolledBack);
+        public TransactionStatus RollBack(FailureHandlingOptions options) => RollBack();
+        private TransactionStatus End(TransactionStatus end)
+        {
+            if (status != TransactionStatus.Started) throw new Autodesk.Revit.Exceptions.InvalidOperationException("The transaction has not been started.");
+            if (document.OpenTransaction == this) document.OpenTransaction = null;
+            return status = end;
+        }
+        public FailureHandlingOptions GetFailureHandlingOptions() => new FailureHandlingOptions();
+        public void SetFailureHandlingOptions(FailureHandlingOptions options) { }
+        public void Dispose() { if (status == TransactionStatus.Started) RollBack(); }
+    }
+
+    public partial class FailureHandlingOptions
+    {
+        public FailureHandlingOptions SetClearAfterRollback(bool v) => this;
+        public FailureHandlingOptions SetDelayedMiniWarnings(bool v) => this;
+        public FailureHandlingOptions SetForcedModalHandling(bool v) => this;
+    }
+
+    public partial class SubTransaction : IDisposable
+    {
+        private readonly Document document;
+        private TransactionStatus status = TransactionStatus.Uninitialized;
+        public SubTransaction(Document document) { this.document = document; }
+        public TransactionStatus GetStatus() => status;
+        public bool HasStarted() => status == TransactionStatus.Started;
+        public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;
+        public TransactionStatus Start()
+        {
+            if (document.OpenTransaction == null) throw new Autodesk.Revit.Exceptions.InvalidOperationException("A sub-transaction needs an open transaction.");
+            return status = TransactionStatus.Started;
+        }
+        public TransactionStatus Commit() => status = TransactionStatus.Committed;
+        public TransactionStatus RollBack() => status = TransactionStatus.RolledBack;
+        public void Dispose() { if (status == TransactionStatus.Started) RollBack(); }
+    }
+
+    public partial class TransactionGroup : IDisposable
+    {
+        private TransactionStatus status = TransactionStatus.Uninitialized;
+        public TransactionGroup(Document document) : this(document, "") { }
+        public TransactionGroup(Document document, string name) { Document = document; Name = name; }
+        public Document Document { get; }
+        public string Name { get; set; }
+        public bool IsFailureHandlingForcedModal { get; set; }
+        public TransactionStatus GetStatus() => status;
+        public bool HasStarted() => status == TransactionStatus.Started;
+        public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;
+        public TransactionStatus Start(string name) { Name = name; return Start(); }
+        public TransactionStatus Start() => status = TransactionStatus.Started;
+        public TransactionStatus Commit() => status = TransactionStatus.Committed;
+        public TransactionStatus Assimilate() => status = TransactionStatus.Committed;
+        public TransactionStatus RollBack() => status = TransactionStatus.RolledBack;
+        public void Dispose() { if (status == TransactionStatus.Started) RollBack(); }
+    }
+}

@@ -1,0 +1,98 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB): views and sheets as plain elements of the model.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public enum ViewType
+    {
+        Undefined, FloorPlan, EngineeringPlan, AreaPlan, CeilingPlan, Elevation, Section, Detail, ThreeD,
+        Schedule, DraftingView, DrawingSheet, Legend, Report, ProjectBrowser, SystemBrowser, CostReport,
+        LoadsReport, PresureLossReport, ColumnSchedule, PanelSchedule, Walkthrough, Rendering, Internal,
+    }
+
+    public enum ViewDetailLevel { Undefined, Coarse, Medium, Fine }
+    public enum DisplayStyle { Undefined, Wireframe, HLR, Shading, ShadingWithEdges, Rendering, Realistic, FlatColors, RealisticWithEdges }
+
+    public partial class View : Element
+    {
+        public View() { Category = Category.Of(BuiltInCategory.OST_Views); }
+        public View(Document document) : this() { document?.AddElement(this); }
+        public ViewType ViewType { get; set; } = ViewType.FloorPlan;
+        public int Scale { get; set; } = 50;
+        public bool IsTemplate { get; set; }
+        public ElementId ViewTemplateId { get; set; } = ElementId.InvalidElementId;
+        public ViewDetailLevel DetailLevel { get; set; } = ViewDetailLevel.Coarse;
+        public DisplayStyle DisplayStyle { get; set; } = DisplayStyle.HLR;
+        public XYZ Origin { get; set; } = XYZ.Zero;
+        public XYZ ViewDirection { get; set; } = XYZ.BasisZ;
+        public XYZ RightDirection { get; set; } = XYZ.BasisX;
+        public XYZ UpDirection { get; set; } = XYZ.BasisY;
+        public BoundingBoxXYZ CropBox { get; set; }
+        public bool CropBoxActive { get; set; }
+        public bool CropBoxVisible { get; set; }
+        public Level GenLevel { get; set; }
+        public SketchPlane SketchPlane { get; set; }
+        public ElementId AssociatedAssemblyInstanceId { get; set; } = ElementId.InvalidElementId;
+        public string Title => Name;
+        public bool CanBePrinted => true;
+        /// <summary>Stand-in: ids of elements hidden in this view.</summary>
+        public HashSet<ElementId> HiddenIds { get; } = new HashSet<ElementId>();
+        public void HideElements(ICollection<ElementId> ids) { foreach (var id in ids) HiddenIds.Add(id); }
+        public void UnhideElements(ICollection<ElementId> ids) { foreach (var id in ids) HiddenIds.Remove(id); }
+        public bool IsElementVisibleInTemporaryViewMode(TemporaryViewMode mode, ElementId id) => !HiddenIds.Contains(id);
+
+        /// <summary>Stand-in: what the view shows: its own annotation and the model elements it does not hide
+        /// (an assembly's view shows only the assembly's members).</summary>
+        public virtual bool Shows(Element e)
+        {
+            if (HiddenIds.Contains(e.Id) || e is View) return false;
+            if (e.ViewSpecific) return e.OwnerViewId == Id;
+            if (AssociatedAssemblyInstanceId != ElementId.InvalidElementId)
+                return e.AssemblyInstanceId == AssociatedAssemblyInstanceId || e.Id == AssociatedAssemblyInstanceId;
+            return true;
+        }
+    }
+
+    public enum TemporaryViewMode { RevealHiddenElements, TemporaryHideIsolate, WorksharingDisplay, RevealConstraints, TemporaryViewProperties }
+
+    public partial class View3D : View
+    {
+        public View3D() { ViewType = ViewType.ThreeD; }
+        public bool IsPerspective { get; set; }
+        public bool IsSectionBoxActive { get; set; }
+        private BoundingBoxXYZ sectionBox;
+        public BoundingBoxXYZ GetSectionBox() => sectionBox;
+        public void SetSectionBox(BoundingBoxXYZ box) { sectionBox = box; IsSectionBoxActive = box != null; }
+    }
+
+    public partial class ViewPlan : View { public ViewPlan() { ViewType = ViewType.FloorPlan; } }
+    public partial class ViewSection : View { public ViewSection() { ViewType = ViewType.Section; } }
+    public partial class ViewDrafting : View { public ViewDrafting() { ViewType = ViewType.DraftingView; } }
+
+    public partial class ViewSheet : View
+    {
+        public ViewSheet() { ViewType = ViewType.DrawingSheet; Category = Category.Of(BuiltInCategory.OST_Sheets); }
+        public string SheetNumber { get; set; } = "";
+        public ISet<ElementId> GetAllPlacedViews() =>
+            new HashSet<ElementId>(Document.Elements.OfType<Viewport>().Where(v => v.SheetId == Id).Select(v => v.ViewId));
+    }
+
+    public partial class Viewport : Element
+    {
+        public ElementId SheetId { get; set; } = ElementId.InvalidElementId;
+        public ElementId ViewId { get; set; } = ElementId.InvalidElementId;
+        public XYZ GetBoxCenter() => Center;
+        public void SetBoxCenter(XYZ p) => Center = p;
+        public XYZ Center { get; set; } = XYZ.Zero;
+        public static Viewport Create(Document document, ElementId sheetId, ElementId viewId, XYZ point) =>
+            document.AddElement(new Viewport { SheetId = sheetId, ViewId = viewId, Center = point, OwnerViewId = sheetId });
+    }
+
+    public partial class SketchPlane : Element
+    {
+        public Plane GetPlane() => Plane;
+        public Plane Plane { get; set; }
+        public static SketchPlane Create(Document document, Plane plane) => document.AddElement(new SketchPlane { Plane = plane });
+    }
+}

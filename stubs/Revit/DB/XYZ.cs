@@ -1,0 +1,76 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.XYZ): a point or vector with real arithmetic.
+using System;
+using System.Globalization;
+
+namespace Autodesk.Revit.DB
+{
+    public partial class XYZ
+    {
+        public const double Tolerance = 1e-9;
+        public XYZ() { }
+        public XYZ(double x, double y, double z) { X = x; Y = y; Z = z; }
+        public double X { get; }
+        public double Y { get; }
+        public double Z { get; }
+        public double this[int index] => index == 0 ? X : index == 1 ? Y : Z;
+
+        public static XYZ Zero => new XYZ(0, 0, 0);
+        public static XYZ BasisX => new XYZ(1, 0, 0);
+        public static XYZ BasisY => new XYZ(0, 1, 0);
+        public static XYZ BasisZ => new XYZ(0, 0, 1);
+
+        public XYZ Add(XYZ o) => new XYZ(X + o.X, Y + o.Y, Z + o.Z);
+        public XYZ Subtract(XYZ o) => new XYZ(X - o.X, Y - o.Y, Z - o.Z);
+        public XYZ Multiply(double v) => new XYZ(X * v, Y * v, Z * v);
+        public XYZ Divide(double v) => new XYZ(X / v, Y / v, Z / v);
+        public XYZ Negate() => new XYZ(-X, -Y, -Z);
+        public double DotProduct(XYZ o) => X * o.X + Y * o.Y + Z * o.Z;
+        public XYZ CrossProduct(XYZ o) => new XYZ(Y * o.Z - Z * o.Y, Z * o.X - X * o.Z, X * o.Y - Y * o.X);
+        public double TripleProduct(XYZ m, XYZ n) => DotProduct(m.CrossProduct(n));
+        public double GetLength() => Math.Sqrt(X * X + Y * Y + Z * Z);
+        public double DistanceTo(XYZ o) => Subtract(o).GetLength();
+        public bool IsZeroLength() => GetLength() < Tolerance;
+        public bool IsUnitLength() => Math.Abs(GetLength() - 1) < Tolerance;
+        public XYZ Normalize() { var l = GetLength(); return l < Tolerance ? Zero : Divide(l); }
+        public bool IsAlmostEqualTo(XYZ o) => IsAlmostEqualTo(o, 1e-9);
+        public bool IsAlmostEqualTo(XYZ o, double tolerance) => o != null && DistanceTo(o) <= tolerance;
+        public double AngleTo(XYZ o)
+        {
+            var d = Normalize().DotProduct(o.Normalize());
+            return Math.Acos(Math.Max(-1, Math.Min(1, d)));
+        }
+        public double AngleOnPlaneTo(XYZ right, XYZ normal)
+        {
+            var a = Subtract(normal.Multiply(DotProduct(normal)));
+            var b = right.Subtract(normal.Multiply(right.DotProduct(normal)));
+            var angle = Math.Atan2(a.CrossProduct(b).DotProduct(normal), a.DotProduct(b));
+            return angle < 0 ? angle + 2 * Math.PI : angle;
+        }
+
+        public static XYZ operator +(XYZ a, XYZ b) => a.Add(b);
+        public static XYZ operator -(XYZ a, XYZ b) => a.Subtract(b);
+        public static XYZ operator -(XYZ a) => a.Negate();
+        public static XYZ operator *(XYZ a, double v) => a.Multiply(v);
+        public static XYZ operator *(double v, XYZ a) => a.Multiply(v);
+        public static XYZ operator /(XYZ a, double v) => a.Divide(v);
+
+        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.000000000}, {1:0.000000000}, {2:0.000000000})", X, Y, Z);
+    }
+
+    public partial class UV
+    {
+        public UV() { }
+        public UV(double u, double v) { U = u; V = v; }
+        public double U { get; }
+        public double V { get; }
+        public static UV Zero => new UV(0, 0);
+        public UV Add(UV o) => new UV(U + o.U, V + o.V);
+        public UV Subtract(UV o) => new UV(U - o.U, V - o.V);
+        public double GetLength() => Math.Sqrt(U * U + V * V);
+        public double DistanceTo(UV o) => Subtract(o).GetLength();
+        public bool IsAlmostEqualTo(UV o) => DistanceTo(o) < 1e-9;
+        public static UV operator +(UV a, UV b) => a.Add(b);
+        public static UV operator -(UV a, UV b) => a.Subtract(b);
+        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.000000000}, {1:0.000000000})", U, V);
+    }
+}
