@@ -180,7 +180,9 @@ namespace Autodesk.Revit.DB
 
         /// <summary>Stand-in: the axis-aligned box of the element in model coordinates.</summary>
         public BoundingBoxXYZ BoundingBox { get; set; }
-        public BoundingBoxXYZ get_BoundingBox(View view) => BoundingBox == null ? null : new BoundingBoxXYZ { Min = BoundingBox.Min, Max = BoundingBox.Max };
+        public BoundingBoxXYZ get_BoundingBox(View view) => BoxInView(view) ?? (BoundingBox == null ? null : new BoundingBoxXYZ { Min = BoundingBox.Min, Max = BoundingBox.Max });
+        /// <summary>Stand-in: the box of an element whose box depends on the view (a tag); null for the others.</summary>
+        protected virtual BoundingBoxXYZ BoxInView(View view) => null;
 
         public ParameterSet Parameters => new ParameterSet(parameters);
         public IList<Parameter> GetOrderedParameters() => parameters.ToList();

@@ -1,0 +1,43 @@
+namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
+{
+    /// <summary>The kinds of views a workshop (assembly) drawing holds.</summary>
+    public enum RevitAssemblyViewType
+    {
+        Not_selected,
+        Nothing,
+        TopView,
+        Aisometric,
+        Schedule,
+        Part,
+        ListOfAssemblies,
+        LongLevation,
+        LongLevationTransvers,
+        LongLevationTop,
+        FrontOrRight,
+        SideOrLeft,
+        Transvers,
+        TransversTop,
+        TopElevation,
+        FrontElevation,
+        SideElevation,
+        TransversSectionDetail,
+        LongitudinalSectionDetail,
+        Detail,
+        FreeDetail,
+        CopiedView3D,
+        Top,
+        Bottom,
+        PlanUp,
+        PlanRightedDown,
+        ElevationFront,
+        ElevationBack,
+        ElevationLeft,
+        ElevationLeftSide,
+        ElevationRightSide,
+        ElevationRightedRight,
+        ElevationRightedFront,
+        ElevationOrthoBottomPlan,
+        ElevationSectionDetailRight,
+        SectionDetailBack
+    }
+}
