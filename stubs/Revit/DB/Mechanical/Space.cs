@@ -1,0 +1,10 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.Mechanical.Space): an MEP space, its extent its bounding box.
+namespace Autodesk.Revit.DB.Mechanical
+{
+    public partial class Space : SpatialElement
+    {
+        public Space() { Category = Category.Of(BuiltInCategory.OST_MEPSpaces); }
+        public double Volume => BoundingBox == null ? 0 : Area * (BoundingBox.Max.Z - BoundingBox.Min.Z);
+        public bool IsPointInSpace(XYZ point) => Contains(point);
+    }
+}
