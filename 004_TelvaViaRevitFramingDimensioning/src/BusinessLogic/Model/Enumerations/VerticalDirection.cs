@@ -1,0 +1,8 @@
+namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Enumerations
+{
+    public enum VerticalDirection
+    {
+        Top,
+        Bottom
+    }
+}

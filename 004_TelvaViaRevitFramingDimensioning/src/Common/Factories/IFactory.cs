@@ -1,0 +1,10 @@
+namespace TelvaVia.Revit.FramingDimensioning.Common.Factories
+{
+    /// <summary>
+    /// Creates a TResult from a TArg.
+    /// </summary>
+    public interface IFactory<TResult, TArg>
+    {
+        TResult Create(TArg arg);
+    }
+}
