@@ -1,0 +1,128 @@
+using System;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.ExtensibleStorage;
+using Autodesk.Revit.DB.Mechanical;
+using Autodesk.Revit.UI;
+using TelvaVia.Revit.Extentions.InsertElements.VirtualGrid;
+using TelvaVia.Revit.FramingDimensioning;
+using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Comparers.Equality;
+using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurers;
+using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Enumerations;
+using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Rule;
+using TelvaVia.Revit.FramingDimensioning.Common.Factories;
+using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
+using Xunit;
+
+namespace TelvaVia.Tests
+{
+    public class Issue5Tests
+    {
+        // A 10 ft beam along X, 0.5 ft wide and 1 ft high, seen in a section looking along +Y.
+        private static (Document doc, FamilyInstance beam, DimensionType type, SingleElementMeasurerGeneric measurer) FramingInSection(ElementMeasureRule rule)
+        {
+            var doc = new Document();
+            doc.ActiveView = doc.AddElement(new ViewSection { RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ, ViewDirection = -XYZ.BasisY, Scale = 20 });
+            var type = doc.AddElement(new DimensionType { Name = "Framing" });
+            doc.AddElement(new DimensionType { Name = "Other" });
+            var beam = doc.AddElement(new FamilyInstance
+            {
+                Category = Category.Of(BuiltInCategory.OST_StructuralFraming),
+                Location = new LocationCurve(Line.CreateBound(new XYZ(0, 0, 0.5), new XYZ(10, 0, 0.5))),
+                BoundingBox = new BoundingBoxXYZ { Min = new XYZ(0, -0.25, 0), Max = new XYZ(10, 0.25, 1) },
+            });
+            rule.DimensionType.Id = type.Id;
+            var container = new DocumentContainer(new UIDocument(doc));
+            return (doc, beam, type, new SingleElementMeasurerGeneric(container, rule, new DimensionTypesRepository(container)));
+        }
+
+        private static XYZ NormalOf(Reference r) => ((PlanarFace)r.Target).FaceNormal;
+
+        [Fact]
+        public void SingleElementMeasurer_dimensions_framing_between_its_faces_on_the_rule_sides()
+        {
+            var rule = new ElementMeasureRule { Measure = true, HorizontalDimensionSide = VerticalDirection.Bottom, VerticalDimensionSide = HorizontalDirection.Right };
+            var (doc, beam, type, measurer) = FramingInSection(rule);
+
+            var dimensions = measurer.Measure(beam).ToList();
+
+            Assert.Equal(2, dimensions.Count);
+            Assert.All(dimensions, d => Assert.True(doc.Contains(d.Id)));
+            Assert.All(dimensions, d => Assert.Same(type, d.DimensionType));
+            Assert.All(dimensions.SelectMany(d => d.References), r => Assert.Equal(beam.Id, r.ElementId));
+
+            var length = dimensions[0];
+            Assert.Equal(10, length.Value.Value, 9);
+            Assert.Equal(new[] { -1.0, 1.0 }, length.References.Select(r => NormalOf(r).X));
+            Assert.True(length.Curve.Evaluate(0, false).Z < 0);
+
+            var height = dimensions[1];
+            Assert.Equal(1, height.Value.Value, 9);
+            Assert.Equal(new[] { -1.0, 1.0 }, height.References.Select(r => NormalOf(r).Z));
+            Assert.True(height.Curve.Evaluate(0, false).X > 10);
+        }
+
+        [Fact]
+        public void SingleElementMeasurer_creates_nothing_when_the_rule_does_not_measure()
+        {
+            var (doc, beam, _, measurer) = FramingInSection(new ElementMeasureRule { Measure = false });
+            doc.ResetChanges();
+
+            Assert.Empty(measurer.Measure(beam));
+            Assert.Null(measurer.Measure(null));
+            Assert.Empty(doc.Added);
+        }
+
+        [Fact]
+        public void ParallelLinesDirectionEqualityComparer_parallel_lines_anywhere_are_equal_crossing_lines_are_not()
+        {
+            var comparer = new ParallelLinesDirectionEqualityComparer();
+            var a = Line.CreateBound(new XYZ(0, 0, 0), new XYZ(3, 4, 0));
+            var b = Line.CreateBound(new XYZ(10, -5, 2), new XYZ(4, -13, 2));
+            var c = Line.CreateBound(new XYZ(0, 0, 0), new XYZ(4, 3, 0));
+
+            Assert.True(comparer.Equals(a, b));
+            Assert.Equal(comparer.GetHashCode(a), comparer.GetHashCode(b));
+            Assert.False(comparer.Equals(a, c));
+        }
+
+        [Fact]
+        public void SchemaFactory_builds_a_named_schema_with_the_name_map_field_of_the_value_type()
+        {
+            var factory = new SchemaFactory("FramingDimensioningRules");
+            var id = Guid.NewGuid();
+
+            var schema = factory.Create<int>(id);
+            var byDefault = factory.Create(Guid.NewGuid());
+
+            Assert.Same(schema, Schema.Lookup(id));
+            Assert.Equal("FramingDimensioningRules", schema.SchemaName);
+            Assert.Equal(AccessLevel.Public, schema.ReadAccessLevel);
+            var field = Assert.Single(schema.ListFields());
+            Assert.Equal("name", field.FieldName);
+            Assert.Equal(ContainerType.Map, field.ContainerType);
+            Assert.Equal(typeof(Guid), field.KeyType);
+            Assert.Equal(typeof(int), field.ValueType);
+            Assert.Equal(typeof(string), byDefault.GetField("name").ValueType);
+        }
+
+        [Fact]
+        public void GetGroupElementsVG_returns_the_space_instances_of_the_group_only()
+        {
+            var doc = new Document();
+            Space Room(double x) => doc.AddElement(new Space { BoundingBox = new BoundingBoxXYZ { Min = new XYZ(x, 0, 0), Max = new XYZ(x + 10, 10, 3) } });
+            FamilyInstance Radiator(double x, long group) => doc.AddElement(new FamilyInstance { Location = new LocationPoint(new XYZ(x, 1, 0.5)), GroupId = new ElementId(group) });
+            var space = Room(0);
+            Room(10.5);
+            var inGroup = new[] { Radiator(1, 77), Radiator(9, 77) };
+            Radiator(5, 78);          // other group, same space
+            Radiator(15, 77);         // same group, other space
+            Radiator(6, -1);          // in no group
+
+            var manager = new VirtualGridGroupingManager();
+
+            Assert.Equal(inGroup.Select(f => f.Id), manager.GetGroupElementsVG(space, "77").Select(f => f.Id));
+            Assert.Empty(manager.GetGroupElementsVG(null, "77"));
+        }
+    }
+}
