@@ -8,26 +8,41 @@ namespace Autodesk.Revit.DB
 {
     public partial class Element
     {
-        private readonly Dictionary<Guid, Entity> entities = new Dictionary<Guid, Entity>();
+        private Dictionary<Guid, Entity> entities;
+        private Element entitiesOwner;
+
+        /// <summary>The entities by schema Guid; a member-wise copy of the element takes its own dictionary on first use.</summary>
+        private Dictionary<Guid, Entity> Entities
+        {
+            get
+            {
+                if (!ReferenceEquals(entitiesOwner, this))
+                {
+                    entities = entities == null ? new Dictionary<Guid, Entity>() : new Dictionary<Guid, Entity>(entities);
+                    entitiesOwner = this;
+                }
+                return entities;
+            }
+        }
 
         /// <summary>The entity of the schema stored on this element, or an invalid entity if there is none.</summary>
         public Entity GetEntity(Schema schema) =>
-            schema != null && entities.TryGetValue(schema.GUID, out var e) ? new Entity(e) : new Entity();
+            schema != null && Entities.TryGetValue(schema.GUID, out var e) ? new Entity(e) : new Entity();
 
         public void SetEntity(Entity entity)
         {
             if (entity == null || !entity.IsValid()) throw new Autodesk.Revit.Exceptions.ArgumentException("The entity is not valid.");
-            entities[entity.SchemaGUID] = new Entity(entity);
+            Entities[entity.SchemaGUID] = new Entity(entity);
             Document?.MarkModified(Id);
         }
 
         public bool DeleteEntity(Schema schema)
         {
-            var removed = schema != null && entities.Remove(schema.GUID);
+            var removed = schema != null && Entities.Remove(schema.GUID);
             if (removed) Document?.MarkModified(Id);
             return removed;
         }
 
-        public IList<Guid> GetEntitySchemaGuids() => entities.Keys.ToList();
+        public IList<Guid> GetEntitySchemaGuids() => Entities.Keys.ToList();
     }
 }
