@@ -10,7 +10,7 @@ public interface ITagElement
     LeaderEndCondition LeaderEndCondition { get; set; }
     XYZ TagHeadPosition { get; set; }
     ElementId ChangeTypeId(ElementId typeId);
-    int TagOrientation { get; set; }
+    TagOrientation TagOrientation { get; set; }
     BoundingBoxXYZ get_BoundingBox(View A_0);
     Element GetElement();
 }

@@ -33,7 +33,6 @@ using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Comparers.Equality;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Factories.Helpers;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Rule.Enumerations;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Providers;
-using TelvaVia.Revit.FramingDimensioning.Common.Extentions.ListStringMatrix;
 using TelvaVia.Revit.FramingDimensioning.Common.Providers.ParameterProviders;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.ConfigurationRepositories;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
@@ -41,14 +40,12 @@ using TelvaVia.Revit.FramingDimensioning.Plugin.Providers;
 
 using TelvaVia.Revit.FramingExtensions4D;
 
-using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Utils;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags;
 
 using TelvaVia.Revit.InsertExtensions.Common.EqualityComparers;
 
-using TelvaVia.Revit.SmartTags.Extensions;
 using TelvaVia.Revit.SmartTags.Tools;
 using TelvaVia.Revit.SmartTags.TreeView;
 

@@ -1,4 +1,3 @@
-using TelvaVia.Convention;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags;
 using TelvaVia.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.Base;
 using Autodesk.Revit.DB;
