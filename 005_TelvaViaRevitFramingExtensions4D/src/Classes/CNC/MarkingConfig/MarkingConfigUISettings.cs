@@ -1,6 +1,4 @@
 using TelvaVia.CommonControls;
-using TelvaVia.CompoundStructureExtensions.Views;
-using TelvaVia.GlobalConstants;
 using System.Collections.Generic;
 using System.Windows;
 

@@ -13,6 +13,13 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.NamingRul
     [Obsolete("For new items with marking rules use NamingRuleByParameterCommon")]
     public class NamingRuleCommon : NamingRule, INotifyPropertyChanged
     {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
         /// <summary>
         /// These initializers are the defaults for values missing from stored XML. XmlSerializer
         /// builds the object first and then sets only the elements it finds.
@@ -24,7 +31,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.NamingRul
         public bool EnableMarkPositionMembers
         {
             get => true;
-            set => _enableMarkPositionMembers = value;
+            set { _enableMarkPositionMembers = value; OnPropertyChanged(); }
         }
 
         public bool PrintMembersPositions { get; set; } = true;
@@ -40,7 +47,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.NamingRul
         public LayoutMarkingSideEnum MembersPositionsProjectedToSide
         {
             get => _membersPositionsProjectedToSide;
-            set => _membersPositionsProjectedToSide = value;
+            set { _membersPositionsProjectedToSide = value; OnPropertyChanged(); }
         }
 
         public bool ProjectMembersLeftSidePositionsToSide { get; set; }
@@ -55,13 +62,13 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.NamingRul
         public LayoutMarkingSideEnum MembersLeftPositionsProjectedToSide
         {
             get => _membersLeftPositionsProjectedToSide;
-            set => _membersLeftPositionsProjectedToSide = value;
+            set { _membersLeftPositionsProjectedToSide = value; OnPropertyChanged(); }
         }
 
         public LayoutMarkingSideEnum MembersRightPositionsProjectedToSide
         {
             get => _membersRightPositionsProjectedToSide;
-            set => _membersRightPositionsProjectedToSide = value;
+            set { _membersRightPositionsProjectedToSide = value; OnPropertyChanged(); }
         }
 
         /// <summary>
@@ -73,13 +80,13 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.NamingRul
         public LayoutMarkingSideEnum MarkingSide
         {
             get => _markingSide;
-            set => _markingSide = value;
+            set { _markingSide = value; OnPropertyChanged(); }
         }
         
         public LayoutMarkingSideEnum MarkPositionSide
         {
             get => _markPositionSide;
-            set => _markPositionSide = value;
+            set { _markPositionSide = value; OnPropertyChanged(); }
         }
 
         public bool PrintSidePositionArrows { get; set; }
@@ -100,7 +107,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.NamingRul
         public List<LayoutMarkingSideEnum> ProjectionSides
         {
             get => _projectionSides;
-            set => _projectionSides = value;
+            set { _projectionSides = value; OnPropertyChanged(); }
         }
     }
 }

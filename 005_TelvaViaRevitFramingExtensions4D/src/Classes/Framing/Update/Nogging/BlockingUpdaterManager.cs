@@ -1,8 +1,5 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using TelvaVia.Revit.FramingExtensions4D.Classes.Framing.Update.Nogging.Updater_classes;
-using TelvaVia.Revit.FramingExtensions4D.Extentions;
-using TelvaVia.Utilities;
 using Document = Autodesk.Revit.DB.Document;
 using Element = Autodesk.Revit.DB.Element;
 using ElementId = Autodesk.Revit.DB.ElementId;

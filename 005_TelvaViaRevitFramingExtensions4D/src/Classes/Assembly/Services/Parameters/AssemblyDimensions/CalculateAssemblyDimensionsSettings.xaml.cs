@@ -6,14 +6,11 @@ using System.Windows.Controls;
 #region Framework
 
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using Autodesk.Revit.UI.Events;
 
-using TelvaVia.Common;
 
 #endregion
 

@@ -1,0 +1,23 @@
+using System.Xml.Serialization;
+
+namespace TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses
+{
+    /// <summary>
+    /// A corner of a wall's top profile. A ridge node is one where the profile changes slope and a
+    /// ridge member of the node's size sits.
+    /// </summary>
+    [XmlInclude(typeof(BottomProfileNode))]
+    public class ProfileNode
+    {
+        public XYZSerializable Point { get; set; } = new XYZSerializable();
+        public bool IsRidge { get; set; }
+        public double Size { get; set; }
+    }
+
+    /// <summary>
+    /// A profile node at a low point of the profile, where both slopes rise away from it.
+    /// </summary>
+    public class BottomProfileNode : ProfileNode
+    {
+    }
+}

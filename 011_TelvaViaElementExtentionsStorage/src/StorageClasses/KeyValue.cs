@@ -1,0 +1,11 @@
+namespace TelvaVia.ElementExtentions.StorageClasses
+{
+    /// <summary>
+    /// One key and its value as kept in an element's stored data.
+    /// </summary>
+    public class KeyValue
+    {
+        public string Key { get; set; }
+        public string Value { get; set; }
+    }
+}
