@@ -8,8 +8,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
-using TelvaVia.Repository.PickPoint;
-using TelvaVia.Utilities.MaterialDialogFx.Extentions;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Forms
 {
@@ -281,6 +279,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms
         }
     }
 
+#if false // built from StartTapPlates.cs
     public class MeSlitOnEqualityTabProvider : TreeViewTabProviderBase
     {
 
@@ -318,7 +317,9 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms
         }
 
     }
+#endif
     #endregion
+#if false // built from StartTapPlates.cs
     #region Steel Hosted Tabs
     public class HdCommonDimensioningInViewTabProvider : TreeViewTabProviderBase
     {
@@ -564,4 +565,5 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms
 
     }
     #endregion
+#endif
 }

@@ -10,11 +10,10 @@ using System.Threading.Tasks;
 using System.Windows;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
-using TelvaVia.Repository.PickPoint;
-using TelvaVia.Utilities.MaterialDialogFx.Extentions;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies
 {
+#if false // built from TagSettingsTab.cs
     public class RebarParallelAndPerpendicularTabProvider : TreeViewTabProviderBase
     {
         public RebarParallelAndPerpendicularTabProvider()
@@ -94,6 +93,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies
         }
 
     }
+#endif
     public class RebarSplitOnEqualityTabProvider : TreeViewTabProviderBase
     {
 
@@ -131,6 +131,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies
 
     }
 
+#if false // built from TagSettingsTab.cs
     public class RebarParallelBarSetsInViewTabProvider : TreeViewTabProviderBase
     {
         public RebarParallelBarSetsInViewTabProvider()
@@ -243,4 +244,5 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies
             }
         }
     }
+#endif
 }

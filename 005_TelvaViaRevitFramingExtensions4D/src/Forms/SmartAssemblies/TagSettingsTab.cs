@@ -1,5 +1,4 @@
 using TelvaVia.CommonControls.UI.TreeConfiguration.Classes;
-using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Annotations;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using System;
 using System.Windows;

@@ -1,5 +1,6 @@
 using System;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Utils;
+using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs;
 using System.Runtime.InteropServices;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs

@@ -1,6 +1,7 @@
 using System;
 using Tallenex.Mui;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Utils;
+using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs;
 using System.Runtime.InteropServices;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs

@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using Tallenex.Mui;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Utils;
+using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs
 {

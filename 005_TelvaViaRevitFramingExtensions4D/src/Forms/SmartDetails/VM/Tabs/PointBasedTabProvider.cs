@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Utils;
+using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs
 {

@@ -1,6 +1,6 @@
 using Tallenex.Mui;
-using TelvaVia.Bim.Automatic4dFraming.Forms.SmartDetails.Resources.Images;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Utils;
+using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs
 {

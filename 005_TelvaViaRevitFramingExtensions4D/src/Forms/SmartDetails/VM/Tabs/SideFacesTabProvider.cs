@@ -2,8 +2,10 @@ using System;
 using System.Windows;
 using System.Windows.Interop;
 using Tallenex.Mui;
+using Localization = Tallenex.Mui.Localization;
 
 using TelvaVia.Revit.FramingExtensions4D.Classes.Utils;
+using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs
 {

@@ -1,0 +1,12 @@
+using System.Configuration;
+
+namespace TelvaVia.Revit.FramingExtensions4D.Properties
+{
+    /// <summary>
+    /// The user's stored settings of the framing tools.
+    /// </summary>
+    internal sealed partial class Settings : ApplicationSettingsBase
+    {
+        public static Settings Default { get; } = (Settings)Synchronized(new Settings());
+    }
+}

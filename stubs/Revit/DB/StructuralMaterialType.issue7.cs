@@ -1,0 +1,5 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.Structure.StructuralMaterialType).
+namespace Autodesk.Revit.DB.Structure
+{
+    public enum StructuralMaterialType { Undefined, Steel, Concrete, Wood, Other, PrecastConcrete, Generic, Aluminum }
+}
