@@ -355,6 +355,24 @@ namespace TelvaVia.Tests
             Assert.Equal(new[] { "MarkingSide", "MembersLeftPositionsProjectedToSide" }, changed);
         }
 
+        [Fact]
+        public void View_name_takes_the_next_free_number_and_logs_when_all_five_are_taken()
+        {
+            var doc = new Document();
+            new View(doc) { Name = "Wall" };
+            var view = new View(doc) { Name = "v" };
+            Assert.True(new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ViewConfigItem().SetViewName(view, "Wall", "", true));
+            Assert.Equal("Wall1", view.Name);
+
+            foreach (var n in new[] { "Wall2", "Wall3", "Wall4" }) new View(doc) { Name = n };
+            var last = new View(doc) { Name = "w" };
+            TelvaVia.Revit.FramingExtensions4D.Forms.AssemblyErrorReport.AssemblyErrorLoger.Init();
+            Assert.False(new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ViewConfigItem().SetViewName(last, "Wall", "", true));
+            Assert.Equal("w", last.Name);
+            Assert.Equal(TelvaVia.Revit.FramingExtensions4D.Forms.AssemblyErrorReport.ReportItemType.SettingAssemblyViewNameFailed,
+                TelvaVia.Revit.FramingExtensions4D.Forms.AssemblyErrorReport.AssemblyErrorLoger.Items.Single().Type);
+        }
+
         private class AllowAll : UiSelectionFilter
         {
             public bool AllowElement(Element elem) => true;
