@@ -1,0 +1,67 @@
+using System;
+using System.Windows.Forms;
+using Tallenex.Mui;
+using Tallenex.Mui.Forms;
+using Tallenex.Mui.Inner;
+using Xunit;
+
+namespace TelvaVia.Tests
+{
+    public class Issue3Tests
+    {
+        [Fact]
+        public void Localization_reads_known_key_in_set_language_and_default_for_unknown()
+        {
+            Localization.Language = "en";
+            Assert.Equal("Cancelling...", Localization.GetString("MuiProgressFormThreaded_ButtonCancel_Cancelling", "x"));
+            Assert.Equal("fallback", Localization.GetString("NoSuchKey_issue3", "fallback"));
+            Assert.Equal("NoSuchKey_issue3", Localization.GetString("NoSuchKey_issue3"));
+
+            var manager = new MuiManagerLoader().CreateManager("Ac.Mui.MuiResource", "de");
+            Assert.Equal("Error", manager.GetMuiString("MuiMessageBox_Error_Caption"));
+            Assert.Null(manager.GetMuiString("NoSuchKey_issue3"));
+        }
+
+        [Fact]
+        public void Mui_control_text_comes_from_its_MuiName_args_and_format()
+        {
+            using (var form = new MuiForm { Name = "MuiInputDialog" })
+            {
+                var label = new MuiLabel { Name = "LabelText", Text = "designed" };
+                var button = new MuiButton { Name = "ButtonOK", Text = "designed" };
+                form.Controls.Add(label);
+                form.Controls.Add(button);
+                form.Show();
+
+                Assert.Equal("Input", form.Text);
+                Assert.Equal("Enter a value:", label.Text);
+                Assert.Equal("OK", button.Text);
+
+                label.MuiName = "MyGui_Error_CheckNumberLimits";
+                label.MuiArg0 = "1";
+                label.MuiArg1 = "5";
+                label.MuiFormat = "[{0}]";
+                Assert.Equal("[The value must be between 1 and 5.]", label.Text);
+
+                label.MuiName = "NoSuchKey_issue3";
+                Assert.Equal("[The value must be between 1 and 5.]", label.Text);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void Exception_handler_form_shows_the_exception_text()
+        {
+            var ex = new InvalidOperationException("issue3 failure");
+            using (var form = new MuiExceptionHandlerForm(ex))
+            {
+                form.Show();
+                Assert.Contains("issue3 failure", form.RichTextBox1.Text);
+                Assert.Contains("InvalidOperationException", form.RichTextBox1.Text);
+                Assert.Equal("Close", form.ButtonClose.Text);
+                form.ButtonClose.PerformClick();
+                Assert.False(form.Visible);
+            }
+        }
+    }
+}
