@@ -78,7 +78,7 @@ namespace Autodesk.Revit.DB
         public Parameter(Element element, string name, StorageType storageType, BuiltInParameter builtIn = BuiltInParameter.INVALID)
         {
             Element = element;
-            Definition = new Definition(name) { BuiltInParameter = builtIn };
+            Definition = new InternalDefinition(name) { BuiltInParameter = builtIn };
             StorageType = storageType;
             Id = builtIn != BuiltInParameter.INVALID ? new ElementId(builtIn) : new ElementId(Math.Abs(name.GetHashCode() % 1000000) + 1000000);
         }
