@@ -1,5 +1,8 @@
 using System;
-using System.Windows.Forms;
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
+using Tallenex.Revit.Libs;
+using Form = System.Windows.Forms.Form;
 using Tallenex.Mui;
 using Tallenex.Mui.Forms;
 using Tallenex.Mui.Inner;
@@ -62,6 +65,30 @@ namespace TelvaVia.Tests
                 form.ButtonClose.PerformClick();
                 Assert.False(form.Visible);
             }
+        }
+
+        [Fact]
+        public void MyParameter_sets_and_reads_by_name_alternative_name_and_builtin_and_checks_values()
+        {
+            var doc = new Document();
+            var beam = doc.AddElement(new FamilyInstance());
+            beam.AddParameter("Roof Pitch", StorageType.Double).Definition.ParameterType = ParameterType.Angle;
+            beam.AddParameter("Plies", StorageType.Integer);
+            beam.AddParameter("Mark", StorageType.String, BuiltInParameter.ALL_MODEL_MARK);
+
+            MyParameter.SetValue(beam, "Roof Pitch", 0.5);
+            MyParameter.SetValue(beam, "Plies", 2.6);
+            MyParameter.SetValue(beam, BuiltInParameter.ALL_MODEL_MARK, "T1");
+            MyParameter.SetValue(beam, "Missing", 1.0);
+
+            Assert.Equal(0.5, MyParameter.GetValue(beam, "Roof Pitch"));
+            Assert.Equal(3, MyParameter.GetValue(beam, "Pitch", "Plies"));
+            Assert.Equal("T1", MyParameter.GetValue(beam, BuiltInParameter.ALL_MODEL_MARK));
+            Assert.Null(MyParameter.GetValue(beam, "Pitch", "Missing"));
+
+            Assert.True(MyParameter.CheckParametersValues(beam, new Dictionary<string, object> { { "Roof Pitch", 0.500001 }, { "Plies", 3 }, { "Mark", "T1" } }));
+            Assert.False(MyParameter.CheckParametersValues(beam, new Dictionary<string, object> { { "Roof Pitch", 0.5001 } }));
+            Assert.False(MyParameter.CheckParametersValues(beam, new Dictionary<string, object> { { "Mark", "t1" } }));
         }
     }
 }
