@@ -9,9 +9,6 @@ namespace Sp.Agent
 
     public interface IProductContext
     {
-        string ProductName { get; }
-        string ProductVersion { get; }
-
         /// <summary>Whether a valid licence is installed for this product: never, here.</summary>
         bool IsLicensed();
     }
@@ -23,24 +20,19 @@ namespace Sp.Agent.Configuration
     {
         public static Sp.Agent.IAgentContext For(string permutationShortId)
         {
-            return new RefusingAgentContext(permutationShortId);
+            return new RefusingAgentContext();
         }
 
         private sealed class RefusingAgentContext : Sp.Agent.IAgentContext
         {
-            private readonly string permutation;
-            public RefusingAgentContext(string permutation) { this.permutation = permutation; }
             public Sp.Agent.IProductContext ProductContextFor(string productName, string productVersion)
             {
-                return new RefusingProductContext(productName, productVersion);
+                return new RefusingProductContext();
             }
         }
 
         private sealed class RefusingProductContext : Sp.Agent.IProductContext
         {
-            public RefusingProductContext(string name, string version) { ProductName = name; ProductVersion = version; }
-            public string ProductName { get; }
-            public string ProductVersion { get; }
             public bool IsLicensed() => false;
         }
     }
