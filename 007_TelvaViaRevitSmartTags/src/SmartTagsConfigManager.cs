@@ -51,6 +51,7 @@ using TelvaVia.Revit.SmartTags.TreeView;
 
 using TelvaVia.Revit.WPFStyles;
 
+using Localization = Tallenex.Mui.Localization;
 using PreferredTagPosition = TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.PreferredTagPosition;
 using TagginRulePositionHorizontal = TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.Enums.TagginRulePositionHorizontal;
 using TagginRulePositionVertical = TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.Enums.TagginRulePositionVertical;

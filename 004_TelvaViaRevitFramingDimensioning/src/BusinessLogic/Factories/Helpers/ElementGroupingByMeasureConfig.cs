@@ -1,4 +1,5 @@
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
 
 namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Factories.Helpers
 {

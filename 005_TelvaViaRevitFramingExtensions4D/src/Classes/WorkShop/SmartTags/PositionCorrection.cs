@@ -1,4 +1,3 @@
-using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.Enums;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags
 {
