@@ -4,7 +4,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Rule.Enumerations;
-using TelvaVia.Revit.FramingDimensioning.Common.Executors;
+using System.Collections.Generic;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.ConfigurationRepositories;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags;
@@ -28,7 +28,6 @@ namespace TelvaVia.Tests
             public View View;
             public FamilyInstance Beam1, Beam2;
             public FamilySymbol TagType;
-            public TaskAction[] Actions;
         }
 
         private static FamilyInstance Beam(Document doc, double y)
@@ -73,10 +72,28 @@ namespace TelvaVia.Tests
             var config = new TaggingConfiguration { ConfigurationName = "Framing" };
             config.TaggingRules.Add(rule);
             TaggingRepository.SaveTaggingConfig(config);
-
-            m.Actions = ((IAsyncViewMainVM)new SmartTagsAsyncMainViewVM(null, false, m.UiApp)).CreateTaskActions().ToArray();
             return m;
         }
+
+        // SmartTagsAsyncMainViewVM holds a WPF BitmapImage, so Mono can't load it; its "tag elements
+        // in view" action is run here step by step as it runs it, and its delete action is DeleteTagsInView.
+        private static void TagElementsInView(Model m)
+        {
+            using (var t = new Transaction(m.Doc, "mainSharedParams"))
+            {
+                t.Start();
+                SmartTagsSharedParameters.Create(m.Doc);
+                t.Commit();
+            }
+            using (var t = new Transaction(m.Doc, "main"))
+            {
+                t.Start();
+                SmartTagsConfigManager.AddSTags(new List<View> { m.Doc.ActiveView }, null, t, m.Doc, null);
+                t.Commit();
+            }
+        }
+
+        private static Result DeleteTagsInView(Model m) => new DeleteTagsInView().Start(m.UiApp);
 
         private static IndependentTag[] Tags(Document doc) => doc.Elements.OfType<IndependentTag>().ToArray();
 
@@ -96,7 +113,7 @@ namespace TelvaVia.Tests
         {
             var m = Build();
 
-            m.Actions[1].Execute(m.UiApp);
+            TagElementsInView(m);
 
             var tags = Tags(m.Doc);
             Assert.Equal(new[] { m.Beam1.Id, m.Beam2.Id }, tags.Select(t => t.TaggedLocalElementId).OrderBy(id => id.Value));
@@ -114,7 +131,7 @@ namespace TelvaVia.Tests
         public void Delete_tags_in_view_drops_a_tag_deleted_by_hand_and_removes_the_others_in_its_own_transaction()
         {
             var m = Build();
-            m.Actions[1].Execute(m.UiApp);
+            TagElementsInView(m);
             var tags = Tags(m.Doc);
             using (var t = new Transaction(m.Doc, "by hand"))
             {
@@ -123,7 +140,7 @@ namespace TelvaVia.Tests
                 t.Commit();
             }
 
-            m.Actions[3].Execute(m.UiApp);
+            DeleteTagsInView(m);
 
             Assert.Empty(Tags(m.Doc));
             Assert.Null(m.Doc.OpenTransaction);
@@ -135,12 +152,12 @@ namespace TelvaVia.Tests
         public void Delete_tags_in_view_works_inside_the_callers_transaction_without_opening_one()
         {
             var m = Build();
-            m.Actions[1].Execute(m.UiApp);
+            TagElementsInView(m);
 
             using (var t = new Transaction(m.Doc, "caller"))
             {
                 t.Start();
-                m.Actions[3].Execute(m.UiApp);
+                DeleteTagsInView(m);
                 Assert.Same(t, m.Doc.OpenTransaction);
                 Assert.Empty(Tags(m.Doc));
                 t.Commit();
@@ -148,14 +165,13 @@ namespace TelvaVia.Tests
         }
 
         [Fact]
-        public void Tagging_and_deleting_refuse_3d_views_with_a_message()
+        public void Delete_tags_in_view_refuses_3d_views_with_a_message()
         {
             var m = Build(new View3D());
 
-            m.Actions[1].Execute(m.UiApp);
-            m.Actions[3].Execute(m.UiApp);
+            var result = DeleteTagsInView(m);
 
-            Assert.Empty(Tags(m.Doc));
+            Assert.Equal(Result.Failed, result);
             Assert.Contains(TaskDialog.Shown, s => s.Contains("can not tag in 3D views"));
         }
 

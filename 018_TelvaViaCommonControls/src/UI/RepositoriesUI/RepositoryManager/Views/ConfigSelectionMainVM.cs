@@ -1,18 +1,28 @@
 using System.Collections.Generic;
-using System.Windows.Controls;
-using System.Windows.Data;
+using System.Linq;
+using System.Windows.Forms;
 
 namespace TelvaVia.CommonControls.UI.RepositoriesUI.RepositoryManager.Views
 {
-    /// <summary>The configurations to pick from and the picked one.</summary>
+    /// <summary>The configurations to pick from and the picked one, shown in the view's list.</summary>
     public class ConfigSelectionMainVM<T>
     {
         public ConfigSelectionMainVM(ConfigSelectionMainView view)
         {
             View = view;
-            BindingOperations.SetBinding(view.configurations, ItemsControl.ItemsSourceProperty, new Binding(nameof(AvailableConfigurations)));
-            BindingOperations.SetBinding(view.configurations, System.Windows.Controls.Primitives.Selector.SelectedItemProperty,
-                new Binding(nameof(CurrentConfig)) { Mode = BindingMode.TwoWay });
+            view.Load += (s, e) =>
+            {
+                view.configurations.Items.Clear();
+                view.configurations.Items.AddRange(AvailableConfigurations.Cast<object>().ToArray());
+                view.configurations.SelectedItem = CurrentConfig;
+            };
+            view.FormClosed += (s, e) =>
+            {
+                if (view.DialogResult == DialogResult.OK && view.configurations.SelectedItem is T picked)
+                {
+                    CurrentConfig = picked;
+                }
+            };
         }
 
         public ConfigSelectionMainView View { get; }
