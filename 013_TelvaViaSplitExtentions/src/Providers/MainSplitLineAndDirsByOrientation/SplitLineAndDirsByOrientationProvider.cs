@@ -4,6 +4,7 @@ using TelvaVia.GeometryAnalyzer.ValueObjects;
 using TelvaVia.Revit.Extentions;
 using TelvaVia.SplitExtentions.Enums;
 using Autodesk.Revit.DB;
+using PositionVectors = TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.PositionVectors;
 namespace TelvaVia.SplitExtentions.Providers.MainSplitLineAndDirsByOrientation
 {
     /// <summary>
@@ -23,7 +24,8 @@ namespace TelvaVia.SplitExtentions.Providers.MainSplitLineAndDirsByOrientation
 
             // Each pair uses the given vector as Right, Top or Front and its negation as the
             // opposite side. A null input leaves both sides of that pair null.
-            PV = new PositionVectors()
+            // The world frame that this constructor starts from is wholly overwritten below.
+            PV = new PositionVectors((Transform)null)
             {                
                 Left = leftToRight?.Negate(),
                 Right = leftToRight,
