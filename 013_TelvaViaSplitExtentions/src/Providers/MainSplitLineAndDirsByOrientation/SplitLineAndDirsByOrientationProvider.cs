@@ -1,5 +1,4 @@
 using TelvaVia.Common;
-using TelvaVia.Geometry.Analyzers;
 using TelvaVia.GeometryAnalyzer.ValueObjects;
 using TelvaVia.Revit.Extentions;
 using TelvaVia.SplitExtentions.Enums;
