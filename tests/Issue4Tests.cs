@@ -83,7 +83,7 @@ namespace TelvaVia.Tests
         public void ConfigAppDomain_help_address_is_read_under_the_components_AppGuid()
         {
             string guid = Guid.NewGuid().ToString();
-            var component = new Ac.Products.Component();
+            var component = new Ac.Products.Component("tool", "Tool");
             Assert.Equal("", ConfigAppDomain.GetHelpAdress(component));
 
             component.Parameters.Add(new Ac.Products.Parameter("AppGuid", guid));
