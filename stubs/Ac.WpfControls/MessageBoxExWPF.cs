@@ -1,0 +1,36 @@
+// Stand-in for Ac.WpfControls (the maker's WPF message boxes and colours): a closable message box that
+// prints its title and answers from a queue of answers, or with its default button ("ok") when the queue
+// is empty.
+using System;
+using System.Collections.Generic;
+
+namespace Ac.WpfControls
+{
+    public class MessageBoxExInfo
+    {
+        public string Title { get; set; } = "";
+        public string Message { get; set; } = "";
+        public string DefaultAnswer { get; set; } = "ok";
+    }
+
+    public static class MessageBoxExWPF
+    {
+        /// <summary>Stand-in: the user's answers (button tags), taken in order.</summary>
+        public static Queue<string> Answers { get; } = new Queue<string>();
+
+        /// <summary>Shows a message box with a content template chosen by the data's tag; returns the tag of the pressed button.</summary>
+        public static string ShowClosable(MessageBoxExInfo info, object data)
+        {
+            Console.WriteLine("[MessageBox] " + info.Title + (string.IsNullOrEmpty(info.Message) ? "" : ": " + info.Message));
+            return Answers.Count > 0 ? Answers.Dequeue() : info.DefaultAnswer;
+        }
+    }
+}
+
+namespace Ac.WpfControls.Common
+{
+    public static class GlobalColorValues
+    {
+        public static System.Drawing.Color Red = System.Drawing.Color.FromArgb(255, 128, 128);
+    }
+}
