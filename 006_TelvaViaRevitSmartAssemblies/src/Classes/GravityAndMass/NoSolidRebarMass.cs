@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
+
+namespace TelvaVia.Revit.SmartAssemblies.Classes.GravityAndMass
+{
+    /// <summary>
+    /// Rebars have no solid of their own, so their mass would be left out of an assembly's mass.
+    /// Before the calculation the rebars are taken out of the element list (unless they are
+    /// counted); the solid function gives each one a solid from its bounding box.
+    /// </summary>
+    public class NoSolidRebarMass
+    {
+        private readonly AssemblyInstance _assembly;
+        private readonly bool _includeRebars;
+        private List<Element> _elements;
+        private readonly List<Element> _rebars = new List<Element>();
+
+        public NoSolidRebarMass(AssemblyInstance assembly, bool includeRebars)
+        {
+            _assembly = assembly;
+            _includeRebars = includeRebars;
+        }
+
+        public IReadOnlyList<Element> Rebars => _rebars;
+
+        public void PreGravityMassCalculation(List<Element> elements)
+        {
+            _rebars.Clear();
+            _elements = elements;
+            if (elements == null)
+                return;
+            _rebars.AddRange(elements.Where(IsRebar));
+            if (!_includeRebars)
+                elements.RemoveAll(IsRebar);
+        }
+
+        public Func<Element, Solid> GetRebarSolidFunc()
+        {
+            return e => IsRebar(e) && e.BoundingBox != null ? Solid.CreateBox(e.BoundingBox.Min, e.BoundingBox.Max, e) : null;
+        }
+
+        /// <summary>Gives the element list back the rebars taken out before.</summary>
+        public void PostGravityMassCalculation()
+        {
+            if (_elements != null && !_includeRebars)
+                _elements.AddRange(_rebars.Where(r => !_elements.Contains(r)));
+        }
+
+        private static bool IsRebar(Element e)
+        {
+            return e?.Category != null && e.Category.Id.IntegerValue == (int)BuiltInCategory.OST_Rebar;
+        }
+    }
+}

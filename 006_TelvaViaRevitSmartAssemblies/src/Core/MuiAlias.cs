@@ -1,0 +1,2 @@
+// 006's files name the localization class as Mui.Localization.
+global using Mui = Tallenex.Mui;

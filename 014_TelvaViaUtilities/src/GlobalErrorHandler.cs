@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace TelvaVia.Utilities
+{
+    /// <summary>
+    /// Errors found while the add-in loaded (a missing library, a failed initialisation); while any
+    /// is registered the tools do not start.
+    /// </summary>
+    public static class GlobalErrorHandler
+    {
+        private static readonly List<string> Errors = new List<string>();
+
+        public static void Register(string error)
+        {
+            Errors.Add(error);
+        }
+
+        public static bool HaveGlobalErrors()
+        {
+            return Errors.Count > 0;
+        }
+
+        public static IReadOnlyList<string> GetErrors()
+        {
+            return Errors;
+        }
+    }
+}

@@ -1,0 +1,54 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.ExtensibleStorage.SchemaBuilder and FieldBuilder): builds a
+// schema with its name, access levels and fields; Finish registers it under its Guid.
+using System;
+using System.Collections.Generic;
+
+namespace Autodesk.Revit.DB.ExtensibleStorage
+{
+    public enum AccessLevel { Public = 1, Vendor = 2, Application = 3 }
+    public enum ContainerType { Simple, Array, Map }
+
+    public partial class SchemaBuilder
+    {
+        private readonly Schema schema;
+        private readonly List<FieldBuilder> fields = new List<FieldBuilder>();
+
+        public SchemaBuilder(Guid guid) { schema = new Schema(guid); }
+
+        public SchemaBuilder SetSchemaName(string name) { schema.SchemaName = name; return this; }
+        public SchemaBuilder SetReadAccessLevel(AccessLevel level) { schema.ReadAccessLevel = level; return this; }
+        public SchemaBuilder SetWriteAccessLevel(AccessLevel level) { schema.WriteAccessLevel = level; return this; }
+        public SchemaBuilder SetVendorId(string vendorId) { schema.VendorId = vendorId; return this; }
+        public SchemaBuilder SetApplicationGUID(Guid guid) { schema.ApplicationGUID = guid; return this; }
+        public SchemaBuilder SetDocumentation(string text) { schema.Documentation = text; return this; }
+
+        public FieldBuilder AddSimpleField(string name, Type valueType) => Add(new Field(name, ContainerType.Simple, null, valueType));
+        public FieldBuilder AddArrayField(string name, Type valueType) => Add(new Field(name, ContainerType.Array, null, valueType));
+        public FieldBuilder AddMapField(string name, Type keyType, Type valueType) => Add(new Field(name, ContainerType.Map, keyType, valueType));
+
+        private FieldBuilder Add(Field field)
+        {
+            if (string.IsNullOrEmpty(field.FieldName) || fields.Exists(f => f.Field.FieldName == field.FieldName))
+                throw new Autodesk.Revit.Exceptions.ArgumentException("The field name is empty or already used in this schema.");
+            var builder = new FieldBuilder(field);
+            fields.Add(builder);
+            return builder;
+        }
+
+        public Schema Finish()
+        {
+            if (string.IsNullOrEmpty(schema.SchemaName)) throw new Autodesk.Revit.Exceptions.InvalidOperationException("The schema has no name.");
+            foreach (var f in fields) schema.AddField(f.Field);
+            Schema.Register(schema);
+            return schema;
+        }
+    }
+
+    public partial class FieldBuilder
+    {
+        internal FieldBuilder(Field field) { Field = field; }
+        internal Field Field { get; }
+        public FieldBuilder SetDocumentation(string text) { Field.Documentation = text; return this; }
+        public FieldBuilder SetSubSchemaGUID(Guid guid) { Field.SubSchemaGUID = guid; return this; }
+    }
+}
