@@ -3,6 +3,7 @@ using Tallenex.Mui.Utils;
 using Ac.Products.Licence;
 
 using TelvaVia.Revit.Extentions;
+using TelvaVia.Revit.SmartAssemblies.Classes;
 using TelvaVia.Revit.Extentions.Licencing;
 using TelvaVia.Revit.FramingDimensioning.Plugin.Starts;
 using TelvaVia.Utilities.AppDomainUtils;

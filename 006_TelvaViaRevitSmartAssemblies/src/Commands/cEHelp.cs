@@ -1,8 +1,8 @@
 using Tallenex.Gui.Controls;
 
 using TelvaVia.Revit.Extentions;
+using TelvaVia.Revit.SmartAssemblies.Classes;
 using TelvaVia.Revit.FramingDimensioning.Plugin.Starts;
-using TelvaVia.Revit.FramingDimensioning.Properties;
 using TelvaVia.Utilities.AppDomainUtils;
 
 

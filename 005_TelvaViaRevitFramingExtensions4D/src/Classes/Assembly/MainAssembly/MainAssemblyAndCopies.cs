@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+
+namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.MainAssembly
+{
+    /// <summary>An assembly and its copies (assemblies of the same type).</summary>
+    public class MainAssemblyAndCopies
+    {
+        public AssemblyInstance MainAssemblie { get; set; }
+
+        public List<AssemblyInstance> Copies { get; set; } = new List<AssemblyInstance>();
+    }
+
+    public static class MainAssemblyAndCopiesUtils
+    {
+        /// <summary>
+        /// Groups the given assemblies with every copy of them in the model (same assembly type
+        /// name); the oldest of a group (lowest id) is its main assembly.
+        /// </summary>
+        public static List<MainAssemblyAndCopies> GroupAssemblyInstancesSA(List<AssemblyInstance> assemblies)
+        {
+            var result = new List<MainAssemblyAndCopies>();
+            foreach (var group in assemblies.Where(a => a != null).GroupBy(a => a.AssemblyTypeName))
+            {
+                List<AssemblyInstance> all = group.First().Document.Elements.OfType<AssemblyInstance>()
+                    .Where(a => a.AssemblyTypeName == group.Key).OrderBy(a => a.Id.Value).ToList();
+                result.Add(new MainAssemblyAndCopies { MainAssemblie = all.First(), Copies = all.Skip(1).ToList() });
+            }
+            return result;
+        }
+    }
+}

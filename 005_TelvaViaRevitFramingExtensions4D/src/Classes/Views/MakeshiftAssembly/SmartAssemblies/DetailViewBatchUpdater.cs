@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using TelvaVia.ElementUtils;
+
+namespace TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly.SmartAssemblies
+{
+    /// <summary>
+    /// Makes or renews the detail views of assemblies: one section view per assembly, named after
+    /// it and marked with its host assembly.
+    /// </summary>
+    public class DetailViewBatchUpdater
+    {
+        private readonly Document _document;
+
+        public DetailViewBatchUpdater(Document document)
+        {
+            _document = document;
+        }
+
+        public Result CreateUpdateDetailViews(List<AssemblyInstance> assemblies, Transaction transaction, bool allAssembliesInProject)
+        {
+            if (assemblies == null || assemblies.Count == 0)
+            {
+                TaskDialog.Show("Detail Views", allAssembliesInProject ? "The project has no assemblies." : "No assembly is selected.");
+                return Result.Cancelled;
+            }
+            foreach (AssemblyInstance assembly in assemblies)
+            {
+                View view = _document.Elements.OfType<View>().FirstOrDefault(v => v.LookupParameter(DetailViewMakeshiftAssemblyPurger.HostParameterName)?.AsString() == assembly.UniqueId)
+                    ?? _document.AddElement(new ViewSection());
+                view.Name = assembly.Name + " - Detail";
+                ParameterUtilsAc.SetParameterValue(view, DetailViewMakeshiftAssemblyPurger.HostParameterName, assembly.UniqueId);
+                view.CropBox = assembly.BoundingBox;
+            }
+            return Result.Succeeded;
+        }
+    }
+}

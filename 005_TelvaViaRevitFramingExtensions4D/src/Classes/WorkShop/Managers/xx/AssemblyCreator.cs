@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+using TelvaVia.ElementUtils;
+using TelvaVia.Revit.FramingDimensioning.Common.Providers.ParameterProviders;
+
+namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx
+{
+    /// <summary>
+    /// Makes a Smart Assembly of an element by a workshop drawing configuration: the assembly of the
+    /// element (and the openings it hosts, when the configuration says so), named by the name given,
+    /// facing the element's way, with the configured views and a sheet numbered after it.
+    /// </summary>
+    public class AssemblyCreator
+    {
+        protected readonly Document _document;
+        protected readonly Action<DefaultWorkShopmanager, AssemblyInstance, Element> _afterCreated;
+        protected readonly Func<string, bool> _continueWhenNameExists;
+        protected readonly bool _createViews;
+        protected readonly bool _createSheet;
+        protected readonly string _transactionName;
+        protected readonly DefaultWorkShopmanager _configuration;
+        protected readonly ISmartDimensionsAvailableParameterFilters _parametersProvider;
+
+        public AssemblyCreator(Document document, Action<DefaultWorkShopmanager, AssemblyInstance, Element> afterCreated, Func<string, bool> continueWhenNameExists,
+            bool createViews, bool createSheet, string transactionName, DefaultWorkShopmanager configuration, ISmartDimensionsAvailableParameterFilters parametersProvider)
+        {
+            _document = document;
+            _afterCreated = afterCreated;
+            _continueWhenNameExists = continueWhenNameExists;
+            _createViews = createViews;
+            _createSheet = createSheet;
+            _transactionName = transactionName;
+            _configuration = configuration;
+            _parametersProvider = parametersProvider;
+        }
+
+        /// <summary>Assembly transactions dismiss Revit's warnings about assemblies instead of showing them.</summary>
+        public static void SetAssemblyTransactionPreprocessor(ref Transaction transaction)
+        {
+            transaction.SetFailureHandlingOptions(transaction.GetFailureHandlingOptions().SetClearAfterRollback(true).SetDelayedMiniWarnings(false));
+        }
+
+        public static void SetAssemblyDisassembleTransactionPreprocessor(ref Transaction transaction)
+        {
+            transaction.SetFailureHandlingOptions(transaction.GetFailureHandlingOptions().SetClearAfterRollback(true));
+        }
+
+        /// <summary>
+        /// Makes the assembly; assembly is null when nothing was made. Returns true when creating must
+        /// stop: the name is taken and the user chose not to go on.
+        /// </summary>
+        public virtual bool CreateAssemblyFromElements(Element element, string name, XYZ orientation, out AssemblyInstance assembly)
+        {
+            assembly = null;
+            if (_document.Elements.OfType<AssemblyInstance>().Any(a => a.Name == name))
+            {
+                return !_continueWhenNameExists(name);
+            }
+            Transaction transaction = _document.IsModifiable ? null : new Transaction(_document, _transactionName);
+            if (transaction != null)
+            {
+                SetAssemblyTransactionPreprocessor(ref transaction);
+                transaction.Start();
+            }
+            var memberIds = new List<ElementId> { element.Id };
+            if (_configuration.AssemblyViewsConfig.IncludeOpeningsToAssembly)
+            {
+                memberIds.AddRange(element.GetDependentElements(null).Where(id => _document.GetElement(id).AssemblyInstanceId == ElementId.InvalidElementId));
+            }
+            assembly = AssemblyInstance.Create(_document, memberIds, element.Category.Id);
+            assembly.AssemblyTypeName = name;
+            assembly.SetTransform(Orientation(assembly.GetTransform().Origin, orientation));
+            if (_createViews)
+            {
+                CreateViews(assembly, name);
+            }
+            transaction?.Commit();
+            _afterCreated?.Invoke(_configuration, assembly, element);
+            return false;
+        }
+
+        private static Transform Orientation(XYZ origin, XYZ facing)
+        {
+            Transform t = Transform.Identity;
+            t.Origin = origin;
+            XYZ y = facing.Normalize();
+            t.BasisY = y;
+            t.BasisZ = XYZ.BasisZ;
+            t.BasisX = y.CrossProduct(XYZ.BasisZ).Normalize();
+            return t;
+        }
+
+        /// <summary>The configured views of the assembly, placed on a sheet numbered after it.</summary>
+        protected void CreateViews(AssemblyInstance assembly, string name)
+        {
+            var views = new List<View>();
+            foreach (AssemblyViewConfigItem item in _configuration.AssemblyViewsConfig.AssemblyViewConfigItems.Where(i => i.IsCreateViewOrCreateFreeView()))
+            {
+                var view = _document.AddElement(new ViewSection { Name = name + " - " + item.ViewName });
+                if (item.CreateView)
+                {
+                    view.AssociatedAssemblyInstanceId = assembly.Id;
+                    views.Add(view);
+                }
+            }
+            if (!_createSheet || !_configuration.AssemblyViewsConfig.CreateSheet)
+            {
+                return;
+            }
+            var sheet = _document.AddElement(new ViewSheet { Name = name, SheetNumber = SheetNumber(name), AssociatedAssemblyInstanceId = assembly.Id });
+            foreach (View view in views)
+            {
+                Viewport.Create(_document, sheet.Id, view.Id, XYZ.Zero);
+            }
+        }
+
+        private string SheetNumber(string name)
+        {
+            var taken = new HashSet<string>(_document.Elements.OfType<ViewSheet>().Select(s => s.SheetNumber));
+            if (!taken.Contains(name) || !GLOBAL_SETTINGS.USE_SHEET_NUMBER_POSTFIX)
+            {
+                return name;
+            }
+            int i = 1;
+            while (taken.Contains(name + "-" + i))
+            {
+                i++;
+            }
+            return name + "-" + i;
+        }
+    }
+}
