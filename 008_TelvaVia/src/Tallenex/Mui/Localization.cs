@@ -1,39 +1,66 @@
-using System.Globalization;
-using System.Resources;
+using Tallenex.Mui.Inner;
 
 namespace Tallenex.Mui
 {
     /// <summary>
-    /// The tools' texts by key in the set language, from the Mui resources; a key without a text
-    /// gives the default passed, or the key itself.
+    /// The product's user texts: looks a name up in every Mui resource embedded in this assembly, in
+    /// the language set here.
     /// </summary>
     public static class Localization
     {
-        private static readonly ResourceManager Resources = new ResourceManager("Ac.Mui.MuiResource", typeof(Localization).Assembly);
+        private static string m_language = "en";
+        private static bool m_debugMode;
 
-        public static string Language { get; set; } = "en";
+        /// <summary>Culture name of the texts ("en", "de", ...); empty means English.</summary>
+        public static string Language
+        {
+            get
+            {
+                return m_language;
+            }
 
-        public static bool DebugMode { get; set; }
+            set
+            {
+                m_language = string.IsNullOrEmpty(value) ? "en" : value.Trim();
+                Mui.ResetManagers();
+            }
+        }
 
+        /// <summary>Logs names that have no text, or no translation, beside the application.</summary>
+        public static bool DebugMode
+        {
+            get
+            {
+                return m_debugMode;
+            }
+
+            set
+            {
+                m_debugMode = value;
+                Mui.ResetManagers();
+            }
+        }
+
+        /// <summary>Text of the name; the name itself when no resource has it.</summary>
         public static string GetString(string name)
         {
             return GetString(name, name);
         }
 
-        public static string GetString(string name, string defaultValue)
+        /// <summary>Text of the name; defaultText when no resource has it.</summary>
+        public static string GetString(string name, string defaultText)
         {
-            string text = null;
-            try
+            foreach (string baseName in Mui.ResourceBaseNames)
             {
-                text = Resources.GetString(name, CultureInfo.CreateSpecificCulture(Language));
+                MuiManager manager = Mui.GetManager(baseName);
+                string text = manager == null ? null : manager.GetMuiString(name);
+                if (!string.IsNullOrEmpty(text))
+                {
+                    return text;
+                }
             }
-            catch (MissingManifestResourceException)
-            {
-            }
-            catch (CultureNotFoundException)
-            {
-            }
-            return string.IsNullOrWhiteSpace(text) ? defaultValue : text.Replace(@"\n", "\r\n");
+
+            return defaultText;
         }
     }
 }

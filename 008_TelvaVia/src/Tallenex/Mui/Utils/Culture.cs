@@ -3,32 +3,32 @@ using System.Threading;
 
 namespace Tallenex.Mui.Utils
 {
-    /// <summary>
-    /// The thread's culture as the program found it, and an English decimal format for reading and
-    /// writing numbers the same way on every machine.
-    /// </summary>
-    public static class Culture
+    /// <summary>The culture of the calling thread: its original one and an English number format.</summary>
+    static class Culture
     {
-        private static CultureInfo _original;
+        /// <summary>Cultures of the thread that first used this class, taken before any change.</summary>
+        private static readonly CultureInfo m_originalCulture = Thread.CurrentThread.CurrentCulture;
+        private static readonly CultureInfo m_originalUICulture = Thread.CurrentThread.CurrentUICulture;
 
         public static void ResetCurrentCultureToOriginal()
         {
-            if (_original == null)
-            {
-                _original = Thread.CurrentThread.CurrentCulture;
-            }
-            Thread.CurrentThread.CurrentCulture = _original;
+            Thread.CurrentThread.CurrentCulture = m_originalCulture;
+            Thread.CurrentThread.CurrentUICulture = m_originalUICulture;
         }
 
+        /// <summary>
+        /// Keeps the current culture but reads and writes numbers with a decimal point and comma
+        /// grouping.
+        /// </summary>
         public static void SetEnglishDecimalNumberFormat()
         {
-            if (_original == null)
-            {
-                _original = Thread.CurrentThread.CurrentCulture;
-            }
-            var culture = (CultureInfo)Thread.CurrentThread.CurrentCulture.Clone();
+            CultureInfo culture = (CultureInfo)Thread.CurrentThread.CurrentCulture.Clone();
             culture.NumberFormat.NumberDecimalSeparator = ".";
             culture.NumberFormat.NumberGroupSeparator = ",";
+            culture.NumberFormat.CurrencyDecimalSeparator = ".";
+            culture.NumberFormat.CurrencyGroupSeparator = ",";
+            culture.NumberFormat.PercentDecimalSeparator = ".";
+            culture.NumberFormat.PercentGroupSeparator = ",";
             Thread.CurrentThread.CurrentCulture = culture;
         }
     }
