@@ -18,6 +18,9 @@ using TelvaVia.Revit.SmartAssemblies.Classes.Selection;
 using TelvaVia.Utilities.Comparers;
 using Xunit;
 
+// The configuration folder (ConfigurationRepositoryPathUtils.RootFolder) is one static setting that several test classes set.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TelvaVia.Tests
 {
     /// <summary>
