@@ -1,43 +1,51 @@
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
 {
-    /// <summary>The kinds of views a workshop (assembly) drawing holds.</summary>
+    /// <summary>
+    /// The kind of an assembly view: which side of the assembly it shows, or which detail,
+    /// section, schedule or list it is.
+    /// </summary>
     public enum RevitAssemblyViewType
     {
-        Not_selected,
         Nothing,
+        Not_selected,
+
         TopView,
         Aisometric,
+        CopiedView3D,
         Schedule,
         Part,
         ListOfAssemblies,
-        LongLevation,
-        LongLevationTransvers,
-        LongLevationTop,
+
+        PlanUp,
+        PlanRightedDown,
+        ElevationOrthoBottomPlan,
+        Top,
+        Bottom,
+        TopElevation,
+
+        ElevationFront,
+        ElevationBack,
+        ElevationRightedFront,
+        FrontElevation,
         FrontOrRight,
+        LongLevation,
+        LongLevationTop,
+        LongLevationTransvers,
+
+        ElevationLeft,
+        ElevationRightedRight,
+        ElevationLeftSide,
+        ElevationRightSide,
+        SideElevation,
         SideOrLeft,
         Transvers,
         TransversTop,
-        TopElevation,
-        FrontElevation,
-        SideElevation,
-        TransversSectionDetail,
+
         LongitudinalSectionDetail,
+        SectionDetailBack,
+        TransversSectionDetail,
+        ElevationSectionDetailRight,
         Detail,
         FreeDetail,
-        CopiedView3D,
-        Top,
-        Bottom,
-        PlanUp,
-        PlanRightedDown,
-        ElevationFront,
-        ElevationBack,
-        ElevationLeft,
-        ElevationLeftSide,
-        ElevationRightSide,
-        ElevationRightedRight,
-        ElevationRightedFront,
-        ElevationOrthoBottomPlan,
-        ElevationSectionDetailRight,
-        SectionDetailBack
     }
 }
