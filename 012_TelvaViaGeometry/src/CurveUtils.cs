@@ -2,7 +2,7 @@ using Autodesk.Revit.DB;
 
 namespace TelvaVia.Geometry
 {
-    public static class CurveUtils
+    public static partial class CurveUtils
     {
         /// <summary>
         /// End point 0 or 1 of a bound curve.

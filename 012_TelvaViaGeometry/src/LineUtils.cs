@@ -2,7 +2,7 @@ using Autodesk.Revit.DB;
 
 namespace TelvaVia.Geometry
 {
-    public static class LineUtils
+    public static partial class LineUtils
     {
         /// <summary>
         /// Two lines are equal when end point 0 matches end point 0 and end point 1 matches end

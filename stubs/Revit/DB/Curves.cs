@@ -14,7 +14,7 @@ namespace Autodesk.Revit.DB
             if (index != 0 && index != 1) throw new ArgumentOutOfRangeException(nameof(index));
             return index == 0 ? start : end;
         }
-        public Reference GetEndPointReference(int index) => new Reference(null) { EndIndex = index };
+        public Reference GetEndPointReference(int index) => new Reference(null) { EndIndex = index, Target = this };
         public abstract double Length { get; }
         public double ApproximateLength => Length;
         public abstract XYZ Evaluate(double parameter, bool normalized);

@@ -20,7 +20,7 @@ namespace Autodesk.Revit.DB
         /// <summary>Stand-in: the geometry this reference points at (a face or an edge), and an end index for curve ends.</summary>
         public GeometryObject Target { get; set; }
         public int EndIndex { get; set; } = -1;
-        public string ConvertToStableRepresentation(Document document) => $"{UniqueOf(document)}:{(Target as Face)?.Index ?? -1}:{EndIndex}";
+        public string ConvertToStableRepresentation(Document document) => $"{UniqueOf(document)}:{(Target as Face)?.Index ?? -1}:{EndIndex}" + (Target is Edge edge ? $":E{edge.Index}" : "");
         private string UniqueOf(Document document) => document?.GetElement(ElementId)?.UniqueId ?? ElementId.ToString();
         public static Reference ParseFromStableRepresentation(Document document, string representation)
         {
@@ -120,7 +120,7 @@ namespace Autodesk.Revit.DB
             int index = 0;
             foreach (var (normal, corners) in faceCorners)
             {
-                var face = new PlanarFace(normal, corners[0], (corners[1] - corners[0]).Normalize(), index++, owner) { Solid = s };
+                var face = new PlanarFace(normal, corners[0], (corners[1] - corners[0]).Normalize(), index++, owner) { Solid = s, MaterialElementId = owner?.BoxMaterialId() ?? ElementId.InvalidElementId };
                 var loop = new EdgeArray();
                 for (int i = 0; i < 4; i++)
                 {

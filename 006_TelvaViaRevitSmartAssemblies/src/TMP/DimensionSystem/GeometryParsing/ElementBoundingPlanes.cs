@@ -1,17 +1,15 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using TelvaVia.CollectionExtensions;
 using TelvaVia.ElementUtils.GeometryUtils;
 using TelvaVia.ElementUtils.StorageClasses;
 using TelvaVia.Geometry;
-using TelvaVia.Revit.SmartAssemblies.FramingSystem.Elevations;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Overrides;
 using TelvaVia.WorkshopDrawings.TextNote;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using View = Autodesk.Revit.DB.View;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Edges;
 using TelvaVia.Revit.Extentions.Utilities;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;

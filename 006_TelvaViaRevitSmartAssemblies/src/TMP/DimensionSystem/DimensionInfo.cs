@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
+using TelvaVia.WorkshopDrawings.TextNote;
+
+namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
+{
+    /// <summary>
+    /// What a dimension line measures (openings, rebars, totals, ...).
+    /// </summary>
+    public enum DimensioningType
+    {
+        CUSTOM,
+        TotalHeight,
+        TotalWidth,
+        Openings,
+        ClosedLoopHole,
+        DoublePositionJoined,
+        GravityPoint,
+        Grid,
+        HostedDetailsSteel,
+        HostedMassesConrete,
+        Rebar,
+        SmartDimensions,
+    }
+
+    /// <summary>
+    /// A created dimension with what it measures, the elements measured and the side of the
+    /// element it stands on. An entry without a dimension is a placeholder: the slot where
+    /// dimensions of its type go when they are made later.
+    /// </summary>
+    public class DimensionInfo
+    {
+        public DimensionInfo(Dimension dimension, DimensioningType dimensionType, PositionType position)
+            : this(dimension, dimensionType, new List<Element>(), position)
+        {
+        }
+
+        public DimensionInfo(Dimension dimension, DimensioningType dimensionType, List<Element> elements, PositionType position)
+        {
+            Dimension = dimension;
+            DimensionType = dimensionType;
+            Elements = elements ?? new List<Element>();
+            Position = position;
+        }
+
+        public Dimension Dimension { get; set; }
+        public DimensioningType DimensionType { get; set; }
+        public List<Element> Elements { get; set; }
+        public PositionType Position { get; set; }
+    }
+}

@@ -1,0 +1,34 @@
+using Autodesk.Revit.DB;
+
+namespace TelvaVia.Geometry
+{
+    public static partial class CurveUtils
+    {
+        /// <summary>
+        /// The point halfway along a bound curve; the origin of an unbound one.
+        /// </summary>
+        public static XYZ GetMiddlePointOfCurve(this Curve curve)
+        {
+            return curve.IsBound ? curve.Evaluate(0.5, true) : curve.Evaluate(0, false);
+        }
+
+        /// <summary>
+        /// The curve element's curve, a line in model coordinates.
+        /// </summary>
+        public static Line GetLineInModelSpace(this CurveElement curveElement, Document doc)
+        {
+            return curveElement.GeometryCurve as Line;
+        }
+
+        /// <summary>
+        /// The curves of the edges of a loop.
+        /// </summary>
+        public static System.Collections.Generic.List<Curve> GetEdgesAsCurves(this EdgeArray edges)
+        {
+            var result = new System.Collections.Generic.List<Curve>();
+            foreach (Edge e in edges)
+                result.Add(e.AsCurve());
+            return result;
+        }
+    }
+}

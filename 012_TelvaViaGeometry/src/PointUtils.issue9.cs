@@ -1,0 +1,23 @@
+using Autodesk.Revit.DB;
+
+namespace TelvaVia.Geometry
+{
+    public static partial class PointUtils
+    {
+        /// <summary>
+        /// The point lies on the face: it projects into the face within tolerance.
+        /// </summary>
+        public static bool IsPointOnFace(this Face face, XYZ point, double tolerance = 1e-6)
+        {
+            if (face == null || point == null)
+                return false;
+            var r = face.Project(point);
+            return r != null && r.Distance <= tolerance;
+        }
+
+        public static XYZ GetMiddlePoint(XYZ first, XYZ second)
+        {
+            return (first + second) / 2;
+        }
+    }
+}

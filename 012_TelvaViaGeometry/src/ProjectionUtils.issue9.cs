@@ -1,0 +1,31 @@
+using Autodesk.Revit.DB;
+
+namespace TelvaVia.Geometry
+{
+    public static partial class ProjectionUtils
+    {
+        /// <summary>
+        /// The foot of the perpendicular from point to the line (unbound lines are taken whole).
+        /// </summary>
+        public static XYZ GetPointProjected(Line line, XYZ point)
+        {
+            var d = line.Direction.Normalize();
+            var o = line.Origin;
+            return o + d * (point - o).DotProduct(d);
+        }
+
+        /// <summary>
+        /// The point projected square onto the plane.
+        /// </summary>
+        public static XYZ PointProjectionOnPlane(Plane plane, XYZ point)
+        {
+            return PointProjectionOnPlane(plane.Normal, plane.Origin, point);
+        }
+
+        public static XYZ PointProjectionOnPlane(XYZ planeNormal, XYZ planeOrigin, XYZ point)
+        {
+            var n = planeNormal.Normalize();
+            return point - n * (point - planeOrigin).DotProduct(n);
+        }
+    }
+}

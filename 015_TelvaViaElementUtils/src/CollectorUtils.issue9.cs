@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+
+namespace TelvaVia.ElementUtils
+{
+    public static partial class CollectorUtils
+    {
+        /// <summary>
+        /// The materials of the element's geometry and paint.
+        /// </summary>
+        public static List<Material> GetMaterials(Element element)
+        {
+            return element.GetMaterialIds(false).Concat(element.GetMaterialIds(true)).Distinct()
+                .Select(element.Document.GetElement).OfType<Material>().ToList();
+        }
+    }
+}

@@ -1,0 +1,31 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.DetailCurve, DetailLine, GraphicsStyle, CurveElement.LineStyle):
+// lines drawn in a view, with their line style.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public partial class CurveElement
+    {
+        /// <summary>The line style (a GraphicsStyle element).</summary>
+        public Element LineStyle { get; set; }
+        public ICollection<ElementId> GetLineStyleIds() =>
+            Document.Elements.OfType<GraphicsStyle>().Where(g => g.GraphicsStyleCategory?.Parent?.BuiltInCategory == BuiltInCategory.OST_Lines).Select(g => g.Id).ToList();
+    }
+
+    public partial class DetailCurve : CurveElement
+    {
+        public DetailCurve() { Category = Category.Of(BuiltInCategory.OST_Lines); }
+    }
+
+    public partial class DetailLine : DetailCurve { }
+
+    public enum GraphicsStyleType { Projection, Cut }
+
+    public partial class GraphicsStyle : Element
+    {
+        public GraphicsStyleType GraphicsStyleType { get; set; } = GraphicsStyleType.Projection;
+        /// <summary>The line style's subcategory (its Parent is the Lines category).</summary>
+        public Category GraphicsStyleCategory { get; set; }
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.DimensionSegment and DimensionSegmentArray): one segment of a
+// multi-segment dimension, between two neighbouring references along the dimension line.
+using System.Collections.Generic;
+
+namespace Autodesk.Revit.DB
+{
+    public partial class DimensionSegment
+    {
+        public DimensionSegment(double value, XYZ origin) { Value = value; Origin = origin; TextPosition = origin; }
+        /// <summary>The measured length; null only for dimensions that measure no length.</summary>
+        public double? Value { get; }
+        /// <summary>The middle of the segment on the dimension line.</summary>
+        public XYZ Origin { get; }
+        public XYZ TextPosition { get; set; }
+        public string ValueOverride { get; set; } = "";
+        public string Prefix { get; set; } = "";
+        public string Suffix { get; set; } = "";
+        public string Above { get; set; } = "";
+        public string Below { get; set; } = "";
+        public bool IsLocked { get; set; }
+    }
+
+    public partial class DimensionSegmentArray : List<DimensionSegment>
+    {
+        public int Size => Count;
+        public bool IsEmpty => Count == 0;
+        public DimensionSegment get_Item(int index) => this[index];
+    }
+}
