@@ -1,0 +1,136 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.Structure rebars): a Rebar is a set of equal bars; its
+// first bar's centreline is kept in model coordinates and the other bars lie at MaxSpacing along its
+// Normal (the distribution direction). RebarInSystem is a bar set made by an area or path reinforcement
+// (its system); a RebarContainer holds several bar sets (items). Shapes and bar types are elements.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB.Structure
+{
+    public enum RebarLayoutRule { Single, FixedNumber, MaximumSpacing, NumberWithSpacing, MinimumClearSpacing }
+    public enum MultiplanarOption { IncludeOnlyPlanarCurves, IncludeAllMultiplanarCurves }
+    public enum RebarStyle { Standard, StirrupTie }
+
+    public partial class RebarBarType : ElementType
+    {
+        public RebarBarType() { Category = Category.Of(BuiltInCategory.OST_Rebar); }
+        public double BarDiameter { get; set; } = 0.04;
+    }
+
+    public partial class RebarShape : ElementType
+    {
+        public RebarShape() { Category = Category.Of(BuiltInCategory.OST_Rebar); }
+        public RebarStyle RebarStyle { get; set; } = RebarStyle.Standard;
+    }
+
+    /// <summary>Stand-in: what Rebar, RebarInSystem and RebarContainerItem share (one set of equal bars).</summary>
+    public abstract partial class RebarBarSet
+    {
+        /// <summary>Stand-in: the first bar's centreline, in model coordinates.</summary>
+        public List<Curve> Centerline { get; set; } = new List<Curve>();
+        /// <summary>The normal of the bars' plane: the direction the bars are distributed along.</summary>
+        public XYZ Normal { get; set; } = XYZ.BasisY;
+        public RebarLayoutRule LayoutRule { get; set; } = RebarLayoutRule.Single;
+        public int NumberOfBarPositions { get; set; } = 1;
+        public int Quantity => NumberOfBarPositions;
+        public double MaxSpacing { get; set; }
+        public double ArrayLength => (NumberOfBarPositions - 1) * MaxSpacing;
+        public ElementId RebarShapeId { get; set; } = ElementId.InvalidElementId;
+        public ElementId BarTypeId { get; set; } = ElementId.InvalidElementId;
+        public Transform GetBarPositionTransform(int barPositionIndex) => Transform.CreateTranslation(Normal.Normalize() * (MaxSpacing * barPositionIndex));
+        public IList<Curve> GetCenterlineCurves(bool adjustForSelfIntersection, bool suppressHooks, bool suppressBendRadius) =>
+            Centerline.Select(c => c.Clone()).ToList();
+        public IList<Curve> GetCenterlineCurves(bool adjustForSelfIntersection, bool suppressHooks, bool suppressBendRadius, MultiplanarOption multiplanarOption, int barPositionIndex) =>
+            Centerline.Select(c => c.CreateTransformed(GetBarPositionTransform(barPositionIndex))).ToList();
+        /// <summary>From the first bar's start along Normal over the array length.</summary>
+        public Line GetDistributionPath()
+        {
+            var start = Centerline.Count > 0 ? Centerline[0].GetEndPoint(0) : XYZ.Zero;
+            return ArrayLength > 0 ? Line.CreateBound(start, start + Normal.Normalize() * ArrayLength) : Line.CreateUnbound(start, Normal);
+        }
+        /// <summary>Stand-in: the box around all bars.</summary>
+        internal BoundingBoxXYZ BarsBox()
+        {
+            var pts = Enumerable.Range(0, Math.Max(1, NumberOfBarPositions))
+                .SelectMany(i => GetCenterlineCurves(false, false, false, MultiplanarOption.IncludeAllMultiplanarCurves, i))
+                .SelectMany(c => new[] { c.GetEndPoint(0), c.GetEndPoint(1) }).ToList();
+            if (pts.Count == 0) return null;
+            return new BoundingBoxXYZ
+            {
+                Min = new XYZ(pts.Min(p => p.X), pts.Min(p => p.Y), pts.Min(p => p.Z)),
+                Max = new XYZ(pts.Max(p => p.X), pts.Max(p => p.Y), pts.Max(p => p.Z)),
+            };
+        }
+    }
+
+    public partial class Rebar : Element
+    {
+        public Rebar() { Category = Category.Of(BuiltInCategory.OST_Rebar); }
+        /// <summary>Stand-in: the bars.</summary>
+        public RebarContainerItem Bars { get; } = new RebarContainerItem();
+        public XYZ Normal { get => Bars.Normal; set => Bars.Normal = value; }
+        public RebarLayoutRule LayoutRule { get => Bars.LayoutRule; set => Bars.LayoutRule = value; }
+        public int NumberOfBarPositions { get => Bars.NumberOfBarPositions; set => Bars.NumberOfBarPositions = value; }
+        public int Quantity => Bars.Quantity;
+        public double MaxSpacing { get => Bars.MaxSpacing; set => Bars.MaxSpacing = value; }
+        public double ArrayLength => Bars.ArrayLength;
+        public ElementId GetShapeId() => Bars.RebarShapeId;
+        public ElementId GetHostId() => HostId;
+        public IList<Curve> GetCenterlineCurves(bool adjustForSelfIntersection, bool suppressHooks, bool suppressBendRadius, MultiplanarOption multiplanarOption, int barPositionIndex) =>
+            Bars.GetCenterlineCurves(adjustForSelfIntersection, suppressHooks, suppressBendRadius, multiplanarOption, barPositionIndex);
+        public IList<Curve> GetCenterlineCurves(bool adjustForSelfIntersection, bool suppressHooks, bool suppressBendRadius) =>
+            Bars.GetCenterlineCurves(adjustForSelfIntersection, suppressHooks, suppressBendRadius);
+        public Transform GetBarPositionTransform(int barPositionIndex) => Bars.GetBarPositionTransform(barPositionIndex);
+        public Line GetDistributionPath() => Bars.GetDistributionPath();
+
+        /// <summary>Stand-in: a straight bar set, hosted by host, with its box around the bars.</summary>
+        public static Rebar CreateStraight(Document document, Element host, XYZ start, XYZ end, XYZ normal, int count = 1, double spacing = 0, ElementId barTypeId = null)
+        {
+            var rebar = new Rebar { HostId = host?.Id ?? ElementId.InvalidElementId };
+            rebar.Bars.Centerline.Add(Line.CreateBound(start, end));
+            rebar.Normal = normal;
+            rebar.NumberOfBarPositions = count;
+            rebar.MaxSpacing = spacing;
+            rebar.LayoutRule = count > 1 ? RebarLayoutRule.MaximumSpacing : RebarLayoutRule.Single;
+            if (barTypeId != null) { rebar.TypeId = barTypeId; rebar.Bars.BarTypeId = barTypeId; }
+            rebar.BoundingBox = rebar.Bars.BarsBox();
+            return document.AddElement(rebar);
+        }
+    }
+
+    public partial class RebarInSystem : Element
+    {
+        public RebarInSystem() { Category = Category.Of(BuiltInCategory.OST_Rebar); }
+        public RebarContainerItem Bars { get; } = new RebarContainerItem();
+        /// <summary>The area or path reinforcement the bars belong to.</summary>
+        public ElementId SystemId { get; set; } = ElementId.InvalidElementId;
+        public XYZ Normal { get => Bars.Normal; set => Bars.Normal = value; }
+        public RebarLayoutRule LayoutRule { get => Bars.LayoutRule; set => Bars.LayoutRule = value; }
+        public int NumberOfBarPositions { get => Bars.NumberOfBarPositions; set => Bars.NumberOfBarPositions = value; }
+        public double MaxSpacing { get => Bars.MaxSpacing; set => Bars.MaxSpacing = value; }
+        public ElementId RebarShapeId { get => Bars.RebarShapeId; set => Bars.RebarShapeId = value; }
+        public ElementId GetHostId() => HostId;
+        public IList<Curve> GetCenterlineCurves(bool adjustForSelfIntersection, bool suppressHooks, bool suppressBendRadius) =>
+            Bars.GetCenterlineCurves(adjustForSelfIntersection, suppressHooks, suppressBendRadius);
+        public IList<Curve> GetCenterlineCurves(bool adjustForSelfIntersection, bool suppressHooks, bool suppressBendRadius, MultiplanarOption multiplanarOption, int barPositionIndex) =>
+            Bars.GetCenterlineCurves(adjustForSelfIntersection, suppressHooks, suppressBendRadius, multiplanarOption, barPositionIndex);
+        public Line GetDistributionPath() => Bars.GetDistributionPath();
+    }
+
+    public partial class RebarContainerItem : RebarBarSet
+    {
+    }
+
+    public partial class RebarContainer : Element, IEnumerable<RebarContainerItem>
+    {
+        public RebarContainer() { Category = Category.Of(BuiltInCategory.OST_Rebar); }
+        public List<RebarContainerItem> Items { get; } = new List<RebarContainerItem>();
+        public int ItemsCount => Items.Count;
+        public RebarContainerItem GetItem(int index) => Items[index];
+        public ElementId GetHostId() => HostId;
+        public IEnumerator<RebarContainerItem> GetEnumerator() => Items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => Items.GetEnumerator();
+    }
+}
