@@ -53,7 +53,7 @@ namespace Autodesk.Revit.UI
 
     public partial class UIDocument
     {
-        public UIDocument(Document document) { Document = document; Selection = new Selection.Selection(document); }
+        public UIDocument(Document document) { Document = document; Selection = Autodesk.Revit.UI.Selection.Selection.Of(document); }
         public Document Document { get; }
         public Selection.Selection Selection { get; }
         public View ActiveView { get => Document.ActiveView; set => Document.ActiveView = value; }

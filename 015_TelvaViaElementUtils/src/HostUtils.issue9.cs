@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+
+namespace TelvaVia.ElementUtils
+{
+    public static partial class HostUtils
+    {
+        /// <summary>
+        /// The elements of the host's document whose host (as getHost gives it) is the host; with
+        /// recursive, also the elements hosted by those, and so on.
+        /// </summary>
+        public static List<Element> GetHostedElements(Element host, Func<Element, Element> getHost, bool recursive)
+        {
+            var result = host.Document.Elements.Where(e => e.Id != host.Id && getHost(e)?.Id == host.Id).ToList();
+            if (recursive)
+                foreach (var e in result.ToList())
+                    result.AddRange(GetHostedElements(e, getHost, true).Where(x => !result.Contains(x)));
+            return result;
+        }
+    }
+}
