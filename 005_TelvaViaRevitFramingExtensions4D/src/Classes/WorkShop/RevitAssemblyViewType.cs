@@ -1,45 +1,51 @@
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
 {
     /// <summary>
-    /// The role of a view of an assembly (which side it looks at, section or detail, sheet lists).
+    /// The kind of an assembly view: which side of the assembly it shows, or which detail,
+    /// section, schedule or list it is.
     /// </summary>
     public enum RevitAssemblyViewType
     {
         Nothing,
         Not_selected,
-        ElevationFront,
-        ElevationBack,
-        ElevationLeft,
-        ElevationLeftSide,
-        ElevationRightSide,
-        ElevationRightedFront,
-        ElevationRightedRight,
-        ElevationOrthoBottomPlan,
-        ElevationSectionDetailRight,
+
+        TopView,
+        Aisometric,
+        CopiedView3D,
+        Schedule,
+        Part,
+        ListOfAssemblies,
+
         PlanUp,
         PlanRightedDown,
+        ElevationOrthoBottomPlan,
         Top,
         Bottom,
-        TopView,
         TopElevation,
+
+        ElevationFront,
+        ElevationBack,
+        ElevationRightedFront,
         FrontElevation,
-        SideElevation,
         FrontOrRight,
-        SideOrLeft,
         LongLevation,
         LongLevationTop,
         LongLevationTransvers,
+
+        ElevationLeft,
+        ElevationRightedRight,
+        ElevationLeftSide,
+        ElevationRightSide,
+        SideElevation,
+        SideOrLeft,
         Transvers,
         TransversTop,
-        TransversSectionDetail,
+
         LongitudinalSectionDetail,
         SectionDetailBack,
+        TransversSectionDetail,
+        ElevationSectionDetailRight,
         Detail,
         FreeDetail,
-        Aisometric,
-        CopiedView3D,
-        Part,
-        Schedule,
-        ListOfAssemblies,
     }
 }
