@@ -19,5 +19,16 @@ namespace TelvaVia.Geometry
         {
             return (first + second) / 2;
         }
+
+        /// <summary>
+        /// The average of the points.
+        /// </summary>
+        public static XYZ GetMiddlePoint(this System.Collections.Generic.IList<XYZ> points)
+        {
+            var sum = XYZ.Zero;
+            foreach (var p in points)
+                sum += p;
+            return sum / points.Count;
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace TelvaVia.Geometry
         /// <summary>
         /// The foot of the perpendicular from point to the line (unbound lines are taken whole).
         /// </summary>
-        public static XYZ GetPointProjected(Line line, XYZ point)
+        public static XYZ GetPointProjected(this Line line, XYZ point)
         {
             var d = line.Direction.Normalize();
             var o = line.Origin;
@@ -17,7 +17,7 @@ namespace TelvaVia.Geometry
         /// <summary>
         /// The point projected square onto the plane.
         /// </summary>
-        public static XYZ PointProjectionOnPlane(Plane plane, XYZ point)
+        public static XYZ PointProjectionOnPlane(this Plane plane, XYZ point)
         {
             return PointProjectionOnPlane(plane.Normal, plane.Origin, point);
         }

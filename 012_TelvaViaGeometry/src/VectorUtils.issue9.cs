@@ -26,9 +26,29 @@ namespace TelvaVia.Geometry
         /// <summary>
         /// The vector from start to end.
         /// </summary>
-        public static XYZ GetVector(XYZ start, XYZ end)
+        public static XYZ GetVector(this XYZ start, XYZ end)
         {
             return end - start;
+        }
+
+        /// <summary>
+        /// Square to each other (within 1e-6 after normalizing).
+        /// </summary>
+        public static bool IsVectorsPerpendicular(this XYZ first, XYZ second)
+        {
+            return System.Math.Abs(first.Normalize().DotProduct(second.Normalize())) < 1e-6;
+        }
+
+        /// <summary>
+        /// Unit direction of a line (start to end); for an arc, its normal.
+        /// </summary>
+        public static XYZ GetVectorOfCurve(this Curve curve)
+        {
+            if (curve is Line line)
+                return line.Direction.Normalize();
+            if (curve is Arc arc)
+                return arc.Normal.Normalize();
+            return (curve.GetEndPoint(1) - curve.GetEndPoint(0)).Normalize();
         }
 
         /// <summary>

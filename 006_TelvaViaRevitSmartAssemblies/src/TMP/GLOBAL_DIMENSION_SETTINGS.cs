@@ -25,5 +25,11 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
         /// T4R configuration of solid elements: every solid of the element is read.
         /// </summary>
         public static bool CurrentConfigIsT4R_Solid = false;
+
+        /// <summary>
+        /// A chain that would only repeat the element's overall size (no reference but its two
+        /// sides) is not made.
+        /// </summary>
+        public static bool EXCLUDE_DIMESIONS_EQUAL_TO_GABARIT = true;
     }
 }

@@ -1,4 +1,6 @@
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 using TelvaVia.WorkshopDrawings.TextNote;
 
@@ -31,21 +33,25 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
     public class DimensionInfo
     {
         public DimensionInfo(Dimension dimension, DimensioningType dimensionType, PositionType position)
-            : this(dimension, dimensionType, new List<Element>(), position)
+            : this(dimension, dimensionType, new List<object>(), position)
         {
         }
 
-        public DimensionInfo(Dimension dimension, DimensioningType dimensionType, List<Element> elements, PositionType position)
+        /// <summary>
+        /// items: what the dimension measures (elements, cuts, bars).
+        /// </summary>
+        public DimensionInfo(Dimension dimension, DimensioningType dimensionType, IEnumerable items, PositionType position)
         {
             Dimension = dimension;
             DimensionType = dimensionType;
-            Elements = elements ?? new List<Element>();
+            Items = items?.Cast<object>().ToList() ?? new List<object>();
             Position = position;
         }
 
         public Dimension Dimension { get; set; }
         public DimensioningType DimensionType { get; set; }
-        public List<Element> Elements { get; set; }
+        public List<object> Items { get; set; }
+        public List<Element> Elements => Items.OfType<Element>().ToList();
         public PositionType Position { get; set; }
     }
 }

@@ -72,6 +72,22 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
         }
 
         /// <summary>
+        /// The plane of the face in the model.
+        /// </summary>
+        public Plane GetPlane()
+        {
+            return Plane.CreateByNormalAndOrigin(GetNormal(), GetOrigin());
+        }
+
+        /// <summary>
+        /// The middle of the face in the model (t maps the face when given, else its own T).
+        /// </summary>
+        public XYZ GetFaceCenter(Transform t)
+        {
+            return (t ?? Tr).OfPoint(TelvaVia.Geometry.FaceUtils.GetFaceCenter(Face, null));
+        }
+
+        /// <summary>
         /// Model-space points at the corners of the face's UV box.
         /// </summary>
         public void GetFaceMinMax(out XYZ min, out XYZ max)

@@ -4,6 +4,7 @@ using Autodesk.Revit.DB;
 using System.Collections.Generic;
 using System.Linq;
 using TelvaVia.WorkshopDrawings;
+using TextNote = TelvaVia.WorkshopDrawings.TextNote;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
 {

@@ -8,7 +8,7 @@ using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Edges;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces;
 using TelvaVia.Utilities.EnumUtils;
 using TelvaVia.WorkshopDrawings.TextNote;
-using TelvaVia.GlobalConstants.Revit;
+using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies;
 using TelvaVia.Geometry;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements;

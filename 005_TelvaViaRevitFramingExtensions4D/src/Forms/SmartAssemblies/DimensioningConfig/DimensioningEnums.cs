@@ -1,0 +1,23 @@
+namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig
+{
+    /// <summary>Where dimension lines go; the first member (value 0) is the default rule.</summary>
+    public enum DimensionPositioningRules
+    {
+        ToLesserDomen,
+        NoRule,
+        Default,
+        Star,
+        CutOpeningHole
+    }
+
+    /// <summary>Where rebar dimension lines go.</summary>
+    public enum RebarDimensionPositioningRules
+    {
+        TopLeftRule,
+        BottomRight,
+        NoRules,
+        Tps,
+        Bops,
+        Bdps
+    }
+}
