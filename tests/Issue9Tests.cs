@@ -1,8 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
+using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
+using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
+using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Config;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces;
+using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements;
+using TelvaVia.WorkshopDrawings.TextNote;
 using Xunit;
 
 namespace TelvaVia.Tests
@@ -54,6 +59,67 @@ namespace TelvaVia.Tests
             Assert.Equal(4, joined.Count);
             Assert.All(joined, j => Assert.Equal(0, System.Math.Round(j.JoinedFace.GetNormal().X, 6)));
             Assert.Equal(4, joined.Select(j => j.JoinedFace.Reference.ConvertToStableRepresentation(doc)).Distinct().Count());
+        }
+    
+        private static FaceAndReference FaceOf(Solid s, XYZ normal) =>
+            new FaceAndReference(s.Faces.Cast<PlanarFace>().Single(f => f.FaceNormal.IsAlmostEqualTo(normal)), Transform.Identity);
+
+        /// <summary>A wall 10 x 3 ft seen from the front with a 2 x 1 ft opening through it (x 4..6, z 0.5..1.5), nearer its bottom;
+        /// the opening's lining faces are faces of the wall.</summary>
+        private static (OpeningAndHolesDimensionManagerV2 manager, ViewSection view, Line bottom, Line right) WallWithOpening(bool bottomOn)
+        {
+            var doc = new Document();
+            var view = doc.AddElement(new ViewSection { ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ });
+            var wall = doc.AddElement(new Wall { BoundingBox = new BoundingBoxXYZ { Min = XYZ.Zero, Max = new XYZ(10, 0.5, 3) } });
+            var wallSolid = wall.GetBoxSolid();
+            var hole = Solid.CreateBox(new XYZ(4, 0, 0.5), new XYZ(6, 0.5, 1.5), wall);
+            var lining = new List<FaceAndReference> { FaceOf(hole, XYZ.BasisX.Negate()), FaceOf(hole, XYZ.BasisZ.Negate()), FaceOf(hole, XYZ.BasisX), FaceOf(hole, XYZ.BasisZ) };
+            var ec = new ElementCuts();
+            ec.OpeningsAndSideHolesFront.Add(new ClosedFaceLoop(lining, true, Transform.Identity, TypeOfCut.Opening, PositionType.Front, null));
+            var config = MainConfig.GetConfig();
+            config.Settings.MainElementPriorities.Priorities.Add(new PriorityItemOnOff<ElementSide>(ElementSide.Front, true));
+            config.Settings.MainElementPriorities.Priorities.Add(new PriorityItemOnOff<ElementSide>(ElementSide.Bottom, bottomOn));
+            var leftRight = new List<FaceAndReference> { FaceOf(wallSolid, XYZ.BasisX.Negate()), FaceOf(wallSolid, XYZ.BasisX) };
+            // the sides as the caller finds them: first the one lying farthest back along the direction
+            var topBottom = new List<FaceAndReference> { FaceOf(wallSolid, XYZ.BasisZ.Negate()), FaceOf(wallSolid, XYZ.BasisZ) };
+            var manager = new OpeningAndHolesDimensionManagerV2(new TelvaVia.ElementUtils.GeometryUtils.CopiedGeometryHelper(wall, view, false),
+                ec, leftRight, new VisibilityFilter(config.Settings.MainElementPriorities), view, config, null, topBottom);
+            return (manager, view, Line.CreateBound(new XYZ(0, 0, -1), new XYZ(10, 0, -1)), Line.CreateBound(new XYZ(11, 0, 0), new XYZ(11, 0, 3)));
+        }
+
+        private static double[] Segments(Dimension d) => d.Segments.Select(x => System.Math.Round(x.Value.Value, 6)).ToArray();
+
+        [Fact]
+        public void OpeningAndHolesDimensionManagerV2_dimensions_an_opening_in_a_wall_from_the_wall_sides()
+        {
+            var (manager, view, bottom, right) = WallWithOpening(bottomOn: true);
+            var top = Line.CreateBound(new XYZ(0, 0, 4), new XYZ(10, 0, 4));
+
+            var width = manager.CreateWidth(null, view, XYZ.BasisX, top, bottom, null, DimensionableItemType.Opening);
+            var height = manager.CreateHeight(null, view, XYZ.BasisZ, right, right, null, DimensionableItemType.Opening);
+
+            // the chain goes on the line nearer to the opening; wall left side, opening sides, wall right side: 4 + 2 + 4 along the bottom line
+            var w = Assert.Single(width.BottomOrRightDimensions);
+            Assert.Empty(width.TopOrLeftDimensions);
+            Assert.Equal(new[] { 4.0, 2, 4 }, Segments(w.Dimension));
+            Assert.Equal(DimensioningType.Openings, w.DimensionType);
+            Assert.Equal(view.Id, w.Dimension.OwnerViewId);
+            Assert.Equal(-1, w.Dimension.Origin.Z, 6);
+            // bottom, opening bottom and top, wall top: 0.5 + 1 + 1.5 on the right line
+            var h = Assert.Single(height.BottomOrRightDimensions);
+            Assert.Equal(new[] { 0.5, 1, 1.5 }, Segments(h.Dimension));
+        }
+
+        [Fact]
+        public void OpeningAndHolesDimensionManagerV2_with_bottom_off_makes_no_width_chain_for_an_enclosed_opening_but_still_its_height()
+        {
+            var (manager, view, bottom, right) = WallWithOpening(bottomOn: false);
+
+            var width = manager.CreateWidth(null, view, XYZ.BasisX, bottom, bottom, null, DimensionableItemType.Opening);
+            var height = manager.CreateHeight(null, view, XYZ.BasisZ, right, right, null, DimensionableItemType.Opening);
+
+            Assert.Empty(width.BottomOrRightDimensions.Concat(width.TopOrLeftDimensions));
+            Assert.Single(height.BottomOrRightDimensions);
         }
     }
 }
