@@ -5,6 +5,7 @@ using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfi
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Config;
+using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.DimensionComments;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements;
 using TelvaVia.WorkshopDrawings.TextNote;
@@ -120,6 +121,22 @@ namespace TelvaVia.Tests
 
             Assert.Empty(width.BottomOrRightDimensions.Concat(width.TopOrLeftDimensions));
             Assert.Single(height.BottomOrRightDimensions);
+        }
+    
+        [Fact]
+        public void DetailLineStyleSetter_gives_a_detail_line_the_line_style_named_after_the_dimension_type_when_there_is_one()
+        {
+            var doc = new Document();
+            var style = doc.AddElement(new GraphicsStyle { Name = "Dim 2.5", GraphicsStyleCategory = new Category(BuiltInCategory.OST_Lines, "Dim 2.5") { Parent = Category.Of(BuiltInCategory.OST_Lines) } });
+            var named = doc.AddElement(new DetailCurve());
+            var other = doc.AddElement(new DetailCurve());
+            var setter = new DetailLineStyleSetter(doc);
+
+            setter.SetDetailLineStyleIfNeeded(named, "Dim 2.5");
+            setter.SetDetailLineStyleIfNeeded(other, "Dim 3.5");
+
+            Assert.Same(style, named.LineStyle);
+            Assert.Null(other.LineStyle);
         }
     }
 }

@@ -14,5 +14,15 @@ namespace TelvaVia.ElementUtils
             return element.GetMaterialIds(false).Concat(element.GetMaterialIds(true)).Distinct()
                 .Select(element.Document.GetElement).OfType<Material>().ToList();
         }
+
+        /// <summary>
+        /// The document's line styles: the graphics styles of the subcategories of Lines.
+        /// </summary>
+        public static List<GraphicsStyle> GetLineStyles(Document doc)
+        {
+            return new FilteredElementCollector(doc).OfClass(typeof(GraphicsStyle)).Cast<GraphicsStyle>()
+                .Where(g => g.GraphicsStyleCategory?.Parent?.BuiltInCategory == BuiltInCategory.OST_Lines)
+                .ToList();
+        }
     }
 }
