@@ -5,11 +5,10 @@ using Autodesk.Revit.DB;
 using TelvaVia.Geometry;
 using TelvaVia.ElementUtils;
 using TelvaVia.WorkshopDrawings;
-using TelvaVia.Geometry.Comparers;
+using TextNote = TelvaVia.WorkshopDrawings.TextNote;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Types;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP.ToExtensions
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 
-namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing
+namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
 {
     /// <summary>
     /// A bounding plane of one side of an element; IsVirtual when it goes through an extreme point
