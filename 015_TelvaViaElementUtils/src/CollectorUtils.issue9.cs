@@ -16,6 +16,14 @@ namespace TelvaVia.ElementUtils
         }
 
         /// <summary>
+        /// The document's elements of class T (or derived from it).
+        /// </summary>
+        public static List<T> GetElementsByClass<T>(Document doc) where T : Element
+        {
+            return new FilteredElementCollector(doc).OfClass(typeof(T)).Cast<T>().ToList();
+        }
+
+        /// <summary>
         /// The document's line styles: the graphics styles of the subcategories of Lines.
         /// </summary>
         public static List<GraphicsStyle> GetLineStyles(Document doc)

@@ -167,7 +167,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.Rebars
 
         private static string GetTempFolder()
         {
-            return AppDomainUtils.ApplicationData.GetFolderInApplicationDataAndToolFolder("Tmp", true);
+            return Utilities.AppDomainUtils.ApplicationData.GetFolderInApplicationDataAndToolFolder("Tmp", true);
         }
     }
 }
