@@ -1,0 +1,62 @@
+using Autodesk.Revit.DB;
+
+namespace TelvaVia.Geometry
+{
+    public static partial class VectorUtils
+    {
+        /// <summary>
+        /// The vector with its part along the plane's normal taken away.
+        /// </summary>
+        public static XYZ GetVectorOnPlane(this XYZ vector, Plane plane)
+        {
+            var n = plane.Normal.Normalize();
+            return vector - n * vector.DotProduct(n);
+        }
+
+        /// <summary>
+        /// Same direction (both normalized, within 1e-6).
+        /// </summary>
+        public static bool IsVectorsEqual(this XYZ first, XYZ second)
+        {
+            if (first == null || second == null)
+                return false;
+            return first.Normalize().IsAlmostEqualTo(second.Normalize(), 1e-6);
+        }
+
+        /// <summary>
+        /// The vector from start to end.
+        /// </summary>
+        public static XYZ GetVector(this XYZ start, XYZ end)
+        {
+            return end - start;
+        }
+
+        /// <summary>
+        /// Square to each other (within 1e-6 after normalizing).
+        /// </summary>
+        public static bool IsVectorsPerpendicular(this XYZ first, XYZ second)
+        {
+            return System.Math.Abs(first.Normalize().DotProduct(second.Normalize())) < 1e-6;
+        }
+
+        /// <summary>
+        /// Unit direction of a line (start to end); for an arc, its normal.
+        /// </summary>
+        public static XYZ GetVectorOfCurve(this Curve curve)
+        {
+            if (curve is Line line)
+                return line.Direction.Normalize();
+            if (curve is Arc arc)
+                return arc.Normal.Normalize();
+            return (curve.GetEndPoint(1) - curve.GetEndPoint(0)).Normalize();
+        }
+
+        /// <summary>
+        /// The vector has a positive part along side.
+        /// </summary>
+        public static bool IsVectorPointingToSide(this XYZ vector, XYZ side)
+        {
+            return vector.DotProduct(side) > 1e-9;
+        }
+    }
+}

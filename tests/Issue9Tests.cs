@@ -1,0 +1,174 @@
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
+using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
+using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
+using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Config;
+using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.DimensionComments;
+using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces;
+using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements;
+using TelvaVia.WorkshopDrawings.TextNote;
+using Xunit;
+
+namespace TelvaVia.Tests
+{
+    public class Issue9Tests
+    {
+        private static FamilyInstance Box(Document doc, XYZ min, XYZ max, BuiltInCategory category = BuiltInCategory.OST_StructuralFraming)
+        {
+            return doc.AddElement(new FamilyInstance { Category = Category.Of(category), BoundingBox = new BoundingBoxXYZ { Min = min, Max = max } });
+        }
+
+        private static List<FaceAndReference> XFaces(Element e) =>
+            e.GetBoxSolid().Faces.Cast<PlanarFace>().Where(f => System.Math.Abs(f.FaceNormal.X) > 0.5)
+                .Select(f => new FaceAndReference(f, Transform.Identity)).ToList();
+
+        [Fact]
+        public void FaceSortComaparer_groups_faces_by_depth_and_returns_priority_then_one_per_group()
+        {
+            var doc = new Document();
+            var a = XFaces(Box(doc, new XYZ(0, 0, 0), new XYZ(10, 1, 1)));   // x=0, x=10
+            var b = XFaces(Box(doc, new XYZ(10, 0, 0), new XYZ(12, 1, 1)));  // x=10, x=12
+            var all = new List<FaceAndReference> { a[0], a[1], b[0], b[1] };
+            var priority = new List<FaceAndReference> { a[0] };
+
+            var result = new FaceSortComaparer(all).Sort(doc, XYZ.BasisX, priority, XYZ.BasisX * 10000, XYZ.Zero, out var groups);
+
+            // three depths; the two faces at x=10 share one group
+            Assert.Equal(3, groups.Count);
+            Assert.Equal(2, groups.Single(g => g.Value.Count == 2).Value.Count);
+            // the priority face first, then x=12, then one face of the x=10 group; the group of the priority face is left out
+            Assert.Equal(new[] { 0.0, 12, 10 }, result.Select(x => x.GetOrigin().X).ToArray());
+            Assert.Same(a[1], result[2]);
+        }
+
+        [Fact]
+        public void FacesUtilities_finds_faces_both_ways_along_a_direction_far_end_first_and_the_faces_joined_to_one()
+        {
+            var doc = new Document();
+            var view = new ViewSection();
+            doc.AddElement(view);
+            var beam = Box(doc, new XYZ(0, 0, 0), new XYZ(10, 1, 2));
+
+            var faces = FacesUtilities.GetPlanarFacesPlusNestedByDirection(view, beam, XYZ.BasisX, out var t, out var allFaces);
+
+            Assert.Equal(6, allFaces.Count);
+            Assert.Equal(new[] { 10.0, 0 }, faces.Select(f => f.GetOrigin().X).ToArray());
+            var joined = FacesUtilities.GetAllJoinedFaces(faces[0], doc);
+            // the four side faces around the end face, each once, each across one of its edges
+            Assert.Equal(4, joined.Count);
+            Assert.All(joined, j => Assert.Equal(0, System.Math.Round(j.JoinedFace.GetNormal().X, 6)));
+            Assert.Equal(4, joined.Select(j => j.JoinedFace.Reference.ConvertToStableRepresentation(doc)).Distinct().Count());
+        }
+    
+        private static FaceAndReference FaceOf(Solid s, XYZ normal) =>
+            new FaceAndReference(s.Faces.Cast<PlanarFace>().Single(f => f.FaceNormal.IsAlmostEqualTo(normal)), Transform.Identity);
+
+        /// <summary>A wall 10 x 3 ft seen from the front with a 2 x 1 ft opening through it (x 4..6, z 0.5..1.5), nearer its bottom;
+        /// the opening's lining faces are faces of the wall.</summary>
+        private static (OpeningAndHolesDimensionManagerV2 manager, ViewSection view, Line bottom, Line right) WallWithOpening(bool bottomOn)
+        {
+            var doc = new Document();
+            var view = doc.AddElement(new ViewSection { ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ });
+            var wall = doc.AddElement(new Wall { BoundingBox = new BoundingBoxXYZ { Min = XYZ.Zero, Max = new XYZ(10, 0.5, 3) } });
+            var wallSolid = wall.GetBoxSolid();
+            var hole = Solid.CreateBox(new XYZ(4, 0, 0.5), new XYZ(6, 0.5, 1.5), wall);
+            var lining = new List<FaceAndReference> { FaceOf(hole, XYZ.BasisX.Negate()), FaceOf(hole, XYZ.BasisZ.Negate()), FaceOf(hole, XYZ.BasisX), FaceOf(hole, XYZ.BasisZ) };
+            var ec = new ElementCuts();
+            ec.OpeningsAndSideHolesFront.Add(new ClosedFaceLoop(lining, true, Transform.Identity, TypeOfCut.Opening, PositionType.Front, null));
+            var config = MainConfig.GetConfig();
+            config.Settings.MainElementPriorities.Priorities.Add(new PriorityItemOnOff<ElementSide>(ElementSide.Front, true));
+            config.Settings.MainElementPriorities.Priorities.Add(new PriorityItemOnOff<ElementSide>(ElementSide.Bottom, bottomOn));
+            var leftRight = new List<FaceAndReference> { FaceOf(wallSolid, XYZ.BasisX.Negate()), FaceOf(wallSolid, XYZ.BasisX) };
+            // the sides as the caller finds them: first the one lying farthest back along the direction
+            var topBottom = new List<FaceAndReference> { FaceOf(wallSolid, XYZ.BasisZ.Negate()), FaceOf(wallSolid, XYZ.BasisZ) };
+            var manager = new OpeningAndHolesDimensionManagerV2(new TelvaVia.ElementUtils.GeometryUtils.CopiedGeometryHelper(wall, view, false),
+                ec, leftRight, new VisibilityFilter(config.Settings.MainElementPriorities), view, config, null, topBottom);
+            return (manager, view, Line.CreateBound(new XYZ(0, 0, -1), new XYZ(10, 0, -1)), Line.CreateBound(new XYZ(11, 0, 0), new XYZ(11, 0, 3)));
+        }
+
+        private static double[] Segments(Dimension d) => d.Segments.Select(x => System.Math.Round(x.Value.Value, 6)).ToArray();
+
+        [Fact]
+        public void OpeningAndHolesDimensionManagerV2_dimensions_an_opening_in_a_wall_from_the_wall_sides()
+        {
+            var (manager, view, bottom, right) = WallWithOpening(bottomOn: true);
+            var top = Line.CreateBound(new XYZ(0, 0, 4), new XYZ(10, 0, 4));
+
+            var width = manager.CreateWidth(null, view, XYZ.BasisX, top, bottom, null, DimensionableItemType.Opening);
+            var height = manager.CreateHeight(null, view, XYZ.BasisZ, right, right, null, DimensionableItemType.Opening);
+
+            // the chain goes on the line nearer to the opening; wall left side, opening sides, wall right side: 4 + 2 + 4 along the bottom line
+            var w = Assert.Single(width.BottomOrRightDimensions);
+            Assert.Empty(width.TopOrLeftDimensions);
+            Assert.Equal(new[] { 4.0, 2, 4 }, Segments(w.Dimension));
+            Assert.Equal(DimensioningType.Openings, w.DimensionType);
+            Assert.Equal(view.Id, w.Dimension.OwnerViewId);
+            Assert.Equal(-1, w.Dimension.Origin.Z, 6);
+            // bottom, opening bottom and top, wall top: 0.5 + 1 + 1.5 on the right line
+            var h = Assert.Single(height.BottomOrRightDimensions);
+            Assert.Equal(new[] { 0.5, 1, 1.5 }, Segments(h.Dimension));
+        }
+
+        [Fact]
+        public void OpeningAndHolesDimensionManagerV2_with_bottom_off_makes_no_width_chain_for_an_enclosed_opening_but_still_its_height()
+        {
+            var (manager, view, bottom, right) = WallWithOpening(bottomOn: false);
+
+            var width = manager.CreateWidth(null, view, XYZ.BasisX, bottom, bottom, null, DimensionableItemType.Opening);
+            var height = manager.CreateHeight(null, view, XYZ.BasisZ, right, right, null, DimensionableItemType.Opening);
+
+            Assert.Empty(width.BottomOrRightDimensions.Concat(width.TopOrLeftDimensions));
+            Assert.Single(height.BottomOrRightDimensions);
+        }
+    
+        [Fact]
+        public void DetailLineStyleSetter_gives_a_detail_line_the_line_style_named_after_the_dimension_type_when_there_is_one()
+        {
+            var doc = new Document();
+            var style = doc.AddElement(new GraphicsStyle { Name = "Dim 2.5", GraphicsStyleCategory = new Category(BuiltInCategory.OST_Lines, "Dim 2.5") { Parent = Category.Of(BuiltInCategory.OST_Lines) } });
+            var named = doc.AddElement(new DetailCurve());
+            var other = doc.AddElement(new DetailCurve());
+            var setter = new DetailLineStyleSetter(doc);
+
+            setter.SetDetailLineStyleIfNeeded(named, "Dim 2.5");
+            setter.SetDetailLineStyleIfNeeded(other, "Dim 3.5");
+
+            Assert.Same(style, named.LineStyle);
+            Assert.Null(other.LineStyle);
+        }
+    
+        [Fact]
+        public void RebarImageGenerator_draws_a_straight_bar_with_its_length_into_a_png_named_after_the_rebar()
+        {
+            var doc = new Document();
+            var host = Box(doc, XYZ.Zero, new XYZ(10, 1, 1));
+            var rebar = Autodesk.Revit.DB.Structure.Rebar.CreateStraight(doc, host, new XYZ(0.1, 0.5, 0.1), new XYZ(9.9, 0.5, 0.1), XYZ.BasisY);
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "issue9-" + System.Guid.NewGuid().ToString("N"));
+            var texts = new List<string>();
+            try
+            {
+                var generator = TelvaVia.WorkshopDrawings.Image.RebarImageGenerator.Create(
+                    feet => { var t = TelvaVia.Revit.UnitUtilities.MyUnit.ConvertLengthFromApiToVisibleStringValue(feet, doc); texts.Add(t); return t; },
+                    doc, folder, new TelvaVia.WorkshopDrawings.Image.RebarImageOptions());
+
+                var path = generator.Generate(rebar);
+
+                Assert.Equal(System.IO.Path.Combine(folder, "Rebar_" + rebar.UniqueId + ".png"), path);
+                using (var image = new System.Drawing.Bitmap(path))
+                {
+                    Assert.Equal(400, image.Width);
+                    Assert.Equal(200, image.Height);
+                    // the bar is drawn across the middle of the picture
+                    Assert.NotEqual(System.Drawing.Color.White.ToArgb(), image.GetPixel(200, 100).ToArgb());
+                }
+                Assert.Equal(new[] { "2987" }, texts);
+            }
+            finally
+            {
+                if (System.IO.Directory.Exists(folder)) System.IO.Directory.Delete(folder, true);
+            }
+        }
+    }
+}
