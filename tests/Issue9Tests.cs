@@ -170,5 +170,20 @@ namespace TelvaVia.Tests
                 if (System.IO.Directory.Exists(folder)) System.IO.Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void RebarImageService_makes_the_image_of_the_one_rebar_of_the_selected_host()
+        {
+            var doc = new Document();
+            var host = Box(doc, XYZ.Zero, new XYZ(10, 1, 1));
+            var rebar = Autodesk.Revit.DB.Structure.Rebar.CreateStraight(doc, host, new XYZ(0.1, 0.5, 0.1), new XYZ(9.9, 0.5, 0.1), XYZ.BasisY);
+            new Autodesk.Revit.UI.UIDocument(doc).Selection.SetElementIds(new List<ElementId> { host.Id });
+            var file = System.IO.Path.Combine(TelvaVia.Utilities.AppDomainUtils.ApplicationData.GetFolderInApplicationDataAndToolFolder("Tmp", true), "Rebar_" + rebar.UniqueId + ".png");
+
+            Assert.Equal(Autodesk.Revit.UI.Result.Succeeded, new TelvaVia.Revit.SmartAssemblies.TMP.Rebars.RebarImageService(doc, false).GenerateRebarImagesForHost());
+
+            Assert.True(System.IO.File.Exists(file));
+            System.IO.File.Delete(file);
+        }
     }
 }
