@@ -53,5 +53,52 @@ namespace TelvaVia.Geometry
         {
             return solid.Faces.Cast<Face>().ToList();
         }
+
+        /// <summary>All faces of the element's solids; t is the transform of the instance geometry they came from (identity for the element's own).</summary>
+        public static List<Face> GetFacesAll(Element element, out Transform t, bool includeNonVisibleObjects, bool computeReferences)
+        {
+            t = Transform.Identity;
+            var faces = new List<Face>();
+            GeometryElement geometry = element.get_Geometry(new Options { IncludeNonVisibleObjects = includeNonVisibleObjects, ComputeReferences = computeReferences });
+            if (geometry == null)
+                return faces;
+            foreach (GeometryObject o in geometry)
+            {
+                if (o is Solid s)
+                    faces.AddRange(s.Faces.Cast<Face>());
+                else if (o is GeometryInstance gi)
+                {
+                    t = gi.Transform;
+                    faces.AddRange(gi.GetSymbolGeometry().OfType<Solid>().SelectMany(x => x.Faces.Cast<Face>()));
+                }
+            }
+            return faces;
+        }
+
+        /// <summary>
+        /// The face (mapped by t) faces the direction: its normal leans to it, and, when a second
+        /// direction is given, leans to it more than to that one (within 45 degrees in their plane).
+        /// </summary>
+        public static bool IsTopFace(this PlanarFace face, XYZ direction, XYZ viewDirection, XYZ otherDirection, Transform t)
+        {
+            XYZ n = (t ?? Transform.Identity).OfVector(face.FaceNormal);
+            double along = n.DotProduct(direction.Normalize());
+            if (along <= 1e-9)
+                return false;
+            return otherDirection == null || along > System.Math.Abs(n.DotProduct(otherDirection.Normalize())) + 1e-9;
+        }
+
+        /// <summary>The face's origin in its own geometry (a planar face's origin, else its middle).</summary>
+        public static XYZ GetNotTransformedOrigin(this Face face)
+        {
+            return face is PlanarFace pf ? pf.Origin : face.Evaluate(new UV(0.5, 0.5));
+        }
+
+        /// <summary>The face's normal at the point of it nearest to the given point.</summary>
+        public static XYZ GetNormal(this Face face, XYZ point)
+        {
+            UV uv = face.Project(point)?.UVPoint ?? new UV(0.5, 0.5);
+            return face.ComputeNormal(uv);
+        }
     }
 }

@@ -27,5 +27,11 @@ namespace TelvaVia.Geometry
             var n = planeNormal.Normalize();
             return point - n * (point - planeOrigin).DotProduct(n);
         }
+
+        /// <summary>The point projected onto the face; null when it falls outside it.</summary>
+        public static XYZ GetPointProjected(this Face face, XYZ point)
+        {
+            return face?.Project(point)?.XYZPoint;
+        }
     }
 }

@@ -21,5 +21,10 @@ namespace TelvaVia.ElementUtils
                 return element.Document.GetElement(ris.GetHostId());
             return element.Document.GetElement(element.HostId);
         }
+
+        public static Element GetHostElement(this FamilyInstance fi)
+        {
+            return GetHostElement((Element)fi);
+        }
     }
 }

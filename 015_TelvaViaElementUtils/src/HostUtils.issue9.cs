@@ -19,5 +19,12 @@ namespace TelvaVia.ElementUtils
                     result.AddRange(GetHostedElements(e, getHost, true).Where(x => !result.Contains(x)));
             return result;
         }
+
+        /// <summary>The element whose face a face-based instance sits on; null when it has no host face.</summary>
+        public static Element GetHostFromHostFace(FamilyInstance fi)
+        {
+            ElementId id = fi?.HostFace?.ElementId;
+            return id == null || id == ElementId.InvalidElementId ? null : fi.Document?.GetElement(id);
+        }
     }
 }

@@ -5,18 +5,12 @@ using TelvaVia.CollectionExtensions;
 using TelvaVia.Common.ValueProviders.Interfaces;
 using TelvaVia.ElementUtils;
 using TelvaVia.Geometry;
-using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Manager;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurers;
-using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.DTOs;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
-using TelvaVia.Revit.FramingExtensions4D.Classes.Dimensions.SmartDimensionsIntegration;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
-using TelvaVia.Revit.SmartAssemblies.TMP.Annotate;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
-using TelvaVia.WorkshopDrawings.Model;
 using TelvaVia.WorkshopDrawings.TextNote;
-using TelvaVia.WorkshopDrawings.TextNote.TextNotePossition;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 

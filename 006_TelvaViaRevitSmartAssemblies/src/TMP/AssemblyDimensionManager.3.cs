@@ -4,7 +4,6 @@ using Ac.ProgressBar;
 using TelvaVia.ElementUtils;
 using TelvaVia.ElementUtils.GeometryUtils;
 using TelvaVia.Revit.Extentions.Utilities;
-using TelvaVia.Revit.FramingExtensions4D.Classes.Dimensions.Tags;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;

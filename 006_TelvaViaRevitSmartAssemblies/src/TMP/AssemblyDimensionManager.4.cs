@@ -2,14 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using TelvaVia.CollectionExtensions;
 using TelvaVia.ElementUtils;
-using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Manager;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Rule;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.SmartAssemblies.SmartDimensions;
-using TelvaVia.Revit.SmartAssemblies.TMP.Annotate;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
-using TelvaVia.WorkshopDrawings.Dimensioning.Text;
-using TelvaVia.WorkshopDrawings.Model;
 using Autodesk.Revit.DB;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP

@@ -10,17 +10,13 @@ using TelvaVia.Geometry;
 using TelvaVia.Revit.SmartAssemblies;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies;
-using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Notations;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
-using TelvaVia.Revit.SmartAssemblies.TMP.Cache;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Config;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements;
-using TelvaVia.Revit.SmartAssemblies.Classes.HostObject;
 using TelvaVia.Revit.SmartTags;
-using TelvaVia.Revit.SmartTags.TagCreationTools;
 using TelvaVia.WorkshopDrawings;
 using PositionType = TelvaVia.WorkshopDrawings.TextNote.PositionType;
 

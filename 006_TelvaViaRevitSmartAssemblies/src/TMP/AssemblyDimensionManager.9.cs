@@ -2,20 +2,13 @@ using TelvaVia.CollectionExtensions;
 using TelvaVia.Common;
 using TelvaVia.ElementUtils;
 using TelvaVia.GeometryAnalyzer;
-using TelvaVia.Revit.AnnotationTag;
-using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Manager;
-using TelvaVia.Revit.FramingDimensioning.Plugin.Business;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.FaceCheckers;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.StorageClasses;
-using TelvaVia.WorkshopDrawings.Dimensioning.Text;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using System.Collections.Generic;
-using TelvaVia.Revit.FramingDimensioning.Plugin.GlobalConstants;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP
 {

@@ -7,18 +7,9 @@ using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Config;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.DimensionComments;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.DetailSection;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Detailings;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.FaceParsing;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryUtils;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.MaterialParsing;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.NonHostedMaterials;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.PlaneCutTypes;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.ViewAnalyzer;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.SplittedMaterials;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP

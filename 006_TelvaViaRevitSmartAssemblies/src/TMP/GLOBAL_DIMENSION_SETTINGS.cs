@@ -31,5 +31,20 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
         /// sides) is not made.
         /// </summary>
         public static bool EXCLUDE_DIMESIONS_EQUAL_TO_GABARIT = true;
+
+        /// <summary>
+        /// The cut search keeps every face joined to a begin face, whatever the direction of the
+        /// begin face's edge (off: only the two largest, and only across edges square to the view).
+        /// </summary>
+        public static bool CUT_CHANGES_02_26 = true;
+
+        /// <summary>
+        /// A square cut of two faces (a step) is also measured for depth, from both ends, and may be
+        /// an opening.
+        /// </summary>
+        public static bool STANDART_CUT_AND_FROM_TWO_FACES = true;
+
+        /// <summary>Only planar faces are gathered into cuts.</summary>
+        public static bool INCLUDE_ONLY_PLANARFACES_IN_CUTS = true;
     }
 }

@@ -96,3 +96,28 @@ namespace Autodesk.Revit.DB
         public override XYZ Evaluate(UV point) => Origin;
     }
 }
+
+namespace Autodesk.Revit.DB
+{
+    public abstract partial class Face
+    {
+        /// <summary>Where a line crosses the face: the point where it meets the face's surface inside the face.</summary>
+        public SetComparisonResult Intersect(Curve curve, out IntersectionResultArray results)
+        {
+            results = null;
+            var line = curve as Line;
+            var n = ComputeNormal(new UV(0.5, 0.5));
+            if (line == null || n == null) return SetComparisonResult.Disjoint;
+            XYZ p0 = line.IsBound ? line.GetEndPoint(0) : line.Origin;
+            XYZ dir = line.IsBound ? line.GetEndPoint(1) - p0 : line.Direction;
+            double den = dir.DotProduct(n);
+            if (System.Math.Abs(den) < 1e-12) return SetComparisonResult.Disjoint;
+            double t = (Evaluate(new UV(0.5, 0.5)) - p0).DotProduct(n) / den;
+            if (line.IsBound && (t < -1e-9 || t > 1 + 1e-9)) return SetComparisonResult.Disjoint;
+            var hit = Project(p0 + dir * t);
+            if (hit == null) return SetComparisonResult.Disjoint;
+            results = new IntersectionResultArray { new IntersectionResult { XYZPoint = hit.XYZPoint, UVPoint = hit.UVPoint, Parameter = t } };
+            return SetComparisonResult.Overlap;
+        }
+    }
+}

@@ -56,6 +56,31 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
                 return false;
             return Math.Abs((o - side.Plane.Origin).DotProduct(side.Plane.Normal)) < 0.01;
         }
+
+        public static bool IsFaceOnPlane(Faces.JoinedFaceInfo face, ElementSidePlane side)
+        {
+            return IsFaceOnPlane(face?.JoinedFace, side);
+        }
+
+        /// <summary>
+        /// The joined face lies on one of the six bounding planes other than the plane of the side
+        /// the search started from (None: all six).
+        /// </summary>
+        public bool IsFaceOnAnyPlane(Faces.JoinedFaceInfo face, TelvaVia.WorkshopDrawings.TextNote.PositionType searchSide)
+        {
+            var sides = new[]
+            {
+                (TelvaVia.WorkshopDrawings.TextNote.PositionType.Left, Left), (TelvaVia.WorkshopDrawings.TextNote.PositionType.Right, Right),
+                (TelvaVia.WorkshopDrawings.TextNote.PositionType.Top, Top), (TelvaVia.WorkshopDrawings.TextNote.PositionType.Bottom, Bottom),
+                (TelvaVia.WorkshopDrawings.TextNote.PositionType.Front, Front), (TelvaVia.WorkshopDrawings.TextNote.PositionType.Back, Back),
+            };
+            foreach (var (position, plane) in sides)
+            {
+                if (position != searchSide && IsFaceOnPlane(face, plane))
+                    return true;
+            }
+            return false;
+        }
     }
 
     /// <summary>

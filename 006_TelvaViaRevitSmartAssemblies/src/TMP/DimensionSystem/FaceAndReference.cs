@@ -120,5 +120,45 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
             return Reference != null && other.Reference != null &&
                    Reference.ConvertToStableRepresentation(doc) == other.Reference.ConvertToStableRepresentation(doc);
         }
+
+        /// <summary>The edge a search entered this (begin) face through.</summary>
+        public PointAndItem Edge0 { get; set; }
+
+        /// <summary>Normal of the face in its own geometry, before T.</summary>
+        public XYZ GetNormalNotTransformed()
+        {
+            if (Face is PlanarFace pf)
+                return pf.FaceNormal;
+            return Face?.ComputeNormal(new UV(0.5, 0.5));
+        }
+
+        /// <summary>
+        /// The same face, reached across edges of the same edge loop of it (a face with an inner
+        /// loop is met once from its outer edges and once from the inner ones). When either joining
+        /// edge is unknown, the faces count as equal.
+        /// </summary>
+        public bool FacesAreEqualIsTheirJoiningEdgesOnSameLoop(Faces.JoinedFaceInfo other, Document doc)
+        {
+            if (other?.JoinedFace == null || !IsEqualTo(other.JoinedFace, doc))
+                return false;
+            int mine = LoopIndexOf(EdgeJoinStableRepresentation, doc);
+            int theirs = LoopIndexOf(other.JoinedFace.EdgeJoinStableRepresentation, doc);
+            return mine < 0 || theirs < 0 || mine == theirs;
+        }
+
+        private int LoopIndexOf(string edgeStableRepresentation, Document doc)
+        {
+            if (string.IsNullOrEmpty(edgeStableRepresentation) || Face == null)
+                return -1;
+            for (int i = 0; i < Face.EdgeLoops.Size; i++)
+            {
+                foreach (Edge e in Face.EdgeLoops.get_Item(i))
+                {
+                    if (e.Reference?.ConvertToStableRepresentation(doc) == edgeStableRepresentation)
+                        return i;
+                }
+            }
+            return -1;
+        }
     }
 }

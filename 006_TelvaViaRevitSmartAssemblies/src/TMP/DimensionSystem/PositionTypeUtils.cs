@@ -1,13 +1,8 @@
 using Autodesk.Revit.DB;
 using TelvaVia.ElementExtentions;
 using TelvaVia.WorkshopDrawings.TextNote;
-using TelvaVia.WorkshopDrawings.Measurement;
 using TelvaVia.Geometry;
 using TelvaVia.ElementUtils;
-using TelvaVia.Revit.AccessUtilities;
-using TelvaVia.SmartTags;
-using TelvaVia.UnitUtilities;
-using TelvaVia.Revit.HostObject;
 using TelvaVia.GeometryAnalyzer;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem

@@ -7,16 +7,11 @@ using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Structure;
 
 using TelvaVia.ElementUtils;
-using TelvaVia.Errors;
-using TelvaVia.Forms.Common.Tutorial;
 using TelvaVia.Geometry;
-using TelvaVia.Revit.MenuBuilder.ForContextMenus.AcConvertRevitElements;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements.Rebars;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Rebars;
 using TelvaVia.Repository;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies;
 using TelvaVia.WorkshopDrawings.TextNote;
-using TelvaVia.GlobalConstants;
 using TelvaVia.Utilities.EnumUtils;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP.Rebars

@@ -5,6 +5,7 @@ using Autodesk.Revit.DB;
 using TelvaVia.Geometry;
 using TelvaVia.ElementUtils;
 using TelvaVia.WorkshopDrawings;
+using TelvaVia.Geometry.Comparers;
 using TextNote = TelvaVia.WorkshopDrawings.TextNote;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing;

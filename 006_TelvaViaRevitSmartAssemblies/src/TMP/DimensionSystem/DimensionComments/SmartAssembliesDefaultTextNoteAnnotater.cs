@@ -4,21 +4,16 @@ using System.Linq;
 using TelvaVia.Common.ValueProviders.Interfaces;
 using TelvaVia.ElementUtils;
 using TelvaVia.Geometry;
-using TelvaVia.GlobalConstants;
 
 using TelvaVia.Revit.Extentions.Utilities;
 using TelvaVia.Revit.FramingDimensioning;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
-using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Manager;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
 using TelvaVia.Utilities;
 using TelvaVia.Utilities.EnumUtils;
-using TelvaVia.WorkshopDrawings.Model;
 using TelvaVia.WorkshopDrawings.TextNote;
-using TelvaVia.WorkshopDrawings.TextNote.Persistance;
-using TelvaVia.WorkshopDrawings.TextNote.TextNoteFormula;
 using Autodesk.Revit.DB;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.DimensionComments

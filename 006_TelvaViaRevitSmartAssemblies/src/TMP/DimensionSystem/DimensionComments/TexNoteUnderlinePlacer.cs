@@ -6,9 +6,7 @@ using TelvaVia.Geometry;
 using TelvaVia.Revit.Extentions.Utilities;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.WorkshopDrawings.TextNote;
-using TelvaVia.WorkshopDrawings.TextNote.Persistance;
 using Autodesk.Revit.DB;
-using TelvaVia.GlobalConstants;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.DimensionComments
 {

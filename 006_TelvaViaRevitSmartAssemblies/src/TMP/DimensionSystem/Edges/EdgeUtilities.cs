@@ -92,5 +92,18 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Edges
             var origin = lineToIntersect?.Origin ?? XYZ.Zero;
             return candidates.OrderByDescending(e => (e.Evaluate(0.5) - origin).DotProduct(edgeDir)).First();
         }
+
+        /// <summary>
+        /// The middle of an edge loop: the mean of its edges' end points, in the face's geometry;
+        /// isClosed tells whether the edges close into a loop (each end meets another edge).
+        /// </summary>
+        public static XYZ GetEdgeArrayCenter(EdgeArray ea, Face face, out bool isClosed)
+        {
+            List<XYZ> ends = ea.Cast<Edge>().SelectMany(e => new[] { e.AsCurve().GetEndPoint(0), e.AsCurve().GetEndPoint(1) }).ToList();
+            isClosed = ends.Count >= 4 && ends.All(p => ends.Count(q => q.IsAlmostEqualTo(p)) >= 2);
+            if (ends.Count == 0)
+                return null;
+            return new XYZ(ends.Average(p => p.X), ends.Average(p => p.Y), ends.Average(p => p.Z));
+        }
     }
 }

@@ -26,31 +26,31 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces
     }
 
     /// <summary>
-    /// What is known of a cut: its kind, the sides it lies on, its sub type and the kind it had
-    /// before it was reclassified.
+    /// What is known of a cut: its kind, the sides it lies on, its sub type, the kind the face
+    /// parser found for it (a cut may turn out to be an opening) and, for an opening, the side it
+    /// may be dimensioned from instead.
     /// </summary>
     public class CutInfo
     {
-        public CutInfo(TypeOfCut typeOfCut, PositionType position, CutSubType subType, TypeOfCut lastTypeOfCut)
-            : this(typeOfCut, position, subType, lastTypeOfCut, PositionType.None)
+        public CutInfo(TypeOfCut typeOfCut, PositionType position, CutSubType subType, TypeOfCut subTypeOfCut)
+            : this(typeOfCut, position, subType, subTypeOfCut, PositionType.None)
         {
         }
 
-        public CutInfo(TypeOfCut typeOfCut, PositionType position, CutSubType subType, TypeOfCut lastTypeOfCut, PositionType throughPosition)
+        public CutInfo(TypeOfCut typeOfCut, PositionType position, CutSubType subType, TypeOfCut subTypeOfCut, PositionType openingAlternativePosition)
         {
             TypeOfCut = typeOfCut;
             Position = position;
             SubType = subType;
-            LastTypeOfCut = lastTypeOfCut;
-            ThroughPosition = throughPosition;
+            SubTypeOfCut = subTypeOfCut;
+            OpeningAlternativePosition = openingAlternativePosition;
         }
 
         public TypeOfCut TypeOfCut { get; set; }
         public PositionType Position { get; set; }
         public CutSubType SubType { get; set; }
-        public TypeOfCut LastTypeOfCut { get; set; }
-        /// <summary>Sides the cut goes through (an opening from front to back).</summary>
-        public PositionType ThroughPosition { get; set; }
+        public TypeOfCut SubTypeOfCut { get; set; }
+        public PositionType OpeningAlternativePosition { get; set; }
 
         /// <summary>
         /// Keeps of position only the two sides of the axis that side belongs to (Left/Right,

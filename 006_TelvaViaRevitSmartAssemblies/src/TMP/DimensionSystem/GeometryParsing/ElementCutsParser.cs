@@ -6,7 +6,6 @@ using Autodesk.Revit.DB;
 using TelvaVia.GeometryAnalyzer;
 using TelvaVia.Geometry;
 using TelvaVia.Geometry.Comparers;
-using TelvaVia.GlobalConstants;
 using TelvaVia.Revit.SmartAssemblies;
 using TelvaVia.Revit.FramingExtensions4D;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;

@@ -13,8 +13,6 @@ using TelvaVia.Revit.SmartAssemblies.TMP.ToExtensions;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Edges;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces;
 using Autodesk.Revit.DB.Structure;
-using TelvaVia.Revit.SmartTags.EntityTag;
-using TelvaVia.Revit.SmartAssemblies.Revit.View;
 
 using PositionType = TelvaVia.WorkshopDrawings.TextNote.PositionType;
 

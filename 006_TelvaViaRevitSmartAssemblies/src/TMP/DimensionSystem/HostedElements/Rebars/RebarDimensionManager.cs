@@ -1,11 +1,8 @@
 using TelvaVia.ElementUtils;
 using TelvaVia.Geometry;
-using TelvaVia.Geometry.Comparers;
-using TelvaVia.Revit.Extentions.Common.StorageClasses;
 using TelvaVia.Revit.FramingDimensioning;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements.Comparers;
 using TelvaVia.Revit.SmartAssemblies.TMP.Rebars;
 using TelvaVia.Revit.UnitUtilities;
 using TelvaVia.Utilities;

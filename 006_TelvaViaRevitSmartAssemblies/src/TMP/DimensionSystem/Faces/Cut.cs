@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+
+namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces
+{
+    /// <summary>
+    /// A cut found in an element: the faces that make it, what is known of it, whether its faces
+    /// are slanted to the element's sides and whether it is dimensioned as an opening.
+    /// </summary>
+    public class Cut
+    {
+        public Cut(CutInfo info, List<FaceAndReference> facesInCut, bool isSlantwise, bool isOpening)
+        {
+            Info = info;
+            FacesInCut = facesInCut;
+            IsSlantwise = isSlantwise;
+            IsOpening = isOpening;
+        }
+
+        public CutInfo Info { get; set; }
+        public List<FaceAndReference> FacesInCut { get; set; }
+        public bool IsSlantwise { get; set; }
+        public bool IsOpening { get; set; }
+    }
+}
