@@ -7,6 +7,7 @@ using TelvaVia.ElementUtils;
 using TelvaVia.Geometry;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurers;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
+using TelvaVia.Revit.FramingDimensioning.Common.Providers.ParameterProviders;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;

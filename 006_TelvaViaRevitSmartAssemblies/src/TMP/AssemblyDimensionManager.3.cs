@@ -14,7 +14,7 @@ using TelvaVia.Utilities;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
-using TagsDimensionManager = TelvaVia.Revit.FramingExtensions4D.Classes.Dimensions.AssemblyDimensionManager;
+using TagsDimensionManager = TelvaVia.Revit.SmartAssemblies.TMP.AssemblyDimensionManager;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP
 {

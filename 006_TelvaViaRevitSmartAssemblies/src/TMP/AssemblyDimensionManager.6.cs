@@ -19,6 +19,7 @@ using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements;
 using TelvaVia.Revit.SmartTags;
 using TelvaVia.WorkshopDrawings;
 using PositionType = TelvaVia.WorkshopDrawings.TextNote.PositionType;
+using TelvaVia.Revit.SmartAssemblies.TMP.Cache;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP
 {

@@ -29,6 +29,7 @@ using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements;
 using DimensionInfo = TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.DimensionInfo;
 using TextNote = TelvaVia.WorkshopDrawings.TextNote;
+using TelvaVia.Revit.SmartAssemblies.TMP.Cache;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP
 {

@@ -11,6 +11,7 @@ using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
+using TelvaVia.Revit.FramingDimensioning.Common.Providers.ParameterProviders;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP
 {
@@ -33,7 +34,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
         /// <summary>
         /// Same as the full overload, with the last flag fixed to false.
         /// </summary>
-        public void CreateDimensions(TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx.DefaultWorkShopmanager dConfig, List<Element> elements, Element mainAssemblyElement, List<View> allViews, AssemblyInstance assembly, bool showProgressMessages, bool isFreeViews)
+        public void CreateDimensions(TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.DefaultWorkShopmanager dConfig, List<Element> elements, Element mainAssemblyElement, List<View> allViews, AssemblyInstance assembly, bool showProgressMessages, bool isFreeViews)
         {
             CreateDimensions(dConfig, elements, mainAssemblyElement, allViews, assembly, showProgressMessages, isFreeViews, false);
         }

@@ -12,6 +12,7 @@ using TelvaVia.Repository.Configuration;
 using TelvaVia.Revit.Extentions.GravityPoint;
 using TelvaVia.Revit.Extentions.Utilities;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
+using TelvaVia.Revit.FramingDimensioning.Common.Providers.ParameterProviders;
 using TelvaVia.Revit.FramingExtensions4D;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Manager;

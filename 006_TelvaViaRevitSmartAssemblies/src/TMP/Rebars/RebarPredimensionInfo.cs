@@ -11,11 +11,14 @@ using TelvaVia.Geometry;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements.Rebars;
 using TelvaVia.Repository;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies;
+using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
+using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
 using TelvaVia.WorkshopDrawings.TextNote;
 using TelvaVia.Utilities.EnumUtils;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP.Rebars
 {
+    using WorkshopDrawings = TelvaVia.WorkshopDrawings;
     /// <summary>
     /// Holds the placement of one bar, bar set or container item as seen in one view, used to
     /// decide how it gets dimensioned.

@@ -104,16 +104,16 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningC
     }
 
     /// <summary>How the rebars of an assembly are dimensioned, per kind of bar view.</summary>
-    public class AllowRebars
+    public partial class AllowRebars
     {
         public RebarDimensioningSettings ParallelToViewPlane { get; set; } = new RebarDimensioningSettings();
         public RebarDimensioningSettings PerpendicularToViewPlane { get; set; } = new RebarDimensioningSettings();
         public RebarDimensioningSettings ParallelBarSetsInView { get; set; } = new RebarDimensioningSettings();
         public RebarDimensioningSettings SingleBarInView { get; set; } = new RebarDimensioningSettings();
-        public RebarCommonDimensioningSettings CommonDimensioningInView { get; set; } = new RebarCommonDimensioningSettings();
+        public RebarPossitioningSettings CommonDimensioningInView { get; set; } = new RebarPossitioningSettings();
     }
 
-    public class RebarDimensioningSettings : NotifyingSettings
+    public partial class RebarDimensioningSettings : NotifyingSettings
     {
         private bool _distancesBetweenRebars;
         private bool _includeHostElementFaces;
@@ -124,7 +124,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningC
         public bool PutDimensionOnStraigthBarOutsideHostFaces { get => _putDimensionOnStraigthBarOutsideHostFaces; set => Set(ref _putDimensionOnStraigthBarOutsideHostFaces, value); }
     }
 
-    public class RebarCommonDimensioningSettings : NotifyingSettings
+    public partial class RebarPossitioningSettings : NotifyingSettings
     {
         private RebarDimensionPositioningRules _positioningRule;
         private bool _useMaxDistance;

@@ -8,6 +8,7 @@ using TelvaVia.Geometry;
 using TelvaVia.Revit.Extentions.Utilities;
 using TelvaVia.Revit.FramingDimensioning;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
+using TelvaVia.Revit.FramingDimensioning.Common.Providers.ParameterProviders;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;

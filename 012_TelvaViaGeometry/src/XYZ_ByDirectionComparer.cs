@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 
-namespace TelvaVia.Geometry.Comparers
+namespace TelvaVia.Geometry
 {
     /// <summary>Orders points by how far they lie along a direction (1: the first lies further).</summary>
     public class XYZ_ByDirectionComparer : IComparer<XYZ>
