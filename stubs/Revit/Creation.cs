@@ -22,6 +22,8 @@ namespace Autodesk.Revit.Creation
                 LevelId = level?.Id ?? ElementId.InvalidElementId,
             };
             fi.Symbol = symbol;
+            // a new instance carries the instance parameters its family defines, at their defaults
+            foreach (var p in symbol?.Family?.parameters ?? new List<Parameter>()) fi.parameters.Add(p.CopyTo(fi));
             fi.Location = location;
             document.AddElement(fi);
             return fi;

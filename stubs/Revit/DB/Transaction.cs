@@ -25,9 +25,10 @@ namespace Autodesk.Revit.DB
                 throw new Autodesk.Revit.Exceptions.InvalidOperationException("A transaction is already open.");
             if (string.IsNullOrEmpty(Name)) throw new Autodesk.Revit.Exceptions.InvalidOperationException("A transaction must have a name.");
             document.OpenTransaction = this;
+            addedBefore = new System.Collections.Generic.HashSet<long>(document.Added);
             return status = TransactionStatus.Started;
         }
-        public TransactionStatus Commit() => End(TransactionStatus.Committed);
+        public TransactionStatus Commit() { if (status == TransactionStatus.Started) RunUpdaters(); return End(TransactionStatus.Committed); }
         public TransactionStatus Commit(FailureHandlingOptions options) => Commit();
         public TransactionStatus RollBack() => End(TransactionStatus.RolledBack);
         public TransactionStatus RollBack(FailureHandlingOptions options) => RollBack();

@@ -1,0 +1,41 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.ElementTransformUtils): copying and moving elements by a
+// translation; a copy takes its nested family instances along, and the bounding box moves with the element.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public static partial class ElementTransformUtils
+    {
+        public static ICollection<ElementId> CopyElement(Document document, ElementId elementId, XYZ translation)
+        {
+            var source = document.GetElement(elementId);
+            var copy = document.CopyElementObject(source);
+            Shift(copy, translation);
+            if (source is FamilyInstance fi)
+                foreach (var sub in fi.GetSubComponentIds().Select(document.GetElement).ToList())
+                    ((FamilyInstance)CopyElement(document, sub.Id, translation).Select(document.GetElement).First()).SuperComponentId = copy.Id;
+            return new List<ElementId> { copy.Id };
+        }
+
+        public static void MoveElement(Document document, ElementId elementId, XYZ translation)
+        {
+            var e = document.GetElement(elementId);
+            Shift(e, translation);
+            if (e is FamilyInstance fi)
+                foreach (var sub in fi.GetSubComponentIds()) Shift(document.GetElement(sub), translation);
+        }
+
+        public static void MoveElements(Document document, ICollection<ElementId> elementIds, XYZ translation)
+        {
+            foreach (var id in elementIds) MoveElement(document, id, translation);
+        }
+
+        private static void Shift(Element e, XYZ translation)
+        {
+            e.Location?.Move(translation);
+            if (e.BoundingBox != null) e.BoundingBox = new BoundingBoxXYZ { Min = e.BoundingBox.Min + translation, Max = e.BoundingBox.Max + translation };
+            e.Document.MarkModified(e.Id);
+        }
+    }
+}
