@@ -8,10 +8,8 @@ using TelvaVia.Utilities;
 using TelvaVia.ElementUtils;
 using TelvaVia.ElementExtentions;
 using TelvaVia.Revit.Extentions;
-using Autodesk.Revit.DB.Structure.StructConnections;
 using Autodesk.Revit.DB.Structure;
 using Tallenex.Mui;
-using Autodesk.Revit.DB.Visual;
 using System.Windows.Documents;
 using System.Windows.Media.Media3D;
 

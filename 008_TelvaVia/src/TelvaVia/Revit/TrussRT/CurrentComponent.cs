@@ -2,37 +2,36 @@ using Ac.Products;
 
 namespace TelvaVia.Revit.TrussRT
 {
-    /// <summary>
-    /// This component's id in the product catalogue.
-    /// </summary>
     public static class CurrentComponentId
     {
-        public const string Id = "TrussRT";
+        public static string Id = "TelvaVia.TrussRT";
     }
 
     /// <summary>
-    /// This component as the product catalogue describes it; its parameters may carry the "EHelpUrl" and
-    /// "UpdateUrl" addresses.
+    /// The Truss RT component of the maker's product catalogue, and its installation here (null when it
+    /// is not installed).
     /// </summary>
     public static class CurrentComponent
     {
-        public static Component Component { get; } = new Component { Id = CurrentComponentId.Id, Name = "TrussRT", DisplayName = "Truss RT" };
+        public static Component Component = new Component(CurrentComponentId.Id, "Truss RT");
+
+        public static InstalledComponent InstalledComponent
+        {
+            get { return Installation.FindComponent(Component); }
+        }
     }
 
     /// <summary>
-    /// The product package this component ships in (SpProduct's name and version), and its installed copy.
+    /// The package that sells Truss RT (SpProduct's product), and its installation here (null when it is
+    /// not installed).
     /// </summary>
     public static class CurrentPackage
     {
-        public static Package Package { get; } = NewPackage();
+        public static Package Package = new Package(SpProduct.Name + " " + SpProduct.Version, SpProduct.Name, CurrentComponent.Component);
 
-        public static InstalledPackage InstalledPackage { get; } = new InstalledPackage { Id = SpProduct.Name, Version = SpProduct.Version };
-
-        private static Package NewPackage()
+        public static InstalledPackage InstalledPackage
         {
-            var package = new Package { Id = SpProduct.Name, Name = SpProduct.Name };
-            package.Components.Add(CurrentComponent.Component);
-            return package;
+            get { return Installation.FindPackage(Package); }
         }
     }
 }
