@@ -177,5 +177,18 @@ namespace TelvaVia.Tests
             Assert.Equal(escapes + 2, KeyboardSimulator.Pressed.Count(k => k == VirtualKeyCode.ESCAPE));
             BeamByPickLineTrigger.UnregisterUpdater(addInId);
         }
+
+        [Fact]
+        public void FrameTwoBeamsB_without_two_selected_beams_frames_the_two_beams_drawn_by_pick_line()
+        {
+            Open(new long[0], 402L, 403L);
+            Assert.Equal(Result.Succeeded, Run<FrameTwoBeamsB>(out _));
+            var members = doc.Added.Select(Get).ToList();
+            Assert.Equal(5, members.Count);
+            Assert.Contains(members, m => ((LocationCurve)m.Location).Curve.GetEndPoint(0).Z == 8);
+            var id = new BeamByPickLineTrigger(app.ActiveAddInId, null).GetUpdaterId();
+            Assert.False(UpdaterRegistry.IsUpdaterEnabled(id));
+            UpdaterRegistry.UnregisterUpdater(id);
+        }
     }
 }
