@@ -30,5 +30,17 @@ namespace TelvaVia.Geometry
                 result.Add(e.AsCurve());
             return result;
         }
+
+        /// <summary>The two curves run the same way (their directions are parallel, either sense).</summary>
+        public static bool IsCollinearCurves(Curve a, Curve b)
+        {
+            return VectorUtils.IsVectorsEqualAnySide(a.GetVectorOfCurve(), b.GetVectorOfCurve());
+        }
+
+        /// <summary>The first curve lies on the second (both its ends do).</summary>
+        public static bool IsOnCurve(Curve part, Curve whole)
+        {
+            return IntersectionUtils.IsCurvesSubsetOrEqual(part, whole);
+        }
     }
 }

@@ -13,5 +13,16 @@ namespace TelvaVia.Geometry
         {
             return Line.CreateUnbound(origin, direction);
         }
+
+        public static bool IsLinesPerpendicular(Curve a, Curve b)
+        {
+            return System.Math.Abs(a.GetVectorOfCurve().DotProduct(b.GetVectorOfCurve())) < 1e-6;
+        }
+
+        /// <summary>The line moved by the vector.</summary>
+        public static Line MoveLine(this Line line, XYZ translation)
+        {
+            return (Line)line.CreateTransformed(Transform.CreateTranslation(translation));
+        }
     }
 }

@@ -8,5 +8,16 @@ namespace TelvaVia.Geometry
         {
             return Plane.CreateByNormalAndOrigin(normal, origin);
         }
+
+        public static bool PointLiesOnThePlane(XYZ normal, XYZ origin, XYZ point)
+        {
+            return System.Math.Abs((point - origin).DotProduct(normal.Normalize())) < 1e-6;
+        }
+
+        /// <summary>Both ends of the curve lie on the plane.</summary>
+        public static bool LineLiesOnThePlane(Plane plane, Curve curve)
+        {
+            return PointLiesOnThePlane(plane.Normal, plane.Origin, curve.GetEndPoint(0)) && PointLiesOnThePlane(plane.Normal, plane.Origin, curve.GetEndPoint(1));
+        }
     }
 }

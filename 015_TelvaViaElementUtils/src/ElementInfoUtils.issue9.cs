@@ -13,5 +13,12 @@ namespace TelvaVia.ElementUtils
                 return null;
             return doc.GetElement(face.MaterialElementId) as Material;
         }
+
+        /// <summary>Gives the element the type with that id (the element stays the same object).</summary>
+        public static void ChangeTypeId<T>(ref T element, ElementId typeId) where T : Element
+        {
+            if (element != null && typeId != null && typeId != ElementId.InvalidElementId)
+                element.ChangeTypeId(typeId);
+        }
     }
 }

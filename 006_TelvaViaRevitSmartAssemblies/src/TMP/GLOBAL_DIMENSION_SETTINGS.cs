@@ -46,5 +46,8 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
 
         /// <summary>Only planar faces are gathered into cuts.</summary>
         public static bool INCLUDE_ONLY_PLANARFACES_IN_CUTS = true;
+
+        /// <summary>Stirrups and ties are dimensioned like standard bars (off: standard bars only).</summary>
+        public static bool REBARS_ENABLE_STIRRUPS = false;
     }
 }

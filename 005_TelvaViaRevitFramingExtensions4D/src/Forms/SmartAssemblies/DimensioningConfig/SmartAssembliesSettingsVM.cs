@@ -134,7 +134,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningC
     }
 
     /// <summary>The order in which kinds of items are dimensioned, and how notes are placed.</summary>
-    public class DimensionPriorities
+    public partial class DimensionPriorities
     {
         public List<PriorityItemOnOff<DimensionableItemType>> Priority { get; set; } = new List<PriorityItemOnOff<DimensionableItemType>>();
         public NotePositioningSettings NotePositioningSettings { get; set; } = new NotePositioningSettings();

@@ -1,3 +1,4 @@
+using System.Linq;
 namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig
 {
     public partial class SmartAssembliesSettingsVM
@@ -30,12 +31,15 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningC
     {
         private bool _horizontal = true;
         private bool _vertical = true;
+        private bool _diagonal = true;
         private double _distanceFromElementFactor = 1;
 
         /// <summary>Bars running across the view are dimensioned.</summary>
         public bool Horizontal { get => _horizontal; set => Set(ref _horizontal, value); }
         /// <summary>Bars running up the view are dimensioned.</summary>
         public bool Vertical { get => _vertical; set => Set(ref _vertical, value); }
+        /// <summary>Bars slanted in the view are dimensioned.</summary>
+        public bool Diagonal { get => _diagonal; set => Set(ref _diagonal, value); }
         /// <summary>How far from the element, in steps of the view's dimension distance, the notes and dimensions go.</summary>
         public double DistanceFromElementFactor { get => _distanceFromElementFactor; set => Set(ref _distanceFromElementFactor, value); }
     }
@@ -63,5 +67,23 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningC
         public bool StructuralRebarStirrupTie { get => _structuralRebarStirrupTie; set => Set(ref _structuralRebarStirrupTie, value); }
         public bool StructuralAreaReinforcement { get => _structuralAreaReinforcement; set => Set(ref _structuralAreaReinforcement, value); }
         public bool StructuralPathReinforcement { get => _structuralPathReinforcement; set => Set(ref _structuralPathReinforcement, value); }
+    }
+
+    public partial class DimensionPriorities
+    {
+        /// <summary>The text note type the notes written beside dimensions (rebar segment lengths) use.</summary>
+        public SavedElementType DimensionTextNoteType { get; set; } = new SavedElementType();
+    }
+
+    /// <summary>A Revit element type chosen in the settings, kept by its name.</summary>
+    public class SavedElementType
+    {
+        public string Name { get; set; } = "";
+
+        /// <summary>The type of class T named so in the document; null when there is none.</summary>
+        public T GetSavedType<T>(Autodesk.Revit.DB.Document doc) where T : Autodesk.Revit.DB.Element
+        {
+            return new Autodesk.Revit.DB.FilteredElementCollector(doc).OfClass(typeof(T)).Cast<T>().FirstOrDefault(x => x.Name == Name);
+        }
     }
 }
