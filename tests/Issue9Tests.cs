@@ -185,5 +185,32 @@ namespace TelvaVia.Tests
             Assert.True(System.IO.File.Exists(file));
             System.IO.File.Delete(file);
         }
+
+        [Fact]
+        public void RebarDimensionManager_dimensions_a_straight_bar_seen_along_its_length()
+        {
+            var doc = new Document();
+            var view = doc.AddElement(new ViewSection { ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ });
+            var beam = Box(doc, XYZ.Zero, new XYZ(10, 1, 1));
+            var rebar = Autodesk.Revit.DB.Structure.Rebar.CreateStraight(doc, beam, new XYZ(0.1, 0.5, 0.2), new XYZ(9.9, 0.5, 0.2), XYZ.BasisY);
+            rebar.Bars.RebarShapeId = doc.AddElement(new Autodesk.Revit.DB.Structure.RebarShape()).Id;
+            var planes = new TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing.ElementBoundingPlanes(beam, view).GetBoundingPlanes(out _);
+            var settings = new SmartAssembliesSettingsVM();
+            settings.RebarSettings.SingleBarInView.DistancesBetweenRebars = true;
+            Line Along(double z) => Line.CreateBound(new XYZ(0, 0, z), new XYZ(10, 0, z));
+            Line Up(double x) => Line.CreateBound(new XYZ(x, 0, 0), new XYZ(x, 0, 1));
+            var manager = new TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements.Rebars.RebarDimensionManager(
+                Along(2), Along(-1), Up(-1), Up(11), planes, settings.RebarSettings, new List<FaceAndReference>(), new List<FaceAndReference>(), null, settings);
+
+            manager.DimensionRebars(new List<Autodesk.Revit.DB.Structure.RebarContainer>(), new List<Autodesk.Revit.DB.Structure.Rebar> { rebar },
+                new List<Autodesk.Revit.DB.Structure.RebarInSystem>(), view, out var width, out var height);
+
+            // seen along its length the bar is measured between the lines across its two ends: 9.8 ft, in the view, on the width pair
+            Assert.Empty(height.TopOrLeftDimensions.Concat(height.BottomOrRightDimensions));
+            var d = Assert.Single(width.TopOrLeftDimensions.Concat(width.BottomOrRightDimensions)).Dimension;
+            Assert.Equal(9.8, d.Value.Value, 6);
+            Assert.Equal(view.Id, d.OwnerViewId);
+            Assert.All(d.References.Cast<Reference>(), r => Assert.Equal(rebar.Id, r.ElementId));
+        }
     }
 }

@@ -21,7 +21,7 @@ namespace Autodesk.Revit.DB
         public bool IsWorkshared => false;
         public bool IsModifiable => OpenTransaction != null;
         public Autodesk.Revit.Creation.Document Create { get; }
-        public Autodesk.Revit.ApplicationServices.Application Application { get; set; }
+        public Autodesk.Revit.ApplicationServices.Application Application { get; set; } = new Autodesk.Revit.ApplicationServices.Application();
         public View ActiveView { get; set; }
         public Transaction OpenTransaction { get; internal set; }
 

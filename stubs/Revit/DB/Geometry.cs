@@ -73,7 +73,7 @@ namespace Autodesk.Revit.DB
 
     public partial class Element
     {
-        public GeometryElement get_Geometry(Options options)
+        public virtual GeometryElement get_Geometry(Options options)
         {
             var solid = GetBoxSolid();
             return solid == null ? null : new GeometryElement(new GeometryObject[] { solid });

@@ -85,6 +85,37 @@ namespace Autodesk.Revit.DB.Structure
         public Transform GetBarPositionTransform(int barPositionIndex) => Bars.GetBarPositionTransform(barPositionIndex);
         public Line GetDistributionPath() => Bars.GetDistributionPath();
 
+        /// <summary>
+        /// A bar set's geometry: the centre lines of its bars; seen in a view, each bar also shows
+        /// the lines across its two ends (a bar diameter long, in the view's plane). Every line has a
+        /// reference a dimension can use.
+        /// </summary>
+        public override GeometryElement get_Geometry(Options options)
+        {
+            var curves = new List<GeometryObject>();
+            double diameter = (Document?.GetElement(TypeId) as RebarBarType)?.BarDiameter ?? 0.04;
+            for (int i = 0; i < Math.Max(1, NumberOfBarPositions); i++)
+            {
+                List<Curve> bar = GetCenterlineCurves(false, false, false, MultiplanarOption.IncludeOnlyPlanarCurves, i).ToList();
+                curves.AddRange(bar);
+                if (options?.View != null && bar.Count > 0)
+                {
+                    curves.Add(EndLine(bar[0], 0, options.View.ViewDirection, diameter));
+                    curves.Add(EndLine(bar[bar.Count - 1], 1, options.View.ViewDirection, diameter));
+                }
+            }
+            foreach (Curve c in curves.Cast<Curve>())
+                c.Reference = new Reference(this) { ElementReferenceType = ElementReferenceType.REFERENCE_TYPE_LINEAR, Target = c };
+            return new GeometryElement(curves);
+        }
+
+        private static Curve EndLine(Curve segment, int end, XYZ viewDirection, double diameter)
+        {
+            XYZ p = segment.GetEndPoint(end);
+            XYZ across = (segment.GetEndPoint(1) - segment.GetEndPoint(0)).CrossProduct(viewDirection).Normalize() * (diameter / 2);
+            return Line.CreateBound(p - across, p + across);
+        }
+
         /// <summary>Stand-in: a straight bar set, hosted by host, with its box around the bars.</summary>
         public static Rebar CreateStraight(Document document, Element host, XYZ start, XYZ end, XYZ normal, int count = 1, double spacing = 0, ElementId barTypeId = null)
         {
