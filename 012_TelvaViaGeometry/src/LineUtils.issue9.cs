@@ -24,5 +24,14 @@ namespace TelvaVia.Geometry
         {
             return (Line)line.CreateTransformed(Transform.CreateTranslation(translation));
         }
+
+        /// <summary>The line drawn on from its start to the foot of the point on its line (kept when the point lies within it).</summary>
+        public static Line LengthenLineToPoint(Line line, XYZ point)
+        {
+            XYZ start = line.GetEndPoint(0);
+            XYZ direction = line.Direction.Normalize();
+            double along = (point - start).DotProduct(direction);
+            return along > line.Length ? Line.CreateBound(start, start + direction * along) : line;
+        }
     }
 }

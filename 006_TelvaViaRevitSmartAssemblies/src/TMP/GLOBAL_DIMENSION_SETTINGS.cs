@@ -49,5 +49,8 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
 
         /// <summary>Stirrups and ties are dimensioned like standard bars (off: standard bars only).</summary>
         public static bool REBARS_ENABLE_STIRRUPS = false;
+
+        /// <summary>Underlines are drawn at nine tenths of the note width (notes measured a tenth too wide).</summary>
+        public static bool TRY_TO_FIX_TEXNOTE_WIDTH_2015BUG = false;
     }
 }

@@ -29,3 +29,16 @@ namespace Autodesk.Revit.DB
         public Category GraphicsStyleCategory { get; set; }
     }
 }
+
+namespace Autodesk.Revit.Creation
+{
+    public partial class Document
+    {
+        /// <summary>A detail line along the curve, drawn in the view.</summary>
+        public Autodesk.Revit.DB.DetailCurve NewDetailCurve(Autodesk.Revit.DB.View view, Autodesk.Revit.DB.Curve geometryCurve)
+        {
+            var line = new Autodesk.Revit.DB.DetailLine { OwnerViewId = view.Id, Location = new Autodesk.Revit.DB.LocationCurve(geometryCurve) };
+            return document.AddElement(line);
+        }
+    }
+}

@@ -73,6 +73,9 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningC
     {
         /// <summary>The text note type the notes written beside dimensions (rebar segment lengths) use.</summary>
         public SavedElementType DimensionTextNoteType { get; set; } = new SavedElementType();
+
+        /// <summary>Where the notes describing the dimensions go (none: no notes and no underlines).</summary>
+        public TelvaVia.WorkshopDrawings.TextNote.TextNotePosition TextNotePositionType { get; set; } = TelvaVia.WorkshopDrawings.TextNote.TextNotePosition.Inline;
     }
 
     /// <summary>A Revit element type chosen in the settings, kept by its name.</summary>
