@@ -212,5 +212,44 @@ namespace TelvaVia.Tests
             Assert.Equal(view.Id, d.OwnerViewId);
             Assert.All(d.References.Cast<Reference>(), r => Assert.Equal(rebar.Id, r.ElementId));
         }
+
+        [Fact]
+        public void TexNoteUnderlinePlacer_underlines_the_notes_of_the_sides_asked_for_by_the_widest_note_and_returns_the_notes()
+        {
+            var doc = new Document();
+            var view = doc.AddElement(new ViewSection { ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ, Scale = 50 });
+            var beam = Box(doc, XYZ.Zero, new XYZ(10, 1, 1));
+            var solid = beam.GetBoxSolid();
+            var ra = new ReferenceArray();
+            ra.Append(FaceOf(solid, XYZ.BasisX.Negate()).Face.Reference);
+            ra.Append(FaceOf(solid, XYZ.BasisX).Face.Reference);
+            var dim = doc.Create.NewDimension(view, Line.CreateBound(new XYZ(0, 0, 2), new XYZ(10, 0, 2)), ra);
+            Autodesk.Revit.DB.TextNote Note(string text) => Autodesk.Revit.DB.TextNote.Create(doc, view.Id, new XYZ(-1, 0, 2), text, ElementId.InvalidElementId);
+            var corner = new XYZ(0, 0, 2);
+            var notes = new List<TextNoteExtendedInfo>
+            {
+                new TextNoteExtendedInfo(Note("a"), corner, XYZ.BasisX.Negate(), 0.01, PositionType.Top, "Linear", dim),
+                new TextNoteExtendedInfo(Note("bb"), corner, XYZ.BasisX.Negate(), 0.02, PositionType.Top | PositionType.Left, "Linear", dim),
+                new TextNoteExtendedInfo(Note("c"), new XYZ(-1, 0, 0), XYZ.BasisZ, 0.01, PositionType.Left, "Linear", dim),
+            };
+            var settings = new SmartAssembliesSettingsVM();
+            settings.DimesnionPrioritys.NotePositioningSettings.PutNoteUnderlines = true;
+            settings.DimesnionPrioritys.NotePositioningSettings.NoteUnderlineTop = true;
+
+            var created = new TexNoteUnderlinePlacer(view, settings, notes, new DetailLineStyleSetter(doc)).CreateTextNoteLines();
+
+            // the two top notes (the second is Top and Left: Top first) get lines as long as the widest, less the fixed offset, at the view's scale;
+            // the left side is not asked for
+            var lines = created.OfType<DetailLine>().ToList();
+            Assert.Equal(2, lines.Count);
+            Assert.All(lines, l =>
+            {
+                Assert.Equal(view.Id, l.OwnerViewId);
+                Assert.True(l.GeometryCurve.GetEndPoint(0).IsAlmostEqualTo(corner));
+                Assert.Equal((0.02 - 0.007106540508059268) * 50, l.GeometryCurve.Length, 6);
+                Assert.True(l.GeometryCurve.GetEndPoint(1).X < 0);
+            });
+            Assert.Equal(notes.Select(n => n.TNote.Id), created.OfType<Autodesk.Revit.DB.TextNote>().Select(n => n.Id));
+        }
     }
 }
