@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Xml.Serialization;
 using Tallenex.Mui;
+using Localization = Tallenex.Mui.Localization;
 using TelvaVia.Common.UI; 
 using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.Model;
 using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.View; 
