@@ -3,30 +3,17 @@ using System.ComponentModel;
 using System.Windows.Controls;
 using TelvaVia.CommonControls.UI.TreeConfiguration.Classes;
 using TelvaVia.CommonControls.UI.TreeConfiguration.Classes.Interfaces;
-using TelvaVia.L;
-using TelvaVia.GeneratedCode;
-using TelvaVia.Revit.FramingExtensions4D.Forms.Conf.VM;
 using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs;
-using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.Views;
 using TelvaVia.Repository.Configuration;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Utils;
-using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.CollisionControl;
 using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Cnc;
 using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.F;
 using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.L;
 using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Layout;
-using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Modify;
-using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Modify.Collision;
-using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Modify.Outer;
-using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Modify.Relative;
-using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.ObjectSelection;
 using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Shared;
-using TelvaVia.Revit.FramingExtensions4D.Forms.Utils;
 using TelvaVia.Revit.WPFStyles.ObservableCollections;
 using TelvaVia.SplitExtentions;
 using Tallenex.Mui;
-using TelvaVia.Revit.FramingExtensions4D.Forms.OpeningConfiguration.VM.Tabs;
-using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.ContainedElementTab;
 using TelvaVia.Utilities.ErrorLogUtils;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
@@ -82,7 +69,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
         {
             get
             {
-                if (GLOBAL_STATE.FRAME_HOST_TYPE != FRAME_FRAME_HOST_TYPE.WALL)
+                if (GLOBAL_STATE.FRAME_HOST_TYPE != FrameHostType.WallFrame)
                 {
                     if (GLOBAL_STATE.IsSteelTool())
                     {
@@ -106,7 +93,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
         {
             get
             {
-                if (GLOBAL_STATE.FRAME_HOST_TYPE != FRAME_FRAME_HOST_TYPE.WALL)
+                if (GLOBAL_STATE.FRAME_HOST_TYPE != FrameHostType.WallFrame)
                 {
                     if (GLOBAL_STATE.IsSteelTool())
                     {
@@ -130,7 +117,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             bool isVisibleTreeOrTab = true;
             try
             {
-                if (GLOBAL_STATE.FRAME_HOST_TYPE != FRAME_FRAME_HOST_TYPE.WALL && !GLOBAL_SETTINGS.OPEN_ALL_TREE)
+                if (GLOBAL_STATE.FRAME_HOST_TYPE != FrameHostType.WallFrame && !GLOBAL_SETTINGS.OPEN_ALL_TREE)
                 {
                     isVisibleTreeOrTab = false;
                 }

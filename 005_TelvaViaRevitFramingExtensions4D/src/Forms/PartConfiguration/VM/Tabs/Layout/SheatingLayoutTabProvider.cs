@@ -1,0 +1,70 @@
+using TelvaVia.Revit.FramingExtensions4D.Classes.Utils;
+
+namespace TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Layout
+{
+    /// <summary>
+    /// The layout tab for inner sheathing. It shares its tag with the outer tab and uses the Tab1
+    /// pictures.
+    /// </summary>
+    public class SheatingLayoutInnerTabProvider : MouseMoveChangeImageTabBase
+    {
+        public SheatingLayoutInnerTabProvider()
+        {
+            TAG = "SheathingLayoutTab"; // Do notChange
+            DisplayName = FramingLocalizationUtils.GetString("globalCaptionInnerSheating");
+            BaseImagePath = "pack://application:,,,/TelvaVia.Revit.FramingExtensions4D;component\\Forms\\PartConfiguration\\Resources\\Images\\Tabs\\" +
+                            "SheathingLayout\\";
+            BaseImageName = "Sheathing_LayoutTree_Tab1";
+            SetDefaultImages();
+        }
+    }
+
+    /// <summary>
+    /// The layout tab for outer sheathing, with the Tab2 pictures.
+    /// </summary>
+    public class SheatingLayoutOuterTabProvider : MouseMoveChangeImageTabBase
+    {
+        public SheatingLayoutOuterTabProvider()
+        {
+            TAG = "SheathingLayoutTab"; // Do notChange
+            DisplayName = FramingLocalizationUtils.GetString("globalCaptionOuterSheating");
+            BaseImagePath = "pack://application:,,,/TelvaVia.Revit.FramingExtensions4D;component\\Forms\\PartConfiguration\\Resources\\Images\\Tabs\\" +
+                            "SheathingLayout\\";
+            BaseImageName = "Sheathing_LayoutTree_Tab2";
+            SetDefaultImages();
+        }
+    }
+
+    /// <summary>
+    /// The mark tab for inner sheathing. It shares its tag with the outer tab and uses the Tab1
+    /// pictures.
+    /// </summary>
+    public class SheatingMarkInnerTabProvider : MouseMoveChangeImageTabBase
+    {
+        public SheatingMarkInnerTabProvider()
+        {
+            TAG = "SheatingMarkTab"; // Do notChange
+            DisplayName = FramingLocalizationUtils.GetString("globalCaptionInnerSheating");
+            BaseImagePath = "pack://application:,,,/TelvaVia.Revit.FramingExtensions4D;component\\Forms\\PartConfiguration\\Resources\\Images\\Tabs\\" +
+                            "Mark\\";
+            BaseImageName = "Sheathing_MarkTree_Tab1";
+            SetDefaultImages();
+        }
+    }
+
+    /// <summary>
+    /// The mark tab for outer sheathing, with the Tab2 pictures.
+    /// </summary>
+    public class SheatingMarkOuterTabProvider : MouseMoveChangeImageTabBase
+    {
+        public SheatingMarkOuterTabProvider()
+        {
+            TAG = "SheatingMarkTab"; // Do notChange
+            DisplayName = FramingLocalizationUtils.GetString("globalCaptionOuterSheating");
+            BaseImagePath = "pack://application:,,,/TelvaVia.Revit.FramingExtensions4D;component\\Forms\\PartConfiguration\\Resources\\Images\\Tabs\\" +
+                            "Mark\\";
+            BaseImageName = "Sheathing_MarkTree_Tab2";
+            SetDefaultImages();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace TelvaVia.Repository.Configuration
+{
+    /// <summary>A configuration kept as an XML file in a configuration folder.</summary>
+    public interface IXmlConfiguration
+    {
+    }
+
+    /// <summary>A configuration of type T that is saved to and read back from its XML file.</summary>
+    public interface IXmlConfigurationWithPersistance<T> where T : class
+    {
+    }
+}
