@@ -8,6 +8,7 @@ namespace TelvaVia.Revit.FramingExtensions4D
     {
         Void,
         WallFrame,
-        FloorFrame
+        FloorFrame,
+        RoofFrame
     }
 }

@@ -3,7 +3,6 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms
     using System;
     using System.Linq;
 
-    using TelvaVia.Common.Attributes;
     using TelvaVia.Revit.FramingExtensions4D.Classes;
     using TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses;
     using TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig;
