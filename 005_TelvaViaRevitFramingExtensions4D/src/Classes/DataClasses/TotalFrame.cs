@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Config;
 using TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses.Opening;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses
@@ -31,12 +32,23 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses
     public class CommonWallFrameInfo
     {
         public XYZSerializable StartToEndDirection { get; set; } = new XYZSerializable();
+        public ToolsSettings ToolsSettings { get; set; } = new ToolsSettings();
+    }
+
+    /// <summary>Options of the framing tool the frame was built with.</summary>
+    public class ToolsSettings
+    {
+        /// <summary>Sizes of wood members may be given as formulas.</summary>
+        public bool EnableFormulasForWoodElements { get; set; }
     }
 
     public class FrameLayerInfo
     {
         /// <summary>Index of the host layer the frame is built in.</summary>
         public int MainLayer { get; set; }
+
+        /// <summary>What the layer's configuration builds (studs, logs, siding, battens).</summary>
+        public ConfigurationType ConfigurationType { get; set; }
     }
 
     /// <summary>Framing members braced together, by their UniqueIds.</summary>

@@ -1,5 +1,4 @@
 using TelvaVia.CommonControls.Filtering.Implementations.Persistance;
-using TelvaVia.CompoundStructureExtensions.API;
 using TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses;
 using TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses.AdditionalElement;
 using TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Config;
