@@ -32,6 +32,8 @@ using TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.OpeningModel.Configurations.LayeredTypes;
+using TelvaVia.Revit.FramingExtensions4D.Classes.Mark;
+using TelvaVia.WorkshopDrawings.TextNote;
 using Xunit;
 using UiSelectionFilter = Autodesk.Revit.UI.Selection.ISelectionFilter;
 
@@ -377,6 +379,29 @@ namespace TelvaVia.Tests
         {
             public bool AllowElement(Element elem) => true;
             public bool AllowReference(Reference reference, XYZ position) => false;
+        }
+
+        [Fact]
+        public void Cut_sorter_allows_a_position_sharing_an_included_side_and_no_excluded_one()
+        {
+            var item = new CutSorterConfigItem(PositionType.Left | PositionType.Right, PositionType.Top);
+            Assert.True(item.Allow(PositionType.Left));
+            Assert.False(item.Allow(PositionType.Left | PositionType.Top));
+            Assert.False(item.Allow(PositionType.Bottom));
+            Assert.False(new CutSorterConfigItem(PositionType.None, PositionType.None).Allow(PositionType.Left));
+        }
+
+        [Fact]
+        public void Preview_image_takes_the_log_or_floor_family_and_falls_back_to_the_node_preview()
+        {
+            var log = TreeNodesInfoVM.GetLogInfo(FrameHostType.WallFrame);
+            Assert.Equal("LogWindowFraming_King_Studs", log.GetPreviewImage("OpeningFraming", StudType.KingStud));
+            Assert.Equal("LogNogging", log.GetPreviewImage("Nogging", StudType.NoggingStud));
+
+            var floor = new TreeNodesInfoVM(FrameHostType.FloorFrame);
+            Assert.Equal("FloorWallFraming_Bottom_Plate_Cut", floor.GetPreviewImage("Bottom_Plate_Cut", StudType.BottomStud));
+            Assert.Equal("FloorWindowFraming_Sill", floor.GetPreviewImage("DoorFraming", StudType.SillStud));
+            Assert.Equal("FloorDoorFraming", floor.GetPreviewImage("DoorFraming", StudType.BottomCripleStud));
         }
     }
 }
