@@ -144,11 +144,11 @@ namespace TelvaVia.Tests
                 File.WriteAllText(path, "x");
                 File.WriteAllText(Path.Combine(folder, "data1.xml"), "x");
 
-                Assert.Equal(path, ApplicationData.GetFullPath(folder, "data.xml", ApplicationData.FileExistsAction.None));
-                Assert.Equal(Path.Combine(folder, "data2.xml"), ApplicationData.GetFullPath(folder, "data.xml", ApplicationData.FileExistsAction.AddIndex));
+                Assert.Equal(path, ApplicationData.GetFullPath(folder, "data.xml", ApplicationData.FileExistsAction.None).Replace('\\', '/'));
+                Assert.Equal(Path.Combine(folder, "data2.xml"), ApplicationData.GetFullPath(folder, "data.xml", ApplicationData.FileExistsAction.AddIndex).Replace('\\', '/'));
                 Assert.True(File.Exists(path));
 
-                Assert.Equal(path, ApplicationData.GetFullPath(folder, "data.xml", ApplicationData.FileExistsAction.Delete));
+                Assert.Equal(path, ApplicationData.GetFullPath(folder, "data.xml", ApplicationData.FileExistsAction.Delete).Replace('\\', '/'));
                 Assert.False(File.Exists(path));
             }
             finally

@@ -162,9 +162,9 @@ namespace TelvaVia.Utilities.AppDomainUtils
             string extension = string.Empty;
             if (!Directory.Exists(driverPath))
             {
-                // Creates each folder of the path in turn, starting below
+                // Creates each backslash-separated segment in turn, starting below
                 // ApplicationData.
-                string[] paths = driverFolder.Split(Path.DirectorySeparatorChar);
+                string[] paths = driverFolder.Split('\\');
                 string Folder = user_AppData;
 
                 foreach (string path in paths)
@@ -177,7 +177,7 @@ namespace TelvaVia.Utilities.AppDomainUtils
                 }
             }
             // This is the returned path for None and Delete, and the starting point for indexing.
-            extension = driverPath + Path.DirectorySeparatorChar + onlyName;
+            extension = driverPath + "\\" + onlyName;
 
             if (File.Exists(extension))
             {
@@ -241,12 +241,12 @@ namespace TelvaVia.Utilities.AppDomainUtils
             string driverPath = Path.Combine(userAppData, Folder);
             if (!Directory.Exists(driverPath))
             {
-                var paths = Folder.Split(Path.DirectorySeparatorChar);
+                var paths = Folder.Split('\\');
                 string tempfolder = userAppData;
 
                 for (int i = 0; i < paths.Length; i++)
                 {
-                    tempfolder += Path.DirectorySeparatorChar + paths[i];
+                    tempfolder += "\\" + paths[i];
                     if (!Directory.Exists(tempfolder))
                     {
                         Directory.CreateDirectory(tempfolder);
@@ -272,7 +272,7 @@ namespace TelvaVia.Utilities.AppDomainUtils
             string driverPath = Folder;
             if (!Directory.Exists(driverPath))
             {
-                var paths = FileName.Split(Path.DirectorySeparatorChar);
+                var paths = FileName.Split('\\');
                 string tempfolder = Folder;
                 // An empty Folder is skipped because Directory.CreateDirectory throws
                 // ArgumentException for an empty string.
@@ -283,7 +283,7 @@ namespace TelvaVia.Utilities.AppDomainUtils
 
                 for (int i = 0; i < paths.Length - 1; i++)
                 {
-                    tempfolder += Path.DirectorySeparatorChar + paths[i];
+                    tempfolder += "\\" + paths[i];
                     if (!Directory.Exists(tempfolder))
                     {
                         Directory.CreateDirectory(tempfolder);
@@ -292,7 +292,7 @@ namespace TelvaVia.Utilities.AppDomainUtils
             }
 
             // Plain concatenation keeps any subfolder part of FileName in the returned path.
-            string extension = driverPath + Path.DirectorySeparatorChar + FileName;
+            string extension = driverPath + "\\" + FileName;
 
             if (File.Exists(extension))
             {
@@ -348,7 +348,7 @@ namespace TelvaVia.Utilities.AppDomainUtils
         }
 
         /// <summary>
-        /// Ensures Folder\FolderName exists by creating each separator segment of FolderName in
+        /// Ensures Folder\FolderName exists by creating each backslash segment of FolderName in
         /// turn, then returns that path.
         /// </summary>
         public static string GetFolderNameInFolder(string FolderName, string Folder, FileExistsAction fileExistsAction)
@@ -356,12 +356,12 @@ namespace TelvaVia.Utilities.AppDomainUtils
             string driverPath = Path.Combine(Folder, FolderName);
             if (!Directory.Exists(driverPath))
             {
-                var paths = FolderName.Split(Path.DirectorySeparatorChar);
+                var paths = FolderName.Split('\\');
                 string tempfolder = Folder;
 
                 for (int i = 0; i < paths.Length; i++)
                 {
-                    tempfolder += Path.DirectorySeparatorChar + paths[i];
+                    tempfolder += "\\" + paths[i];
                     if (!Directory.Exists(tempfolder))
                     {
                         Directory.CreateDirectory(tempfolder);
@@ -374,7 +374,7 @@ namespace TelvaVia.Utilities.AppDomainUtils
 
         /// <summary>
         /// Places the file directly in the product root without the sub-product folder. The product
-        /// name may itself contain separators; each segment is created separately.
+        /// name may itself contain backslashes; each segment is created separately.
         /// </summary>
         public static string GetFileNameInToolsFolder(string FileName, FileExistsAction fileExistsAction)
         {
@@ -384,12 +384,12 @@ namespace TelvaVia.Utilities.AppDomainUtils
             string driverPath = Path.Combine(user_AppData, productName);
             if (!Directory.Exists(driverPath))
             {
-                var paths = productName.Split(Path.DirectorySeparatorChar);
+                var paths = productName.Split('\\');
                 string tempfolder = user_AppData;
 
                 for (int i = 0; i < paths.Length; i++)
                 {
-                    tempfolder += Path.DirectorySeparatorChar + paths[i];
+                    tempfolder += "\\" + paths[i];
                     if (!Directory.Exists(tempfolder))
                     {
                         Directory.CreateDirectory(tempfolder);
@@ -397,7 +397,7 @@ namespace TelvaVia.Utilities.AppDomainUtils
                 }
             }
 
-            string extension = driverPath + Path.DirectorySeparatorChar + FileName;
+            string extension = driverPath + "\\" + FileName;
 
             if (File.Exists(extension))
             {
@@ -465,12 +465,12 @@ namespace TelvaVia.Utilities.AppDomainUtils
 
             if (!Directory.Exists(driverPath))
             {
-                string[] paths = driverFolder.Split(Path.DirectorySeparatorChar);
+                string[] paths = driverFolder.Split('\\');
                 string fol = user_AppData;
 
                 for (int i = 0; i < paths.Length; i++)
                 {
-                    fol += Path.DirectorySeparatorChar + paths[i];
+                    fol += "\\" + paths[i];
                     if (!Directory.Exists(fol))
                     {
                         Directory.CreateDirectory(fol);
@@ -527,12 +527,12 @@ namespace TelvaVia.Utilities.AppDomainUtils
         }
 
         /// <summary>
-        /// Joins folder and FileName with the directory separator and creates no folders, so folder must
+        /// Joins folder and FileName with a backslash and creates no folders, so folder must
         /// already exist for Delete to matter.
         /// </summary>
         public static string GetFullPath(string folder, string FileName, FileExistsAction fileExistsAction)
         {
-            string extension = folder + Path.DirectorySeparatorChar + FileName;
+            string extension = folder + "\\" + FileName;
 
             if (File.Exists(extension))
             {
@@ -596,7 +596,7 @@ namespace TelvaVia.Utilities.AppDomainUtils
 
             if (Directory.Exists(driverPath))
             {
-                string folder = Path.DirectorySeparatorChar + "test_Permissions.txt";
+                string folder = "\\test_Permissions.txt";
                 string extension = driverPath + folder;
 
                 // The probe is a real file create-write-delete; any exception counts as no write
@@ -626,7 +626,7 @@ namespace TelvaVia.Utilities.AppDomainUtils
             }
             else
             {
-                string extension = user_AppData + Path.DirectorySeparatorChar + "test_Permissions.txt";
+                string extension = user_AppData + "\\test_Permissions.txt";
 
                 try
                 {
@@ -656,7 +656,7 @@ namespace TelvaVia.Utilities.AppDomainUtils
         /// </summary>
         public static bool CheckWritePermissionsInApplicationDataFolder(string folder)
         {
-            string fileName = folder + Path.DirectorySeparatorChar + "test_Permissions.txt";
+            string fileName = folder + "\\test_Permissions.txt";
 
             if (Directory.Exists(folder))
             {
