@@ -33,7 +33,6 @@ using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Comparers.Equality;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Factories.Helpers;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Rule.Enumerations;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Providers;
-using TelvaVia.Revit.FramingDimensioning.Common.Extentions.ListStringMatrix;
 using TelvaVia.Revit.FramingDimensioning.Common.Providers.ParameterProviders;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.ConfigurationRepositories;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
@@ -41,19 +40,18 @@ using TelvaVia.Revit.FramingDimensioning.Plugin.Providers;
 
 using TelvaVia.Revit.FramingExtensions4D;
 
-using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Utils;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags;
 
 using TelvaVia.Revit.InsertExtensions.Common.EqualityComparers;
 
-using TelvaVia.Revit.SmartTags.Extensions;
 using TelvaVia.Revit.SmartTags.Tools;
 using TelvaVia.Revit.SmartTags.TreeView;
 
 using TelvaVia.Revit.WPFStyles;
 
+using Localization = Tallenex.Mui.Localization;
 using PreferredTagPosition = TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.PreferredTagPosition;
 using TagginRulePositionHorizontal = TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.Enums.TagginRulePositionHorizontal;
 using TagginRulePositionVertical = TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.Enums.TagginRulePositionVertical;
@@ -1199,7 +1197,7 @@ namespace TelvaVia.Revit.SmartTags
         {
             // A full reload is forced each time the editor opens.
             TryInitialize(uiApp, null, true);
-            GLOBAL_SETTINGS.DocumentStatic = uiApp.ActiveUIDocument.Document;
+            GLOBAL_SETTINGS.SetStaticDocument(uiApp.ActiveUIDocument.Document);
 
             SetTaggingConfigPath(uiApp.ActiveUIDocument.Document);
             string prefix = @"D1CE403F-9D94-4ADE-A960-B9B98A9D57A5";

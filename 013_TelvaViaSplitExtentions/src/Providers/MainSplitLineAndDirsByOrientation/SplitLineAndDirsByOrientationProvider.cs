@@ -1,9 +1,9 @@
 using TelvaVia.Common;
-using TelvaVia.Geometry.Analyzers;
 using TelvaVia.GeometryAnalyzer.ValueObjects;
 using TelvaVia.Revit.Extentions;
 using TelvaVia.SplitExtentions.Enums;
 using Autodesk.Revit.DB;
+using PositionVectors = TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.PositionVectors;
 namespace TelvaVia.SplitExtentions.Providers.MainSplitLineAndDirsByOrientation
 {
     /// <summary>
@@ -23,7 +23,8 @@ namespace TelvaVia.SplitExtentions.Providers.MainSplitLineAndDirsByOrientation
 
             // Each pair uses the given vector as Right, Top or Front and its negation as the
             // opposite side. A null input leaves both sides of that pair null.
-            PV = new PositionVectors()
+            // The world frame that this constructor starts from is wholly overwritten below.
+            PV = new PositionVectors((Transform)null)
             {                
                 Left = leftToRight?.Negate(),
                 Right = leftToRight,
