@@ -1,0 +1,43 @@
+using TelvaVia.Truss.AssemblyTT.RT.FamilyGen.Parameters;
+
+namespace TelvaVia.Truss.AssemblyTT.RT.TrussData
+{
+    /// <summary>
+    /// One chord segment: its horizontal length, offset and slope, and the names of the family
+    /// parameters of its segment index that hold them.
+    /// </summary>
+    public abstract class Chord
+    {
+        protected Chord(int index, string lengthTemplate, string offsetTemplate, string slopeTemplate)
+        {
+            Index = index;
+            LengthParameterName = string.Format(lengthTemplate, index);
+            OffsetParameterName = string.Format(offsetTemplate, index);
+            SlopeParameterName = string.Format(slopeTemplate, index);
+        }
+
+        public int Index { get; }
+        public double HorizontalLength { get; set; }
+        public double Offset { get; set; }
+        public double Slope { get; set; }
+        public string LengthParameterName { get; }
+        public string OffsetParameterName { get; }
+        public string SlopeParameterName { get; }
+    }
+
+    public class BottomChord : Chord
+    {
+        public BottomChord(int index)
+            : base(index, TRUSS_FAMILY_GEN_PARAMETERS.BCH_L_Template, TRUSS_FAMILY_GEN_PARAMETERS.BCH_O_Template, TRUSS_FAMILY_GEN_PARAMETERS.BCH_P_Template)
+        {
+        }
+    }
+
+    public class TopChord : Chord
+    {
+        public TopChord(int index)
+            : base(index, TRUSS_FAMILY_GEN_PARAMETERS.TCH_L_Template, TRUSS_FAMILY_GEN_PARAMETERS.TCH_O_Template, TRUSS_FAMILY_GEN_PARAMETERS.TCH_P_Template)
+        {
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using Autodesk.Revit.DB;
+
+namespace TelvaVia.ElementUtils
+{
+    public static partial class ElementInfoUtils
+    {
+        /// <summary>
+        /// "Family: Type" of an element (of the element itself when it is a type); an element without
+        /// a type gives its category and name. With withId the element id follows in brackets.
+        /// </summary>
+        public static string GetFamilyAndTypeName(this Element el, bool withId)
+        {
+            if (el == null)
+                return "";
+            ElementType type = el as ElementType ?? el.Document?.GetElement(el.GetTypeId()) as ElementType;
+            string name;
+            if (type != null)
+                name = (type.FamilyName == "" ? "" : type.FamilyName + ": ") + type.Name;
+            else
+                name = (el.Category == null ? "" : el.Category.Name + ": ") + el.Name;
+            return withId ? name + " [" + el.Id + "]" : name;
+        }
+    }
+}

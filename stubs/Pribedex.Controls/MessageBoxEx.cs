@@ -1,0 +1,31 @@
+// Stand-in for Pribedex.Controls (a WinForms controls library): a message box with buttons of the
+// caller's choosing. It prints its text and answers from a queue of answers (button keys), or with its
+// first button, the default, when the queue is empty.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Pribedex.Controls
+{
+    public enum MessageBoxExIcons { None, Information, Question, Warning, Error }
+
+    public class MessageBoxExButton
+    {
+        public MessageBoxExButton(string key, string text) { Key = key; Text = text; }
+        public string Key { get; }
+        public string Text { get; }
+    }
+
+    public static class MessageBoxEx
+    {
+        /// <summary>Stand-in: the user's answers, taken in order; "" stands for a dismissed box.</summary>
+        public static Queue<string> Answers { get; } = new Queue<string>();
+
+        /// <summary>Returns the key of the pressed button.</summary>
+        public static string Show(string text, string caption, List<MessageBoxExButton> buttons, MessageBoxExIcons icon)
+        {
+            Console.WriteLine("[MessageBoxEx] " + caption + ": " + text);
+            return Answers.Count > 0 ? Answers.Dequeue() : buttons.FirstOrDefault()?.Key ?? "";
+        }
+    }
+}

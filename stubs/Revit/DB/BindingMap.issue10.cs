@@ -1,0 +1,50 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB): parameter bindings. Binding a parameter definition to
+// categories gives every element of those categories (or their types, for a type binding) the parameter.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public enum BuiltInParameterGroup { INVALID = -1, PG_DATA = -5000103, PG_IDENTITY_DATA = -5000100, PG_GEOMETRY = -5000101 }
+
+    public abstract partial class Binding { }
+
+    public abstract partial class ElementBinding : Binding
+    {
+        protected ElementBinding(CategorySet categories) { Categories = categories; }
+        public CategorySet Categories { get; set; }
+    }
+
+    public partial class InstanceBinding : ElementBinding { public InstanceBinding(CategorySet categories) : base(categories) { } }
+    public partial class TypeBinding : ElementBinding { public TypeBinding(CategorySet categories) : base(categories) { } }
+
+    public partial class BindingMap
+    {
+        private readonly Document document;
+        private readonly Dictionary<string, (Definition definition, ElementBinding binding)> map = new Dictionary<string, (Definition, ElementBinding)>();
+        internal BindingMap(Document document) { this.document = document; }
+        public int Size => map.Count;
+        public bool Contains(Definition definition) => map.ContainsKey(definition.Name);
+        public Binding get_Item(Definition definition) => map.TryGetValue(definition.Name, out var b) ? b.binding : null;
+
+        /// <summary>Binds the definition; false when it is bound already.</summary>
+        public bool Insert(Definition definition, Binding binding, BuiltInParameterGroup group)
+        {
+            if (map.ContainsKey(definition.Name) || !(binding is ElementBinding eb)) return false;
+            map[definition.Name] = (definition, eb);
+            var categories = new HashSet<ElementId>(eb.Categories.Select(c => c.Id));
+            foreach (var e in document.Elements.Where(e => e.Category != null && categories.Contains(e.Category.Id)))
+            {
+                var target = eb is TypeBinding ? document.GetElement(e.GetTypeId()) : e;
+                target?.AddParameter(definition.Name, definition.ParameterType == ParameterType.Text ? StorageType.String : StorageType.Double);
+            }
+            return true;
+        }
+    }
+
+    public partial class Document
+    {
+        private BindingMap parameterBindings;
+        public BindingMap ParameterBindings => parameterBindings ?? (parameterBindings = new BindingMap(this));
+    }
+}
