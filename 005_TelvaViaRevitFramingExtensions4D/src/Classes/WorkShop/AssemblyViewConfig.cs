@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
 {
     /// <summary>How the views of an assembly are made and what an assembly holds.</summary>
-    public class AssemblyViewConfig
+    public partial class AssemblyViewConfig
     {
         public List<AssemblyViewConfigItem> AssemblyViewConfigItems { get; set; } = new List<AssemblyViewConfigItem>();
 

@@ -10,7 +10,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Manager
     /// Takes Smart Assemblies apart: the views and sheets made for each assembly are deleted and
     /// its members set free, in the command's transaction.
     /// </summary>
-    public class AssemblyDissassembler
+    public partial class AssemblyDissassembler
     {
         private readonly UIDocument _uiDocument;
         private readonly Transaction _transaction;
