@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+
+namespace TelvaVia.Revit.FramingExtensions4D.Classes.Framing.FramingServices
+{
+    /// <summary>
+    /// An element that carries framing members (a wall, a truss, a beam), and the members it carries:
+    /// the other members of its assembly and the elements it hosts.
+    /// </summary>
+    public class FramingHost
+    {
+        public FramingHost(Element host)
+        {
+            Host = host;
+        }
+
+        public Element Host { get; }
+
+        public List<Element> GetMembers()
+        {
+            if (Host?.Document == null)
+            {
+                return new List<Element>();
+            }
+            Document doc = Host.Document;
+            return doc.Elements
+                .Where(e => e.Id != Host.Id && !(e is AssemblyInstance) && !(e is View)
+                    && ((Host.AssemblyInstanceId != ElementId.InvalidElementId && e.AssemblyInstanceId == Host.AssemblyInstanceId) || e.HostId == Host.Id))
+                .ToList();
+        }
+    }
+}
