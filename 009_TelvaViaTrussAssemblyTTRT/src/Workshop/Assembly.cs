@@ -4,13 +4,13 @@ using TelvaVia.ElementExtentions;
 using TelvaVia.ElementUtils;
 using TelvaVia.Geometry;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
-using TelvaVia.Revit.FramingDimensioning.Documenting.Repository;
+using TelvaVia.Revit.FramingDimensioning.Common.Providers.ParameterProviders;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate;
+using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Manager;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Services;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Validation;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Views.Annotations;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Views.Dimensions;
-using TelvaVia.Revit.FramingExtensions4D.Classes.Configurations;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Framing.FramingServices;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData;
@@ -18,14 +18,11 @@ using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 using TelvaVia.Revit.FramingExtensions4D.Classes.XmlConfigurations;
 using TelvaVia.Revit.FramingExtensions4D.Forms.AssemblyErrorReport;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies;
-using TelvaVia.Revit.FramingExtensions4D.Forms.Walls;
 using TelvaVia.Revit.SmartAssemblies.Classes.GravityAndMass;
 using TelvaVia.Revit.SmartAssemblies.Core;
 using TelvaVia.Revit.SmartAssemblies.TMP;
-using TelvaVia.Revit.SmartAssemblies.Views;
 using TelvaVia.Truss.AssemblyTT.RT.Selection;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Selection;
 using Autodesk.Revit.UI;
 using Pribedex.Controls;
 using System;
@@ -238,7 +235,7 @@ namespace TelvaVia.Truss.AssemblyTT.RT.Workshop
                             
                             // Fills manager; if it stays null, the manager use below throws and
                             // the rest of this assembly's steps are skipped.
-                            AssmeblyUpdater.GetConfiguration(assembly, out assemblyInfo, out manager);
+                            AssmeblyUpdater.GetConfiguration(assembly, out assemblyInfo, ref manager);
 
                             //Update volume
                             assembly.SetParameterValue("Framing Member Volume", AssemblyUtils.GetAllAssemblyElements(assembly).CalculateElementsVolume());
