@@ -8,8 +8,6 @@ using TelvaVia.Revit.FramingDimensioning.Plugin.Providers;
 using TelvaVia.Revit.FramingDimensioning.Plugin.Starts;
 using TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Dimensions;
-using TelvaVia.Revit.FramingExtensions4D.Classes.Revit;
-using TelvaVia.Revit.FramingExtensions4D.Classes.Selection.PromptSelectionFilers;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies;
 using TelvaVia.Revit.SmartTags;
@@ -74,7 +72,7 @@ namespace TelvaVia.Truss.AssemblyTT.RT.Workshop
 
             // A factory, not an instance, so each display gets a new view model built on the same
             // items provider.
-            Func<IProvider<TelvaVia.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ViewModels.TreeViewModels.MainTreeViewModel>> getDimensioningViewModel = () => new MainTreeViewModelProvider(itemsProvider, null, null, true);
+            Func<IValueProvider<TelvaVia.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ViewModels.TreeViewModels.MainTreeViewModel>> getDimensioningViewModel = () => new MainTreeViewModelProvider(itemsProvider, null, null, true);
 
             FramingAssemblyDimensionConfigurationsShower.GetDimensioningViewModel = getDimensioningViewModel;
         }

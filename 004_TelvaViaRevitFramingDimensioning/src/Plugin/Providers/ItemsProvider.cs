@@ -4,7 +4,7 @@ using TelvaVia.Common.ValueProviders.Interfaces;
 namespace TelvaVia.Revit.FramingDimensioning.Plugin.Providers
 {
     /// <summary>What a tool works with: the view it works in and where its messages go.</summary>
-    public class ItemsProvider
+    public partial class ItemsProvider
     {
         public ItemsProvider(IValueProvider<View> viewProvider, IMessenger messenger)
         {
