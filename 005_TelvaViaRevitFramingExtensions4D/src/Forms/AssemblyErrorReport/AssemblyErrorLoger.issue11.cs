@@ -1,19 +1,14 @@
-using System.Linq;
-using Autodesk.Revit.UI;
-
 namespace TelvaVia.Revit.FramingExtensions4D.Forms.AssemblyErrorReport
 {
     public static partial class AssemblyErrorLoger
     {
-        /// <summary>Shows the collected items, one line per kind with its count; nothing when there are none.</summary>
+        /// <summary>Shows the report (ShowReport) when anything was logged since Init.</summary>
         public static void ShowReportIfHasAnyItems()
         {
-            if (Items.Count == 0)
+            if (Items.Count > 0)
             {
-                return;
+                ShowReport();
             }
-            var lines = Items.GroupBy(i => i.Type).Select(g => g.Key + (g.Count() > 1 ? " (" + g.Count() + ")" : ""));
-            TaskDialog.Show("Assembly report", string.Join("\n", lines));
         }
     }
 }
