@@ -4,7 +4,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using TelvaVia.Truss.AssemblyTT.RT.FamilyGen.Parameters;
 using Xunit;
-#if I10DEV
+#if I10_CORE
 using Autodesk.Revit.UI;
 using Ac.ProgressBar;
 using Pribedex.Controls;
@@ -26,7 +26,7 @@ namespace TelvaVia.Tests
         public void Dispose()
         {
             TRUSS_FAMILY_GEN_PARAMETERS.UseTopChordFormulasWithOffsets = _withOffsets;
-#if I10DEV
+#if I10_CORE
             if (Directory.Exists(_root)) Directory.Delete(_root, true);
 #endif
         }
@@ -93,7 +93,7 @@ namespace TelvaVia.Tests
             Assert.Equal(BuiltInParameterGroup.PG_DATA, existing.Group);
         }
 
-#if I10DEV
+#if I10_CORE
         private readonly string _root = Path.Combine(Path.GetTempPath(), "issue11-" + Guid.NewGuid().ToString("N"));
 
         public Issue11Tests()
