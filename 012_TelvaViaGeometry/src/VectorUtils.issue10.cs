@@ -14,7 +14,7 @@ namespace TelvaVia.Geometry
             {
                 return instance.FacingOrientation;
             }
-            if (element.Location is LocationCurve lc && lc.Curve is Line line)
+            if (element?.Location is LocationCurve lc && lc.Curve is Line line)
             {
                 XYZ normal = XYZ.BasisZ.CrossProduct(line.Direction);
                 if (!normal.IsZeroLength())
