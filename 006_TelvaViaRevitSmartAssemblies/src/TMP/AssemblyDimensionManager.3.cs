@@ -26,7 +26,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
         /// only the dimensions created; failures on one input are swallowed so the others still get
         /// processed.
         /// </summary>
-        private static List<Dimension> SplitByEquality(List<DimensionInfo> dims, View v, SplitDimensionOnEquality settings, DimensionType dt, Transaction tr = null)
+        private static List<Dimension> SplitByEquality(List<DimensionInfo> dims, View v, SplitOnEqualitySettings settings, DimensionType dt, Transaction tr = null)
         {
             List<Dimension> result = new List<Dimension>();
             try

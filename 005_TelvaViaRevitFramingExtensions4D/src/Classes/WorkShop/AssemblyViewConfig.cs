@@ -23,7 +23,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
     }
 
     /// <summary>One view of an assembly: its name and whether it is made.</summary>
-    public class AssemblyViewConfigItem
+    public partial class AssemblyViewConfigItem
     {
         public string ViewName { get; set; } = "";
 

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
+using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces;
 using TelvaVia.WorkshopDrawings.TextNote;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
@@ -32,6 +33,14 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
     /// </summary>
     public class DimensionInfo
     {
+        /// <summary>
+        /// A row with no side yet (placeholders of rows that are made later).
+        /// </summary>
+        public DimensionInfo(Dimension dimension, DimensioningType dimensionType)
+            : this(dimension, dimensionType, PositionType.Default)
+        {
+        }
+
         public DimensionInfo(Dimension dimension, DimensioningType dimensionType, PositionType position)
             : this(dimension, dimensionType, new List<object>(), position)
         {
@@ -53,5 +62,20 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
         public List<object> Items { get; set; }
         public List<Element> Elements => Items.OfType<Element>().ToList();
         public PositionType Position { get; set; }
+
+        /// <summary>The cuts the row measures.</summary>
+        public List<Cut> Cuts => Items.OfType<Cut>().ToList();
+
+        /// <summary>The openings and holes the row measures.</summary>
+        public List<OpeningHoleAndFaces> OpeningsAndHoles => Items.OfType<OpeningHoleAndFaces>().ToList();
+
+        /// <summary>Made by the smart dimensions configuration, not by the assembly's own rows.</summary>
+        public bool IsSmartDimensionsDimension { get; set; }
+
+        /// <summary>The tag the smart dimensions rule put beside the dimension; moved with it.</summary>
+        public IndependentTag SmartDimensionsTag { get; set; }
+
+        public string SmartDimensionsRuleCategoryId { get; set; }
+        public string SmartDimensionsRuleGroupId { get; set; }
     }
 }

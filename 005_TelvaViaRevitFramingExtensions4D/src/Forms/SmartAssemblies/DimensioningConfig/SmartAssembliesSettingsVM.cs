@@ -92,7 +92,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningC
     }
 
     /// <summary>Whether equal dimension segments are joined into one ("n x a").</summary>
-    public class SplitOnEqualitySettings : NotifyingSettings
+    public partial class SplitOnEqualitySettings : NotifyingSettings
     {
         private bool _splitDimensionsOnEquality;
         private bool _splitOnEquality;

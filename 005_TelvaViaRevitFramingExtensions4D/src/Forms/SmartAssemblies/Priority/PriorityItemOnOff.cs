@@ -6,7 +6,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority
     /// <summary>
     /// An entry of a priority list that can be switched on or off.
     /// </summary>
-    public class PriorityItemOnOff<T> : INotifyPropertyChanged
+    public partial class PriorityItemOnOff<T> : INotifyPropertyChanged
     {
         private T _item;
         private bool _isSelected;
