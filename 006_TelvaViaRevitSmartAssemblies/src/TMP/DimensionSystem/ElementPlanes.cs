@@ -43,6 +43,12 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
         public ElementSidePlane Front { get; set; }
         public ElementSidePlane Back { get; set; }
 
+        /// <summary>The four planes seen around the element in a view (left, right, top, bottom).</summary>
+        public FourBoundingPlanes ToFourBoundingPlanes()
+        {
+            return new FourBoundingPlanes(Left?.Plane, Right?.Plane, Top?.Plane, Bottom?.Plane);
+        }
+
         /// <summary>
         /// The face's origin lies on the side plane (within 0.01 ft, as the bounding faces are
         /// gathered).
