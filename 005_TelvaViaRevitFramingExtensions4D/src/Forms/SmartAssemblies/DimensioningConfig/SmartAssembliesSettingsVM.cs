@@ -140,7 +140,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningC
         public NotePositioningSettings NotePositioningSettings { get; set; } = new NotePositioningSettings();
     }
 
-    public class NotePositioningSettings : NotifyingSettings
+    public partial class NotePositioningSettings : NotifyingSettings
     {
         private bool _putNoteUnderlines;
         private bool _noteUnderlineTop;

@@ -175,3 +175,35 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningC
         }
     }
 }
+
+namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig
+{
+    public partial class NotePositioningSettings
+    {
+        public TextNotePositionSetings TextNotePositionSetings { get; set; } = new TextNotePositionSetings();
+    }
+
+    /// <summary>How the notes of the smart dimensions are placed.</summary>
+    public class TextNotePositionSetings : NotifyingSettings
+    {
+        private TextNotePlacementMode _textNotePlacementMode;
+
+        public TextNotePlacementMode TextNotePlacementMode { get => _textNotePlacementMode; set => Set(ref _textNotePlacementMode, value); }
+    }
+
+    public enum TextNotePlacementMode
+    {
+        /// <summary>As the assembly's own rows place theirs (counterclockwise of the dimension).</summary>
+        DefaultSmartAssemblies,
+        /// <summary>On the side of the dimension away from the element.</summary>
+        OutsideOfElement
+    }
+
+    public static class TextNotePlacementModeExtensions
+    {
+        public static bool IsDefaultSmartAssemblies(this TextNotePlacementMode mode)
+        {
+            return mode == TextNotePlacementMode.DefaultSmartAssemblies;
+        }
+    }
+}
