@@ -4,7 +4,7 @@ namespace TelvaVia.Utilities
 {
     public static partial class DoubleUtilities
     {
-        public static bool IsDoublesEqual(double a, double b)
+        public static bool IsDoublesEqual(this double a, double b)
         {
             return IsDoublesEqual(a, b, Tolerance);
         }
