@@ -42,5 +42,11 @@ namespace TelvaVia.Geometry
         {
             return IntersectionUtils.IsCurvesSubsetOrEqual(part, whole);
         }
+
+        /// <summary>A point the curve goes through: its start, or its origin when it is unbound.</summary>
+        public static XYZ GetAnyPointOfUnboundCurve(this Curve curve)
+        {
+            return curve.IsBound ? curve.GetEndPoint(0) : curve.Evaluate(0, false);
+        }
     }
 }

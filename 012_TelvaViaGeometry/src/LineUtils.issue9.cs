@@ -33,5 +33,11 @@ namespace TelvaVia.Geometry
             double along = (point - start).DotProduct(direction);
             return along > line.Length ? Line.CreateBound(start, start + direction * along) : line;
         }
+
+        /// <summary>The unbound line the line lies on.</summary>
+        public static Line MakeLineUnbound(this Line line)
+        {
+            return Line.CreateUnbound(line.Origin, line.Direction);
+        }
     }
 }

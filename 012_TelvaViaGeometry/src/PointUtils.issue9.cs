@@ -30,5 +30,11 @@ namespace TelvaVia.Geometry
                 sum += p;
             return sum / points.Count;
         }
+
+        /// <summary>How far apart the points are along the direction.</summary>
+        public static double GetDistance(XYZ a, XYZ b, XYZ direction)
+        {
+            return System.Math.Abs((b - a).DotProduct(direction.Normalize()));
+        }
     }
 }

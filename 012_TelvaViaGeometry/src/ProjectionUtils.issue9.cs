@@ -33,5 +33,12 @@ namespace TelvaVia.Geometry
         {
             return face?.Project(point)?.XYZPoint;
         }
+
+        /// <summary>The foot of the perpendicular from the point to the (unbound) line.</summary>
+        public static XYZ GetPointProjectedPerpendicular(Line line, XYZ point)
+        {
+            XYZ direction = line.Direction.Normalize();
+            return line.Origin + direction * (point - line.Origin).DotProduct(direction);
+        }
     }
 }

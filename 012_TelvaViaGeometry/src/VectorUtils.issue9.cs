@@ -58,5 +58,11 @@ namespace TelvaVia.Geometry
         {
             return vector.DotProduct(side) > 1e-9;
         }
+
+        /// <summary>The vectors lie on one line (same or opposite way), within the tolerance.</summary>
+        public static bool IsCollinearVectors(XYZ a, XYZ b, double tolerance)
+        {
+            return a.Normalize().CrossProduct(b.Normalize()).GetLength() <= tolerance;
+        }
     }
 }
