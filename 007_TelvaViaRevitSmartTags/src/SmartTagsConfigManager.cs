@@ -32,6 +32,7 @@ using TelvaVia.Repository.Common;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Comparers.Equality;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Factories.Helpers;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Rule.Enumerations;
+using ElementTypeGroup = TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Rule.Enumerations.ElementTypeGroup;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Providers;
 using TelvaVia.Revit.FramingDimensioning.Common.Providers.ParameterProviders;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.ConfigurationRepositories;

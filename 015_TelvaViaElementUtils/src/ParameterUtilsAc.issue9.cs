@@ -22,5 +22,12 @@ namespace TelvaVia.ElementUtils
         {
             return value == 1;
         }
+    
+        /// <summary>Sets the element's integer parameter; false when it lacks it or can't take the value.</summary>
+        public static bool SetParameterValue(this Element element, BuiltInParameter parameter, int value)
+        {
+            Parameter p = element?.get_Parameter(parameter);
+            return p != null && !p.IsReadOnly && p.Set(value);
+        }
     }
 }

@@ -12,6 +12,7 @@ using TelvaVia.Common;
 using TelvaVia.Revit.FramingExtensions4D;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Services;
+using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Views.Annotations;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
@@ -19,6 +20,7 @@ using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Config;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing;
 using TelvaVia.Utilities;
+using Localization = Tallenex.Mui.Localization;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP
 {

@@ -3,6 +3,7 @@ using System.Linq;
 using TelvaVia.CollectionExtensions;
 using TelvaVia.ElementUtils;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Rule;
+using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.SmartAssemblies.SmartDimensions;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;

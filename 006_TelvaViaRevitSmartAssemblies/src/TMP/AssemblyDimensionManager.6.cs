@@ -10,6 +10,8 @@ using TelvaVia.Geometry;
 using TelvaVia.Revit.SmartAssemblies;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies;
+using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
+using TelvaVia.Linq;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Config;

@@ -13,6 +13,7 @@ using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfi
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
 using TelvaVia.Geometry;
 using TelvaVia.ElementUtils;
+using TelvaVia.Linq;
 using TelvaVia.Revit.SmartAssemblies.TMP;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Config;
 using TelvaVia.Revit.SmartTags;
@@ -153,14 +154,14 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                             // The offset scales the dimension type's snap distance to model size.
                             // For example, a snap distance of 0.01 with view scale 50 and factor 2
                             // gives an offset of 1.0.
-                            dimensionDistanceFromFrame = TelvaVia.Revit.FramingExtensions4D.Classes.Dimensions.AssemblyDimensionManager.GetDimensionSnapDistance(mainDimensionType) * view.Scale *
+                            dimensionDistanceFromFrame = DimensionsUtilities.GetDimensionSnapDistance(mainDimensionType) * view.Scale *
                                                          distanceFromElementFactor;
                         }
                         else
                         {
                             // When no common dimension type is configured, the document's default
                             // linear dimension type supplies the snap distance.
-                            dimensionDistanceFromFrame = TelvaVia.Revit.FramingExtensions4D.Classes.Dimensions.AssemblyDimensionManager.GetDimensionSnapDistance(
+                            dimensionDistanceFromFrame = DimensionsUtilities.GetDimensionSnapDistance(
                                 view.Document.GetElement(view.Document.GetDefaultElementTypeId(
                                     ElementTypeGroup.LinearDimensionType)) as DimensionType) * view.Scale *
                                                          distanceFromElementFactor;
