@@ -1,9 +1,13 @@
-// Stand-in for the Revit API (Autodesk.Revit.DB.FamilyInstance.HostFace): the face a face-based instance is placed on.
+// Stand-in for the Revit API (Autodesk.Revit.DB.FamilyInstance.HostFace: the face a face-based instance is placed on;
+// StructuralMaterialType).
 namespace Autodesk.Revit.DB
 {
     public partial class FamilyInstance
     {
         /// <summary>The reference of the host face a face-based instance sits on; null for others.</summary>
         public Reference HostFace { get; set; }
+
+        /// <summary>The material kind of a structural instance (steel, concrete, precast, ...).</summary>
+        public Autodesk.Revit.DB.Structure.StructuralMaterialType StructuralMaterialType { get; set; }
     }
 }

@@ -67,7 +67,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
         public List<Cut> Cuts => Items.OfType<Cut>().ToList();
 
         /// <summary>The openings and holes the row measures.</summary>
-        public List<OpeningHoleAndFaces> OpeningsAndHoles => Items.OfType<OpeningHoleAndFaces>().ToList();
+        public List<ClosedFaceLoop> OpeningsAndHoles => Items.OfType<ClosedFaceLoop>().ToList();
 
         /// <summary>Made by the smart dimensions configuration, not by the assembly's own rows.</summary>
         public bool IsSmartDimensionsDimension { get; set; }

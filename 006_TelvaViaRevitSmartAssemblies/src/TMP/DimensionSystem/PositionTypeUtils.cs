@@ -159,6 +159,18 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
             return position.HasFlag(PositionType.Top) |
                    position.HasFlag(PositionType.Bottom);
         }
+    
+        /// <summary>The position holds every flag of the side.</summary>
+        public static bool Has(this PositionType position, PositionType side)
+        {
+            return (position & side) == side;
+        }
+
+        /// <summary>The position holds the side and at least one flag besides.</summary>
+        public static bool HasMoreThanOne(this PositionType position, PositionType side)
+        {
+            return position.Has(side) && (position & ~side) != PositionType.None;
+        }
     }
 
 }

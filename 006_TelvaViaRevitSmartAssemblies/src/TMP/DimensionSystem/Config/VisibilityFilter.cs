@@ -16,6 +16,13 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Config
         private readonly bool _back;
         private ViewBoxFilter _sectionFilter;
 
+        /// <summary>
+        /// No side is asked for; with no section filter every cut is allowed.
+        /// </summary>
+        public VisibilityFilter()
+        {
+        }
+
         public VisibilityFilter(HostedDetailsVisibility visibility)
         {
             _front = visibility?.Front ?? false;

@@ -20,5 +20,11 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces
         public List<FaceAndReference> FacesInCut { get; set; }
         public bool IsSlantwise { get; set; }
         public bool IsOpening { get; set; }
+
+        /// <summary>What a dimension made for this cut alone measures: an opening, or a cut of the element.</summary>
+        public DimensioningType GetDimensioningType()
+        {
+            return IsOpening ? DimensioningType.Openings : DimensioningType.CUSTOM;
+        }
     }
 }
