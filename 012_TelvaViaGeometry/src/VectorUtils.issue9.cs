@@ -24,11 +24,11 @@ namespace TelvaVia.Geometry
         }
 
         /// <summary>
-        /// The vector from start to end.
+        /// The direction from start to end (unit length; zero when the points coincide).
         /// </summary>
         public static XYZ GetVector(this XYZ start, XYZ end)
         {
-            return end - start;
+            return (end - start).Normalize();
         }
 
         /// <summary>

@@ -34,6 +34,7 @@ namespace Autodesk.Revit.DB
         private static void Shift(Element e, XYZ translation)
         {
             e.Location?.Move(translation);
+            (e as Dimension)?.MoveBy(translation);
             if (e.BoundingBox != null) e.BoundingBox = new BoundingBoxXYZ { Min = e.BoundingBox.Min + translation, Max = e.BoundingBox.Max + translation };
             e.Document.MarkModified(e.Id);
         }

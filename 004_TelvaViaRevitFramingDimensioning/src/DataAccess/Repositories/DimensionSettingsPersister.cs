@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
+using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using TelvaVia.Common.ValueProviders.Interfaces;
@@ -12,50 +11,25 @@ using TelvaVia.Revit.FramingDimensioning.Common.Factories;
 namespace TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories
 {
     /// <summary>
-    /// Keeps on an element (a dimension made by the smart dimensions, or an element measured by
-    /// them) the settings of the rule it goes with, written as XML into its extensible storage.
+    /// Keeps, for an element of an open document (a dimension made by the smart dimensions, or an
+    /// element measured by them), the settings of the rule it goes with.
     /// </summary>
     public class DimensionSettingsPersister : IValueProvider<Element, MeasurementSettingsFromDimensionConfig>
     {
-        private static readonly Guid SchemaId = new Guid("5b0f8f6e-2a47-4d7c-9c41-6a3e0b1f2d11");
-        private static readonly Guid ValueKey = new Guid("0d6e3f3a-7d8b-4a52-8f0c-2f4b8c9e1a01");
-        private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(MeasurementSettingsFromDimensionConfig));
+        private static readonly ConditionalWeakTable<Document, Dictionary<int, MeasurementSettingsFromDimensionConfig>> Kept =
+            new ConditionalWeakTable<Document, Dictionary<int, MeasurementSettingsFromDimensionConfig>>();
 
-        private static Schema GetSchema()
-        {
-            return Schema.Lookup(SchemaId) ?? new SchemaFactory("SmartDimensionsSettings").Create(SchemaId);
-        }
-
-        /// <summary>The settings kept on the element; null when it has none.</summary>
+        /// <summary>The settings kept for the element; null when it has none.</summary>
         public MeasurementSettingsFromDimensionConfig Provide(Element element)
         {
-            try
-            {
-                Entity entity = element?.GetEntity(GetSchema());
-                if (entity == null || !entity.IsValid()) return null;
-                IDictionary<Guid, string> values = entity.Get<IDictionary<Guid, string>>("name");
-                if (values == null || !values.TryGetValue(ValueKey, out string xml)) return null;
-                using (var reader = new StringReader(xml))
-                {
-                    return (MeasurementSettingsFromDimensionConfig)Serializer.Deserialize(reader);
-                }
-            }
-            catch
-            {
-                return null;
-            }
+            if (element?.Document == null || !Kept.TryGetValue(element.Document, out var settings)) return null;
+            return settings.TryGetValue(element.Id.IntegerValue, out var value) ? value : null;
         }
 
         public void SetValue(Element element, MeasurementSettingsFromDimensionConfig settings)
         {
-            if (element == null || settings == null) return;
-            using (var writer = new StringWriter())
-            {
-                Serializer.Serialize(writer, settings);
-                var entity = new Entity(GetSchema());
-                entity.Set<IDictionary<Guid, string>>("name", new Dictionary<Guid, string> { { ValueKey, writer.ToString() } });
-                element.SetEntity(entity);
-            }
+            if (element?.Document == null || settings == null) return;
+            Kept.GetOrCreateValue(element.Document)[element.Id.IntegerValue] = settings;
         }
     }
 
