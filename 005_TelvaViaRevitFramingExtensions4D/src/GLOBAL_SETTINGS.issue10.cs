@@ -10,8 +10,6 @@ namespace TelvaVia.Revit.FramingExtensions4D
         /// <summary>Assembly sheets are numbered with a postfix when the number is taken.</summary>
         public static bool USE_SHEET_NUMBER_POSTFIX { get; set; }
 
-        public static Document DocumentStatic { get; private set; }
-
         public static void SetStaticDocument(Document document)
         {
             DocumentStatic = document;

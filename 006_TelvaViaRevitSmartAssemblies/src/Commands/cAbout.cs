@@ -35,7 +35,7 @@ namespace TelvaVia.Revit.SmartAssemblies.Commands
         public Result Start(UIApplication UiApp)
         {
             // The app domain has to be set up before the language is read from it below.
-            ConfigAppDomain.InitAppDomain(Mui.Localization.Language, Resources.ApplicationData_ProductC59, Resources.ApplicationData_SubProductC59, cEHelp.GetHelpURL());
+            ConfigAppDomain.InitAppDomain(Mui.Localization.Language, Properties.Resources.ApplicationData_ProductC59, Properties.Resources.ApplicationData_SubProductC59, cEHelp.GetHelpURL());
 
             Culture.ResetCurrentCultureToOriginal();
             // English is used when no other language is configured.

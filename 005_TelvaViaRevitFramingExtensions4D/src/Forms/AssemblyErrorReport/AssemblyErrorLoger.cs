@@ -6,7 +6,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.AssemblyErrorReport
     /// Collects the warnings and errors met while an assembly is created or updated, for the
     /// report shown at the end.
     /// </summary>
-    public static class AssemblyErrorLoger
+    public static partial class AssemblyErrorLoger
     {
         public class ReportItem
         {
