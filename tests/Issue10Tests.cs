@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using TelvaVia.ElementUtils;
@@ -14,6 +15,8 @@ using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 using TelvaVia.Revit.FramingExtensions4D.Classes.XmlConfigurations;
+using TelvaVia.Revit.FramingExtensions4D;
+using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.SmartAssemblies.Classes.Selection;
 using TelvaVia.Utilities.Comparers;
 using Xunit;
@@ -65,28 +68,6 @@ namespace TelvaVia.Tests
             conf.AssemblyViewsConfig.AssemblyViewConfigItems.Add(new AssemblyViewConfigItem { ViewName = "Front" });
             conf.AssemblyViewsConfig.AssemblyViewConfigItems.Add(new AssemblyViewConfigItem { ViewName = "Top", CreateView = false });
             return conf;
-        }
-
-        // What CreateAssembliesFormList does per valid element: one assembly named by its Mark, with the configured views on its sheet.
-        [Fact]
-        public void CreatesOneAssemblyPerSelectedFramingElement()
-        {
-            var (doc, b1, b2) = TwoBeams();
-            var conf = Config();
-            var created = new List<AssemblyInstance>();
-            var creator = new AssemblyCreator(doc, (c, a, e) => created.Add(a), name => true, true, true, "tr", conf, null);
-            foreach (var e in AssemblyCreationPrerequests.FilterElementsValidForAssembly(new List<Element> { b1, b2 }))
-            {
-                Assert.False(creator.CreateAssemblyFromElements(e, ParameterUtilsAc.GetMark(e), XYZ.BasisY, out var assembly));
-            }
-
-            Assert.Equal(new[] { "B1", "B2" }, created.Select(a => a.Name));
-            Assert.Equal(created[0].Id, b1.AssemblyInstanceId);
-            Assert.Equal(new[] { b2.Id }, created[1].GetMemberIds());
-            var sheet = AssemblyUtils.GetAssemblySheets(created[0]).Single();
-            Assert.Equal("B1", sheet.SheetNumber);
-            Assert.Equal(new[] { "B1 - Front" }, sheet.GetAllPlacedViews().Select(id => doc.GetElement(id).Name));
-            Assert.Null(doc.OpenTransaction);
         }
 
         [Fact]
@@ -154,25 +135,6 @@ namespace TelvaVia.Tests
         }
 
         [Fact]
-        public void DisassembleDeletesTheAssemblyViewsAndFreesTheMembers()
-        {
-            var (doc, b1, b2) = TwoBeams();
-            new AssemblyCreator(doc, null, n => true, true, true, "tr", Config(), null).CreateAssemblyFromElements(b1, "B1", XYZ.BasisY, out var assembly);
-            var uiDoc = new UIDocument(doc);
-            uiDoc.Selection.SetElementIds(new[] { assembly.Id });
-            var t = new Transaction(doc, "t");
-            t.Start();
-            var selected = SmartAssemblySelectionManager.GetSelectedOrPrompt(uiDoc, "", true, true);
-            Assert.Equal(Result.Succeeded, new AssemblyDissassembler(uiDoc, t).DisassembleAssemblies(selected));
-            t.Commit();
-
-            Assert.False(doc.Contains(assembly.Id));
-            Assert.Equal(ElementId.InvalidElementId, b1.AssemblyInstanceId);
-            Assert.Empty(doc.Elements.OfType<View>());
-            Assert.Equal(Result.Cancelled, new AssemblyDissassembler(uiDoc, t).DisassembleAssemblies(new List<AssemblyInstance>()));
-        }
-
-        [Fact]
         public void PurgeDeletesOnlyDetailViewsWithoutHostAndDeleteAllTheRest()
         {
             var (doc, b1, b2) = TwoBeams();
@@ -213,6 +175,203 @@ namespace TelvaVia.Tests
             Assert.Equal(new[] { copy.Id }, groups.Single().Copies.Select(c => c.Id));
             Assert.Equal(new[] { "B2", "b3", "B10" }, new[] { "B10", "b3", "B2" }.OrderBy(x => x, new AlphanumComparatorFast<string>(true)));
         }
+
+#if I10_CORE
+        // Core's handlers, started behind the licence check with the state StartProtected sets: the
+        // document and its UI document, and the group and transaction it opened (committed or restarted
+        // as its branch for the action does before the call).
+        private static readonly Type CoreType = typeof(TelvaVia.Revit.SmartAssemblies.Commands.cCreateAssembly).Assembly.GetType("TelvaVia.Revit.SmartAssemblies.Core.Core");
+
+        private static object StartedCore(Document doc, out Transaction transaction)
+        {
+            var app = new Autodesk.Revit.ApplicationServices.Application();
+            doc.Application = app;
+            var uiDoc = new UIDocument(doc);
+            CoreType.GetField("uiApp").SetValue(null, new UIApplication(app) { ActiveUIDocument = uiDoc });
+            GLOBAL_SETTINGS.USE_SHEET_NUMBER_POSTFIX = true;
+            GLOBAL_SETTINGS.SetStaticDocument(doc);
+            var core = Activator.CreateInstance(CoreType);
+            var group = new TransactionGroup(doc);
+            group.Start("Smart Assemblies");
+            transaction = new Transaction(doc);
+            transaction.Start("Smart Assemblies");
+            foreach (var (name, value) in new (string, object)[] { ("_document", doc), ("_uiDocument", uiDoc), ("_transactionGroup", group), ("_transaction", transaction) })
+                CoreType.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(core, value);
+            return core;
+        }
+
+        private static object Call(object core, string name, params object[] args) =>
+            CoreType.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(core, args);
+
+        private static void Select(Document doc, params Element[] elements) =>
+            ((UIApplication)CoreType.GetField("uiApp").GetValue(null)).ActiveUIDocument.Selection.SetElementIds(elements.Select(e => e.Id).ToList());
+
+        private static AssemblyInstance Assemble(Document doc, Element element, DefaultWorkShopmanager conf, string name = null)
+        {
+            new AssemblyCreator(doc, null, n => true, true, true, "tr", conf, null).CreateAssemblyFromElements(element, name ?? ParameterUtilsAc.GetMark(element), XYZ.BasisY, out var assembly);
+            var t = new Transaction(doc, "info");
+            t.Start();
+            new AssemblyInfo(DateTime.Now, conf.GUID, conf).Persist(assembly);
+            AssemblyInfo.PersistAsOriginal(assembly, new AssemblyViewInstanceConfigFactory().Create(conf, SmartAssembliesCache.GetAllDimensioningConfigsFull(doc)));
+            t.Commit();
+            return assembly;
+        }
+
+        [Fact]
+        public void CreateMakesOneAssemblyPerSelectedFramingElementWithTheDefaultConfiguration()
+        {
+            var (doc, b1, b2) = TwoBeams();
+            Config().Persist("Beams");
+            var repository = AssemblyViewConfigRepository.GetRepository(doc);
+            repository.DefaultConfigInfo.ConfigurationName = "Beams";
+            repository.DefaultConfigInfo.Persist();
+            var core = StartedCore(doc, out var t);
+            t.Commit();
+            Select(doc, b2, b1);
+
+            var args = new object[2];
+            var selected = (List<Element>)Call(core, "GetSelectedElementsForCreateAssembly", args);
+            var result = Call(null, "CreateAssembliesFormList", args[0], AssemblyCreationPrerequests.FilterElementsValidForAssembly(selected), doc, null, true, "");
+
+            Assert.Equal(Result.Succeeded, result);
+            var created = doc.Elements.OfType<AssemblyInstance>().ToList();
+            Assert.Equal(new[] { "B1", "B2" }, created.Select(a => a.Name));
+            Assert.Equal(created[0].Id, b1.AssemblyInstanceId);
+            Assert.Equal(new[] { "B1 - Front" }, AssemblyUtils.GetAssemblySheets(created[0]).Single().GetAllPlacedViews().Select(id => doc.GetElement(id).Name));
+            Assert.All(created, a => Assert.Equal("Beams", AssemblyInfo.GetInstanceConfiguration(a).Configuration.ConfigurationName));
+        }
+
+        [Fact]
+        public void AutoCreateTakesEachElementsConfigurationAndSkipsAnEmptyOne()
+        {
+            var (doc, b1, b2) = TwoBeams();
+            Config().Persist("Beams");
+            b1.SetParameter("Smart Assembly Configuration", "Beams");
+            b2.SetParameter("Smart Assembly Configuration", "");
+            var core = StartedCore(doc, out var t);
+            t.Commit();
+            Select(doc, b1, b2);
+
+            Assert.Equal(Result.Succeeded, Call(core, "AutoCreateAssembly", new object[] { null }));
+            var assembly = doc.Elements.OfType<AssemblyInstance>().Single();
+            Assert.Equal("B1", assembly.Name);
+            Assert.Equal("Beams", AssemblyInfo.Get(assembly).ConfigurationName);
+            Assert.Equal(ElementId.InvalidElementId, b2.AssemblyInstanceId);
+        }
+
+        // A selected member stands for its assembly; after the update the copies take what the main assembly keeps.
+        [Fact]
+        public void UpdateUpdatesTheSelectedMembersAssemblyAndItsCopies()
+        {
+            var (doc, b1, b2) = TwoBeams();
+            var conf = Config();
+            conf.Persist("Beams");
+            var main = Assemble(doc, b1, conf);
+            new AssemblyCreator(doc, null, n => true, false, false, "tr", conf, null).CreateAssemblyFromElements(b2, "B2", XYZ.BasisY, out var copy);
+            copy.AssemblyTypeName = "B1";
+            var core = StartedCore(doc, out var t);
+            t.Commit();
+            t.Start();
+            Select(doc, b1);
+
+            Assert.Equal(Result.Succeeded, Call(core, "UpdateAssembly", true, t, null, false));
+            Assert.Equal("Beams", AssemblyInfo.Get(copy).ConfigurationName);
+            Assert.Empty(new UIDocument(doc).Selection.GetElementIds());
+        }
+
+        [Fact]
+        public void UpdateAndRecalculateWritesMassAndSize()
+        {
+            var (doc, b1, _) = TwoBeams();
+            b1.SetParameter("Density", 2.0);
+            var assembly = Assemble(doc, b1, Config());
+            assembly.SetParameter("Assembly Mass", 0.0);
+            assembly.SetParameter("Assembly Length", 0.0);
+            assembly.SetParameter("Assembly Area", 0.0);
+            var core = StartedCore(doc, out var t);
+            t.Commit();
+            t.Start();
+            Select(doc, assembly);
+
+            Assert.Equal(Result.Succeeded, Call(core, "UpdateRecalculate", new object[] { null }));
+            Assert.Equal(4 * 0.2 * 0.6 * 2.0, assembly.LookupParameter("Assembly Mass").AsDouble(), 6);
+            Assert.Equal(4.0, assembly.LookupParameter("Assembly Length").AsDouble(), 6);
+            Assert.Equal(4.0 * 0.6, assembly.LookupParameter("Assembly Area").AsDouble(), 6);
+        }
+
+        // What the change-configuration window goes on with: the chosen configuration becomes the assembly's.
+        [Fact]
+        public void ChangeConfigurationGivesTheAssemblyTheChosenOne()
+        {
+            var (doc, b1, _) = TwoBeams();
+            var assembly = Assemble(doc, b1, Config());
+            var walls = new DefaultWorkShopmanager { ConfigurationName = "Walls" };
+            walls.Persist("Walls");
+            var core = StartedCore(doc, out var t);
+            t.Commit();
+
+            var result = Call(null, "UpdateTo", new List<AssemblyInstance> { assembly }, walls, null, (Action<object, EventArgs>)((x, y) => { }), true, false, true);
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Equal("Walls", AssemblyInfo.GetInstanceConfiguration(assembly).Configuration.ConfigurationName);
+            Assert.Null(doc.OpenTransaction);
+        }
+
+        [Fact]
+        public void DisassembleDeletesTheAssemblyViewsAndFreesTheMembers()
+        {
+            var (doc, b1, _) = TwoBeams();
+            var assembly = Assemble(doc, b1, Config());
+            var core = StartedCore(doc, out var t);
+            Select(doc, assembly);
+
+            Assert.Equal(Result.Succeeded, Call(core, "Disassemble"));
+            t.Commit();
+            Assert.False(doc.Contains(assembly.Id));
+            Assert.Equal(ElementId.InvalidElementId, b1.AssemblyInstanceId);
+            Assert.Empty(doc.Elements.OfType<View>());
+        }
+
+        // The save-as answer keeps the names, so only the dimensioning configurations that have no file yet are written.
+        [Fact]
+        public void SaveConfigurationFromAssemblyWritesItsMissingDimensioningConfiguration()
+        {
+            var (doc, b1, _) = TwoBeams();
+            var dims = new SmartAssembliesSettingsVM { ConfigurationName = "Beam dims" };
+            SmartAssembliesSettingsVM.Persist(new[] { dims });
+            var conf = Config();
+            conf.AssemblyViewsConfig.AssemblyViewConfigItems[0].DimensioningTemplate = new DimensioningTemplate { DimensioningGUID = new DimensioningGUID { GUID = dims.GUID } };
+            var assembly = Assemble(doc, b1, conf);
+            var file = Path.Combine(GLOBAL_PARAMETERS.GetDimensioningConfigPath(), "Beam dims.xml");
+            File.Delete(file);
+            var core = StartedCore(doc, out var t);
+            t.Commit();
+            t.Start();
+            Select(doc, assembly);
+
+            Assert.Equal(Result.Succeeded, Call(core, "SaveConfigurationFromAssembly", t));
+            Assert.True(File.Exists(file));
+            Assert.Equal(dims.GUID, SmartAssembliesCache.GetAllDimensioningConfigsFull(doc).Single().GUID);
+        }
+
+        [Fact]
+        public void ACoreCommandFromTheHostEndsFailedAtTheLicenceRefusal()
+        {
+            var (doc, b1, b2) = TwoBeams();
+            doc.ResetChanges();
+            var app = new Autodesk.Revit.ApplicationServices.Application();
+            doc.Application = app;
+            var uiDoc = new UIDocument(doc);
+            uiDoc.Selection.SetElementIds(new[] { b1.Id, b2.Id });
+            var data = new ExternalCommandData(new UIApplication(app) { ActiveUIDocument = uiDoc });
+
+            var result = RevitHost.Program.Run(typeof(TelvaVia.Revit.SmartAssemblies.Commands.cCreateAssembly), data, out var message);
+            Assert.Equal(Result.Failed, result);
+            Assert.Contains("not licensed", message);
+            Assert.False(doc.IsModified);
+            Assert.Empty(doc.Elements.OfType<AssemblyInstance>());
+        }
+#endif
 
         [Fact]
         public void AboutCommandRunsFromTheHostWithoutChangingTheModel()

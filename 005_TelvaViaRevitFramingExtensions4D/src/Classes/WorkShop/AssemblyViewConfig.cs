@@ -17,6 +17,9 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
 
         /// <summary>A sheet numbered after the assembly holds its views.</summary>
         public bool CreateSheet { get; set; } = true;
+
+        /// <summary>Images of the rebars hosted by an assembly's elements are made with its views.</summary>
+        public bool CreateRebarImages { get; set; }
     }
 
     /// <summary>One view of an assembly: its name and whether it is made.</summary>
