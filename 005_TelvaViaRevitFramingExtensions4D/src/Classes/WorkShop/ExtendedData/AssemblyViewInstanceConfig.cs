@@ -9,7 +9,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData
     /// A configuration kept on one assembly (its own copy, edited for it alone), and the dimensioning
     /// configurations its views use.
     /// </summary>
-    public class AssemblyViewInstanceConfig
+    public partial class AssemblyViewInstanceConfig
     {
         public DefaultWorkShopmanager Configuration { get; set; }
 
