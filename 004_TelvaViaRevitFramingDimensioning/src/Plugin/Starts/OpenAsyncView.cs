@@ -14,13 +14,11 @@ namespace TelvaVia.Revit.FramingDimensioning.Plugin.Starts
     /// </summary>
     public class OpenAsyncView : ICommandStart
     {
-        private readonly bool _showConfigurationsFileLocationSettingsMenu;
         private readonly BitmapImage _icon;
         private readonly IAsyncViewMainVM _mainViewModel;
 
         public OpenAsyncView(bool showConfigurationsFileLocationSettingsMenu, BitmapImage icon, IAsyncViewMainVM mainViewModel)
         {
-            _showConfigurationsFileLocationSettingsMenu = showConfigurationsFileLocationSettingsMenu;
             _icon = icon;
             _mainViewModel = mainViewModel;
         }

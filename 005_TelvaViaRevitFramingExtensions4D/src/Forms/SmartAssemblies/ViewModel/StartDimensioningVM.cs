@@ -19,7 +19,6 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.ViewModel
 
         public StartDimensioningVM(bool isSmartAssemblies, Document document, AssemblyViewConfigRepository repository)
         {
-            IsSmartAssemblies = isSmartAssemblies;
             Document = document;
             Repo = repository ?? AssemblyViewConfigRepository.GetRepository(document);
             EditConfiguration = new RelayCommandWithRS(p => Edit(), p => ShowConfigs != null);
@@ -27,7 +26,6 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.ViewModel
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public bool IsSmartAssemblies { get; }
         public Document Document { get; }
         public AssemblyViewConfigRepository Repo { get; private set; }
         public SelectedElementsInfo SelectedInfo { get; } = new SelectedElementsInfo();
