@@ -170,5 +170,86 @@ namespace TelvaVia.Tests
                 if (System.IO.Directory.Exists(folder)) System.IO.Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void RebarImageService_makes_the_image_of_the_one_rebar_of_the_selected_host()
+        {
+            var doc = new Document();
+            var host = Box(doc, XYZ.Zero, new XYZ(10, 1, 1));
+            var rebar = Autodesk.Revit.DB.Structure.Rebar.CreateStraight(doc, host, new XYZ(0.1, 0.5, 0.1), new XYZ(9.9, 0.5, 0.1), XYZ.BasisY);
+            new Autodesk.Revit.UI.UIDocument(doc).Selection.SetElementIds(new List<ElementId> { host.Id });
+            var file = System.IO.Path.Combine(TelvaVia.Utilities.AppDomainUtils.ApplicationData.GetFolderInApplicationDataAndToolFolder("Tmp", true), "Rebar_" + rebar.UniqueId + ".png");
+
+            Assert.Equal(Autodesk.Revit.UI.Result.Succeeded, new TelvaVia.Revit.SmartAssemblies.TMP.Rebars.RebarImageService(doc, false).GenerateRebarImagesForHost());
+
+            Assert.True(System.IO.File.Exists(file));
+            System.IO.File.Delete(file);
+        }
+
+        [Fact]
+        public void RebarDimensionManager_dimensions_a_straight_bar_seen_along_its_length()
+        {
+            var doc = new Document();
+            var view = doc.AddElement(new ViewSection { ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ });
+            var beam = Box(doc, XYZ.Zero, new XYZ(10, 1, 1));
+            var rebar = Autodesk.Revit.DB.Structure.Rebar.CreateStraight(doc, beam, new XYZ(0.1, 0.5, 0.2), new XYZ(9.9, 0.5, 0.2), XYZ.BasisY);
+            rebar.Bars.RebarShapeId = doc.AddElement(new Autodesk.Revit.DB.Structure.RebarShape()).Id;
+            var planes = new TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing.ElementBoundingPlanes(beam, view).GetBoundingPlanes(out _);
+            var settings = new SmartAssembliesSettingsVM();
+            settings.RebarSettings.SingleBarInView.DistancesBetweenRebars = true;
+            Line Along(double z) => Line.CreateBound(new XYZ(0, 0, z), new XYZ(10, 0, z));
+            Line Up(double x) => Line.CreateBound(new XYZ(x, 0, 0), new XYZ(x, 0, 1));
+            var manager = new TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements.Rebars.RebarDimensionManager(
+                Along(2), Along(-1), Up(-1), Up(11), planes, settings.RebarSettings, new List<FaceAndReference>(), new List<FaceAndReference>(), null, settings);
+
+            manager.DimensionRebars(new List<Autodesk.Revit.DB.Structure.RebarContainer>(), new List<Autodesk.Revit.DB.Structure.Rebar> { rebar },
+                new List<Autodesk.Revit.DB.Structure.RebarInSystem>(), view, out var width, out var height);
+
+            // seen along its length the bar is measured between the lines across its two ends: 9.8 ft, in the view, on the width pair
+            Assert.Empty(height.TopOrLeftDimensions.Concat(height.BottomOrRightDimensions));
+            var d = Assert.Single(width.TopOrLeftDimensions.Concat(width.BottomOrRightDimensions)).Dimension;
+            Assert.Equal(9.8, d.Value.Value, 6);
+            Assert.Equal(view.Id, d.OwnerViewId);
+            Assert.All(d.References.Cast<Reference>(), r => Assert.Equal(rebar.Id, r.ElementId));
+        }
+
+        [Fact]
+        public void TexNoteUnderlinePlacer_underlines_the_notes_of_the_sides_asked_for_by_the_widest_note_and_returns_the_notes()
+        {
+            var doc = new Document();
+            var view = doc.AddElement(new ViewSection { ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ, Scale = 50 });
+            var beam = Box(doc, XYZ.Zero, new XYZ(10, 1, 1));
+            var solid = beam.GetBoxSolid();
+            var ra = new ReferenceArray();
+            ra.Append(FaceOf(solid, XYZ.BasisX.Negate()).Face.Reference);
+            ra.Append(FaceOf(solid, XYZ.BasisX).Face.Reference);
+            var dim = doc.Create.NewDimension(view, Line.CreateBound(new XYZ(0, 0, 2), new XYZ(10, 0, 2)), ra);
+            Autodesk.Revit.DB.TextNote Note(string text) => Autodesk.Revit.DB.TextNote.Create(doc, view.Id, new XYZ(-1, 0, 2), text, ElementId.InvalidElementId);
+            var corner = new XYZ(0, 0, 2);
+            var notes = new List<TextNoteExtendedInfo>
+            {
+                new TextNoteExtendedInfo(Note("a"), corner, XYZ.BasisX.Negate(), 0.01, PositionType.Top, "Linear", dim),
+                new TextNoteExtendedInfo(Note("bb"), corner, XYZ.BasisX.Negate(), 0.02, PositionType.Top | PositionType.Left, "Linear", dim),
+                new TextNoteExtendedInfo(Note("c"), new XYZ(-1, 0, 0), XYZ.BasisZ, 0.01, PositionType.Left, "Linear", dim),
+            };
+            var settings = new SmartAssembliesSettingsVM();
+            settings.DimesnionPrioritys.NotePositioningSettings.PutNoteUnderlines = true;
+            settings.DimesnionPrioritys.NotePositioningSettings.NoteUnderlineTop = true;
+
+            var created = new TexNoteUnderlinePlacer(view, settings, notes, new DetailLineStyleSetter(doc)).CreateTextNoteLines();
+
+            // the two top notes (the second is Top and Left: Top first) get lines as long as the widest, less the fixed offset, at the view's scale;
+            // the left side is not asked for
+            var lines = created.OfType<DetailLine>().ToList();
+            Assert.Equal(2, lines.Count);
+            Assert.All(lines, l =>
+            {
+                Assert.Equal(view.Id, l.OwnerViewId);
+                Assert.True(l.GeometryCurve.GetEndPoint(0).IsAlmostEqualTo(corner));
+                Assert.Equal((0.02 - 0.007106540508059268) * 50, l.GeometryCurve.Length, 6);
+                Assert.True(l.GeometryCurve.GetEndPoint(1).X < 0);
+            });
+            Assert.Equal(notes.Select(n => n.TNote.Id), created.OfType<Autodesk.Revit.DB.TextNote>().Select(n => n.Id));
+        }
     }
 }

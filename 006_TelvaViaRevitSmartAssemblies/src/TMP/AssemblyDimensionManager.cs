@@ -7,19 +7,11 @@ using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Config;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.DimensionComments;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.DetailSection;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Detailings;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.FaceParsing;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryUtils;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.MaterialParsing;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.NonHostedMaterials;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.PlaneCutTypes;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.ViewAnalyzer;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.SplittedMaterials;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
+using TelvaVia.Revit.FramingDimensioning.Common.Providers.ParameterProviders;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP
 {
@@ -42,7 +34,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
         /// <summary>
         /// Same as the full overload, with the last flag fixed to false.
         /// </summary>
-        public void CreateDimensions(TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx.DefaultWorkShopmanager dConfig, List<Element> elements, Element mainAssemblyElement, List<View> allViews, AssemblyInstance assembly, bool showProgressMessages, bool isFreeViews)
+        public void CreateDimensions(TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.DefaultWorkShopmanager dConfig, List<Element> elements, Element mainAssemblyElement, List<View> allViews, AssemblyInstance assembly, bool showProgressMessages, bool isFreeViews)
         {
             CreateDimensions(dConfig, elements, mainAssemblyElement, allViews, assembly, showProgressMessages, isFreeViews, false);
         }

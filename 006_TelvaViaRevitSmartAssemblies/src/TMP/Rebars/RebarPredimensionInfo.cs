@@ -7,20 +7,18 @@ using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Structure;
 
 using TelvaVia.ElementUtils;
-using TelvaVia.Errors;
-using TelvaVia.Forms.Common.Tutorial;
 using TelvaVia.Geometry;
-using TelvaVia.Revit.MenuBuilder.ForContextMenus.AcConvertRevitElements;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements.Rebars;
-using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Rebars;
 using TelvaVia.Repository;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies;
+using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
+using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
 using TelvaVia.WorkshopDrawings.TextNote;
-using TelvaVia.GlobalConstants;
 using TelvaVia.Utilities.EnumUtils;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP.Rebars
 {
+    using WorkshopDrawings = TelvaVia.WorkshopDrawings;
     /// <summary>
     /// Holds the placement of one bar, bar set or container item as seen in one view, used to
     /// decide how it gets dimensioned.
