@@ -10,7 +10,7 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasur
     /// dimension made by it keeps: the rule's category and group, its split settings and whether the
     /// dimension only measures (is read by measure, not placed in the assembly's rows).
     /// </summary>
-    public class MeasurementSettingsFromDimensionConfig
+    public partial class MeasurementSettingsFromDimensionConfig
     {
         public ElementMeasureRule Rule { get; set; } = new ElementMeasureRule();
         public string RuleCategory { get; set; } = "";

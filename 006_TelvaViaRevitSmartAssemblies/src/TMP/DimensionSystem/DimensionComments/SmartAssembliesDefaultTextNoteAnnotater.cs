@@ -10,6 +10,7 @@ using TelvaVia.Revit.FramingDimensioning;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
 using TelvaVia.Revit.FramingDimensioning.Common.Providers.ParameterProviders;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure;
+using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurers;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
 using TelvaVia.Utilities;
@@ -91,7 +92,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.DimensionComments
                             var dimDimension = dim.Dimension;
 
                             //if dimension is hidden in view or dimension is assigned to glob.param with scope out of view => do not create dimension comment
-                            if (dimDimension.IsHidden(_view) || !DimensionUtilities.IsDimensionVisibleInView(_view, dimDimension))
+                            if (dimDimension.IsHidden(_view) || !DimensionsUtilities.IsDimensionVisibleInView(_view, dimDimension))
                             {
                                 continue;
                             }
@@ -411,7 +412,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.DimensionComments
             {
                 if (priorityItem.CreateDimensionWithSingleHostSideReference && _settings.DimesnionPrioritys.NotePositioningSettings.JoinDimensionCorners)
                 {
-                    if (isHorizontal && DimensionUtilities.IsMostExtremeDimensionPointsCloserToFirstPlane(dimDimension, _elementPlanes.Left, _elementPlanes.Right, false))
+                    if (isHorizontal && DimensionsUtilities.IsMostExtremeDimensionPointsCloserToFirstPlane(dimDimension, _elementPlanes.Left, _elementPlanes.Right, false))
                     {
                         flipNote = !flipNote;
                     }
