@@ -11,7 +11,7 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure
 {
     /// <summary>
     /// Writes the note of a smart dimension: the rule's text, then its formula with each
-    /// "[token]" replaced: "[Count]" by the number of elements the dimension counts, any other
+    /// "[token]" replaced: "[Count]" by the number of (distinct) elements the dimension counts, any other
     /// token by the values (distinct, joined by ", ") of the parameter of that name or Guid among
     /// the parameters available for the rule's category. Unknown tokens stay as written.
     /// </summary>
@@ -33,8 +33,8 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure
             if (string.IsNullOrWhiteSpace(formula))
                 return fixedText;
 
-            // Only elements of the rule's category count when the category is known.
-            List<Element> elements = getElementsForCount?.Invoke(dimension) ?? new List<Element>();
+            // Each element counts once; only those of the rule's category when the category is known.
+            List<Element> elements = (getElementsForCount?.Invoke(dimension) ?? new List<Element>()).Where(e => e != null).Distinct().ToList();
             List<IFilterBy<Element, Parameter, object>> filters = null;
             if (int.TryParse(ruleCategoryId, out int categoryId))
             {
