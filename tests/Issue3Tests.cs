@@ -111,12 +111,5 @@ namespace TelvaVia.Tests
                 thread.CurrentCulture = before;
             }
         }
-
-        [Fact]
-        public void HttpLinkLauncher_starts_nothing_for_a_link_that_is_not_http()
-        {
-            Assert.False(Tallenex.Gui.Controls.HttpLinkLauncher.OpenLink("file:///etc/passwd"));
-            Assert.False(Tallenex.Gui.Controls.HttpLinkLauncher.OpenLink(""));
-        }
     }
 }

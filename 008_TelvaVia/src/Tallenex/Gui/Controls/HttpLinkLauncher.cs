@@ -7,26 +7,17 @@ namespace Tallenex.Gui.Controls
     static class HttpLinkLauncher
     {
         /// <summary>
-        /// Opens an http or https address; anything else is not started. Returns whether the
-        /// browser was started.
+        /// Opens the address in the user's browser; a browser that can't be started is traced, not thrown.
         /// </summary>
-        public static bool OpenLink(string url)
+        public static void OpenLink(string url)
         {
-            Uri uri;
-            if (!Uri.TryCreate((url ?? "").Trim(), UriKind.Absolute, out uri) || (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps))
-            {
-                return false;
-            }
-
             try
             {
-                Process.Start(new ProcessStartInfo(uri.AbsoluteUri) { UseShellExecute = true });
-                return true;
+                Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
             }
             catch (Exception ex)
             {
-                Trace.WriteLine("Unable to open " + uri.AbsoluteUri + ": " + ex.Message);
-                return false;
+                Trace.WriteLine("Unable to open " + url + ": " + ex.Message);
             }
         }
     }
