@@ -18,6 +18,11 @@ namespace TelvaVia.Geometry
                 .ToList();
         }
 
+        public static List<PlanarFace> FindPlannarFacesByDirection(Document doc, List<Face> faces, XYZ searchDirection, Transform t)
+        {
+            return FindPlannarFacesByDirection(doc, ref searchDirection, t, faces);
+        }
+
         /// <summary>
         /// All edges of the faces, each once.
         /// </summary>

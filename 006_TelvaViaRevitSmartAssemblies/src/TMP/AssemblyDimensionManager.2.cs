@@ -13,6 +13,7 @@ using TelvaVia.Revit.FramingExtensions4D;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Services;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Views.Annotations;
+using TelvaVia.Revit.FramingExtensions4D.Classes.Framing.FramingServices;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;

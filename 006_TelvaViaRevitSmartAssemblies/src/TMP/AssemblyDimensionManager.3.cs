@@ -5,6 +5,7 @@ using TelvaVia.ElementUtils;
 using TelvaVia.ElementUtils.GeometryUtils;
 using TelvaVia.Revit.Extentions.Utilities;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Config;

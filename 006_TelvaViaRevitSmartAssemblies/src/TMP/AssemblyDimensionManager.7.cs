@@ -396,8 +396,8 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                                 faces,
                                 pv,
                                 visibilityFilter: _visibilityFilterForHostedSteel,
-                                material: Autodesk.Revit.DB.Structure.StructuralMaterialType.Steel,
-                                topOrLeft: measureFromSide == 0);
+                                mt: Autodesk.Revit.DB.Structure.StructuralMaterialType.Steel,
+                                measureLeft: measureFromSide == 0);
                             // When this priority setting is on, one of the two host-side
                             // references is removed, so the dimension ties to just one side of the
                             // host. FirstOrDefault returns null if no priority entry matches, and
@@ -437,8 +437,8 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                                 faces,
                                 pv,
                                 visibilityFilter: _visibilityFilterForHostedConcrete,
-                                material: Autodesk.Revit.DB.Structure.StructuralMaterialType.Concrete,
-                                topOrLeft: measureFromSide == 0);
+                                mt: Autodesk.Revit.DB.Structure.StructuralMaterialType.Concrete,
+                                measureLeft: measureFromSide == 0);
                             if (GetPriority().FirstOrDefault(x => x.Item == DimensionableItemType.HostedConstructionSteelElements_Concrete).CreateDimensionWithSingleHostSideReference)
                             {
                                 RemoveOneReference(dim, faces);

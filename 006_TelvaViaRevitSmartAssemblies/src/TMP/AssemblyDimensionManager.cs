@@ -43,7 +43,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
         /// constructor.
         /// </summary>
         public AssemblyDimensionManager(Document doc, ISmartDimensionsAvailableParameterFilters documentParameterProvider)
-            : this(TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartAssembliesCache.GetAllDimensioningConfigsFull(doc),
+            : this(TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig.SmartAssembliesCache.GetAllDimensioningConfigsFull(doc),
                 doc,
                 documentParameterProvider)
         { }

@@ -43,3 +43,36 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
         public int TagTypeId { get; set; } = -1;
     }
 }
+
+namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
+{
+    public partial class AssemblyViewConfigItem
+    {
+        /// <summary>The view's role in its assembly (the view's own record of it).</summary>
+        public static RevitAssemblyViewType GetViewType(Autodesk.Revit.DB.View view)
+        {
+            return view.GetViewType();
+        }
+    }
+}
+
+namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
+{
+    /// <summary>The smart tagging reads a view's configuration through IViewConfig.</summary>
+    public partial class AssemblyViewConfig : IViewConfig
+    {
+        public IViewConfigItem GetIViewParameters(View view)
+        {
+            return GetViewParameters(view);
+        }
+    }
+
+    public partial class AssemblyViewConfigItem : IViewConfigItem
+    {
+        /// <summary>The view's role in the assembly.</summary>
+        public RevitAssemblyViewType AssemblieViewType { get; set; }
+
+        /// <summary>The smart tags the view gets.</summary>
+        public SmartTags.TaggingTemplate TaggingTemplate { get; set; }
+    }
+}

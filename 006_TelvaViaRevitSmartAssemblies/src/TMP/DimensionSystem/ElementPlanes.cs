@@ -36,6 +36,11 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
             Back = back;
         }
 
+        public ElementPlanes(SixBoundingPlanes planes)
+            : this(planes.Left, planes.Right, planes.Top, planes.Bottom, planes.Front, planes.Back)
+        {
+        }
+
         public ElementSidePlane Left { get; set; }
         public ElementSidePlane Right { get; set; }
         public ElementSidePlane Top { get; set; }

@@ -50,7 +50,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Edges
         }
     }
 
-    public static class EdgeDimensions
+    public static partial class EdgeDimensions
     {
         /// <summary>
         /// Whether an edge end point of a cut's face may be dimensioned: not when it lies inside

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 using TelvaVia.WorkshopDrawings.TextNote;
 
@@ -35,6 +37,29 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements
         protected static Line PickLeftOrRightLine(Line leftLine, Line rightLine, PositionType position)
         {
             return position == PositionType.Left ? leftLine : rightLine;
+        }
+    
+        /// <summary>
+        /// One dimension through the references, one per position along the direction, on the
+        /// line; null when fewer than two positions are left.
+        /// </summary>
+        protected DimensionInfo CreateChain(IEnumerable<FaceAndReference> faces, XYZ direction, Line line, DimensionType dt,
+            DimensioningType kind, List<object> items, PositionType position)
+        {
+            var ra = new ReferenceArray();
+            var seen = new List<double>();
+            foreach (var f in faces.Where(x => x?.Reference != null))
+            {
+                double at = (f.Face != null ? f.GetOrigin() : f.Point ?? XYZ.Zero).DotProduct(direction);
+                if (seen.Any(x => System.Math.Abs(x - at) < 1e-6))
+                    continue;
+                seen.Add(at);
+                ra.Append(f.Reference);
+            }
+            if (ra.Size < 2 || line == null)
+                return null;
+            Dimension d = dt == null ? Doc.Create.NewDimension(View, line, ra) : Doc.Create.NewDimension(View, line, ra, dt);
+            return d == null ? null : new DimensionInfo(d, kind, items, position);
         }
     }
 }

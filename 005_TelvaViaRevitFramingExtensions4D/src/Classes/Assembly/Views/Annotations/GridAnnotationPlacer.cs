@@ -30,5 +30,29 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Views.Annotations
                 Placed[view.Id] = notes;
             }
         }
+
+        /// <summary>
+        /// Once the views have their final extents: drops the notes deleted meanwhile and brings
+        /// each note left outside its view's crop box back onto the box's edge.
+        /// </summary>
+        public void UpdateGridAnnotationLength(Document doc)
+        {
+            foreach (var placed in Placed)
+            {
+                placed.Value.RemoveAll(n => doc.GetElement(n.Id) == null);
+                var box = (doc.GetElement(placed.Key) as View)?.CropBox;
+                if (box == null)
+                    continue;
+                var t = box.Transform ?? Transform.Identity;
+                foreach (TextNote note in placed.Value)
+                {
+                    XYZ local = t.Inverse.OfPoint(note.Coord);
+                    XYZ clamped = new XYZ(System.Math.Min(System.Math.Max(local.X, box.Min.X), box.Max.X),
+                        System.Math.Min(System.Math.Max(local.Y, box.Min.Y), box.Max.Y), local.Z);
+                    if (!clamped.IsAlmostEqualTo(local))
+                        note.Coord = t.OfPoint(clamped);
+                }
+            }
+        }
     }
 }

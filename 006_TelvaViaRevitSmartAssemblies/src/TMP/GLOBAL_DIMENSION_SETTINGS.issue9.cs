@@ -1,0 +1,21 @@
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
+
+namespace TelvaVia.Revit.SmartAssemblies.TMP
+{
+    public static partial class GLOBAL_DIMENSION_SETTINGS
+    {
+        /// <summary>Section views read their elements' view geometry only (reset after each assembly).</summary>
+        public static bool USE_VIEW_GEOMETRY_ONLY_FOR_SECTION_VIEWS = false;
+
+        /// <summary>
+        /// Marks whether the configuration being dimensioned is a T4R one (its name says so); the
+        /// cut parsers read CurrentConfigIsT4R.
+        /// </summary>
+        public static void SetCurrentConfigurationT4R(DefaultWorkShopmanager config)
+        {
+            string name = config?.ConfigurationName ?? "";
+            CurrentConfigIsT4R = name.ToUpperInvariant().Contains("T4R");
+            CurrentConfigIsT4R_Solid = CurrentConfigIsT4R && name.ToUpperInvariant().Contains("SOLID");
+        }
+    }
+}

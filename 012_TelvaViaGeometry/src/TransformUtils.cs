@@ -1,0 +1,44 @@
+using Autodesk.Revit.DB;
+
+namespace TelvaVia.Geometry
+{
+    /// <summary>The frames of an assembly's views worked out from the assembly's own frame (its gizmo).</summary>
+    public static partial class TransformUtils
+    {
+        /// <summary>The front view's frame: right along the assembly's X, up along its Z, looking along its Y.</summary>
+        public static Transform FromGizmoToFrontView(Transform assembly)
+        {
+            return Frame(assembly.Origin, assembly.BasisX, assembly.BasisZ, assembly.BasisY.Negate());
+        }
+
+        /// <summary>The back view's frame: right against the assembly's X, up along its Z, looking against its Y.</summary>
+        public static Transform FromGizmoToBackView(Transform assembly)
+        {
+            return Frame(assembly.Origin, assembly.BasisX.Negate(), assembly.BasisZ, assembly.BasisY);
+        }
+
+        /// <summary>The top view's frame: the assembly's own axes, looking down its Z.</summary>
+        public static Transform FromGizmoToTopView(Transform assembly)
+        {
+            return Frame(assembly.Origin, assembly.BasisX, assembly.BasisY, assembly.BasisZ);
+        }
+
+        public static bool IsTwoTransformsEqual(Transform a, Transform b)
+        {
+            if (a == null || b == null)
+                return a == b;
+            return a.Origin.IsAlmostEqualTo(b.Origin) && a.BasisX.IsAlmostEqualTo(b.BasisX)
+                && a.BasisY.IsAlmostEqualTo(b.BasisY) && a.BasisZ.IsAlmostEqualTo(b.BasisZ);
+        }
+
+        private static Transform Frame(XYZ origin, XYZ x, XYZ y, XYZ z)
+        {
+            var t = Transform.Identity;
+            t.Origin = origin;
+            t.BasisX = x;
+            t.BasisY = y;
+            t.BasisZ = z;
+            return t;
+        }
+    }
+}
