@@ -176,7 +176,6 @@ namespace TelvaVia.Tests
             Assert.Equal(new[] { "B2", "b3", "B10" }, new[] { "B10", "b3", "B2" }.OrderBy(x => x, new AlphanumComparatorFast<string>(true)));
         }
 
-#if I10_CORE
         // Core's handlers, started behind the licence check with the state StartProtected sets: the
         // document and its UI document, and the group and transaction it opened (committed or restarted
         // as its branch for the action does before the call).
@@ -371,7 +370,6 @@ namespace TelvaVia.Tests
             Assert.False(doc.IsModified);
             Assert.Empty(doc.Elements.OfType<AssemblyInstance>());
         }
-#endif
 
         [Fact]
         public void AboutCommandRunsFromTheHostWithoutChangingTheModel()

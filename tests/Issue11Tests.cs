@@ -4,14 +4,12 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using TelvaVia.Truss.AssemblyTT.RT.FamilyGen.Parameters;
 using Xunit;
-#if I10_CORE
 using Autodesk.Revit.UI;
 using Ac.ProgressBar;
 using Pribedex.Controls;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Utils;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData;
 using TelvaVia.Truss.AssemblyTT.RT.Workshop;
-#endif
 
 namespace TelvaVia.Tests
 {
@@ -26,9 +24,7 @@ namespace TelvaVia.Tests
         public void Dispose()
         {
             TRUSS_FAMILY_GEN_PARAMETERS.UseTopChordFormulasWithOffsets = _withOffsets;
-#if I10_CORE
             if (Directory.Exists(_root)) Directory.Delete(_root, true);
-#endif
         }
 
         private static Document FamilyDoc() => new Document { IsFamilyDocument = true };
@@ -93,7 +89,6 @@ namespace TelvaVia.Tests
             Assert.Equal(BuiltInParameterGroup.PG_DATA, existing.Group);
         }
 
-#if I10_CORE
         private readonly string _root = Path.Combine(Path.GetTempPath(), "issue11-" + Guid.NewGuid().ToString("N"));
 
         public Issue11Tests()
@@ -193,6 +188,5 @@ namespace TelvaVia.Tests
             Assert.True(doc.Contains(t1.Id));
             Assert.Equal(ElementId.InvalidElementId, t1.AssemblyInstanceId);
         }
-#endif
     }
 }

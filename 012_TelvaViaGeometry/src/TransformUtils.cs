@@ -23,6 +23,36 @@ namespace TelvaVia.Geometry
             return Frame(assembly.Origin, assembly.BasisX, assembly.BasisY, assembly.BasisZ);
         }
 
+        /// <summary>The bottom view's frame: right along the assembly's X, looking up its Z.</summary>
+        public static Transform FromGizmoToBottomView(Transform assembly)
+        {
+            return Frame(assembly.Origin, assembly.BasisX, assembly.BasisY.Negate(), assembly.BasisZ.Negate());
+        }
+
+        /// <summary>The left view's frame: right against the assembly's Y, up along its Z, looking along its X.</summary>
+        public static Transform FromGizmoToLeftView(Transform assembly)
+        {
+            return Frame(assembly.Origin, assembly.BasisY.Negate(), assembly.BasisZ, assembly.BasisX.Negate());
+        }
+
+        /// <summary>The right view's frame: right along the assembly's Y, up along its Z, looking against its X.</summary>
+        public static Transform FromGizmoToRightView(Transform assembly)
+        {
+            return Frame(assembly.Origin, assembly.BasisY, assembly.BasisZ, assembly.BasisX);
+        }
+
+        /// <summary>The right view seen from the other side.</summary>
+        public static Transform FromGizmoToRightFlippedView(Transform assembly)
+        {
+            return Frame(assembly.Origin, assembly.BasisY.Negate(), assembly.BasisZ, assembly.BasisX.Negate());
+        }
+
+        /// <summary>t followed by other, given in t's frame (t · other).</summary>
+        public static Transform TransformTransform(this Transform t, Transform other)
+        {
+            return t.Multiply(other);
+        }
+
         public static bool IsTwoTransformsEqual(Transform a, Transform b)
         {
             if (a == null || b == null)

@@ -20,7 +20,7 @@ namespace TelvaVia.ElementUtils
         /// The member of the assembly's naming category the assembly is made for (the one with the
         /// lowest id when there are several), and all its members.
         /// </summary>
-        public static Element GetMainElementOfAssembly(AssemblyInstance assembly, out List<Element> members)
+        public static Element GetMainElementOfAssembly(this AssemblyInstance assembly, out List<Element> members)
         {
             members = assembly.GetMemberIds().Select(assembly.Document.GetElement).Where(e => e != null).OrderBy(e => e.Id.Value).ToList();
             return members.FirstOrDefault(e => e.Category != null && e.Category.Id == assembly.NamingCategoryId) ?? members.FirstOrDefault();

@@ -11,7 +11,7 @@ namespace TelvaVia.ElementUtils
             return GetParameterValueString(element, BuiltInParameter.ALL_MODEL_MARK);
         }
 
-        public static string GetParameterValueString(Element element, BuiltInParameter parameter)
+        public static string GetParameterValueString(this Element element, BuiltInParameter parameter)
         {
             return ValueString(element?.get_Parameter(parameter));
         }

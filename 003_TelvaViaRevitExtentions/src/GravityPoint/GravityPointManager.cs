@@ -34,7 +34,8 @@ namespace TelvaVia.Revit.Extentions.GravityPoint
         public static double CalculateAssemblyMass(AssemblyInstance assembly, Element mainElement, ref List<Element> members, UIApplication uiApp,
             ref Tuple<AssemblyInstance, List<Tuple<ElementId, Element, GravityPointMissinCommponent, GravityPointErroLogItemTextData>>> errors,
             List<View> views, bool insertGravityPointFamily, string libraryLocation, string elementMassParameterName, string assemblyMassParameterName,
-            bool showErrors, bool useTypeMass, bool writeElementMass, List<ElementId> excludedIds, Predicate<Element> isElementAllowed, Func<Element, Solid> solidOfElementWithoutSolid)
+            bool updateOnlyHostParameters, bool updateParametersIfValuesAreTheSame, bool skipInsertingInNotCurrentRevitLinks,
+            Predicate<Element> checkIfElementMembersHasHostArea, Predicate<Element> isAllowedForGravityPointCalculation, Func<Element, Solid> getRebarSolidFunction)
         {
             if (members == null)
             {
@@ -43,9 +44,9 @@ namespace TelvaVia.Revit.Extentions.GravityPoint
             var missing = new List<Tuple<ElementId, Element, GravityPointMissinCommponent, GravityPointErroLogItemTextData>>();
             double totalMass = 0;
             XYZ moment = XYZ.Zero;
-            foreach (Element member in members.Where(m => m != null && (excludedIds == null || !excludedIds.Contains(m.Id)) && (isElementAllowed == null || isElementAllowed(m))))
+            foreach (Element member in members.Where(m => m != null && (checkIfElementMembersHasHostArea == null || !checkIfElementMembersHasHostArea(m)) && (isAllowedForGravityPointCalculation == null || isAllowedForGravityPointCalculation(m))))
             {
-                Solid solid = ElementSolid(member) ?? solidOfElementWithoutSolid?.Invoke(member);
+                Solid solid = ElementSolid(member) ?? getRebarSolidFunction?.Invoke(member);
                 if (solid == null || solid.Volume <= 0)
                 {
                     missing.Add(Missing(member, GravityPointMissinCommponent.Solid, "The element has no solid."));
@@ -58,14 +59,14 @@ namespace TelvaVia.Revit.Extentions.GravityPoint
                     continue;
                 }
                 double mass = solid.Volume * density;
-                if (writeElementMass)
+                if (!updateOnlyHostParameters)
                 {
-                    ParameterUtilsAc.SetParameterValue(member, elementMassParameterName, mass);
+                    SetMass(member, elementMassParameterName, mass, updateParametersIfValuesAreTheSame);
                 }
                 totalMass += mass;
                 moment = moment + solid.ComputeCentroid() * mass;
             }
-            ParameterUtilsAc.SetParameterValue(assembly, assemblyMassParameterName, totalMass);
+            SetMass(assembly, assemblyMassParameterName, totalMass, updateParametersIfValuesAreTheSame);
             if (totalMass > 0)
             {
                 GravityPoints[assembly.UniqueId] = moment / totalMass;
@@ -75,6 +76,15 @@ namespace TelvaVia.Revit.Extentions.GravityPoint
                 errors = Tuple.Create(assembly, missing);
             }
             return totalMass;
+        }
+
+        /// <summary>Writes the mass unless the parameter already holds it (then only when asked to).</summary>
+        private static void SetMass(Element element, string parameterName, double mass, bool evenIfTheSame)
+        {
+            if (evenIfTheSame || Math.Abs(ParameterUtilsAc.GetParameterValueInstaceOrTypeAsDouble(element, parameterName) - mass) > 1e-9)
+            {
+                ParameterUtilsAc.SetParameterValue(element, parameterName, mass);
+            }
         }
 
         private static Solid ElementSolid(Element element)

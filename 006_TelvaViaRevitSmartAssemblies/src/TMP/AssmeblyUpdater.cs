@@ -30,6 +30,10 @@ using TelvaVia.Revit.SmartAssemblies.Classes.GravityAndMass;
 using TelvaVia.Revit.SmartAssemblies.Core;
 using TelvaVia.Revit.SmartAssemblies.TMP.Rebars;
 using TelvaVia.Utilities.AppDomainUtils;
+using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate;
+using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Utils.SmartAssemblySpecific;
+using TelvaVia.Revit.SmartAssemblies.Resources;
+using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Brite.Controls;
@@ -379,7 +383,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
 					data.PreGravityMassCalculation(rebars);
 
                     string pathg = TelvaVia.Revit.Extentions.Utilities.LibraryUtilities.GetLibraryLocation(app.ActiveUIDocument.Document.DisplayUnitSystem,
-						ConfigAppDomain.GetComponentLibaryPath(), overwriteFtLib: true);
+						ConfigAppDomain.GetComponentLibaryPath(), true);
 					GravityPointManager.CalculateAssemblyMass(assembly,
 						members,
 						ref rebars,

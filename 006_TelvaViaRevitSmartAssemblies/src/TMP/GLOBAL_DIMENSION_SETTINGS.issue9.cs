@@ -19,3 +19,15 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
         }
     }
 }
+
+namespace TelvaVia.Revit.SmartAssemblies.TMP
+{
+    public static partial class GLOBAL_DIMENSION_SETTINGS
+    {
+        /// <summary>The front view of structural framing may be flipped to the member's facing side.</summary>
+        public static bool UseFrontViewFliping(Autodesk.Revit.DB.Element mainElement)
+        {
+            return mainElement?.Category?.Id.IntegerValue == (int)Autodesk.Revit.DB.BuiltInCategory.OST_StructuralFraming;
+        }
+    }
+}

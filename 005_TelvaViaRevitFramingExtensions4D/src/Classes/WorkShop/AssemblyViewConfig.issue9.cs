@@ -76,3 +76,44 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
         public SmartTags.TaggingTemplate TaggingTemplate { get; set; }
     }
 }
+
+namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
+{
+    /// <summary>What an update does with the assembly's views.</summary>
+    public partial class AssemblyViewConfig
+    {
+        /// <summary>Section viewers are shrunk or extended to halfway between the assembly and its first dimension.</summary>
+        public bool ShrinkViewers { get; set; }
+        /// <summary>Section views are moved to halfway between the element and the first dimension of the front view.</summary>
+        public bool MoveSectionsBetweenAssemblieAndFirstDiemnsionInFrontView { get; set; }
+        /// <summary>The front view gets spot elevations of the members' tops and bottoms.</summary>
+        public bool PlaceSpotDimensionsInFrontView { get; set; }
+        /// <summary>The front view of a framing member is flipped so that it is seen from its facing side.</summary>
+        public bool FlipFrontView { get; set; }
+        /// <summary>A wall's front and back views change places.</summary>
+        public bool ReverseFrontBackViews { get; set; }
+        /// <summary>The free detail views are made later by their own command, not with the update.</summary>
+        public bool CreateDetailViewsLaterWithOtherCommand { get; set; }
+
+        /// <summary>Each item takes the id of the view template of its name in the document (none when there is no such template).</summary>
+        public void SetAllViewTemplates(Document doc)
+        {
+            var templates = doc.Elements.OfType<View>().Where(v => v.IsTemplate).ToList();
+            foreach (var item in AssemblyViewConfigItems)
+                item.ViewTemplateId = templates.FirstOrDefault(t => t.Name == item.ViewTemplateName)?.Id ?? ElementId.InvalidElementId;
+        }
+    }
+
+    public partial class AssemblyViewConfigItem
+    {
+        /// <summary>The view is brought up to date (made again where needed) by an update.</summary>
+        public bool UpdateView { get; set; } = true;
+        /// <summary>Name of the view template the view gets.</summary>
+        public string ViewTemplateName { get; set; } = "";
+        /// <summary>The template's id in the current document (SetAllViewTemplates).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public ElementId ViewTemplateId { get; set; } = ElementId.InvalidElementId;
+        /// <summary>How the section view is turned in its plane.</summary>
+        public ViewSectionRotation Rotation { get; set; }
+    }
+}

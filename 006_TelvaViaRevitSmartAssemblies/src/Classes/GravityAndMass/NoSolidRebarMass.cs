@@ -11,7 +11,7 @@ namespace TelvaVia.Revit.SmartAssemblies.Classes.GravityAndMass
     /// Before the calculation the rebars are taken out of the element list (unless they are
     /// counted); the solid function gives each one a solid from its bounding box.
     /// </summary>
-    public class NoSolidRebarMass
+    public partial class NoSolidRebarMass
     {
         private readonly AssemblyInstance _assembly;
         private readonly bool _includeRebars;

@@ -9,7 +9,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
     /// <summary>
     /// Steps that bring an assembly's drawings in line with its workshop drawing configuration.
     /// </summary>
-    public static class UpdateAssembly
+    public static partial class UpdateAssembly
     {
         /// <summary>
         /// Makes sure the assembly has its sheet (when the configuration asks for one) and that the

@@ -17,7 +17,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Manager
     /// resolved by giving them the main's, and the group is then left for the next run. After the
     /// main assembly changed, its copies take what it keeps.
     /// </summary>
-    public class SmartAssembliesAssemblyManager
+    public partial class SmartAssembliesAssemblyManager
     {
         private readonly MainAssemblyAndCopies _group;
 

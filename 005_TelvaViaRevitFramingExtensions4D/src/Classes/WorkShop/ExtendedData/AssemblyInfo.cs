@@ -9,7 +9,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData
     /// What an assembly keeps about its making: when, with which configuration (name and identity),
     /// and under which name.
     /// </summary>
-    public class AssemblyInfo
+    public partial class AssemblyInfo
     {
         public AssemblyInfo()
         {

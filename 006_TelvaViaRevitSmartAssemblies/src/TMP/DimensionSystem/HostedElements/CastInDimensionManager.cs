@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using TelvaVia.ElementUtils.GeometryUtils;
+using TelvaVia.Revit.Extentions.GravityPoint;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Config;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces;
@@ -112,13 +113,12 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements
         }
 
         /// <summary>
-        /// The gravity point markers (detail lines named by GravityPointHellper) among the
-        /// elements, measured from the main element's ends.
+        /// The gravity point markers among the elements, measured from the main element's ends.
         /// </summary>
         public DimensionsPair GravityPointHeight(List<Element> elements, XYZ searchDirection, Line topLine, Line bottomLine, DimensionType dt, List<FaceAndReference> mainElementEnds)
         {
             var points = (elements ?? new List<Element>()).OfType<FamilyInstance>()
-                .Where(x => x.Name != null && x.Name.ToUpperInvariant().Contains("GRAVITY") && x.Location is LocationPoint).ToList();
+                .Where(x => x.IsElementPelreLiaGravityPoint() && x.Location is LocationPoint).ToList();
             var faces = points.Select(p => new FaceAndReference(new Reference(p), ((LocationPoint)p.Location).Point)).ToList();
             return ChainOfFaces(faces, searchDirection, topLine, dt, true, DimensioningType.GravityPoint, mainElementEnds, points.Cast<object>().ToList());
         }

@@ -12,7 +12,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx
     /// element (and the openings it hosts, when the configuration says so), named by the name given,
     /// facing the element's way, with the configured views and a sheet numbered after it.
     /// </summary>
-    public class AssemblyCreator
+    public partial class AssemblyCreator
     {
         protected readonly Document _document;
         protected readonly Action<DefaultWorkShopmanager, AssemblyInstance, Element> _afterCreated;
