@@ -282,5 +282,37 @@ namespace TelvaVia.Tests
             Assert.Equal(2, left.TopOrLeftDimensions.Single().Dimension.Value.Value, 6);
             Assert.Equal(2, persister.GetDimensions().Count);
         }
+
+        [Fact]
+        public void AssemblyDimensionManager_dimensions_the_length_and_height_of_a_one_beam_assembly_through_its_faces()
+        {
+            var doc = new Document();
+            var beam = Box(doc, XYZ.Zero, new XYZ(10, 0.5, 2));
+            var assembly = doc.AddElement(new AssemblyInstance { Name = "A1" });
+            assembly.AddMemberIds(new List<ElementId> { beam.Id });
+            var view = doc.AddElement(new ViewSection { Name = "A1 - Front", ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ,
+                AssociatedAssemblyInstanceId = assembly.Id });
+            view.SetParameter(TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ViewTypeExtensions.AssemblyViewTypeParameter, "ElevationFront");
+            var settings = new SmartAssembliesSettingsVM();
+            var conf = new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.DefaultWorkShopmanager();
+            conf.AssemblyViewsConfig.AssemblyViewConfigItems.Add(new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.AssemblyViewConfigItem
+            {
+                ViewName = "Front",
+                DimensioningTemplate = new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.DimensioningTemplate
+                    { DimensioningGUID = new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.DimensioningGUID { GUID = settings.GUID } },
+            });
+
+            using (var tr = new Transaction(doc, "dimension"))
+            {
+                tr.Start();
+                new TelvaVia.Revit.SmartAssemblies.TMP.AssemblyDimensionManager(new List<SmartAssembliesSettingsVM> { settings }, doc, null) { _tr = tr }
+                    .CreateDimensions(conf, new List<Element> { beam }, beam, new List<View> { view }, assembly, false, false);
+            }
+
+            var dims = doc.Elements.OfType<Dimension>().Where(d => d.OwnerViewId == view.Id).ToList();
+            Assert.Contains(dims, d => System.Math.Abs(d.Value.GetValueOrDefault() - 10) < 1e-6);
+            Assert.Contains(dims, d => System.Math.Abs(d.Value.GetValueOrDefault() - 2) < 1e-6);
+            Assert.All(dims.SelectMany(d => d.References.Cast<Reference>()), r => Assert.Equal(beam.Id, r.ElementId));
+        }
     }
 }
