@@ -201,7 +201,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                                     var faces = FacesUtilities.FindPlannarFacesByDirection(mainElement.Document, cut.FacesInCut, searchDirection, cut.FacesInCut[0].T);
                                     // Straight cuts add their faces directly to the shared row.
                                     // Slanted cuts are measured by the slantwise helpers.
-                                    if (cut.IsSlantwise == false)
+                                    if (cut.IsSlatWise == false)
                                     {
                                         faces.ForEach(x =>
                                         {
@@ -322,7 +322,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                     // also when a straight-cut entry found no faces; in that last case ra stays
                     // empty and the size check below stops any dimension. Only info.Cuts[0] is
                     // checked for being slanted.
-                    if (facesToMeasure.Count > 0 || btomizRefsForCentralLine != null && btomizRefsForCentralLine.Count > 0 || facesToMeasure.Count == 0 && info.Cuts.Count > 0 && info.Cuts[0].IsSlantwise == false)
+                    if (facesToMeasure.Count > 0 || btomizRefsForCentralLine != null && btomizRefsForCentralLine.Count > 0 || facesToMeasure.Count == 0 && info.Cuts.Count > 0 && info.Cuts[0].IsSlatWise == false)
                     {
                         facesToMeasure.AddRange(btomizRefsForCentralLine);
                         // References have to be added in order along searchDirection; the sorter

@@ -12,13 +12,13 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces
         {
             Info = info;
             FacesInCut = facesInCut;
-            IsSlantwise = isSlantwise;
+            IsSlatWise = isSlantwise;
             IsOpening = isOpening;
         }
 
         public CutInfo Info { get; set; }
         public List<FaceAndReference> FacesInCut { get; set; }
-        public bool IsSlantwise { get; set; }
+        public bool IsSlatWise { get; set; }
         public bool IsOpening { get; set; }
 
         /// <summary>What a dimension made for this cut alone measures: an opening, or a cut of the element.</summary>

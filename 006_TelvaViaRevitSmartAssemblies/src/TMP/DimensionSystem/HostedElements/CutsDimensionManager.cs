@@ -55,12 +55,12 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements
             {
                 case DimensionableItemType.Chamfers:
                 case DimensionableItemType.CopesHeight:
-                    return cut.IsSlantwise;
+                    return cut.IsSlatWise;
                 case DimensionableItemType.Notches:
                 case DimensionableItemType.NotchesHeight:
-                    return !cut.IsSlantwise && cut.Info?.SubType == CutSubType.NonStantart;
+                    return !cut.IsSlatWise && cut.Info?.SubType == CutSubType.NonStantart;
                 default:
-                    return !cut.IsSlantwise && cut.Info?.SubType != CutSubType.NonStantart;
+                    return !cut.IsSlatWise && cut.Info?.SubType != CutSubType.NonStantart;
             }
         }
 
