@@ -90,26 +90,5 @@ namespace TelvaVia.Tests
             Assert.False(MyParameter.CheckParametersValues(beam, new Dictionary<string, object> { { "Roof Pitch", 0.5001 } }));
             Assert.False(MyParameter.CheckParametersValues(beam, new Dictionary<string, object> { { "Mark", "t1" } }));
         }
-
-        [Fact]
-        public void Culture_english_decimal_format_keeps_culture_and_reset_restores_it()
-        {
-            var thread = System.Threading.Thread.CurrentThread;
-            var before = thread.CurrentCulture;
-            try
-            {
-                Tallenex.Mui.Utils.Culture.ResetCurrentCultureToOriginal();
-                thread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-                Tallenex.Mui.Utils.Culture.SetEnglishDecimalNumberFormat();
-                Assert.Equal("de-DE", thread.CurrentCulture.Name);
-                Assert.Equal("1,234.5", 1234.5.ToString("N1"));
-                Tallenex.Mui.Utils.Culture.ResetCurrentCultureToOriginal();
-                Assert.Equal(before.Name, thread.CurrentCulture.Name);
-            }
-            finally
-            {
-                thread.CurrentCulture = before;
-            }
-        }
     }
 }

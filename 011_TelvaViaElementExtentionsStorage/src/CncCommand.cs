@@ -5,10 +5,5 @@ namespace TelvaVia.ElementExtentions.StorageClasses.CNC.DataClasses
 	/// </summary>
 	public enum CncCommand
 	{
-		None,
-		Cut,
-		Drill,
-		Nailing,
-		Marking,
 	}
 }

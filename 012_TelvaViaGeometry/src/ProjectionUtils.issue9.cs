@@ -37,8 +37,7 @@ namespace TelvaVia.Geometry
         /// <summary>The foot of the perpendicular from the point to the (unbound) line.</summary>
         public static XYZ GetPointProjectedPerpendicular(Line line, XYZ point)
         {
-            XYZ direction = line.Direction.Normalize();
-            return line.Origin + direction * (point - line.Origin).DotProduct(direction);
+            return GetPointProjected(line, point);
         }
     }
 }

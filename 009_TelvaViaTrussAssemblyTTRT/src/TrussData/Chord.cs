@@ -10,13 +10,11 @@ namespace TelvaVia.Truss.AssemblyTT.RT.TrussData
     {
         protected Chord(int index, string lengthTemplate, string offsetTemplate, string slopeTemplate)
         {
-            Index = index;
             LengthParameterName = string.Format(lengthTemplate, index);
             OffsetParameterName = string.Format(offsetTemplate, index);
             SlopeParameterName = string.Format(slopeTemplate, index);
         }
 
-        public int Index { get; }
         public double HorizontalLength { get; set; }
         public double Offset { get; set; }
         public double Slope { get; set; }

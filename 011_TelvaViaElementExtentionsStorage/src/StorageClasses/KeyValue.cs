@@ -5,7 +5,5 @@ namespace TelvaVia.ElementExtentions.StorageClasses
     /// </summary>
     public class KeyValue
     {
-        public string Key { get; set; }
-        public string Value { get; set; }
     }
 }

@@ -18,7 +18,7 @@ namespace TelvaVia.Geometry.Extensions
         /// <summary>The point moved along the plane's normal into the plane.</summary>
         public static XYZ Project(this Plane plane, XYZ point)
         {
-            return point - plane.Normal * (point - plane.Origin).DotProduct(plane.Normal);
+            return ProjectionUtils.PointProjectionOnPlane(plane, point);
         }
 
         /// <summary>
