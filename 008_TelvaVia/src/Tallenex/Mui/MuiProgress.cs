@@ -1,6 +1,6 @@
 namespace Tallenex.Mui
 {
-    /// <summary>Status of the running operation, as a progress display shows it.</summary>
+    /// <summary>Status of the running operation.</summary>
     static class MuiProgress
     {
         /// <summary>Writes the status text to the trace.</summary>
