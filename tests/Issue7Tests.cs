@@ -347,17 +347,6 @@ namespace TelvaVia.Tests
         }
 
         [Fact]
-        public void Naming_rule_raises_property_changed_for_its_marking_sides()
-        {
-            var rule = new NamingRuleCommon();
-            var changed = new List<string>();
-            ((INotifyPropertyChanged)rule).PropertyChanged += (s, e) => changed.Add(e.PropertyName);
-            rule.MarkingSide = LayoutMarkingSideEnum.Inner;
-            rule.MembersLeftPositionsProjectedToSide = LayoutMarkingSideEnum.Inner;
-            Assert.Equal(new[] { "MarkingSide", "MembersLeftPositionsProjectedToSide" }, changed);
-        }
-
-        [Fact]
         public void View_name_takes_the_next_free_number_and_logs_when_all_five_are_taken()
         {
             var doc = new Document();

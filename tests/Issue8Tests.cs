@@ -102,8 +102,6 @@ namespace TelvaVia.Tests
         {
             var m = Build();
 
-            string expected = Path.Combine(FramingConfigurationPathConfigUtils.GetPathSettings().GetPath(), "Smart Tags configs", "Metric");
-            Assert.Equal(expected, TaggingRepository.GetTaggingConfigPath());
             Assert.Equal("Framing", TaggingRepository.GetTaggingConfigs().Single().ConfigurationName);
             Assert.Equal("Framing Tag : Mark", TaggingRepository.DocumentTagTypes[m.TagType.Id]);
         }

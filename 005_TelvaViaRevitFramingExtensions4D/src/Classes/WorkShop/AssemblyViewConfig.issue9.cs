@@ -35,12 +35,10 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
         }
     }
 
-    /// <summary>Whether, and with which tag type, the elements of a view are tagged.</summary>
+    /// <summary>Whether the elements of a view are tagged.</summary>
     public class AssemblyViewTagTemplate
     {
         public bool CreateTag { get; set; }
-
-        public int TagTypeId { get; set; } = -1;
     }
 }
 

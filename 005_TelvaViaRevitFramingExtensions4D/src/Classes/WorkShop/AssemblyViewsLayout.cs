@@ -79,8 +79,8 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
                 yield return new XYZ((i & 1) == 0 ? box.Min.X : box.Max.X, (i & 2) == 0 ? box.Min.Y : box.Max.Y, (i & 4) == 0 ? box.Min.Z : box.Max.Z);
         }
 
-        /// <summary>The crop box grown (in its plane) to hold the model points, plus the margin.</summary>
-        public static void Grow(View view, IEnumerable<XYZ> points, double margin)
+        /// <summary>The crop box grown (in its plane) to hold the model points.</summary>
+        public static void Grow(View view, IEnumerable<XYZ> points)
         {
             var box = view.CropBox;
             if (box == null)
@@ -89,8 +89,8 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
             var local = points.Select(inverse.OfPoint).ToList();
             if (local.Count == 0)
                 return;
-            box.Min = new XYZ(Math.Min(box.Min.X, local.Min(p => p.X) - margin), Math.Min(box.Min.Y, local.Min(p => p.Y) - margin), box.Min.Z);
-            box.Max = new XYZ(Math.Max(box.Max.X, local.Max(p => p.X) + margin), Math.Max(box.Max.Y, local.Max(p => p.Y) + margin), box.Max.Z);
+            box.Min = new XYZ(Math.Min(box.Min.X, local.Min(p => p.X)), Math.Min(box.Min.Y, local.Min(p => p.Y)), box.Min.Z);
+            box.Max = new XYZ(Math.Max(box.Max.X, local.Max(p => p.X)), Math.Max(box.Max.Y, local.Max(p => p.Y)), box.Max.Z);
             view.CropBox = box;
         }
     }
@@ -101,7 +101,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
         public static void ExtendCropViews(Document doc, List<View> views, AssemblyViewConfig config)
         {
             foreach (var view in views.Where(v => !(v is ViewSheet)))
-                CropBoxes.Grow(view, CropBoxes.DimensionPoints(doc, view), 0);
+                CropBoxes.Grow(view, CropBoxes.DimensionPoints(doc, view));
         }
     }
 

@@ -26,8 +26,6 @@ namespace TelvaVia.Revit.WPFStyles.EventsHandlers.WeakAction
             }
         }
 
-        public bool IsAlive => _staticAction != null || (_target != null && _target.IsAlive);
-
         public void Execute(T parameter)
         {
             if (_staticAction != null)

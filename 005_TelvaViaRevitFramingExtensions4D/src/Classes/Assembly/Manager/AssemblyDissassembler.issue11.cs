@@ -3,6 +3,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using TelvaVia.ElementUtils;
+using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.CompositionRoot;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Manager
 {
@@ -15,7 +16,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Manager
         /// </summary>
         public Result PrompToDisassembleAnyAssembly()
         {
-            List<AssemblyInstance> assemblies = SelectionUtils.GetSelectedElementsOrPrompt(_uiDocument, new AnyAssemblySelectionFilter(), "Pick assemblies to disassemble")
+            List<AssemblyInstance> assemblies = SelectionUtils.GetSelectedElementsOrPrompt(_uiDocument, SmartAssembliesServiceLocator.GetCreateAssembliesSelectionFilter(), "Pick assemblies to disassemble")
                 .OfType<AssemblyInstance>().ToList();
             if (assemblies.Count == 0)
             {
@@ -33,12 +34,6 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Manager
             }
             SelectionUtils.ClearSelection(_uiDocument);
             return result;
-        }
-
-        private class AnyAssemblySelectionFilter : Autodesk.Revit.UI.Selection.ISelectionFilter
-        {
-            public bool AllowElement(Element elem) => elem is AssemblyInstance;
-            public bool AllowReference(Reference reference, XYZ position) => false;
         }
     }
 }

@@ -25,11 +25,6 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags
             _configPath = path ?? "";
         }
 
-        public static string GetTaggingConfigPath()
-        {
-            return _configPath;
-        }
-
         /// <summary>All readable configurations in the folder, in file name order; unreadable files are left out.</summary>
         public static List<TaggingConfiguration> GetTaggingConfigs()
         {

@@ -15,11 +15,6 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.NamingRul
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
-        protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-        }
-
         /// <summary>
         /// These initializers are the defaults for values missing from stored XML. XmlSerializer
         /// builds the object first and then sets only the elements it finds.
@@ -31,7 +26,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.NamingRul
         public bool EnableMarkPositionMembers
         {
             get => true;
-            set { _enableMarkPositionMembers = value; OnPropertyChanged(); }
+            set => _enableMarkPositionMembers = value;
         }
 
         public bool PrintMembersPositions { get; set; } = true;
@@ -47,7 +42,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.NamingRul
         public LayoutMarkingSideEnum MembersPositionsProjectedToSide
         {
             get => _membersPositionsProjectedToSide;
-            set { _membersPositionsProjectedToSide = value; OnPropertyChanged(); }
+            set => _membersPositionsProjectedToSide = value;
         }
 
         public bool ProjectMembersLeftSidePositionsToSide { get; set; }
@@ -62,13 +57,13 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.NamingRul
         public LayoutMarkingSideEnum MembersLeftPositionsProjectedToSide
         {
             get => _membersLeftPositionsProjectedToSide;
-            set { _membersLeftPositionsProjectedToSide = value; OnPropertyChanged(); }
+            set => _membersLeftPositionsProjectedToSide = value;
         }
 
         public LayoutMarkingSideEnum MembersRightPositionsProjectedToSide
         {
             get => _membersRightPositionsProjectedToSide;
-            set { _membersRightPositionsProjectedToSide = value; OnPropertyChanged(); }
+            set => _membersRightPositionsProjectedToSide = value;
         }
 
         /// <summary>
@@ -80,13 +75,13 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.NamingRul
         public LayoutMarkingSideEnum MarkingSide
         {
             get => _markingSide;
-            set { _markingSide = value; OnPropertyChanged(); }
+            set => _markingSide = value;
         }
         
         public LayoutMarkingSideEnum MarkPositionSide
         {
             get => _markPositionSide;
-            set { _markPositionSide = value; OnPropertyChanged(); }
+            set => _markPositionSide = value;
         }
 
         public bool PrintSidePositionArrows { get; set; }
@@ -107,7 +102,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.NamingRul
         public List<LayoutMarkingSideEnum> ProjectionSides
         {
             get => _projectionSides;
-            set { _projectionSides = value; OnPropertyChanged(); }
+            set => _projectionSides = value;
         }
     }
 }
