@@ -19,10 +19,5 @@ namespace TelvaVia.Utilities
         {
             return Errors.Count > 0;
         }
-
-        public static IReadOnlyList<string> GetErrors()
-        {
-            return Errors;
-        }
     }
 }

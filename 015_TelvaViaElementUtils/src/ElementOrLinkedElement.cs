@@ -18,6 +18,5 @@ namespace TelvaVia.ElementUtils
         public Element Element { get; }
         public Document Document { get; }
         public Transform Transform { get; }
-        public bool IsLinked => Element?.Document != null && Document != null && !ReferenceEquals(Element.Document, Document);
     }
 }

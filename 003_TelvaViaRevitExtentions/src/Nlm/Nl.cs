@@ -29,10 +29,5 @@ namespace TelvaVia.Revit.Extentions.Nlm
         {
             LastUse[package.Id] = DateTime.Now;
         }
-
-        public static DateTime? GetLastUse(Package package)
-        {
-            return LastUse.TryGetValue(package.Id, out DateTime time) ? time : (DateTime?)null;
-        }
     }
 }

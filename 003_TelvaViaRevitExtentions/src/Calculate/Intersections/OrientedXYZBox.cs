@@ -19,7 +19,6 @@ namespace TelvaVia.Revit.Extentions.Calculate.Intersections
             XYZ a = facing.Normalize();
             XYZ b = side.Normalize();
             _axes = new[] { a, b, a.CrossProduct(b).Normalize() };
-            IsNotVerticalElement = isNotVerticalElement;
             for (int i = 0; i < 3; i++)
             {
                 _min[i] = double.MaxValue;
@@ -32,8 +31,6 @@ namespace TelvaVia.Revit.Extentions.Calculate.Intersections
                 }
             }
         }
-
-        public bool IsNotVerticalElement { get; }
 
         /// <summary>
         /// True when the segment from start to end passes through the box; a segment that only

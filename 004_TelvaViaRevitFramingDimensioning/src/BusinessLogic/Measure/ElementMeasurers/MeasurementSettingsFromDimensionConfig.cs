@@ -32,13 +32,11 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasur
     /// <summary>A dimension made by the smart dimensions and the rule it was made by.</summary>
     public class DimensionMeasure
     {
-        public DimensionMeasure(MeasurementBase measurementLine, MeasurementSettingsFromDimensionConfig measurement)
+        public DimensionMeasure(MeasurementSettingsFromDimensionConfig measurement)
         {
-            MeasurementLine = measurementLine;
             Measurement = measurement;
         }
 
-        public MeasurementBase MeasurementLine { get; }
         public MeasurementSettingsFromDimensionConfig Measurement { get; }
     }
 }

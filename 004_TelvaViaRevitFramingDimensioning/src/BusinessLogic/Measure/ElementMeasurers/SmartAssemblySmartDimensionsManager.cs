@@ -20,14 +20,12 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasur
     {
         private readonly UIDocument _uiDoc;
         private readonly IUseSmartDimensionsSettings _settings;
-        private readonly ISmartDimensionsAvailableParameterFilters _parameterFilters;
 
         public SmartAssemblySmartDimensionsManager(UIDocument uiDoc, IUseSmartDimensionsSettings settings,
             ISmartDimensionsAvailableParameterFilters parameterFilters)
         {
             _uiDoc = uiDoc;
             _settings = settings;
-            _parameterFilters = parameterFilters;
         }
 
         /// <summary>
@@ -58,7 +56,7 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasur
                     Dimension dimension = measurer.Dimensioner.Dimension(view, measurement);
                     if (dimension == null) continue;
                     settingsPersister.SetValue(dimension, rule);
-                    result.Add(Tuple.Create(dimension, new DimensionMeasure(measurement, rule)));
+                    result.Add(Tuple.Create(dimension, new DimensionMeasure(rule)));
                 }
             }
 
