@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
+using TelvaVia.Revit.InsertExtensions.Common.EqualityComparers;
 
 namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Comparers.Equality
 {
@@ -16,7 +17,7 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Comparers.Equality
 		private readonly IEqualityComparer<XYZ> _pointEqualityComparer;
 
 		public ParallelVectorEqualityComparer()
-			: this(null)
+			: this(new PointEqualityComparer(DefaultDigits))
 		{
 		}
 
@@ -29,22 +30,12 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Comparers.Equality
 		{
 			XYZ unit1 = Canonical(vector1);
 			XYZ unit2 = Canonical(vector2);
-			return PointsEqual(unit1, unit2) || PointsEqual(unit1, unit2.Negate());
+			return _pointEqualityComparer.Equals(unit1, unit2) || _pointEqualityComparer.Equals(unit1, unit2.Negate());
 		}
 
 		public int GetHashCode(XYZ vector)
 		{
-			XYZ unit = Canonical(vector);
-			return _pointEqualityComparer != null
-				? _pointEqualityComparer.GetHashCode(unit)
-				: Round(unit).ToString().GetHashCode();
-		}
-
-		private bool PointsEqual(XYZ a, XYZ b)
-		{
-			return _pointEqualityComparer != null
-				? _pointEqualityComparer.Equals(a, b)
-				: Round(a).IsAlmostEqualTo(Round(b));
+			return _pointEqualityComparer.GetHashCode(Canonical(vector));
 		}
 
 		/// <summary>
@@ -63,11 +54,6 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Comparers.Equality
 				}
 			}
 			return unit;
-		}
-
-		private static XYZ Round(XYZ v)
-		{
-			return new XYZ(Math.Round(v.X, DefaultDigits) + 0.0, Math.Round(v.Y, DefaultDigits) + 0.0, Math.Round(v.Z, DefaultDigits) + 0.0);
 		}
 	}
 }
