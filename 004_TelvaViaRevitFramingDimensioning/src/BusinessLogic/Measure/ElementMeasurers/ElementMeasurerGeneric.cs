@@ -125,20 +125,12 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasur
             XYZ lineStart = center + direction * (start - center.DotProduct(direction));
             measurement.MeasureLine = Line.CreateBound(lineStart, lineStart + direction * (end - start));
 
-            List<double> acrossCorners = Corners(box).Select(c => c.DotProduct(across)).ToList();
+            List<double> acrossCorners = TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.CropBoxes.Corners(box).Select(c => c.DotProduct(across)).ToList();
             double acrossMin = acrossCorners.Min();
             double acrossMax = acrossCorners.Max();
             double side = onPositiveSide ? acrossMax + offset : acrossMin - offset;
             measurement.MoveTo(lineStart + across * (side - lineStart.DotProduct(across)));
             return measurement;
-        }
-
-        private static IEnumerable<XYZ> Corners(BoundingBoxXYZ box)
-        {
-            foreach (double x in new[] { box.Min.X, box.Max.X })
-                foreach (double y in new[] { box.Min.Y, box.Max.Y })
-                    foreach (double z in new[] { box.Min.Z, box.Max.Z })
-                        yield return new XYZ(x, y, z);
         }
 
         private static IEnumerable<PlanarFace> GetPlanarFaces(GeometryElement geometry)
