@@ -87,11 +87,17 @@ namespace TelvaVia.Revit.Extentions.GravityPoint
             }
         }
 
+        /// <summary>The element's largest solid (rebars have none of their own).</summary>
         private static Solid ElementSolid(Element element)
         {
-            return element.BoundingBox == null || element.Category?.Id.IntegerValue == (int)BuiltInCategory.OST_Rebar
-                ? null
-                : Solid.CreateBox(element.BoundingBox.Min, element.BoundingBox.Max, element);
+            GeometryElement geometry = element.Category?.Id.IntegerValue == (int)BuiltInCategory.OST_Rebar ? null : element.get_Geometry(new Options());
+            if (geometry == null)
+            {
+                return null;
+            }
+            return geometry.OfType<Solid>()
+                .Concat(geometry.OfType<GeometryInstance>().SelectMany(i => i.GetInstanceGeometry().OfType<Solid>()))
+                .Where(s => s.Volume > 0).OrderByDescending(s => s.Volume).FirstOrDefault();
         }
 
         private static Tuple<ElementId, Element, GravityPointMissinCommponent, GravityPointErroLogItemTextData> Missing(Element e, GravityPointMissinCommponent what, string text)
