@@ -31,7 +31,7 @@ namespace TelvaVia.ElementUtils
         /// <summary>Other instances of the document share the assembly's type (its name).</summary>
         public static bool HasMoreThanOneAssemblyInstance(this AssemblyInstance assembly)
         {
-            return assembly.Document.Elements.OfType<AssemblyInstance>().Count(x => x.AssemblyTypeName == assembly.AssemblyTypeName) > 1;
+            return new FilteredElementCollector(assembly.Document).OfClass(typeof(AssemblyInstance)).Cast<AssemblyInstance>().Count(x => x.AssemblyTypeName == assembly.AssemblyTypeName) > 1;
         }
 
         /// <summary>Deletes the elements (those still in the document).</summary>
@@ -48,7 +48,7 @@ namespace TelvaVia.ElementUtils
         /// <summary>The document's first 3D view (not a view template when nonTemplate).</summary>
         public static View3D GetView3D(Document doc, bool nonTemplate)
         {
-            return doc.Elements.OfType<View3D>().FirstOrDefault(v => !nonTemplate || !v.IsTemplate);
+            return new FilteredElementCollector(doc).OfClass(typeof(View3D)).Cast<View3D>().FirstOrDefault(v => !nonTemplate || !v.IsTemplate);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace TelvaVia.ElementUtils
         /// </summary>
         public static Dictionary<string, Category> ChooseCategory(Document document, ICollection<ElementId> selectedIds, ICollection<BuiltInCategory> excluded, HashSet<int> allowedCategoryIds, Func<Element, bool> isElementValid)
         {
-            IEnumerable<Element> elements = selectedIds != null ? selectedIds.Select(document.GetElement) : document.Elements;
+            IEnumerable<Element> elements = selectedIds != null ? selectedIds.Select(document.GetElement) : new FilteredElementCollector(document).WhereElementIsNotElementType();
             var result = new Dictionary<string, Category>();
             foreach (Element e in elements.Where(e => e != null && e.Category != null && !(e is ElementType)))
             {

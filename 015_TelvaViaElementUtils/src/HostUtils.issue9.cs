@@ -13,7 +13,7 @@ namespace TelvaVia.ElementUtils
         /// </summary>
         public static List<Element> GetHostedElements(Element host, Func<Element, Element> getHost, bool recursive)
         {
-            var result = host.Document.Elements.Where(e => e.Id != host.Id && getHost(e)?.Id == host.Id).ToList();
+            var result = new FilteredElementCollector(host.Document).WhereElementIsNotElementType().Where(e => e.Id != host.Id && getHost(e)?.Id == host.Id).ToList();
             if (recursive)
                 foreach (var e in result.ToList())
                     result.AddRange(GetHostedElements(e, getHost, true).Where(x => !result.Contains(x)));

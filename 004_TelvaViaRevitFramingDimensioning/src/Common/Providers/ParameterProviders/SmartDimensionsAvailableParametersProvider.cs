@@ -18,7 +18,7 @@ namespace TelvaVia.Revit.FramingDimensioning.Common.Providers.ParameterProviders
         {
             var shared = sharedParameterProvider.Provide();
             CachedParametersByCategory = new Dictionary<int, List<IFilterBy<Element, Parameter, object>>>();
-            foreach (var byCategory in doc.Elements.Where(e => e.Category != null && !(e is ElementType)).GroupBy(e => e.Category.Id.IntegerValue))
+            foreach (var byCategory in new FilteredElementCollector(doc).WhereElementIsNotElementType().Where(e => e.Category != null).GroupBy(e => e.Category.Id.IntegerValue))
             {
                 var filters = new List<IFilterBy<Element, Parameter, object>>();
                 AddFilters(filters, byCategory.SelectMany(e => e.Parameters), shared, false);
