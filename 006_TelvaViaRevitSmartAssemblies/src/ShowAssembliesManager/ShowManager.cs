@@ -11,8 +11,6 @@ namespace TelvaVia.Revit.SmartAssemblies.ShowAssembliesManager
     /// </summary>
     public class ShowManager
     {
-        public Form FloatingMenu { get; private set; }
-
         public void ShowFloatingMenu(UIApplication uiApp, string title)
         {
             UIDocument uiDoc = uiApp.ActiveUIDocument;
@@ -25,9 +23,9 @@ namespace TelvaVia.Revit.SmartAssemblies.ShowAssembliesManager
                 if (list.SelectedItem is AssemblyInstance assembly)
                     uiDoc.Selection.SetElementIds(new[] { assembly.Id });
             };
-            FloatingMenu = new Form { Text = title, TopMost = true, Width = 300, Height = 400 };
-            FloatingMenu.Controls.Add(list);
-            FloatingMenu.Show();
+            var menu = new Form { Text = title, TopMost = true, Width = 300, Height = 400 };
+            menu.Controls.Add(list);
+            menu.Show();
         }
     }
 }

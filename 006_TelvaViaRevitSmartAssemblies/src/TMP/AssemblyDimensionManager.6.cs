@@ -13,6 +13,7 @@ using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Linq;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
+using TelvaVia.Revit.SmartAssemblies.TMP.Cache;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Config;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces;
@@ -21,7 +22,6 @@ using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements;
 using TelvaVia.Revit.SmartTags;
 using TelvaVia.WorkshopDrawings;
 using PositionType = TelvaVia.WorkshopDrawings.TextNote.PositionType;
-using TelvaVia.Revit.SmartAssemblies.TMP.Cache;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP
 {

@@ -25,12 +25,12 @@ using Autodesk.Revit.UI;
 using Castle.Core.Internal;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
+using TelvaVia.Revit.SmartAssemblies.TMP.Cache;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements;
 using DimensionInfo = TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.DimensionInfo;
 using TextNote = TelvaVia.WorkshopDrawings.TextNote;
-using TelvaVia.Revit.SmartAssemblies.TMP.Cache;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP
 {

@@ -13,18 +13,14 @@ namespace TelvaVia.Revit.SmartAssemblies.Classes.GravityAndMass
     /// </summary>
     public partial class NoSolidRebarMass
     {
-        private readonly AssemblyInstance _assembly;
         private readonly bool _includeRebars;
         private List<Element> _elements;
         private readonly List<Element> _rebars = new List<Element>();
 
         public NoSolidRebarMass(AssemblyInstance assembly, bool includeRebars)
         {
-            _assembly = assembly;
             _includeRebars = includeRebars;
         }
-
-        public IReadOnlyList<Element> Rebars => _rebars;
 
         public void PreGravityMassCalculation(List<Element> elements)
         {

@@ -21,9 +21,8 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing
         public FaceAndReference FrontFace { get; }
         public FaceAndReference BackFace { get; }
         public List<Solid> CutOutSolids { get; } = new List<Solid>();
-        /// <summary>Faces of the element lying on the cut-off pieces, with the side they were cut at.</summary>
+        /// <summary>Faces of the element lying on the cut-off pieces.</summary>
         public List<FaceAndReference> CutOutSolidsFaces { get; } = new List<FaceAndReference>();
-        public Dictionary<FaceAndReference, PositionType> CutOutSolidsFacesPositions { get; } = new Dictionary<FaceAndReference, PositionType>();
 
         /// <summary>
         /// Keeps the pieces and those of allFaces that bound them.
@@ -40,10 +39,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing
                 {
                     var match = allFaces.Find(x => x.Face != null && ElementBoundingPlanes.IsFacesEqual(x.Face, face));
                     if (match != null && !CutOutSolidsFaces.Contains(match))
-                    {
                         CutOutSolidsFaces.Add(match);
-                        CutOutSolidsFacesPositions[match] = position;
-                    }
                 }
             }
         }

@@ -17,14 +17,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements
     /// </summary>
     public class CastInDimensionManager : DimensionManagerBase
     {
-        readonly Element _mainElement;
         readonly List<FaceAndReference> _mainElementEnds;
-        readonly Transform _mainElementTransform;
-        readonly PositionVectors _pv;
-        readonly VisibilityFilter _visibilityFilter;
-        readonly SmartAssembliesSettingsVM _settings;
-        readonly CopiedGeometryHelper _h;
-        readonly ElementPlanes _planes;
         readonly bool _reverseOrderOnEndFaces;
         readonly bool _useVisibilityFilter;
         readonly bool _isWidth;
@@ -47,15 +40,8 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements
             ElementPlanes planes, bool reverseOrderOnEndFaces = false, bool useVisibilityFilter = true)
             : base(view, null)
         {
-            _mainElement = mainElement;
             _mainElementEnds = mainElementEnds ?? new List<FaceAndReference>();
-            _mainElementTransform = mainElementTransform;
-            _pv = pv;
             _isWidth = isWidth;
-            _visibilityFilter = visibilityFilter ?? new VisibilityFilter();
-            _settings = settings;
-            _h = h;
-            _planes = planes;
             _reverseOrderOnEndFaces = reverseOrderOnEndFaces;
             _useVisibilityFilter = useVisibilityFilter;
         }

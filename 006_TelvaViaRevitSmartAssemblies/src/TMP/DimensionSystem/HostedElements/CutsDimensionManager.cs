@@ -16,19 +16,13 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements
     /// </summary>
     public class CutsDimensionManager : DimensionManagerBase
     {
-        readonly CopiedGeometryHelper _h;
         readonly List<FaceAndReference> _priority;
-        readonly VisibilityFilter _visibilityFilter;
-        readonly MainConfig _config;
 
         public CutsDimensionManager(CopiedGeometryHelper h, View view, DimensionType dt, ElementCuts ec,
             List<FaceAndReference> priority, VisibilityFilter visibilityFilter, MainConfig config) : base(view, dt)
         {
-            _h = h;
             EC = ec;
             _priority = priority ?? new List<FaceAndReference>();
-            _visibilityFilter = visibilityFilter;
-            _config = config;
         }
 
         /// <summary>Widths: the top cuts on the top line, the bottom cuts on the bottom line.</summary>
