@@ -40,7 +40,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.DimensionComments
             {
                 foreach (PositionType side in new[] { PositionType.Top, PositionType.Bottom, PositionType.Left, PositionType.Right })
                 {
-                    if ((Position & side) == side)
+                    if (Position.Has(side))
                         return side;
                 }
                 return PositionType.None;

@@ -18,13 +18,11 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
     {
         protected readonly View View;
         protected readonly FourBoundingPlanes ElementPlanes;
-        protected readonly FourBoundingPlanes LastDimensionsPlanes;
 
         public CounterclockwiseStrategy(View view, FourBoundingPlanes elementPlanes, FourBoundingPlanes lastDimensionsPlanes)
         {
             View = view;
             ElementPlanes = elementPlanes;
-            LastDimensionsPlanes = lastDimensionsPlanes;
         }
 
         public virtual PositionType GetPosition(Dimension dimension)
