@@ -19,9 +19,9 @@ namespace TelvaVia.Revit.Extentions.Utilities
             return ConfigAppDomain.GetComponentLibaryPathDomain();
         }
 
-        public static string GetLibraryLocation(DisplayUnit unitSystem, string libraryLocation, bool withUnitFolder)
+        public static string GetLibraryLocation(DisplayUnit unitSystem, string libraryLocation, bool overwriteFtLib)
         {
-            if (!withUnitFolder || string.IsNullOrEmpty(libraryLocation))
+            if (!overwriteFtLib || string.IsNullOrEmpty(libraryLocation))
             {
                 return libraryLocation;
             }

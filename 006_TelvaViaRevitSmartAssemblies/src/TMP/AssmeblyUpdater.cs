@@ -383,7 +383,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
 					data.PreGravityMassCalculation(rebars);
 
                     string pathg = TelvaVia.Revit.Extentions.Utilities.LibraryUtilities.GetLibraryLocation(app.ActiveUIDocument.Document.DisplayUnitSystem,
-						ConfigAppDomain.GetComponentLibaryPath(), true);
+						ConfigAppDomain.GetComponentLibaryPath(), overwriteFtLib: true);
 					GravityPointManager.CalculateAssemblyMass(assembly,
 						members,
 						ref rebars,
