@@ -71,19 +71,7 @@ namespace Autodesk.Revit.ApplicationServices
     public partial class Application
     {
         public string VersionNumber { get; set; } = "2024";
-        public string VersionName => "Revit " + VersionNumber;
-        public string VersionBuild { get; set; } = "stand-in";
-        public string SubVersionNumber => VersionNumber + ".0";
         public LanguageType Language { get; set; } = LanguageType.English_USA;
-        public string Username { get; set; } = "user";
-        public double ShortCurveTolerance => 1.0 / 256;
-        public double VertexTolerance => 0.0005233832795;
         public List<Autodesk.Revit.DB.Document> OpenDocuments { get; } = new List<Autodesk.Revit.DB.Document>();
-        public Autodesk.Revit.DB.Document NewProjectDocument(string templateFile)
-        {
-            var d = new Autodesk.Revit.DB.Document { Application = this };
-            OpenDocuments.Add(d);
-            return d;
-        }
     }
 }

@@ -25,5 +25,5 @@ namespace WindowsInput
 
 namespace WindowsInput.Native
 {
-    public enum VirtualKeyCode { RETURN = 0x0D, ESCAPE = 0x1B }
+    public enum VirtualKeyCode { ESCAPE = 0x1B }
 }

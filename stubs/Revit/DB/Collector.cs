@@ -85,17 +85,10 @@ namespace Autodesk.Revit.DB
         public FilteredElementCollector OfCategoryId(ElementId id) => Where(e => e.Category?.Id == id);
         public FilteredElementCollector WhereElementIsNotElementType() => Where(e => !(e is ElementType));
         public FilteredElementCollector WhereElementIsElementType() => Where(e => e is ElementType);
-        public FilteredElementCollector WhereElementIsViewIndependent() => Where(e => !e.ViewSpecific);
         public FilteredElementCollector WherePasses(ElementFilter filter) => Where(filter.PassesFilter);
-        public FilteredElementCollector Excluding(ICollection<ElementId> ids) => Where(e => !ids.Contains(e.Id));
-        public FilteredElementCollector OwnedByView(ElementId viewId) => Where(e => e.OwnerViewId == viewId);
-        public FilteredElementCollector UnionWith(FilteredElementCollector other) { items = items.Union(other.items).ToList(); return this; }
-        public FilteredElementCollector IntersectWith(FilteredElementCollector other) { items = items.Intersect(other.items).ToList(); return this; }
         public IList<Element> ToElements() => items.ToList();
         public ICollection<ElementId> ToElementIds() => items.Select(e => e.Id).ToList();
-        public Element FirstElement() => items.FirstOrDefault();
         public ElementId FirstElementId() => items.FirstOrDefault()?.Id;
-        public int GetElementCount() => items.Count();
         public IEnumerator<Element> GetEnumerator() => items.GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => items.GetEnumerator();
     }

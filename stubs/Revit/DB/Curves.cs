@@ -19,7 +19,6 @@ namespace Autodesk.Revit.DB
         public double ApproximateLength => Length;
         public abstract XYZ Evaluate(double parameter, bool normalized);
         public abstract Curve CreateTransformed(Transform transform);
-        public Curve CreateReversed() { var c = (Curve)MemberwiseClone(); var s = c.start; c.start = c.end; c.end = s; return c; }
         public Reference Reference { get; set; }
         public virtual IntersectionResult Project(XYZ point) => null;
         public double Distance(XYZ point) { var r = Project(point); return r == null ? double.NaN : r.Distance; }
@@ -124,8 +123,6 @@ namespace Autodesk.Revit.DB
 
     public abstract partial class GeometryObject
     {
-        public ElementId GraphicsStyleId { get; set; } = ElementId.InvalidElementId;
-        public bool IsElementGeometry => true;
     }
 }
 

@@ -18,7 +18,6 @@ namespace Autodesk.Revit.DB
         public bool IsFamilyDocument { get; set; }
         public bool IsModified => Added.Count + Modified.Count + Deleted.Count > 0;
         public bool IsReadOnly => false;
-        public bool IsWorkshared => false;
         public bool IsModifiable => OpenTransaction != null;
         public Autodesk.Revit.Creation.Document Create { get; }
         public Autodesk.Revit.ApplicationServices.Application Application { get; set; } = new Autodesk.Revit.ApplicationServices.Application();

@@ -46,9 +46,7 @@ namespace Autodesk.Revit.DB
         public BuiltInCategory BuiltInCategory { get; }
         public CategoryType CategoryType { get; set; }
         public Category Parent { get; set; }
-        public bool AllowsBoundParameters => true;
         public bool IsTagCategory => Name.EndsWith("Tags");
-        public bool HasMaterialQuantities => CategoryType == CategoryType.Model;
         public static Category GetCategory(Document document, BuiltInCategory category) => Of(category);
         public static Category GetCategory(Document document, ElementId categoryId) => Of((BuiltInCategory)categoryId.IntegerValue);
         /// <summary>Stand-in: one shared Category object per built-in category.</summary>
@@ -90,7 +88,6 @@ namespace Autodesk.Revit.DB
         public bool IsShared { get; set; }
         public Guid GUID { get; set; }
         public bool HasValue => value != null;
-        public bool UserModifiable => !IsReadOnly;
 
         public string AsString() => StorageType == StorageType.String ? (string)value : null;
         public double AsDouble() => value is double d ? d : value is int i ? i : 0;
@@ -116,15 +113,6 @@ namespace Autodesk.Revit.DB
             return StorageType == StorageType.Integer && Store(v);
         }
         public bool Set(ElementId v) { if (IsReadOnly || StorageType != StorageType.ElementId) return false; return Store(v); }
-        public bool SetValueString(string text)
-        {
-            switch (StorageType)
-            {
-                case StorageType.Double: return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var d) && Set(d);
-                case StorageType.Integer: return int.TryParse(text, out var i) && Set(i);
-                default: return false;
-            }
-        }
         /// <summary>Stand-in: stores a value whatever the read-only flag (the model reader's way in).</summary>
         public bool Store(object v)
         {
@@ -161,7 +149,6 @@ namespace Autodesk.Revit.DB
             set { name = value; Document?.MarkModified(Id); }
         }
         public bool IsValidObject => Document != null && Document.Contains(Id);
-        public bool Pinned { get; set; }
         public ElementId LevelId { get; set; } = ElementId.InvalidElementId;
         public ElementId OwnerViewId { get; set; } = ElementId.InvalidElementId;
         public ElementId GroupId { get; set; } = ElementId.InvalidElementId;
@@ -170,7 +157,6 @@ namespace Autodesk.Revit.DB
         public virtual ElementId TypeId { get; set; } = ElementId.InvalidElementId;
         public ElementId GetTypeId() => TypeId;
         public ElementId ChangeTypeId(ElementId typeId) { TypeId = typeId; Document?.MarkModified(Id); return Id; }
-        public bool CanHaveTypeAssigned() => !(this is ElementType);
 
         public Location Location
         {
@@ -228,7 +214,6 @@ namespace Autodesk.Revit.DB
             p.Store(value);
             return p;
         }
-        public bool RemoveParameter(string name) => parameters.RemoveAll(p => p.Definition.Name == name) > 0;
 
         public virtual ICollection<ElementId> GetDependentElements(ElementFilter filter) =>
             Document.Elements.Where(e => e.HostId == Id && (filter == null || filter.PassesFilter(e))).Select(e => e.Id).ToList();
@@ -273,7 +258,6 @@ namespace Autodesk.Revit.DB
             Curve = curve.CreateTransformed(Transform.CreateRotationAtPoint(axis.Direction, angle, axis.Origin));
             return true;
         }
-        public ElementArray get_ElementsAtJoin(int end) => new ElementArray();
     }
 
     public partial class ElementArray : List<Element>
@@ -290,7 +274,6 @@ namespace Autodesk.Revit.DB
         public int Size => items.Count;
         public bool IsEmpty => items.Count == 0;
         public bool Insert(Element e) { if (items.Contains(e)) return false; items.Add(e); return true; }
-        public bool Erase(Element e) => items.Remove(e);
         public bool Contains(Element e) => items.Contains(e);
         public void Clear() => items.Clear();
         public IEnumerator<Element> GetEnumerator() => items.GetEnumerator();

@@ -36,13 +36,6 @@ namespace Autodesk.Revit.DB
             Document?.MarkModified(Id);
         }
 
-        public bool DeleteEntity(Schema schema)
-        {
-            var removed = schema != null && Entities.Remove(schema.GUID);
-            if (removed) Document?.MarkModified(Id);
-            return removed;
-        }
-
         public IList<Guid> GetEntitySchemaGuids() => Entities.Keys.ToList();
     }
 }

@@ -10,13 +10,6 @@ namespace Autodesk.Revit.DB
         public ElementType() { }
         public ElementType(Document document) : base(document) { }
         public virtual string FamilyName { get; set; } = "";
-        public bool CanBeDeleted => true;
-        public ElementType Duplicate(string name)
-        {
-            var copy = (ElementType)Document.CopyElementObject(this);
-            copy.Name = name;
-            return copy;
-        }
     }
 
     public partial class Family : Element
@@ -24,8 +17,6 @@ namespace Autodesk.Revit.DB
         public Family() { }
         public Family(Document document) : base(document) { }
         public Category FamilyCategory { get => Category; set => Category = value; }
-        public bool IsEditable => true;
-        public bool IsInPlace { get; set; }
         public ISet<ElementId> GetFamilySymbolIds() =>
             new HashSet<ElementId>(Document.Elements.OfType<FamilySymbol>().Where(s => s.Family == this).Select(s => s.Id));
     }
@@ -53,10 +44,6 @@ namespace Autodesk.Revit.DB
         public StructuralType StructuralType { get; set; } = StructuralType.NonStructural;
         public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
         public XYZ HandOrientation { get; set; } = XYZ.BasisX;
-        public bool Mirrored { get; set; }
-        public bool FacingFlipped { get; set; }
-        public bool HandFlipped { get; set; }
-        public Element SuperComponent => Document?.GetElement(SuperComponentId);
         /// <summary>Stand-in: the id of the family instance this one is nested in.</summary>
         public ElementId SuperComponentId { get; set; } = ElementId.InvalidElementId;
         public ICollection<ElementId> GetSubComponentIds() =>
@@ -68,8 +55,6 @@ namespace Autodesk.Revit.DB
             else if (Location is LocationCurve lc && lc.Curve.IsBound) t.Origin = lc.Curve.GetEndPoint(0);
             return t;
         }
-        public bool flipFacing() { FacingFlipped = !FacingFlipped; FacingOrientation = FacingOrientation.Negate(); return true; }
-        public bool flipHand() { HandFlipped = !HandFlipped; HandOrientation = HandOrientation.Negate(); return true; }
     }
 
     public partial class Level : Element
@@ -77,7 +62,6 @@ namespace Autodesk.Revit.DB
         public Level() { }
         public Level(Document document) : base(document) { }
         public double Elevation { get; set; }
-        public double ProjectElevation => Elevation;
     }
 }
 

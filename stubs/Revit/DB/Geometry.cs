@@ -13,7 +13,6 @@ namespace Autodesk.Revit.DB
     {
         public Reference(Element element) { if (element != null) ElementId = element.Id; }
         public ElementId ElementId { get; set; } = ElementId.InvalidElementId;
-        public ElementId LinkedElementId { get; set; } = ElementId.InvalidElementId;
         public ElementReferenceType ElementReferenceType { get; set; } = ElementReferenceType.REFERENCE_TYPE_NONE;
         public XYZ GlobalPoint { get; set; }
         public UV UVPoint { get; set; }
@@ -22,27 +21,8 @@ namespace Autodesk.Revit.DB
         public int EndIndex { get; set; } = -1;
         public string ConvertToStableRepresentation(Document document) => $"{UniqueOf(document)}:{(Target as Face)?.Index ?? -1}:{EndIndex}" + (Target is Edge edge ? $":E{edge.Index}" : "");
         private string UniqueOf(Document document) => document?.GetElement(ElementId)?.UniqueId ?? ElementId.ToString();
-        public static Reference ParseFromStableRepresentation(Document document, string representation)
-        {
-            var parts = representation.Split(':');
-            var e = document.GetElement(parts[0]) ?? document.GetElement(new ElementId(long.Parse(parts[0])));
-            var r = new Reference(e);
-            int face = int.Parse(parts[1]);
-            if (face >= 0 && e != null) r = e.GetBoxSolid()?.Faces.get_Item(face).Reference ?? r;
-            return r;
-        }
-        public Reference CreateLinkReference(RevitLinkInstance link) => new Reference(null) { ElementId = link.Id, LinkedElementId = ElementId, Target = Target };
         public bool EqualTo(Reference other) => other != null && other.ElementId == ElementId && ReferenceEquals(other.Target, Target) && other.EndIndex == EndIndex;
     }
-
-    public partial class RevitLinkInstance : Element
-    {
-        public Document GetLinkDocument() => LinkDocument;
-        public Document LinkDocument { get; set; }
-        public Transform GetTotalTransform() => Transform.Identity;
-    }
-
-    public enum ViewDetailLevelOption { Undefined, Coarse, Medium, Fine }
 
     public partial class Options
     {
@@ -94,7 +74,6 @@ namespace Autodesk.Revit.DB
         public FaceArray Faces { get; } = new FaceArray();
         public EdgeArray Edges { get; } = new EdgeArray();
         public double Volume { get; internal set; }
-        public double SurfaceArea => Faces.Cast<Face>().Sum(f => f.Area);
         public XYZ ComputeCentroid() => Centroid;
         internal XYZ Centroid { get; set; }
         internal XYZ Min, Max;
@@ -190,7 +169,6 @@ namespace Autodesk.Revit.DB
         public XYZ Normal => FaceNormal;
         public XYZ Origin { get; }
         public XYZ XVector { get; }
-        public XYZ YVector => FaceNormal.CrossProduct(XVector);
         public override double Area => Corners == null ? 0 : (Corners[1] - Corners[0]).GetLength() * (Corners[3] - Corners[0]).GetLength();
         public override XYZ ComputeNormal(UV point) => FaceNormal;
         public override XYZ Evaluate(UV p) => Corners == null ? Origin : Corners[0] + (Corners[1] - Corners[0]) * p.U + (Corners[3] - Corners[0]) * p.V;
@@ -222,7 +200,6 @@ namespace Autodesk.Revit.DB
         public Reference Reference { get; }
         public double ApproximateLength => curve.Length;
         public Curve AsCurve() => curve;
-        public Curve AsCurveFollowingFace(Face face) => curve;
         public Face GetFace(int index) => index < faces.Count ? faces[index] : null;
         public XYZ Evaluate(double parameter) => curve.Evaluate(parameter, true);
         public IList<XYZ> Tessellate() => new List<XYZ> { curve.GetEndPoint(0), curve.GetEndPoint(1) };
@@ -258,9 +235,6 @@ namespace Autodesk.Revit.DB
         public CurveLoop() { curves = new List<Curve>(); }
         public CurveLoop(IEnumerable<Curve> curves) { this.curves = curves.ToList(); }
         public void Append(Curve c) => curves.Add(c);
-        public int NumberOfCurves() => curves.Count;
-        public double GetExactLength() => curves.Sum(c => c.Length);
-        public bool IsOpen() => curves.Count == 0 || !curves[0].GetEndPoint(0).IsAlmostEqualTo(curves[curves.Count - 1].GetEndPoint(1));
         public IEnumerator<Curve> GetEnumerator() => curves.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => curves.GetEnumerator();
     }

@@ -12,7 +12,6 @@ namespace Autodesk.Revit.DB
         public bool HasLeader { get; set; }
         public TagOrientation TagOrientation { get; set; }
         public ElementId TaggedLocalElementId { get; set; } = ElementId.InvalidElementId;
-        public Element GetTaggedLocalElement() => Document?.GetElement(TaggedLocalElementId);
 
         public static IndependentTag Create(Document document, ElementId ownerViewId, Reference referenceToTag, bool addLeader,
             TagMode tagMode, TagOrientation tagOrientation, XYZ point)

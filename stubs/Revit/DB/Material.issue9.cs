@@ -9,8 +9,6 @@ namespace Autodesk.Revit.DB
     public partial class Material : Element
     {
         public Material() { Category = Category.Of(BuiltInCategory.OST_Materials); }
-        public string MaterialClass { get; set; } = "";
-        public string MaterialCategory { get; set; } = "";
     }
 
     public partial class Element
@@ -45,7 +43,6 @@ namespace Autodesk.Revit.DB
     {
         public Wall() { Category = Category.Of(BuiltInCategory.OST_Walls); }
         public double Width { get; set; }
-        public bool Flipped { get; set; }
         public XYZ Orientation { get; set; } = XYZ.BasisY;
     }
 }

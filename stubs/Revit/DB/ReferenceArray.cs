@@ -12,6 +12,5 @@ namespace Autodesk.Revit.DB
         public void Append(Reference reference) => Add(reference);
         public void Insert(Reference reference, int index) => Insert(index, reference);
         public Reference get_Item(int index) => this[index];
-        public void set_Item(int index, Reference reference) => this[index] = reference;
     }
 }

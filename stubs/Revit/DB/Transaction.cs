@@ -13,7 +13,6 @@ namespace Autodesk.Revit.DB
         public Transaction(Document document, string name) { this.document = document; Name = name; }
         public string Name { get; set; }
         public string GetName() => Name;
-        public void SetName(string name) => Name = name;
         public TransactionStatus GetStatus() => status;
         public bool HasStarted() => status == TransactionStatus.Started;
         public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;
@@ -47,7 +46,6 @@ namespace Autodesk.Revit.DB
     {
         public FailureHandlingOptions SetClearAfterRollback(bool v) => this;
         public FailureHandlingOptions SetDelayedMiniWarnings(bool v) => this;
-        public FailureHandlingOptions SetForcedModalHandling(bool v) => this;
     }
 
     public partial class SubTransaction : IDisposable
@@ -75,7 +73,6 @@ namespace Autodesk.Revit.DB
         public TransactionGroup(Document document, string name) { Document = document; Name = name; }
         public Document Document { get; }
         public string Name { get; set; }
-        public bool IsFailureHandlingForcedModal { get; set; }
         public TransactionStatus GetStatus() => status;
         public bool HasStarted() => status == TransactionStatus.Started;
         public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;

@@ -12,7 +12,6 @@ namespace Autodesk.Revit.DB
         public XYZ BasisY { get; set; } = XYZ.BasisY;
         public XYZ BasisZ { get; set; } = XYZ.BasisZ;
         public static Transform Identity => new Transform();
-        public bool IsIdentity => Origin.IsZeroLength() && BasisX.IsAlmostEqualTo(XYZ.BasisX) && BasisY.IsAlmostEqualTo(XYZ.BasisY) && BasisZ.IsAlmostEqualTo(XYZ.BasisZ);
         public static Transform CreateTranslation(XYZ v) => new Transform { Origin = v };
         public static Transform CreateRotation(XYZ axis, double angle) => CreateRotationAtPoint(axis, angle, XYZ.Zero);
         public static Transform CreateRotationAtPoint(XYZ axis, double angle, XYZ origin)
@@ -59,7 +58,6 @@ namespace Autodesk.Revit.DB
         }
         public static Plane CreateByOriginAndBasis(XYZ origin, XYZ basisX, XYZ basisY) =>
             new Plane { Origin = origin, XVec = basisX.Normalize(), YVec = basisY.Normalize(), Normal = basisX.CrossProduct(basisY).Normalize() };
-        public static Plane CreateByThreePoints(XYZ a, XYZ b, XYZ c) => CreateByOriginAndBasis(a, b - a, (b - a).CrossProduct(c - a).CrossProduct(b - a));
         public void Project(XYZ point, out UV uv, out double distance)
         {
             var d = point - Origin;
@@ -74,12 +72,6 @@ namespace Autodesk.Revit.DB
         public XYZ Max { get; set; } = XYZ.Zero;
         public Transform Transform { get; set; } = Transform.Identity;
         public bool Enabled { get; set; } = true;
-        public bool get_MinEnabled(int dim) => true;
-        public bool get_MaxEnabled(int dim) => true;
-        public void set_MinEnabled(int dim, bool v) { }
-        public void set_MaxEnabled(int dim, bool v) { }
-        public bool get_BoundEnabled(int bound, int dim) => true;
-        public void set_BoundEnabled(int bound, int dim, bool v) { }
     }
 
     public partial class Outline

@@ -29,18 +29,14 @@ namespace Autodesk.Revit.DB
         public XYZ RightDirection { get; set; } = XYZ.BasisX;
         public XYZ UpDirection { get; set; } = XYZ.BasisY;
         public BoundingBoxXYZ CropBox { get; set; }
-        public bool CropBoxActive { get; set; }
-        public bool CropBoxVisible { get; set; }
         public Level GenLevel { get; set; }
         public SketchPlane SketchPlane { get; set; }
         public ElementId AssociatedAssemblyInstanceId { get; set; } = ElementId.InvalidElementId;
         public string Title => Name;
-        public bool CanBePrinted => true;
         /// <summary>Stand-in: ids of elements hidden in this view.</summary>
         public HashSet<ElementId> HiddenIds { get; } = new HashSet<ElementId>();
         public void HideElements(ICollection<ElementId> ids) { foreach (var id in ids) HiddenIds.Add(id); }
         public void UnhideElements(ICollection<ElementId> ids) { foreach (var id in ids) HiddenIds.Remove(id); }
-        public bool IsElementVisibleInTemporaryViewMode(TemporaryViewMode mode, ElementId id) => !HiddenIds.Contains(id);
 
         /// <summary>Stand-in: what the view shows: its own annotation and the model elements it does not hide
         /// (an assembly's view shows only the assembly's members).</summary>
@@ -54,16 +50,10 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public enum TemporaryViewMode { RevealHiddenElements, TemporaryHideIsolate, WorksharingDisplay, RevealConstraints, TemporaryViewProperties }
 
     public partial class View3D : View
     {
         public View3D() { ViewType = ViewType.ThreeD; }
-        public bool IsPerspective { get; set; }
-        public bool IsSectionBoxActive { get; set; }
-        private BoundingBoxXYZ sectionBox;
-        public BoundingBoxXYZ GetSectionBox() => sectionBox;
-        public void SetSectionBox(BoundingBoxXYZ box) { sectionBox = box; IsSectionBoxActive = box != null; }
     }
 
     public partial class ViewPlan : View { public ViewPlan() { ViewType = ViewType.FloorPlan; } }
@@ -82,8 +72,6 @@ namespace Autodesk.Revit.DB
     {
         public ElementId SheetId { get; set; } = ElementId.InvalidElementId;
         public ElementId ViewId { get; set; } = ElementId.InvalidElementId;
-        public XYZ GetBoxCenter() => Center;
-        public void SetBoxCenter(XYZ p) => Center = p;
         public XYZ Center { get; set; } = XYZ.Zero;
         public static Viewport Create(Document document, ElementId sheetId, ElementId viewId, XYZ point) =>
             document.AddElement(new Viewport { SheetId = sheetId, ViewId = viewId, Center = point, OwnerViewId = sheetId });

@@ -26,11 +26,9 @@ namespace Autodesk.Revit.DB
         public XYZ Negate() => new XYZ(-X, -Y, -Z);
         public double DotProduct(XYZ o) => X * o.X + Y * o.Y + Z * o.Z;
         public XYZ CrossProduct(XYZ o) => new XYZ(Y * o.Z - Z * o.Y, Z * o.X - X * o.Z, X * o.Y - Y * o.X);
-        public double TripleProduct(XYZ m, XYZ n) => DotProduct(m.CrossProduct(n));
         public double GetLength() => Math.Sqrt(X * X + Y * Y + Z * Z);
         public double DistanceTo(XYZ o) => Subtract(o).GetLength();
         public bool IsZeroLength() => GetLength() < Tolerance;
-        public bool IsUnitLength() => Math.Abs(GetLength() - 1) < Tolerance;
         public XYZ Normalize() { var l = GetLength(); return l < Tolerance ? Zero : Divide(l); }
         public bool IsAlmostEqualTo(XYZ o) => IsAlmostEqualTo(o, 1e-9);
         public bool IsAlmostEqualTo(XYZ o, double tolerance) => o != null && DistanceTo(o) <= tolerance;

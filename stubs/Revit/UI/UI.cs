@@ -19,12 +19,6 @@ namespace Autodesk.Revit.UI
         bool IsCommandAvailable(UIApplication applicationData, CategorySet selectedCategories);
     }
 
-    public interface IExternalApplication
-    {
-        Result OnStartup(UIControlledApplication application);
-        Result OnShutdown(UIControlledApplication application);
-    }
-
     public partial class ExternalCommandData
     {
         public ExternalCommandData(UIApplication application) { Application = application; }
@@ -57,14 +51,11 @@ namespace Autodesk.Revit.UI
         public Document Document { get; }
         public Selection.Selection Selection { get; }
         public View ActiveView { get => Document.ActiveView; set => Document.ActiveView = value; }
-        public View ActiveGraphicalView => Document.ActiveView;
         public void RefreshActiveView() { }
         public void ShowElements(ICollection<ElementId> ids) { }
         public void ShowElements(ElementId id) { }
         public void ShowElements(Element e) { }
         public IList<UIView> GetOpenUIViews() => Document.ActiveView == null ? new List<UIView>() : new List<UIView> { new UIView(Document.ActiveView) };
-        public void RequestViewChange(View view) { Document.ActiveView = view; }
-        public bool SaveAndClose() => true;
     }
 
     public partial class UIView
@@ -73,9 +64,7 @@ namespace Autodesk.Revit.UI
         public UIView(View view) { ViewId = view.Id; var b = view.CropBox; corner1 = b?.Min ?? new XYZ(-50, -50, 0); corner2 = b?.Max ?? new XYZ(50, 50, 0); }
         public ElementId ViewId { get; }
         public IList<XYZ> GetZoomCorners() => new List<XYZ> { corner1, corner2 };
-        public void ZoomAndCenterRectangle(XYZ a, XYZ b) { corner1 = a; corner2 = b; }
         public void ZoomToFit() { }
-        public void Zoom(double factor) { }
         public void Close() { }
     }
 
@@ -84,7 +73,6 @@ namespace Autodesk.Revit.UI
     [Flags]
     public enum TaskDialogCommonButtons { None = 0, Ok = 1, Yes = 2, No = 4, Cancel = 8, Retry = 16, Close = 32 }
     public enum TaskDialogCommandLinkId { CommandLink1 = 1001, CommandLink2 = 1002, CommandLink3 = 1003, CommandLink4 = 1004 }
-    public enum TaskDialogIcon { TaskDialogIconNone, TaskDialogIconWarning, TaskDialogIconError, TaskDialogIconInformation, TaskDialogIconShield }
 
     public partial class TaskDialog
     {
@@ -92,20 +80,13 @@ namespace Autodesk.Revit.UI
         public static List<string> Shown { get; } = new List<string>();
         public TaskDialog(string title) { Title = title; }
         public string Title { get; set; }
-        public string TitleAutoPrefix { get; set; }
         public string MainInstruction { get; set; }
         public string MainContent { get; set; }
-        public string FooterText { get; set; }
-        public string ExpandedContent { get; set; }
-        public string VerificationText { get; set; }
-        public bool AllowCancellation { get; set; }
-        public TaskDialogIcon MainIcon { get; set; }
         public TaskDialogCommonButtons CommonButtons { get; set; } = TaskDialogCommonButtons.Ok;
         public TaskDialogResult DefaultButton { get; set; } = TaskDialogResult.None;
         private readonly List<TaskDialogCommandLinkId> links = new List<TaskDialogCommandLinkId>();
         public void AddCommandLink(TaskDialogCommandLinkId id, string text) => links.Add(id);
         public void AddCommandLink(TaskDialogCommandLinkId id, string text, string supporting) => links.Add(id);
-        public bool WasVerificationChecked() => false;
 
         public TaskDialogResult Show()
         {

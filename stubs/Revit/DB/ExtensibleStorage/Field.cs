@@ -15,7 +15,5 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public Type KeyType { get; }
         public Type ValueType { get; }
         public Schema Schema { get; internal set; }
-        public string Documentation { get; internal set; } = "";
-        public Guid SubSchemaGUID { get; internal set; }
     }
 }

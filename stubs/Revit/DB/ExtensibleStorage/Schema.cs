@@ -16,12 +16,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public string SchemaName { get; internal set; }
         public AccessLevel ReadAccessLevel { get; internal set; } = AccessLevel.Public;
         public AccessLevel WriteAccessLevel { get; internal set; } = AccessLevel.Public;
-        public string VendorId { get; internal set; } = "";
-        public Guid ApplicationGUID { get; internal set; }
-        public string Documentation { get; internal set; } = "";
         public bool IsValidObject => true;
-        public bool ReadAccessGranted() => true;
-        public bool WriteAccessGranted() => true;
 
         public IList<Field> ListFields() => fields.ToList();
         public Field GetField(string name) => fields.FirstOrDefault(f => f.FieldName == name);

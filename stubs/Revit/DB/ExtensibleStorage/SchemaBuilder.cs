@@ -18,12 +18,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public SchemaBuilder SetSchemaName(string name) { schema.SchemaName = name; return this; }
         public SchemaBuilder SetReadAccessLevel(AccessLevel level) { schema.ReadAccessLevel = level; return this; }
         public SchemaBuilder SetWriteAccessLevel(AccessLevel level) { schema.WriteAccessLevel = level; return this; }
-        public SchemaBuilder SetVendorId(string vendorId) { schema.VendorId = vendorId; return this; }
-        public SchemaBuilder SetApplicationGUID(Guid guid) { schema.ApplicationGUID = guid; return this; }
-        public SchemaBuilder SetDocumentation(string text) { schema.Documentation = text; return this; }
 
-        public FieldBuilder AddSimpleField(string name, Type valueType) => Add(new Field(name, ContainerType.Simple, null, valueType));
-        public FieldBuilder AddArrayField(string name, Type valueType) => Add(new Field(name, ContainerType.Array, null, valueType));
         public FieldBuilder AddMapField(string name, Type keyType, Type valueType) => Add(new Field(name, ContainerType.Map, keyType, valueType));
 
         private FieldBuilder Add(Field field)
@@ -48,7 +43,5 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
     {
         internal FieldBuilder(Field field) { Field = field; }
         internal Field Field { get; }
-        public FieldBuilder SetDocumentation(string text) { Field.Documentation = text; return this; }
-        public FieldBuilder SetSubSchemaGUID(Guid guid) { Field.SubSchemaGUID = guid; return this; }
     }
 }

@@ -158,8 +158,6 @@ namespace Autodesk.Revit.DB.Structure
     {
         public RebarContainer() { Category = Category.Of(BuiltInCategory.OST_Rebar); }
         public List<RebarContainerItem> Items { get; } = new List<RebarContainerItem>();
-        public int ItemsCount => Items.Count;
-        public RebarContainerItem GetItem(int index) => Items[index];
         public ElementId GetHostId() => HostId;
         public IEnumerator<RebarContainerItem> GetEnumerator() => Items.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => Items.GetEnumerator();
