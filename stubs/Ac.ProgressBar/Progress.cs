@@ -13,11 +13,8 @@ namespace Ac.ProgressBar
         public static string Comment { get; private set; } = "";
         public static int Step { get; private set; }
 
-        /// <summary>True after the user pressed the cancel button of the shown window (stand-in: set by CancelByUser).</summary>
+        /// <summary>True after the user pressed the cancel button of the shown window (no user here: stays false).</summary>
         public static bool WasTerminatedByUser { get; private set; }
-
-        /// <summary>Stand-in: what the user's press on the cancel button does.</summary>
-        public static void CancelByUser() { if (IsShown && CancelButtonShown) WasTerminatedByUser = true; }
 
         public static void Show() => Show(Title, true);
         public static void Show(bool reset) { IsShown = true; if (reset) Reset(); }

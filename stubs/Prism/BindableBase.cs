@@ -1,26 +1,11 @@
-// Stand-in for Prism.Mvvm.BindableBase (Prism library): INotifyPropertyChanged with SetProperty.
-using System.Collections.Generic;
+// Stand-in for Prism.Mvvm.BindableBase (Prism library): INotifyPropertyChanged. The project imports the
+// Prism.Mvvm namespace and calls none of its members.
 using System.ComponentModel;
-using System.Runtime.CompilerServices;
 
 namespace Prism.Mvvm
 {
     public abstract class BindableBase : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual bool SetProperty<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)
-        {
-            if (EqualityComparer<T>.Default.Equals(storage, value))
-                return false;
-            storage = value;
-            RaisePropertyChanged(propertyName);
-            return true;
-        }
-
-        protected void RaisePropertyChanged([CallerMemberName] string propertyName = null)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-        }
     }
 }

@@ -32,42 +32,6 @@ namespace Autodesk.Revit.DB
         public override bool PassesFilter(Element e) => (e?.Category != null && categories.Contains(e.Category.Id)) != Inverted;
     }
 
-    public partial class ElementClassFilter : ElementFilter
-    {
-        private readonly Type type;
-        public ElementClassFilter(Type type, bool inverted = false) { this.type = type; Inverted = inverted; }
-        public override bool PassesFilter(Element e) => (e != null && type.IsInstanceOfType(e)) != Inverted;
-    }
-
-    public partial class ElementIsElementTypeFilter : ElementFilter
-    {
-        public ElementIsElementTypeFilter(bool inverted = false) { Inverted = inverted; }
-        public override bool PassesFilter(Element e) => (e is ElementType) != Inverted;
-    }
-
-    public partial class LogicalOrFilter : ElementFilter
-    {
-        private readonly List<ElementFilter> filters;
-        public LogicalOrFilter(ElementFilter a, ElementFilter b) { filters = new List<ElementFilter> { a, b }; }
-        public LogicalOrFilter(IList<ElementFilter> filters) { this.filters = filters.ToList(); }
-        public override bool PassesFilter(Element e) => filters.Any(f => f.PassesFilter(e));
-    }
-
-    public partial class LogicalAndFilter : ElementFilter
-    {
-        private readonly List<ElementFilter> filters;
-        public LogicalAndFilter(ElementFilter a, ElementFilter b) { filters = new List<ElementFilter> { a, b }; }
-        public LogicalAndFilter(IList<ElementFilter> filters) { this.filters = filters.ToList(); }
-        public override bool PassesFilter(Element e) => filters.All(f => f.PassesFilter(e));
-    }
-
-    public partial class ElementIdSetFilter : ElementFilter
-    {
-        private readonly HashSet<ElementId> ids;
-        public ElementIdSetFilter(ICollection<ElementId> ids) { this.ids = new HashSet<ElementId>(ids); }
-        public override bool PassesFilter(Element e) => e != null && ids.Contains(e.Id);
-    }
-
     public partial class FilteredElementCollector : IEnumerable<Element>
     {
         private IEnumerable<Element> items;

@@ -20,11 +20,8 @@ namespace Autodesk.Revit.DB
 
     public partial class DetailLine : DetailCurve { }
 
-    public enum GraphicsStyleType { Projection, Cut }
-
     public partial class GraphicsStyle : Element
     {
-        public GraphicsStyleType GraphicsStyleType { get; set; } = GraphicsStyleType.Projection;
         /// <summary>The line style's subcategory (its Parent is the Lines category).</summary>
         public Category GraphicsStyleCategory { get; set; }
     }

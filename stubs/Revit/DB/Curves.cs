@@ -89,19 +89,6 @@ namespace Autodesk.Revit.DB
             arc.start = arc.At(startAngle); arc.end = arc.At(endAngle);
             return arc;
         }
-        public static Arc Create(XYZ end0, XYZ end1, XYZ pointOnArc)
-        {
-            // circumcentre of the three points
-            var a = end0; var b = end1; var c = pointOnArc;
-            var ab = b - a; var ac = c - a; var n = ab.CrossProduct(ac);
-            var center = a + (n.CrossProduct(ab) * ac.DotProduct(ac) + ac.CrossProduct(n) * ab.DotProduct(ab)) / (2 * n.DotProduct(n));
-            var x = (a - center).Normalize(); var y = n.Normalize().CrossProduct(x);
-            var r = a.DistanceTo(center);
-            var arc = new Arc { Center = center, Radius = r, XDirection = x, YDirection = y, a0 = 0 };
-            arc.a1 = x.AngleOnPlaneTo(b - center, n.Normalize());
-            arc.start = a; arc.end = b;
-            return arc;
-        }
         private XYZ At(double angle) => Center + XDirection * (Radius * Math.Cos(angle)) + YDirection * (Radius * Math.Sin(angle));
         public override double Length => Radius * Math.Abs(a1 - a0);
         public override XYZ Evaluate(double parameter, bool normalized) => At(normalized ? a0 + (a1 - a0) * parameter : parameter);

@@ -22,12 +22,10 @@ namespace Autodesk.Revit.DB
         public double? Value { get; private set; }
         public XYZ Origin { get; private set; }
         public XYZ TextPosition { get; set; }
-        public string ValueOverride { get; set; } = "";
         public string Prefix { get; set; } = "";
         public string Suffix { get; set; } = "";
         public string Above { get; set; } = "";
         public string Below { get; set; } = "";
-        public bool IsLocked { get; set; }
         public DimensionType DimensionType
         {
             get => Document?.GetElement(TypeId) as DimensionType;

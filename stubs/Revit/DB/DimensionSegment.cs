@@ -12,12 +12,10 @@ namespace Autodesk.Revit.DB
         /// <summary>The middle of the segment on the dimension line.</summary>
         public XYZ Origin { get; }
         public XYZ TextPosition { get; set; }
-        public string ValueOverride { get; set; } = "";
         public string Prefix { get; set; } = "";
         public string Suffix { get; set; } = "";
         public string Above { get; set; } = "";
         public string Below { get; set; } = "";
-        public bool IsLocked { get; set; }
     }
 
     public partial class DimensionSegmentArray : List<DimensionSegment>

@@ -89,7 +89,6 @@ namespace Autodesk.Revit.DB
     {
         public XYZ Axis { get; set; } = XYZ.BasisZ;
         public XYZ Origin { get; set; } = XYZ.Zero;
-        public double Radius { get; set; }
         public override double Area => 0;
         public override XYZ ComputeNormal(UV point) => Axis.CrossProduct(XYZ.BasisX).IsZeroLength() ? XYZ.BasisY : Axis.CrossProduct(XYZ.BasisX).Normalize();
         public override IntersectionResult Project(XYZ point) => null;

@@ -37,13 +37,6 @@ namespace Autodesk.Revit.DB
             var d = Normalize().DotProduct(o.Normalize());
             return Math.Acos(Math.Max(-1, Math.Min(1, d)));
         }
-        public double AngleOnPlaneTo(XYZ right, XYZ normal)
-        {
-            var a = Subtract(normal.Multiply(DotProduct(normal)));
-            var b = right.Subtract(normal.Multiply(right.DotProduct(normal)));
-            var angle = Math.Atan2(a.CrossProduct(b).DotProduct(normal), a.DotProduct(b));
-            return angle < 0 ? angle + 2 * Math.PI : angle;
-        }
 
         public static XYZ operator +(XYZ a, XYZ b) => a.Add(b);
         public static XYZ operator -(XYZ a, XYZ b) => a.Subtract(b);
