@@ -50,7 +50,6 @@ namespace Autodesk.Revit.DB
     public partial class DefinitionFile
     {
         internal static readonly Dictionary<string, DefinitionFile> Files = new Dictionary<string, DefinitionFile>();
-        public string Filename { get; internal set; }
         public DefinitionGroups Groups { get; } = new DefinitionGroups();
     }
 }
@@ -67,7 +66,7 @@ namespace Autodesk.Revit.ApplicationServices
             if (string.IsNullOrEmpty(SharedParametersFilename))
                 return null;
             if (!DefinitionFile.Files.TryGetValue(SharedParametersFilename, out var file))
-                DefinitionFile.Files[SharedParametersFilename] = file = new DefinitionFile { Filename = SharedParametersFilename };
+                DefinitionFile.Files[SharedParametersFilename] = file = new DefinitionFile();
             return file;
         }
     }

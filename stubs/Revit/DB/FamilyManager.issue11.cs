@@ -8,7 +8,6 @@ namespace Autodesk.Revit.DB
     public partial class FamilyParameter
     {
         public BuiltInParameterGroup Group { get; internal set; } = BuiltInParameterGroup.INVALID;
-        public bool IsInstance { get; internal set; }
         /// <summary>Only numeric parameters (length, angle, number) take formulas here.</summary>
         public bool CanAssignFormula => StorageType == StorageType.Double || StorageType == StorageType.Integer;
     }
@@ -21,7 +20,7 @@ namespace Autodesk.Revit.DB
             if (get_Parameter(parameterName) != null) throw new Autodesk.Revit.Exceptions.ArgumentException("The family already has a parameter named " + parameterName + ".");
             var storage = parameterType == ParameterType.Text || parameterType == ParameterType.URL || parameterType == ParameterType.MultilineText ? StorageType.String
                 : parameterType == ParameterType.Integer || parameterType == ParameterType.YesNo ? StorageType.Integer : StorageType.Double;
-            var p = new FamilyParameter(parameterName, storage, parameterType) { Group = parameterGroup, IsInstance = isInstance };
+            var p = new FamilyParameter(parameterName, storage, parameterType) { Group = parameterGroup };
             Parameters.Add(p);
             return p;
         }

@@ -99,7 +99,7 @@ namespace Autodesk.Revit.DB
             int index = 0;
             foreach (var (normal, corners) in faceCorners)
             {
-                var face = new PlanarFace(normal, corners[0], (corners[1] - corners[0]).Normalize(), index++, owner) { Solid = s, MaterialElementId = owner?.BoxMaterialId() ?? ElementId.InvalidElementId };
+                var face = new PlanarFace(normal, corners[0], index++, owner) { Solid = s, MaterialElementId = owner?.BoxMaterialId() ?? ElementId.InvalidElementId };
                 var loop = new EdgeArray();
                 for (int i = 0; i < 4; i++)
                 {
@@ -160,15 +160,14 @@ namespace Autodesk.Revit.DB
     public partial class PlanarFace : Face
     {
         internal XYZ[] Corners;
-        public PlanarFace(XYZ normal, XYZ origin, XYZ xVector, int index, Element owner)
+        public PlanarFace(XYZ normal, XYZ origin, int index, Element owner)
         {
-            FaceNormal = normal.Normalize(); Origin = origin; XVector = xVector; Index = index; Owner = owner;
+            FaceNormal = normal.Normalize(); Origin = origin; Index = index; Owner = owner;
             Reference = new Reference(owner) { ElementReferenceType = ElementReferenceType.REFERENCE_TYPE_SURFACE, Target = this };
         }
         public XYZ FaceNormal { get; }
         public XYZ Normal => FaceNormal;
         public XYZ Origin { get; }
-        public XYZ XVector { get; }
         public override double Area => Corners == null ? 0 : (Corners[1] - Corners[0]).GetLength() * (Corners[3] - Corners[0]).GetLength();
         public override XYZ ComputeNormal(UV point) => FaceNormal;
         public override XYZ Evaluate(UV p) => Corners == null ? Origin : Corners[0] + (Corners[1] - Corners[0]) * p.U + (Corners[3] - Corners[0]) * p.V;

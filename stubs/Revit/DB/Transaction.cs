@@ -15,7 +15,6 @@ namespace Autodesk.Revit.DB
         public string GetName() => Name;
         public TransactionStatus GetStatus() => status;
         public bool HasStarted() => status == TransactionStatus.Started;
-        public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;
         public bool IsValidObject => true;
         public TransactionStatus Start(string name) { Name = name; return Start(); }
         public TransactionStatus Start()
@@ -55,7 +54,6 @@ namespace Autodesk.Revit.DB
         public SubTransaction(Document document) { this.document = document; }
         public TransactionStatus GetStatus() => status;
         public bool HasStarted() => status == TransactionStatus.Started;
-        public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;
         public TransactionStatus Start()
         {
             if (document.OpenTransaction == null) throw new Autodesk.Revit.Exceptions.InvalidOperationException("A sub-transaction needs an open transaction.");
@@ -75,7 +73,6 @@ namespace Autodesk.Revit.DB
         public string Name { get; set; }
         public TransactionStatus GetStatus() => status;
         public bool HasStarted() => status == TransactionStatus.Started;
-        public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;
         public TransactionStatus Start(string name) { Name = name; return Start(); }
         public TransactionStatus Start() => status = TransactionStatus.Started;
         public TransactionStatus Commit() => status = TransactionStatus.Committed;

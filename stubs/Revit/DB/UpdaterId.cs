@@ -9,7 +9,6 @@ namespace Autodesk.Revit.DB
         public UpdaterId(AddInId addInId, Guid guid) { AddInId = addInId; Guid = guid; }
         public AddInId AddInId { get; }
         public Guid Guid { get; }
-        public Guid GetGUID() => Guid;
         public override bool Equals(object obj) => obj is UpdaterId o && o.Guid == Guid;
         public override int GetHashCode() => Guid.GetHashCode();
     }

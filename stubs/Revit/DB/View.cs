@@ -12,7 +12,6 @@ namespace Autodesk.Revit.DB
     }
 
     public enum ViewDetailLevel { Undefined, Coarse, Medium, Fine }
-    public enum DisplayStyle { Undefined, Wireframe, HLR, Shading, ShadingWithEdges, Rendering, Realistic, FlatColors, RealisticWithEdges }
 
     public partial class View : Element
     {
@@ -23,7 +22,6 @@ namespace Autodesk.Revit.DB
         public bool IsTemplate { get; set; }
         public ElementId ViewTemplateId { get; set; } = ElementId.InvalidElementId;
         public ViewDetailLevel DetailLevel { get; set; } = ViewDetailLevel.Coarse;
-        public DisplayStyle DisplayStyle { get; set; } = DisplayStyle.HLR;
         public XYZ Origin { get; set; } = XYZ.Zero;
         public XYZ ViewDirection { get; set; } = XYZ.BasisZ;
         public XYZ RightDirection { get; set; } = XYZ.BasisX;

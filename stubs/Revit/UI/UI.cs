@@ -68,11 +68,10 @@ namespace Autodesk.Revit.UI
         public void Close() { }
     }
 
-    public enum TaskDialogResult { None = 0, Ok = 1, Cancel = 2, Retry = 4, Yes = 6, No = 7, Close = 8, CommandLink1 = 1001, CommandLink2 = 1002, CommandLink3 = 1003, CommandLink4 = 1004 }
+    public enum TaskDialogResult { None = 0, Ok = 1, Cancel = 2, Retry = 4, Yes = 6, No = 7, Close = 8 }
 
     [Flags]
     public enum TaskDialogCommonButtons { None = 0, Ok = 1, Yes = 2, No = 4, Cancel = 8, Retry = 16, Close = 32 }
-    public enum TaskDialogCommandLinkId { CommandLink1 = 1001, CommandLink2 = 1002, CommandLink3 = 1003, CommandLink4 = 1004 }
 
     public partial class TaskDialog
     {
@@ -84,15 +83,11 @@ namespace Autodesk.Revit.UI
         public string MainContent { get; set; }
         public TaskDialogCommonButtons CommonButtons { get; set; } = TaskDialogCommonButtons.Ok;
         public TaskDialogResult DefaultButton { get; set; } = TaskDialogResult.None;
-        private readonly List<TaskDialogCommandLinkId> links = new List<TaskDialogCommandLinkId>();
-        public void AddCommandLink(TaskDialogCommandLinkId id, string text) => links.Add(id);
-        public void AddCommandLink(TaskDialogCommandLinkId id, string text, string supporting) => links.Add(id);
 
         public TaskDialogResult Show()
         {
             Print(Title, string.Join(Environment.NewLine, new[] { MainInstruction, MainContent }.Where(s => !string.IsNullOrEmpty(s))));
             if (DefaultButton != TaskDialogResult.None) return DefaultButton;
-            if (links.Count > 0) return (TaskDialogResult)(int)links[0];
             foreach (var (b, r) in new[] { (TaskDialogCommonButtons.Ok, TaskDialogResult.Ok), (TaskDialogCommonButtons.Yes, TaskDialogResult.Yes), (TaskDialogCommonButtons.Close, TaskDialogResult.Close), (TaskDialogCommonButtons.Retry, TaskDialogResult.Retry), (TaskDialogCommonButtons.No, TaskDialogResult.No), (TaskDialogCommonButtons.Cancel, TaskDialogResult.Cancel) })
                 if (CommonButtons.HasFlag(b)) return r;
             return TaskDialogResult.Ok;
@@ -118,6 +113,5 @@ namespace Autodesk.Revit.DB
     {
         public AddInId(Guid id) { Guid = id; }
         public Guid Guid { get; }
-        public Guid GetGUID() => Guid;
     }
 }
