@@ -9,7 +9,7 @@ namespace RevitHost
     /// <summary>
     /// Reads a plain XML model into the Revit stand-in: one child of &lt;Model&gt; per element, its tag the
     /// stand-in class (Element, FamilyInstance, FamilySymbol, Family, Level, ViewSection, ...), with id,
-    /// name, category, type, family, host, super (the family instance it is nested in), level, elevation and active attributes, and &lt;Parameter&gt;,
+    /// name, category, type, family, super (the family instance it is nested in), assembly, level, elevation and active attributes, and &lt;Parameter&gt;,
     /// &lt;Location&gt; and &lt;BoundingBox&gt; children; &lt;Selection ids="..."/&gt; gives the selection.
     /// </summary>
     public static class ModelReader
@@ -27,7 +27,6 @@ namespace RevitHost
                 if (x.Attribute("category") != null) e.Category = Category.Of((BuiltInCategory)Enum.Parse(typeof(BuiltInCategory), (string)x.Attribute("category")));
                 e.Name = (string)x.Attribute("name") ?? "";
                 if (x.Attribute("type") != null) e.TypeId = new ElementId(long.Parse((string)x.Attribute("type")));
-                if (x.Attribute("host") != null) e.HostId = new ElementId(long.Parse((string)x.Attribute("host")));
                 if (x.Attribute("level") != null) e.LevelId = new ElementId(long.Parse((string)x.Attribute("level")));
                 if (x.Attribute("super") != null) ((FamilyInstance)e).SuperComponentId = new ElementId(long.Parse((string)x.Attribute("super")));
                 if (x.Attribute("assembly") != null) e.AssemblyInstanceId = new ElementId(long.Parse((string)x.Attribute("assembly")));
@@ -43,7 +42,6 @@ namespace RevitHost
                     {
                         case "Double": e.SetParameter((string)p.Attribute("name"), Num(text), bip); break;
                         case "Integer": e.SetParameter((string)p.Attribute("name"), int.Parse(text), bip); break;
-                        case "ElementId": e.SetParameter((string)p.Attribute("name"), new ElementId(long.Parse(text)), bip); break;
                         default: e.SetParameter((string)p.Attribute("name"), text, bip); break;
                     }
                 }

@@ -228,7 +228,6 @@ namespace Autodesk.Revit.DB
     {
         public Element Owner { get; internal set; }
         public abstract bool Move(XYZ translation);
-        public virtual bool Rotate(Line axis, double angle) => false;
         protected void Changed() { if (Owner != null) Owner.Document?.MarkModified(Owner.Id); }
     }
 
@@ -239,12 +238,6 @@ namespace Autodesk.Revit.DB
         public XYZ Point { get => point; set { point = value; Changed(); } }
         public double Rotation { get; private set; }
         public override bool Move(XYZ translation) { Point = point + translation; return true; }
-        public override bool Rotate(Line axis, double angle)
-        {
-            Point = Transform.CreateRotationAtPoint(axis.Direction, angle, axis.Origin).OfPoint(point);
-            Rotation += angle;
-            return true;
-        }
     }
 
     public partial class LocationCurve : Location
@@ -253,11 +246,6 @@ namespace Autodesk.Revit.DB
         public LocationCurve(Curve curve) { this.curve = curve; }
         public Curve Curve { get => curve; set { curve = value; Changed(); } }
         public override bool Move(XYZ translation) { Curve = curve.CreateTransformed(Transform.CreateTranslation(translation)); return true; }
-        public override bool Rotate(Line axis, double angle)
-        {
-            Curve = curve.CreateTransformed(Transform.CreateRotationAtPoint(axis.Direction, angle, axis.Origin));
-            return true;
-        }
     }
 
     public partial class ElementArray : List<Element>

@@ -71,7 +71,6 @@ namespace Autodesk.Revit.DB
         public XYZ Min { get; set; } = XYZ.Zero;
         public XYZ Max { get; set; } = XYZ.Zero;
         public Transform Transform { get; set; } = Transform.Identity;
-        public bool Enabled { get; set; } = true;
     }
 
     public partial class Outline
