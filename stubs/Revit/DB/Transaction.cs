@@ -13,10 +13,8 @@ namespace Autodesk.Revit.DB
         public Transaction(Document document, string name) { this.document = document; Name = name; }
         public string Name { get; set; }
         public string GetName() => Name;
-        public void SetName(string name) => Name = name;
         public TransactionStatus GetStatus() => status;
         public bool HasStarted() => status == TransactionStatus.Started;
-        public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;
         public bool IsValidObject => true;
         public TransactionStatus Start(string name) { Name = name; return Start(); }
         public TransactionStatus Start()
@@ -47,7 +45,6 @@ namespace Autodesk.Revit.DB
     {
         public FailureHandlingOptions SetClearAfterRollback(bool v) => this;
         public FailureHandlingOptions SetDelayedMiniWarnings(bool v) => this;
-        public FailureHandlingOptions SetForcedModalHandling(bool v) => this;
     }
 
     public partial class SubTransaction : IDisposable
@@ -57,7 +54,6 @@ namespace Autodesk.Revit.DB
         public SubTransaction(Document document) { this.document = document; }
         public TransactionStatus GetStatus() => status;
         public bool HasStarted() => status == TransactionStatus.Started;
-        public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;
         public TransactionStatus Start()
         {
             if (document.OpenTransaction == null) throw new Autodesk.Revit.Exceptions.InvalidOperationException("A sub-transaction needs an open transaction.");
@@ -75,10 +71,8 @@ namespace Autodesk.Revit.DB
         public TransactionGroup(Document document, string name) { Document = document; Name = name; }
         public Document Document { get; }
         public string Name { get; set; }
-        public bool IsFailureHandlingForcedModal { get; set; }
         public TransactionStatus GetStatus() => status;
         public bool HasStarted() => status == TransactionStatus.Started;
-        public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;
         public TransactionStatus Start(string name) { Name = name; return Start(); }
         public TransactionStatus Start() => status = TransactionStatus.Started;
         public TransactionStatus Commit() => status = TransactionStatus.Committed;

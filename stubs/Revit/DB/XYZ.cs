@@ -26,11 +26,9 @@ namespace Autodesk.Revit.DB
         public XYZ Negate() => new XYZ(-X, -Y, -Z);
         public double DotProduct(XYZ o) => X * o.X + Y * o.Y + Z * o.Z;
         public XYZ CrossProduct(XYZ o) => new XYZ(Y * o.Z - Z * o.Y, Z * o.X - X * o.Z, X * o.Y - Y * o.X);
-        public double TripleProduct(XYZ m, XYZ n) => DotProduct(m.CrossProduct(n));
         public double GetLength() => Math.Sqrt(X * X + Y * Y + Z * Z);
         public double DistanceTo(XYZ o) => Subtract(o).GetLength();
         public bool IsZeroLength() => GetLength() < Tolerance;
-        public bool IsUnitLength() => Math.Abs(GetLength() - 1) < Tolerance;
         public XYZ Normalize() { var l = GetLength(); return l < Tolerance ? Zero : Divide(l); }
         public bool IsAlmostEqualTo(XYZ o) => IsAlmostEqualTo(o, 1e-9);
         public bool IsAlmostEqualTo(XYZ o, double tolerance) => o != null && DistanceTo(o) <= tolerance;
@@ -38,13 +36,6 @@ namespace Autodesk.Revit.DB
         {
             var d = Normalize().DotProduct(o.Normalize());
             return Math.Acos(Math.Max(-1, Math.Min(1, d)));
-        }
-        public double AngleOnPlaneTo(XYZ right, XYZ normal)
-        {
-            var a = Subtract(normal.Multiply(DotProduct(normal)));
-            var b = right.Subtract(normal.Multiply(right.DotProduct(normal)));
-            var angle = Math.Atan2(a.CrossProduct(b).DotProduct(normal), a.DotProduct(b));
-            return angle < 0 ? angle + 2 * Math.PI : angle;
         }
 
         public static XYZ operator +(XYZ a, XYZ b) => a.Add(b);
