@@ -11,7 +11,7 @@ namespace TelvaVia.ElementUtils
             {
                 return instance.Host;
             }
-            return element?.Document?.GetElement(element.HostId);
+            return ElementInfoCS.GetHostElement(element);
         }
 
         public static bool IsElementOfCategory(this Element element, BuiltInCategory category)

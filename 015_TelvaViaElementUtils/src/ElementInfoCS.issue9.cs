@@ -7,7 +7,7 @@ namespace TelvaVia.ElementUtils
     {
         /// <summary>
         /// The element's host: a family instance's host, a rebar's host, or the element it is
-        /// hosted by; null when it has none.
+        /// hosted by (an opening's, a hosted sweep's); null when it has none.
         /// </summary>
         public static Element GetHostElement(Element element)
         {
@@ -19,7 +19,11 @@ namespace TelvaVia.ElementUtils
                 return element.Document.GetElement(rebar.GetHostId());
             if (element is RebarInSystem ris)
                 return element.Document.GetElement(ris.GetHostId());
-            return element.Document.GetElement(element.HostId);
+            if (element is Opening opening)
+                return opening.Host;
+            if (element is HostedSweep sweep && sweep.GetEdgeReferences().Size > 0)
+                return element.Document.GetElement(sweep.GetEdgeReferences().get_Item(0).ElementId);
+            return null;
         }
 
         public static Element GetHostElement(this FamilyInstance fi)

@@ -32,9 +32,6 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly
                     continue;
                 box.Transform = frame;
                 view.CropBox = box;
-                view.RightDirection = frame.BasisX;
-                view.UpDirection = frame.BasisY;
-                view.ViewDirection = frame.BasisZ;
             }
         }
     }

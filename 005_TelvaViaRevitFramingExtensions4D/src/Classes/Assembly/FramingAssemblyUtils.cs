@@ -12,7 +12,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly
         public static void SetGravityPointVisibility(AssemblyInstance assembly, AssemblyViewConfig config, List<View> views)
         {
             var points = assembly.GetMemberIds().Select(assembly.Document.GetElement)
-                .Concat(assembly.Document.Elements.Where(e => e.AssemblyInstanceId == assembly.Id))
+                .Concat(new FilteredElementCollector(assembly.Document).WhereElementIsNotElementType().Where(e => e.AssemblyInstanceId == assembly.Id))
                 .Where(e => e != null && e.IsElementPelreLiaGravityPoint()).Select(e => e.Id).Distinct().ToList();
             if (points.Count == 0)
                 return;

@@ -13,7 +13,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses
             Element = element;
             XYZ direction = LocationUtils.GetVectorOfElementLocationLine(element);
             Fv = new FrameHostVectors(direction, direction.CrossProduct(XYZ.BasisZ).Normalize());
-            BoundingBoxXYZ box = element.BoundingBox;
+            BoundingBoxXYZ box = element.get_BoundingBox(null);
             Width = box == null ? 0 : System.Math.Abs((box.Max - box.Min).DotProduct(Fv.Normal));
         }
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
+using TelvaVia.ElementUtils;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.Utils
 {
@@ -9,7 +10,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Utils
         /// <summary>The members that host other members (the walls or floors the framing is made for).</summary>
         public static List<Element> GetFrameHostFromMembers(List<Element> members)
         {
-            var hostIds = new HashSet<ElementId>(members.Select(m => (m as FamilyInstance)?.Host?.Id ?? m.HostId)
+            var hostIds = new HashSet<ElementId>(members.Select(m => ElementInfoCS.GetHostElement(m)?.Id)
                 .Where(id => id != null && id != ElementId.InvalidElementId));
             return members.Where(m => hostIds.Contains(m.Id)).ToList();
         }

@@ -96,7 +96,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
         /// <summary>Each item takes the id of the view template of its name in the document (none when there is no such template).</summary>
         public void SetAllViewTemplates(Document doc)
         {
-            var templates = doc.Elements.OfType<View>().Where(v => v.IsTemplate).ToList();
+            var templates = new FilteredElementCollector(doc).OfClass(typeof(View)).Cast<View>().Where(v => v.IsTemplate).ToList();
             foreach (var item in AssemblyViewConfigItems)
                 item.ViewTemplateId = templates.FirstOrDefault(t => t.Name == item.ViewTemplateName)?.Id ?? ElementId.InvalidElementId;
         }

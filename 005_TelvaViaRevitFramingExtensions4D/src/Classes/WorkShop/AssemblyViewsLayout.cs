@@ -69,7 +69,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
     {
         public static IEnumerable<XYZ> DimensionPoints(Document doc, View view)
         {
-            return doc.Elements.OfType<Dimension>().Where(d => d.OwnerViewId == view.Id && d.Curve != null)
+            return new FilteredElementCollector(doc).OfClass(typeof(Dimension)).Cast<Dimension>().Where(d => d.OwnerViewId == view.Id && d.Curve != null)
                 .SelectMany(d => d.Curve.IsBound ? new[] { d.Curve.GetEndPoint(0), d.Curve.GetEndPoint(1) } : new[] { ((Line)d.Curve).Origin });
         }
 
@@ -175,7 +175,6 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
                     continue;
                 XYZ at = side.Origin + side.Normal * (beyond.Min() / 2);
                 double shift = (at - view.Origin).DotProduct(view.ViewDirection);
-                view.Origin = view.Origin + view.ViewDirection * shift;
                 if (view.CropBox?.Transform != null)
                 {
                     var box = view.CropBox;

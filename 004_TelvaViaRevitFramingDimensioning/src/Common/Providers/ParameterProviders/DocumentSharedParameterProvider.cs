@@ -17,7 +17,9 @@ namespace TelvaVia.Revit.FramingDimensioning.Common.Providers.ParameterProviders
 
         public HashSet<string> Provide()
         {
-            return new HashSet<string>(_documentProvider.Provide().Elements
+            Document document = _documentProvider.Provide();
+            return new HashSet<string>(new FilteredElementCollector(document).WhereElementIsNotElementType()
+                .UnionWith(new FilteredElementCollector(document).WhereElementIsElementType())
                 .SelectMany(e => e.Parameters)
                 .Where(p => p.IsShared)
                 .Select(p => p.Definition.Name));

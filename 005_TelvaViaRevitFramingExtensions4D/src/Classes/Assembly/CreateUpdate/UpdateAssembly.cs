@@ -27,7 +27,9 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
             ViewSheet sheet = views.OfType<ViewSheet>().FirstOrDefault();
             if (sheet == null)
             {
-                sheet = doc.AddElement(new ViewSheet { Name = assembly.Name, SheetNumber = assembly.Name, AssociatedAssemblyInstanceId = assembly.Id });
+                sheet = AssemblyViewUtils.CreateSheet(doc, assembly.Id, ElementId.InvalidElementId);
+                sheet.Name = assembly.Name;
+                sheet.SheetNumber = assembly.Name;
                 views.Add(sheet);
             }
             ISet<ElementId> placed = sheet.GetAllPlacedViews();

@@ -11,7 +11,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
         public static void DeleteDimensionsAndTags(List<View> views, Document doc, AssemblyViewConfig config)
         {
             var redrawn = new HashSet<ElementId>(views.Where(v => !(v is ViewSheet) && (config.GetViewParameters(v)?.UpdateView ?? true)).Select(v => v.Id));
-            var ids = doc.Elements.Where(e => redrawn.Contains(e.OwnerViewId) && (e is Dimension || e is IndependentTag || e is TextNote)).Select(e => e.Id).ToList();
+            var ids = new FilteredElementCollector(doc).WhereElementIsNotElementType().Where(e => redrawn.Contains(e.OwnerViewId) && (e is Dimension || e is IndependentTag || e is TextNote)).Select(e => e.Id).ToList();
             if (ids.Count > 0)
                 doc.Delete(ids);
         }
@@ -47,7 +47,8 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
                 string name = assembly.Name + " - " + item.ViewName;
                 if (views.Any(v => v.Name == name))
                     continue;
-                var view = assembly.Document.AddElement(new ViewSection { Name = name, AssociatedAssemblyInstanceId = assembly.Id });
+                var view = AssemblyViewUtils.CreateDetailSection(assembly.Document, assembly.Id, AssemblyDetailViewOrientation.ElevationFront);
+                view.Name = name;
                 if (item.ViewTemplateId != ElementId.InvalidElementId)
                     view.ViewTemplateId = item.ViewTemplateId;
                 views.Add(view);
@@ -61,7 +62,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
         public static void CopyParametersFromTemplateViewsToCurrentViews(AssemblyInstance assembly, DefaultWorkShopmanager conf, bool isUpdate, bool updateByDc)
         {
             var doc = assembly.Document;
-            foreach (var view in doc.Elements.OfType<View>().Where(v => v.AssociatedAssemblyInstanceId == assembly.Id && !(v is ViewSheet)).ToList())
+            foreach (var view in new FilteredElementCollector(doc).OfClass(typeof(View)).Cast<View>().Where(v => v.AssociatedAssemblyInstanceId == assembly.Id && !(v is ViewSheet)).ToList())
             {
                 var item = conf.AssemblyViewsConfig.GetViewParameters(view);
                 if (!(doc.GetElement(item?.ViewTemplateId ?? ElementId.InvalidElementId) is View template))

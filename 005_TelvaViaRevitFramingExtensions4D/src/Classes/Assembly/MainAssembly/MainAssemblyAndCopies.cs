@@ -23,7 +23,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.MainAssembly
             var result = new List<MainAssemblyAndCopies>();
             foreach (var group in assemblies.Where(a => a != null).GroupBy(a => a.AssemblyTypeName))
             {
-                List<AssemblyInstance> all = group.First().Document.Elements.OfType<AssemblyInstance>()
+                List<AssemblyInstance> all = new FilteredElementCollector(group.First().Document).OfClass(typeof(AssemblyInstance)).Cast<AssemblyInstance>()
                     .Where(a => a.AssemblyTypeName == group.Key).OrderBy(a => a.Id.Value).ToList();
                 result.Add(new MainAssemblyAndCopies { MainAssemblie = all.First(), Copies = all.Skip(1).ToList() });
             }

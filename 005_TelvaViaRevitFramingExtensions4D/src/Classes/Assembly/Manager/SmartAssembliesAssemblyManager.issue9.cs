@@ -18,7 +18,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Manager
             var result = new List<ElementId>();
             foreach (var member in members.Select(doc.GetElement).Where(e => e != null).ToList())
             {
-                foreach (var hosted in HostUtils.GetHostedElements(member, e => doc.GetElement(e.HostId), isT4R))
+                foreach (var hosted in HostUtils.GetHostedElements(member, ElementInfoCS.GetHostElement, isT4R))
                 {
                     if (members.Contains(hosted.Id) || result.Contains(hosted.Id) || hosted is View || hosted is AssemblyInstance
                         || hosted.OwnerViewId != ElementId.InvalidElementId)

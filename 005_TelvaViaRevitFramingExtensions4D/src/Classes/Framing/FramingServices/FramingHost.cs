@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
+using TelvaVia.ElementUtils;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.Framing.FramingServices
 {
@@ -24,9 +25,9 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Framing.FramingServices
                 return new List<Element>();
             }
             Document doc = Host.Document;
-            return doc.Elements
+            return new FilteredElementCollector(doc).WhereElementIsNotElementType()
                 .Where(e => e.Id != Host.Id && !(e is AssemblyInstance) && !(e is View)
-                    && ((Host.AssemblyInstanceId != ElementId.InvalidElementId && e.AssemblyInstanceId == Host.AssemblyInstanceId) || e.HostId == Host.Id))
+                    && ((Host.AssemblyInstanceId != ElementId.InvalidElementId && e.AssemblyInstanceId == Host.AssemblyInstanceId) || ElementInfoCS.GetHostElement(e)?.Id == Host.Id))
                 .ToList();
         }
     }

@@ -27,7 +27,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly
 
         private List<View> DetailViews()
         {
-            return _document.Elements.OfType<View>().Where(IsDetailView).ToList();
+            return new FilteredElementCollector(_document).OfClass(typeof(View)).Cast<View>().Where(IsDetailView).ToList();
         }
 
         /// <summary>Deletes the detail views whose host assembly is gone; Cancelled when there are none.</summary>

@@ -4,6 +4,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using TelvaVia.ElementUtils;
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly
@@ -36,8 +37,9 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly
             foreach (var item in _configuration.AssemblyViewsConfig.AssemblyViewConfigItems.Where(i => i.CreateFreeView))
             {
                 string name = _assembly.Name + " - " + item.ViewName;
-                var view = doc.Elements.OfType<ViewSection>().FirstOrDefault(v => v.Name == name)
-                    ?? doc.AddElement(new ViewSection { Name = name, CropBox = _assembly.BoundingBox });
+                var view = new FilteredElementCollector(doc).OfClass(typeof(ViewSection)).Cast<ViewSection>().FirstOrDefault(v => v.Name == name)
+                    ?? ViewSection.CreateSection(doc, AssemblyCreator.SectionViewFamilyTypeId(doc), _assembly.get_BoundingBox(null));
+                view.Name = name;
                 views.Add(view);
             }
             if (views.Count == 0)

@@ -3,6 +3,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using TelvaVia.ElementUtils;
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly.SmartAssemblies
 {
@@ -28,11 +29,11 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly.Sma
             }
             foreach (AssemblyInstance assembly in assemblies)
             {
-                View view = _document.Elements.OfType<View>().FirstOrDefault(v => v.LookupParameter(DetailViewMakeshiftAssemblyPurger.HostParameterName)?.AsString() == assembly.UniqueId)
-                    ?? _document.AddElement(new ViewSection());
+                View view = new FilteredElementCollector(_document).OfClass(typeof(View)).Cast<View>().FirstOrDefault(v => v.LookupParameter(DetailViewMakeshiftAssemblyPurger.HostParameterName)?.AsString() == assembly.UniqueId)
+                    ?? ViewSection.CreateSection(_document, AssemblyCreator.SectionViewFamilyTypeId(_document), assembly.get_BoundingBox(null));
                 view.Name = assembly.Name + " - Detail";
                 ParameterUtilsAc.SetParameterValue(view, DetailViewMakeshiftAssemblyPurger.HostParameterName, assembly.UniqueId);
-                view.CropBox = assembly.BoundingBox;
+                view.CropBox = assembly.get_BoundingBox(null);
             }
             return Result.Succeeded;
         }

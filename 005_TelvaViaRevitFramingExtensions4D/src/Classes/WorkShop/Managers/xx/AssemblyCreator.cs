@@ -54,7 +54,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx
         public virtual bool CreateAssemblyFromElements(Element element, string name, XYZ orientation, out AssemblyInstance assembly)
         {
             assembly = null;
-            if (_document.Elements.OfType<AssemblyInstance>().Any(a => a.Name == name))
+            if (new FilteredElementCollector(_document).OfClass(typeof(AssemblyInstance)).Cast<AssemblyInstance>().Any(a => a.Name == name))
             {
                 return !_continueWhenNameExists(name);
             }
@@ -98,10 +98,12 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx
             var views = new List<View>();
             foreach (AssemblyViewConfigItem item in _configuration.AssemblyViewsConfig.AssemblyViewConfigItems.Where(i => i.IsCreateViewOrCreateFreeView()))
             {
-                var view = _document.AddElement(new ViewSection { Name = name + " - " + item.ViewName });
+                var view = item.CreateView
+                    ? AssemblyViewUtils.CreateDetailSection(_document, assembly.Id, AssemblyDetailViewOrientation.ElevationFront)
+                    : ViewSection.CreateSection(_document, SectionViewFamilyTypeId(_document), assembly.get_BoundingBox(null));
+                view.Name = name + " - " + item.ViewName;
                 if (item.CreateView)
                 {
-                    view.AssociatedAssemblyInstanceId = assembly.Id;
                     views.Add(view);
                 }
             }
@@ -109,7 +111,9 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx
             {
                 return;
             }
-            var sheet = _document.AddElement(new ViewSheet { Name = name, SheetNumber = SheetNumber(name), AssociatedAssemblyInstanceId = assembly.Id });
+            var sheet = AssemblyViewUtils.CreateSheet(_document, assembly.Id, ElementId.InvalidElementId);
+            sheet.Name = name;
+            sheet.SheetNumber = SheetNumber(name);
             foreach (View view in views)
             {
                 Viewport.Create(_document, sheet.Id, view.Id, XYZ.Zero);
@@ -118,7 +122,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx
 
         private string SheetNumber(string name)
         {
-            var taken = new HashSet<string>(_document.Elements.OfType<ViewSheet>().Select(s => s.SheetNumber));
+            var taken = new HashSet<string>(new FilteredElementCollector(_document).OfClass(typeof(ViewSheet)).Cast<ViewSheet>().Select(s => s.SheetNumber));
             if (!taken.Contains(name) || !GLOBAL_SETTINGS.USE_SHEET_NUMBER_POSTFIX)
             {
                 return name;

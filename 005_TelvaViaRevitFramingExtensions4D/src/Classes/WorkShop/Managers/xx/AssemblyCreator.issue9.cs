@@ -9,6 +9,13 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx
         /// <summary>Parameter group of a view that holds its extents (crop and far clip), copied from the configuration's template views.</summary>
         public static readonly string[] ExtentsParameters = { "Crop View", "Crop Region Visible", "Far Clip Offset" };
 
+        /// <summary>The document's section view type (for views not tied to an assembly); invalid when it has none.</summary>
+        public static ElementId SectionViewFamilyTypeId(Document doc)
+        {
+            return new FilteredElementCollector(doc).OfClass(typeof(ViewFamilyType)).Cast<ViewFamilyType>()
+                .FirstOrDefault(t => t.ViewFamily == ViewFamily.Section)?.Id ?? ElementId.InvalidElementId;
+        }
+
         /// <summary>No assembly is made (or updated) of nothing: true when there are no members.</summary>
         public static bool IsAssemblyCreationionDisabled(List<Element> members)
         {
@@ -24,7 +31,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx
             foreach (var view in views)
             {
                 var item = conf.AssemblyViewsConfig.GetViewParameters(view);
-                var template = item == null ? null : doc.Elements.OfType<View>().FirstOrDefault(v => v.IsTemplate && v.Name == item.ViewTemplateName);
+                var template = item == null ? null : new FilteredElementCollector(doc).OfClass(typeof(View)).Cast<View>().FirstOrDefault(v => v.IsTemplate && v.Name == item.ViewTemplateName);
                 if (template == null)
                     continue;
                 foreach (var name in ExtentsParameters)
