@@ -128,7 +128,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
             var tags = new List<IndependentTag>();
             foreach (var e in elements)
             {
-                if (onlyUntagged && doc.Elements.OfType<IndependentTag>().Any(x => x.OwnerViewId == view.Id && x.TaggedLocalElementId == e.Id))
+                if (onlyUntagged && new FilteredElementCollector(doc, view.Id).OfClass(typeof(IndependentTag)).Cast<IndependentTag>().Any(x => x.OwnerViewId == view.Id && x.TaggedLocalElementId == e.Id))
                     continue;
                 var box = e.get_BoundingBox(null);
                 XYZ head = !atCentre && e.Location is LocationPoint lp ? lp.Point

@@ -50,6 +50,7 @@ namespace Autodesk.Revit.DB
         public FilteredElementCollector WhereElementIsNotElementType() => Where(e => !(e is ElementType));
         public FilteredElementCollector WhereElementIsElementType() => Where(e => e is ElementType);
         public FilteredElementCollector WherePasses(ElementFilter filter) => Where(filter.PassesFilter);
+        public FilteredElementCollector UnionWith(FilteredElementCollector other) { items = items.Union(other.items).ToList(); return this; }
         public IList<Element> ToElements() => items.ToList();
         public ICollection<ElementId> ToElementIds() => items.Select(e => e.Id).ToList();
         public ElementId FirstElementId() => items.FirstOrDefault()?.Id;

@@ -35,7 +35,15 @@ namespace TelvaVia.Revit.SmartAssemblies.Classes.GravityAndMass
 
         public Func<Element, Solid> GetRebarSolidFunc()
         {
-            return e => IsRebar(e) && e.BoundingBox != null ? Solid.CreateBox(e.BoundingBox.Min, e.BoundingBox.Max, e) : null;
+            return e => IsRebar(e) && e.get_BoundingBox(null) != null ? BoxSolid(e.get_BoundingBox(null)) : null;
+        }
+
+        /// <summary>The solid of a box: its bottom rectangle extruded up to its top.</summary>
+        private static Solid BoxSolid(BoundingBoxXYZ box)
+        {
+            XYZ a = box.Min, b = new XYZ(box.Max.X, box.Min.Y, box.Min.Z), c = new XYZ(box.Max.X, box.Max.Y, box.Min.Z), d = new XYZ(box.Min.X, box.Max.Y, box.Min.Z);
+            var loop = CurveLoop.Create(new List<Curve> { Line.CreateBound(a, b), Line.CreateBound(b, c), Line.CreateBound(c, d), Line.CreateBound(d, a) });
+            return GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop> { loop }, XYZ.BasisZ, box.Max.Z - box.Min.Z);
         }
 
         /// <summary>Gives the element list back the rebars taken out before.</summary>
