@@ -1,3 +1,5 @@
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
@@ -294,7 +296,7 @@ namespace TelvaVia.Tests
                 AssociatedAssemblyInstanceId = assembly.Id });
             view.SetParameter(TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ViewTypeExtensions.AssemblyViewTypeParameter, "ElevationFront");
             var settings = new SmartAssembliesSettingsVM();
-            var conf = new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.DefaultWorkShopmanager();
+            var conf = new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx.DefaultWorkShopmanager();
             conf.AssemblyViewsConfig.AssemblyViewConfigItems.Add(new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.AssemblyViewConfigItem
             {
                 ViewName = "Front",

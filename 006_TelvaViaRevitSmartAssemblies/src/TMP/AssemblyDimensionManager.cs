@@ -34,7 +34,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
         /// <summary>
         /// Same as the full overload, with the last flag fixed to false.
         /// </summary>
-        public void CreateDimensions(TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.DefaultWorkShopmanager dConfig, List<Element> elements, Element mainAssemblyElement, List<View> allViews, AssemblyInstance assembly, bool showProgressMessages, bool isFreeViews)
+        public void CreateDimensions(TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx.DefaultWorkShopmanager dConfig, List<Element> elements, Element mainAssemblyElement, List<View> allViews, AssemblyInstance assembly, bool showProgressMessages, bool isFreeViews)
         {
             CreateDimensions(dConfig, elements, mainAssemblyElement, allViews, assembly, showProgressMessages, isFreeViews, false);
         }
@@ -43,7 +43,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
         /// constructor.
         /// </summary>
         public AssemblyDimensionManager(Document doc, ISmartDimensionsAvailableParameterFilters documentParameterProvider)
-            : this(TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig.SmartAssembliesCache.GetAllDimensioningConfigsFull(doc),
+            : this(TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartAssembliesCache.GetAllDimensioningConfigsFull(doc),
                 doc,
                 documentParameterProvider)
         { }

@@ -1,3 +1,4 @@
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 
 namespace TelvaVia.Revit.SmartAssemblies.TMP

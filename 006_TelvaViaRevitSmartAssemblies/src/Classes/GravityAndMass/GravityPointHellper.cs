@@ -1,3 +1,4 @@
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 using System;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;

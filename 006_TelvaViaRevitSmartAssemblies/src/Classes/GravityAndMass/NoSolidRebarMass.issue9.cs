@@ -1,3 +1,4 @@
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 using Autodesk.Revit.DB;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 

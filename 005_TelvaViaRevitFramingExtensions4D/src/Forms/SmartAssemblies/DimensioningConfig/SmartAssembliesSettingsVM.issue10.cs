@@ -1,3 +1,4 @@
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

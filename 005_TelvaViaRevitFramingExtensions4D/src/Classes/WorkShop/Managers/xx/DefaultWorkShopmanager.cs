@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Xml.Serialization;
 
-namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
+namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx
 {
     /// <summary>
     /// A workshop drawing configuration (SDC): its name and identity, when it last changed, and how

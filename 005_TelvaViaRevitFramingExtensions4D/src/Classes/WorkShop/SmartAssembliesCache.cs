@@ -1,3 +1,4 @@
+using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -5,7 +6,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using Autodesk.Revit.DB;
 
-namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig
+namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
 {
     /// <summary>The dimensioning configurations of the configuration folder, read once until they are saved again.</summary>
     public static class SmartAssembliesCache
