@@ -1198,7 +1198,7 @@ namespace TelvaVia.Revit.SmartTags
         {
             // A full reload is forced each time the editor opens.
             TryInitialize(uiApp, null, true);
-            GLOBAL_SETTINGS.SetStaticDocument(uiApp.ActiveUIDocument.Document);
+            GLOBAL_SETTINGS.DocumentStatic = uiApp.ActiveUIDocument.Document;
 
             SetTaggingConfigPath(uiApp.ActiveUIDocument.Document);
             string prefix = @"D1CE403F-9D94-4ADE-A960-B9B98A9D57A5";

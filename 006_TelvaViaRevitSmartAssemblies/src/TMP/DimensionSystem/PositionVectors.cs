@@ -104,6 +104,13 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
         }
 
         /// <summary>
+        /// Six directions left unset, for a caller that sets them itself.
+        /// </summary>
+        public PositionVectors()
+        {
+        }
+
+        /// <summary>
         /// Default frame: Top is +Z, Left is -X, Front is -Y; with a null transform these world
         /// axes are kept.
         /// </summary>

@@ -23,8 +23,7 @@ namespace TelvaVia.SplitExtentions.Providers.MainSplitLineAndDirsByOrientation
 
             // Each pair uses the given vector as Right, Top or Front and its negation as the
             // opposite side. A null input leaves both sides of that pair null.
-            // The world frame that this constructor starts from is wholly overwritten below.
-            PV = new PositionVectors((Transform)null)
+            PV = new PositionVectors()
             {                
                 Left = leftToRight?.Negate(),
                 Right = leftToRight,

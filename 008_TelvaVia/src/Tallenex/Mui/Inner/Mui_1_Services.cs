@@ -37,7 +37,7 @@ namespace Tallenex.Mui.Inner
             m_culture = CultureInfo.CreateSpecificCulture("en");
 
             // m_debugMode
-            m_debugMode = Localization.DebugMode;
+            m_debugMode = false;
             m_debugFileName = "";
             m_debugNotFoundNames = new List<string>();
 
