@@ -17,9 +17,15 @@ using Xunit;
 namespace TelvaVia.Tests
 {
     [Collection("Issue8 smart tags")]
-    public class Issue8Tests
+    public class Issue8Tests : IDisposable
     {
         private const string ViewTagsKey = "SmartViewTags";
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "smarttags-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            if (Directory.Exists(_root)) Directory.Delete(_root, true);
+        }
 
         private class Model
         {
@@ -43,7 +49,7 @@ namespace TelvaVia.Tests
         // Two beams along X seen in a section looking along +Y, one framing tag type, and one saved
         // tagging configuration whose rule (framing group 6) puts a tag at the top middle of each
         // member; the smart tags initialised on the document as the tools' start does.
-        private static Model Build(View view = null)
+        private Model Build(View view = null)
         {
             var doc = new Document { Application = new Autodesk.Revit.ApplicationServices.Application() };
             var m = new Model { Doc = doc };
@@ -54,10 +60,18 @@ namespace TelvaVia.Tests
             m.Beam1 = Beam(doc, 0);
             m.Beam2 = Beam(doc, 5);
 
-            string root = Path.Combine(Path.GetTempPath(), "issue8-" + Guid.NewGuid().ToString("N"));
-            FramingConfigurationPathConfigUtils.SettingsFolder = root;
+            FramingConfigurationPathConfigUtils.SettingsFolder = _root;
             m.UiApp = new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) };
             SmartTagsConfigManager.TryInitialize(m.UiApp, null, true);
+            // The views carry the parameter that records their smart tags, as the panel's tag action binds it.
+            doc.Application.SharedParametersFilename = Path.Combine(_root, "SharedParameters.txt");
+            File.WriteAllText(doc.Application.SharedParametersFilename, "");
+            using (var t = new Transaction(doc, "mainSharedParams"))
+            {
+                t.Start();
+                SmartTagsSharedParameters.Create(doc);
+                t.Commit();
+            }
 
             var details = new TaggingDetails { ViewType = ElementViewType.Left };
             details.TaggingTemplate.TaggingGUID = new TaggingGUID { GUID = m.TagType.Id.ToString(), Name = "Framing Tag : Mark" };
@@ -75,20 +89,15 @@ namespace TelvaVia.Tests
             return m;
         }
 
-        // SmartTagsAsyncMainViewVM holds a WPF BitmapImage, so Mono can't load it; its "tag elements
-        // in view" action is run here step by step as it runs it, and its delete action is DeleteTagsInView.
-        private static void TagElementsInView(Model m)
+        // SmartTagsAsyncMainViewVM holds a WPF BitmapImage, so Mono can't load it: its tag and update
+        // actions call AddSTags in an open transaction with these arguments (update passes the delete as
+        // the callback), and its delete action is DeleteTagsInView.
+        private static void AddSTags(Model m, Action doBeforeTagsCreation = null)
         {
-            using (var t = new Transaction(m.Doc, "mainSharedParams"))
-            {
-                t.Start();
-                SmartTagsSharedParameters.Create(m.Doc);
-                t.Commit();
-            }
             using (var t = new Transaction(m.Doc, "main"))
             {
                 t.Start();
-                SmartTagsConfigManager.AddSTags(new List<View> { m.Doc.ActiveView }, null, t, m.Doc, null);
+                SmartTagsConfigManager.AddSTags(new List<View> { m.Doc.ActiveView }, null, t, m.Doc, doBeforeTagsCreation);
                 t.Commit();
             }
         }
@@ -111,7 +120,7 @@ namespace TelvaVia.Tests
         {
             var m = Build();
 
-            TagElementsInView(m);
+            AddSTags(m);
 
             var tags = Tags(m.Doc);
             Assert.Equal(new[] { m.Beam1.Id, m.Beam2.Id }, tags.Select(t => t.TaggedLocalElementId).OrderBy(id => id.Value));
@@ -129,7 +138,7 @@ namespace TelvaVia.Tests
         public void Delete_tags_in_view_drops_a_tag_deleted_by_hand_and_removes_the_others_in_its_own_transaction()
         {
             var m = Build();
-            TagElementsInView(m);
+            AddSTags(m);
             var tags = Tags(m.Doc);
             using (var t = new Transaction(m.Doc, "by hand"))
             {
@@ -147,19 +156,18 @@ namespace TelvaVia.Tests
         }
 
         [Fact]
-        public void Delete_tags_in_view_works_inside_the_callers_transaction_without_opening_one()
+        public void Update_tags_in_view_deletes_the_old_tags_in_the_tagging_transaction_and_leaves_one_set()
         {
             var m = Build();
-            TagElementsInView(m);
+            AddSTags(m);
+            var old = Tags(m.Doc).Select(t => t.Id).ToArray();
 
-            using (var t = new Transaction(m.Doc, "caller"))
-            {
-                t.Start();
-                DeleteTagsInView(m);
-                Assert.Same(t, m.Doc.OpenTransaction);
-                Assert.Empty(Tags(m.Doc));
-                t.Commit();
-            }
+            AddSTags(m, () => DeleteTagsInView(m));
+
+            var tags = Tags(m.Doc);
+            Assert.Equal(new[] { m.Beam1.Id, m.Beam2.Id }, tags.Select(t => t.TaggedLocalElementId).OrderBy(id => id.Value));
+            Assert.DoesNotContain(tags, t => old.Contains(t.Id));
+            Assert.Equal(tags.Select(t => t.Id.IntegerValue).OrderBy(x => x), ViewTags.GetViewTags(m.View, ViewTagsKey).TagInstances.Select(x => x.TagId).OrderBy(x => x));
         }
 
         [Fact]

@@ -187,7 +187,6 @@ namespace TelvaVia.Revit.SmartTags
                         {
                             tggConfig = (configSelectMainView.DataContext as ConfigSelectionMainVM<DeserializedObjectFromFile<TaggingConfiguration>>).CurrentConfig.Item;
                             LastSelectedTaggingConfigName = tggConfig.ConfigurationName;
-                            doBeforeTagsCreation?.Invoke();
                         }
                         else
                         {
@@ -195,6 +194,10 @@ namespace TelvaVia.Revit.SmartTags
                         }
                     }
                 }
+
+                // The callback (an update's delete of the view's tags) runs once, before the first tags are created.
+                doBeforeTagsCreation?.Invoke();
+                doBeforeTagsCreation = null;
 
                 FilteredElementCollector allElementsCollector = new FilteredElementCollector(view.Document,view.Id);
 
