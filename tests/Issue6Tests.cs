@@ -121,6 +121,7 @@ namespace TelvaVia.Tests
             Open(new long[0]);
             Assert.Equal(Result.Succeeded, Run<CalculateTrussVolume>(out var message));
             Assert.Equal("3 trusses, volume 0.283 m³.", message);
+            Assert.Contains(message, TaskDialog.Shown);
         }
 
         [Fact]

@@ -87,6 +87,9 @@ namespace RevitHost
             if (!doc.IsModified) Console.WriteLine("model unchanged");
         }
 
-        private static string Describe(Element e) => $"{e.Id} {e.GetType().Name} {e.Category?.Name} \"{e.Name}\"";
+        private static string Describe(Element e) => $"{e.Id} {e.GetType().Name} {e.Category?.Name} \"{e.Name}\"" +
+            (e.Location is LocationPoint p ? " at " + Point(p.Point) : e.Location is LocationCurve c && c.Curve.IsBound ? " from " + Point(c.Curve.GetEndPoint(0)) + " to " + Point(c.Curve.GetEndPoint(1)) : "");
+
+        private static string Point(XYZ p) => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.###},{1:0.###},{2:0.###}", p.X, p.Y, p.Z);
     }
 }

@@ -34,6 +34,7 @@ namespace TelvaVia.Revit.TrussRT
             TwoBeamsFramerSingleton = new TwoBeamsFramer(uiApp, BeamPlacementBy.Curve);
             BeamByPickLineTrigger.RegisterUpdater(uiApp.ActiveAddInId, uiApp);
             message = "Draw the top beam, then the bottom beam, by pick line.";
+            TaskDialog.Show("Frame two beams", message);
             uiApp.PostCommand(RevitCommandId.LookupPostableCommandId(PostableCommand.Beam));
         }
     }

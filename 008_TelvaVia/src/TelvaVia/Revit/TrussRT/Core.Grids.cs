@@ -55,8 +55,8 @@ namespace TelvaVia.Revit.TrussRT
         }
 
         /// <summary>
-        /// Fits the grid's trusses to the grid: they move to the grid's positions at its spacing and take its
-        /// span and height, and trusses beyond its end are deleted. With auto, every free position gets a
+        /// Fits the grid's trusses to the grid: each moves to its nearest free position at the grid's spacing and
+        /// takes its span and height; trusses left without a position, or beyond the grid's end, are deleted. With auto, every free position gets a
         /// truss of the type trussmode names (or of the grid's truss type).
         /// </summary>
         void Modify3DGrid(FamilyInstance oldgrid, bool auto, string trussmode)
@@ -75,31 +75,43 @@ namespace TelvaVia.Revit.TrussRT
                 Fail(NO_TRUSS_TYPE);
                 return;
             }
+            // Each truss takes its nearest free place, the nearest pairs first; trusses on the axis beyond the
+            // grid's end that stand on no other grid are the grid's too, and are left without a place.
+            var beyond = AllTrusses().Where(t => TrussGeometry.GetOrigin(t) != null && !trusses.Any(x => x.Id == t.Id)
+                && GridGeometry.ParameterOnGrid(line, TrussGeometry.GetOrigin(t)) > GridGeometry.PlanLength(line)
+                && Math.Abs((TrussGeometry.GetOrigin(t) - line.GetEndPoint(0)).DotProduct(GridGeometry.SpanDirection(line))) <= GridGeometry.Tolerance
+                && GridOfTruss(t) == null).ToList();
+            var place = new Dictionary<FamilyInstance, double>();
+            foreach (var pair in trusses.SelectMany(t => positions.Select(p => new { t, p, d = Math.Abs(p - GridGeometry.ParameterOnGrid(line, TrussGeometry.GetOrigin(t))) })).OrderBy(x => x.d))
+            {
+                if (!place.ContainsKey(pair.t) && !place.ContainsValue(pair.p))
+                    place[pair.t] = pair.p;
+            }
             int moved = 0, added = 0, deleted = 0;
             MuiProgress.Status("Updating trusses...");
             InTransaction(auto ? "Generate trusses" : "Modify 3D grid", () =>
             {
-                for (int i = 0; i < trusses.Count; i++)
+                foreach (var truss in trusses.Concat(beyond))
                 {
-                    if (i >= positions.Count)
+                    if (!place.ContainsKey(truss))
                     {
-                        doc.Delete(trusses[i].Id);
+                        doc.Delete(truss.Id);
                         deleted++;
                         continue;
                     }
-                    XYZ shift = GridGeometry.PointAt(line, positions[i]) - TrussGeometry.GetOrigin(trusses[i]);
+                    XYZ shift = GridGeometry.PointAt(line, place[truss]) - TrussGeometry.GetOrigin(truss);
                     if (!shift.IsZeroLength())
                     {
-                        ElementTransformUtils.MoveElement(doc, trusses[i].Id, shift);
+                        ElementTransformUtils.MoveElement(doc, truss.Id, shift);
                         moved++;
                     }
-                    FitTrussToGrid(trusses[i], oldgrid);
+                    FitTrussToGrid(truss, oldgrid);
                 }
                 if (auto)
                 {
-                    for (int i = trusses.Count; i < positions.Count; i++)
+                    foreach (var p in positions.Where(p => !place.ContainsValue(p)))
                     {
-                        PlaceTruss(symbol, GridGeometry.PointAt(line, positions[i]), oldgrid);
+                        PlaceTruss(symbol, GridGeometry.PointAt(line, p), oldgrid);
                         added++;
                     }
                 }

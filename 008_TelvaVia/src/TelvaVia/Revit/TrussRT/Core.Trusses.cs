@@ -4,6 +4,8 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using TelvaVia.Revit.Extentions.Utilities;
 using Tallenex.Mui;
 using Tallenex.Revit.Truss;
 using Tallenex.Revit.Truss.TrussGridUtils;
@@ -87,7 +89,9 @@ namespace TelvaVia.Revit.TrussRT
             XYZ origin = TrussGeometry.GetOrigin(truss);
             double at = GridGeometry.ParameterOnGrid(line, origin);
             var taken = TrussesOnGrid(grid).Select(t => GridGeometry.ParameterOnGrid(line, TrussGeometry.GetOrigin(t))).ToList();
-            var free = GridGeometry.GetPositions(line, Spacing(grid)).Where(t => !taken.Any(x => Math.Abs(x - t) <= GridGeometry.Tolerance))
+            var positions = GridGeometry.GetPositions(line, Spacing(grid));
+            // A place is taken when a truss stands nearer to it than to any other place.
+            var free = positions.Where(t => !taken.Any(x => positions.All(q => q == t || Math.Abs(x - t) < Math.Abs(x - q))))
                 .OrderBy(t => Math.Abs(t - at)).Take(count);
             var copies = new List<ElementId>();
             InTransaction("Copy truss along grid", () =>
@@ -197,7 +201,7 @@ namespace TelvaVia.Revit.TrussRT
             return selected.Count > 0 ? selected : new List<FamilyInstance> { PickTruss() };
         }
 
-        /// <summary>Sums the volume of the trusses' members (of the truss itself when it has none) into the message.</summary>
+        /// <summary>Sums the volume of the trusses' members (of the truss itself when it has none) and shows it.</summary>
         void CalculateTrussVolume()
         {
             var trusses = SelectedTrussesOrAll();
@@ -216,15 +220,16 @@ namespace TelvaVia.Revit.TrussRT
                 volume += members.Sum(m => m.get_Parameter(BuiltInParameter.HOST_VOLUME_COMPUTED)?.AsDouble() ?? 0);
             }
             message = string.Format(CultureInfo.InvariantCulture, "{0} trusses, volume {1:0.000} m³.", trusses.Count, volume * CUBIC_FEET_TO_CUBIC_METERS);
+            TaskDialog.Show("Truss volume", message);
         }
 
         /// <summary>
-        /// Loads the truss families of the library's Trusses folder (the component library, else the model's
-        /// folder) that are not loaded yet.
+        /// Loads the truss families of the library's Trusses folder (the installed component's library, else the
+        /// model's folder) that are not loaded yet.
         /// </summary>
         void LoadTrussTypes()
         {
-            string library = ConfigAppDomain.GetComponentLibaryPath();
+            string library = LibraryUtilities.GetInstalledLibraryLocation(CurrentComponent.InstalledComponent?.LibraryLocation);
             if (string.IsNullOrEmpty(library))
                 library = string.IsNullOrEmpty(doc.PathName) ? Environment.CurrentDirectory : Path.GetDirectoryName(Path.GetFullPath(doc.PathName));
             string folder = Path.Combine(library, "Trusses");

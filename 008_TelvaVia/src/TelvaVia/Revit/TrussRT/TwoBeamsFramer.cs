@@ -47,7 +47,7 @@ namespace TelvaVia.Revit.TrussRT
                 for (int i = 0; i <= bays; i++)
                 {
                     XYZ foot = bottomCurve.Evaluate((double)i / bays, true);
-                    XYZ head = topCurve.Project(foot)?.XYZPoint;
+                    XYZ head = PointAbove(topCurve, foot);
                     if (head != null && head.DistanceTo(foot) > 1e-6)
                         created.Add(FramingUtils.NewFramingMember(doc, Line.CreateBound(foot, head), bottom.Symbol, doc.GetElement(bottom.LevelId) as Level));
                 }
@@ -66,6 +66,20 @@ namespace TelvaVia.Revit.TrussRT
                 }
             }
             return created;
+        }
+
+        /// <summary>
+        /// The point of the top curve above the foot in plan, where a vertical post from the foot meets it;
+        /// null where the top line ends before the foot. A top curve that is no line is met at its nearest point.
+        /// </summary>
+        private static XYZ PointAbove(Curve top, XYZ foot)
+        {
+            XYZ a = top.GetEndPoint(0), d = top.GetEndPoint(1) - a;
+            double plan = d.X * d.X + d.Y * d.Y;
+            if (!(top is Line) || plan < 1e-12)
+                return top.Project(foot)?.XYZPoint;
+            double t = ((foot.X - a.X) * d.X + (foot.Y - a.Y) * d.Y) / plan;
+            return t < -1e-9 || t > 1 + 1e-9 ? null : a + d * Math.Max(0, Math.Min(1, t));
         }
 
         private FamilyInstance Chord(FamilyInstance beam, Curve curve)
