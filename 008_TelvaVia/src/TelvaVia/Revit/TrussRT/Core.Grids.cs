@@ -56,8 +56,8 @@ namespace TelvaVia.Revit.TrussRT
 
         /// <summary>
         /// Fits the grid's trusses to the grid: each moves to its nearest free position at the grid's spacing and
-        /// takes its span and height; trusses left without a position, or beyond the grid's end, are deleted. With auto, every free position gets a
-        /// truss of the type trussmode names (or of the grid's truss type).
+        /// takes its span and height; trusses left without a position, or beyond the grid's end, are deleted.
+        /// With auto, every free position gets a truss of the type trussmode names (or of the grid's truss type).
         /// </summary>
         void Modify3DGrid(FamilyInstance oldgrid, bool auto, string trussmode)
         {
