@@ -75,6 +75,8 @@ namespace TelvaVia.Truss.AssemblyTT.RT.Workshop
             Func<IValueProvider<TelvaVia.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ViewModels.TreeViewModels.MainTreeViewModel>> getDimensioningViewModel = () => new MainTreeViewModelProvider(itemsProvider, null, null, true);
 
             FramingAssemblyDimensionConfigurationsShower.GetDimensioningViewModel = getDimensioningViewModel;
+            // The Smart Dimensions panel works on the same items provider.
+            ItemsProviderFactory.ExternalItemsProviderFactory = app => itemsProvider;
         }
     }
 }

@@ -37,7 +37,9 @@ namespace Autodesk.Revit.UI
 
     public partial class UIApplication
     {
-        public UIApplication(Autodesk.Revit.ApplicationServices.Application application) { Application = application; }
+        public UIApplication(Autodesk.Revit.ApplicationServices.Application application) { Application = application; Current = this; }
+        /// <summary>Stand-in: Revit's one UIApplication, the one made last; ExternalEvent runs its handlers with it.</summary>
+        internal static UIApplication Current { get; private set; }
         public UIApplication(UIDocument document) : this(document.Document.Application ?? new Autodesk.Revit.ApplicationServices.Application()) { ActiveUIDocument = document; }
         public Autodesk.Revit.ApplicationServices.Application Application { get; }
         public UIDocument ActiveUIDocument { get; set; }

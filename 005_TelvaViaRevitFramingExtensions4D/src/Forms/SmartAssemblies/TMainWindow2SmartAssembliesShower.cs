@@ -6,13 +6,16 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using Autodesk.Revit.DB;
+using Prism.Events;
+using TelvaVia.CommonControls.UI.TreeConfiguration;
+using TelvaVia.CommonControls.UI.TreeConfiguration.Classes;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies
 {
     /// <summary>
-    /// Shows the dimensioning configurations in a window: the configurations to choose from (those
-    /// given, or all in the folder) and the chosen one's settings; OK saves them.
+    /// Shows a dimensioning configuration in the tree configuration window: the one named among
+    /// those given (or all in the folder), else the first, through its tree view model; OK saves them.
     /// </summary>
     public static class TMainWindow2SmartAssembliesShower
     {
@@ -23,18 +26,19 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies
             {
                 list.Add(SmartAssembliesSettingsVM.GetConfig());
             }
-            var combo = new ComboBox { ItemsSource = list, DisplayMemberPath = nameof(SmartAssembliesSettingsVM.ConfigurationName) };
-            combo.SelectedItem = list.FirstOrDefault(c => c.ConfigurationName == activeConfigurationName) ?? list[0];
-            var settings = new ContentControl();
-            settings.SetBinding(ContentControl.ContentProperty, new System.Windows.Data.Binding(nameof(ComboBox.SelectedItem)) { Source = combo });
+            SmartAssembliesSettingsVM chosen = list.FirstOrDefault(c => c.ConfigurationName == activeConfigurationName) ?? list[0];
+            var window = new TreeConfigMainWindow("3B8E5D21-7C4F-4A96-B0D3-9F1E6A2C8B47", false) { Title = title, Icon = icon, Width = 700, Height = 500, Tag = helpUrl };
+            TreeConfigWindowHelper.SetTemplateDictionaries(window);
+            var treeViewModel = new SmartAssembliesTreeWindowVM(chosen, new EventAggregator()) { RDOC = new WPF_DOC_HACk(document) };
+            window.DataContext = treeViewModel;
+            window.listBox.DisplayMemberPath = nameof(TreeViewNodeProvider.DisplayName);
+            window.listBox.ItemsSource = treeViewModel.TreeNodes;
             var ok = new Button { Content = "OK", MinWidth = 80, IsDefault = true, HorizontalAlignment = HorizontalAlignment.Right };
             var panel = new DockPanel { Margin = new Thickness(8) };
-            DockPanel.SetDock(combo, Dock.Top);
             DockPanel.SetDock(ok, Dock.Bottom);
-            panel.Children.Add(combo);
             panel.Children.Add(ok);
-            panel.Children.Add(settings);
-            var window = new Window { Title = title, Icon = icon, Content = panel, Width = 700, Height = 500, Tag = helpUrl };
+            window.Content = panel;
+            panel.Children.Add(window.listBox);
             ok.Click += (s, e) =>
             {
                 SmartAssembliesSettingsVM.Persist(list);

@@ -9,9 +9,10 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Dimensions.SmartDimensionsI
     {
         public static ItemsProvider InitSmartDimensionsForSmartAssemblies(UIApplication uiApp, string configurationPath, string appSettingsPath, bool useMetricImperialPrefix)
         {
-            Directory.CreateDirectory(useMetricImperialPrefix ? Path.Combine(configurationPath, uiApp.ActiveUIDocument.Document.DisplayUnitSystem.ToString()) : configurationPath);
+            string configurationsFolder = useMetricImperialPrefix ? Path.Combine(configurationPath, uiApp.ActiveUIDocument.Document.DisplayUnitSystem.ToString()) : configurationPath;
+            Directory.CreateDirectory(configurationsFolder);
             Directory.CreateDirectory(Path.GetDirectoryName(appSettingsPath));
-            return new ItemsProvider(new ActiveViewProvider(uiApp), new TaskDialogMessenger());
+            return new ItemsProvider(uiApp, configurationsFolder, configurationPath, false);
         }
     }
 }
