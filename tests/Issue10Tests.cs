@@ -134,32 +134,6 @@ namespace TelvaVia.Tests
             Assert.NotNull(AssemblyInfo.GetInstanceConfiguration(assembly));
         }
 
-        [Fact]
-        public void PurgeDeletesOnlyDetailViewsWithoutHostAndDeleteAllTheRest()
-        {
-            var (doc, b1, b2) = TwoBeams();
-            var creator = new AssemblyCreator(doc, null, n => true, false, false, "tr", Config(), null);
-            creator.CreateAssemblyFromElements(b1, "B1", XYZ.BasisY, out var a1);
-            creator.CreateAssemblyFromElements(b2, "B2", XYZ.BasisY, out var a2);
-            View Detail(AssemblyInstance host) { var v = doc.AddElement(new ViewSection()); v.SetParameter(DetailViewMakeshiftAssemblyPurger.HostParameterName, host.UniqueId); return v; }
-            var kept = Detail(a1);
-            var orphan = Detail(a2);
-            var plain = doc.AddElement(new ViewSection { Name = "Section 1" });
-            var t = new Transaction(doc, "t");
-            t.Start();
-            a2.Disassemble();
-
-            var purger = new DetailViewMakeshiftAssemblyPurger(doc);
-            Assert.Equal(Result.Succeeded, purger.PurgeViewsWithNoHost());
-            Assert.True(doc.Contains(kept.Id));
-            Assert.False(doc.Contains(orphan.Id));
-            Assert.Equal(Result.Cancelled, purger.PurgeViewsWithNoHost());
-            Assert.Equal(Result.Succeeded, purger.DeleteAllDetailViews());
-            t.Commit();
-            Assert.False(doc.Contains(kept.Id));
-            Assert.True(doc.Contains(plain.Id));
-        }
-
         // Updates run per main assembly with its copies, and in Mark order with numbers compared as numbers.
         [Fact]
         public void CopiesGroupUnderTheOldestAssemblyAndMarksSortAsNumbers()
@@ -353,6 +327,134 @@ namespace TelvaVia.Tests
             Assert.Equal(dims.GUID, SmartAssembliesCache.GetAllDimensioningConfigsFull(doc).Single().GUID);
         }
 
+        private static List<View> DetailViews(Document doc) => doc.Elements.OfType<View>().Where(DetailViewMakeshiftAssemblyPurger.IsDetailView).ToList();
+
+        // A second run renews each host's detail view; purge then drops the one whose host is gone, and delete all drops the rest.
+        [Fact]
+        public void DetailViewsAreMadeOncePerHostThenPurgedAndDeleted()
+        {
+            var (doc, b1, b2) = TwoBeams();
+            var a1 = Assemble(doc, b1, Config());
+            var a2 = Assemble(doc, b2, Config());
+            var core = StartedCore(doc, out var t);
+            var args = new object[1];
+            for (int run = 0; run < 2; run++)
+                Assert.Equal(Result.Succeeded, new TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly.SmartAssemblies.DetailViewBatchUpdater(doc).CreateUpdateDetailViews((List<AssemblyInstance>)Call(core, "GetAssembliesForDetailViewCreateUpdate", args), t, (bool)args[0]));
+            t.Commit();
+            Assert.Equal(new[] { "B1 - Detail", "B2 - Detail" }, DetailViews(doc).Select(v => v.Name).OrderBy(n => n));
+
+            t.Start();
+            a2.Disassemble();
+            Assert.Equal(Result.Succeeded, new DetailViewMakeshiftAssemblyPurger(doc).PurgeViewsWithNoHost());
+            Assert.Equal(new[] { "B1 - Detail" }, DetailViews(doc).Select(v => v.Name));
+            Assert.Equal(Result.Succeeded, new DetailViewMakeshiftAssemblyPurger(doc).DeleteAllDetailViews());
+            t.Commit();
+            Assert.Empty(DetailViews(doc));
+            Assert.Contains(doc.Elements.OfType<View>(), v => v.Name == "B1 - Front");
+        }
+
+        // The configuration changed on the instance is dropped, the assembly is rebuilt by its named one as it now stands,
+        // and the report names what the gravity point misses.
+        [Fact]
+        public void UpdateByDefaultConfigurationRebuildsTheAssemblyByItsNamedConfiguration()
+        {
+            var (doc, b1, _) = TwoBeams();
+            var named = Config();
+            named.AssemblyViewsConfig.AssemblyViewConfigItems[1].CreateView = true;
+            named.Persist("Beams");
+            var assembly = Assemble(doc, b1, Config());
+            var core = StartedCore(doc, out var t);
+            AssemblyInfo.Persist(assembly, new AssemblyViewInstanceConfig { Configuration = Config(), IsInstanceConfiguration = true }, AssemblyPersistance.ConfigurationFieldName);
+            t.Commit();
+            t.Start();
+            Select(doc, assembly);
+
+            Assert.Equal(Result.Succeeded, Call(core, "UpdateByDefaultConfiguration", t, null));
+            t.Commit();
+            Assert.False(AssemblyInfo.GetInstanceConfiguration(assembly).IsInstanceConfiguration);
+            Assert.Contains(": assembly B1, element (Id " + b1.Id.IntegerValue + "), missing Density (The element has no density.)", TaskDialog.Shown.Last());
+            Assert.Equal(new[] { "B1 - Front", "B1 - Top" }, doc.Elements.OfType<View>().Where(v => v.Name.StartsWith("B1 - ")).Select(v => v.Name));
+        }
+
+        [Fact]
+        public void OpenAssemblySheetViewMakesTheSelectedAssemblysSheetActive()
+        {
+            var (doc, b1, _) = TwoBeams();
+            var assembly = Assemble(doc, b1, Config());
+            var uiDoc = new UIDocument(doc);
+            uiDoc.Selection.SetElementIds(new[] { assembly.Id });
+
+            Assert.Equal(Result.Succeeded, TelvaVia.Revit.SmartAssemblies.Classes.OpenAssemblySheetView.PromptToOpenAssemblySheetView(uiDoc));
+            Assert.Same(AssemblyUtils.GetAssemblySheets(assembly).Single(), uiDoc.ActiveView);
+        }
+
+        [Fact]
+        public void LoadAnnotationSymbolsLoadsTheFamiliesOfTheLibrarysAnnotationsFolder()
+        {
+            var (doc, _, _) = TwoBeams();
+            Directory.CreateDirectory(Path.Combine(_root, "Annotations"));
+            File.WriteAllText(Path.Combine(_root, "Annotations", "Assembly Tag.rfa"), "<Family category=\"OST_AssemblyTags\"><Symbol name=\"Standard\"/></Family>");
+            TelvaVia.Utilities.AppDomainUtils.ConfigAppDomain.SetValue("PelreLiaRevitBidExtentionsC59.LibraryPathFull", _root);
+            StartedCore(doc, out var t);
+            t.Commit();
+
+            Assert.Equal(Result.Succeeded, TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.TemplateProject.TemplateProjectLocationService.LoadAnnotationSymbols(doc, Tallenex.Mui.Localization.GetString("cLoadAnnotationSymbols"), false));
+            Assert.Equal("Assembly Tag", doc.Elements.OfType<Family>().Single().Name);
+            Assert.Equal("Standard", doc.Elements.OfType<FamilySymbol>().Single().Name);
+        }
+
+        private static string RebarImage(Element rebar) =>
+            Path.Combine(TelvaVia.Utilities.AppDomainUtils.ApplicationData.GetFolderInApplicationDataAndToolFolder("Tmp", true), "Rebar_" + rebar.UniqueId + ".png");
+
+        private static List<string> RebarImages(Func<TelvaVia.Revit.SmartAssemblies.TMP.Rebars.RebarImageService, Result> action, bool selectFirst)
+        {
+            var (doc, b1, _) = TwoBeams();
+            StartedCore(doc, out var t);
+            var rebars = new[] { 0.2, 0.4 }.Select(y => Autodesk.Revit.DB.Structure.Rebar.CreateStraight(doc, b1, new XYZ(0.1, y, -0.3), new XYZ(3.9, y, -0.3), XYZ.BasisY)).ToList();
+            if (selectFirst) Select(doc, rebars[0]);
+            Assert.Equal(Result.Succeeded, action(new TelvaVia.Revit.SmartAssemblies.TMP.Rebars.RebarImageService(doc, true)));
+            t.Commit();
+            var made = rebars.Select(RebarImage).Where(File.Exists).ToList();
+            made.ForEach(File.Delete);
+            return made;
+        }
+
+        [Fact]
+        public void SelectedRebarImageIsDrawnForTheSelectedRebarOnly()
+        {
+            Assert.Single(RebarImages(s => s.GenerateSelectedRebarImages(), true));
+        }
+
+        [Fact]
+        public void ProjectRebarImagesAreDrawnForEveryRebar()
+        {
+            Assert.Equal(2, RebarImages(s => s.GenerateRebarImagesForProject(), false).Count);
+        }
+
+        // What the path windows keep (their OK persists them) is read back when the settings start again.
+        [Fact]
+        public void SavedConfigurationAndTemplatePathsAreReadBackAfterARestart()
+        {
+            var folder = Path.Combine(_root, "moved");
+            try
+            {
+                var paths = TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.ConfigurationPathConfig.GetSettings(true, "", null);
+                paths.ConfigurationFolder = folder;
+                Assert.True(paths.Persist());
+                var templates = TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.ConfigureRevitTemplateFilesConfig.GetSettings(true);
+                templates.Items[0].FullPath = Path.Combine(_root, "template.rvt");
+                templates.Persist();
+                ConfigurationRepositoryPathUtils.RootFolder = null;
+
+                Assert.Equal(folder, ConfigurationRepositoryPathUtils.RootFolder);
+                Assert.Equal(Path.Combine(_root, "template.rvt"), TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.ConfigureRevitTemplateFilesConfig.GetSettings(false).GetSelectedPath());
+            }
+            finally
+            {
+                TelvaVia.Utilities.AppDomainUtils.ApplicationData.GetFileNameInToolsFolder("ConfigurationPath.xml", true);
+            }
+        }
+
         [Fact]
         public void ACoreCommandFromTheHostEndsFailedAtTheLicenceRefusal()
         {
@@ -372,16 +474,24 @@ namespace TelvaVia.Tests
         }
 
         [Fact]
-        public void AboutCommandRunsFromTheHostWithoutChangingTheModel()
+        public void AboutCommandShowsItsTextFromTheHostWithoutChangingTheModel()
         {
             var (doc, _, _) = TwoBeams();
             doc.ResetChanges();
             var app = new Autodesk.Revit.ApplicationServices.Application();
             doc.Application = app;
             var data = new ExternalCommandData(new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) });
-            var result = RevitHost.Program.Run(typeof(TelvaVia.Revit.SmartAssemblies.Commands.cAbout), data, out var message);
+            var console = Console.Out;
+            var shown = new StringWriter();
+            Console.SetOut(shown);
+            Result result;
+            try { result = RevitHost.Program.Run(typeof(TelvaVia.Revit.SmartAssemblies.Commands.cAbout), data, out var message); }
+            finally { Console.SetOut(console); }
             Assert.Equal(Result.Succeeded, result);
             Assert.False(doc.IsModified);
+            // the about text comes from 006's Mui resource, not its key
+            Assert.Contains("[About] ", shown.ToString());
+            Assert.DoesNotContain("cAboutText", shown.ToString());
         }
     }
 }

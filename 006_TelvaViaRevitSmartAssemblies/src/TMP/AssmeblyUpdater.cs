@@ -882,38 +882,48 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
 				if (assemblyViewThatDimesioningTemplateWasDeleted.Count > 0)
 				{
 					somethingChanged = true;
-					if (PromptToSelectAnswerToCancelOrGoToEditDimenisoningConfig(assembly.Name, conf.ConfigurationName, assemblyViewThatDimesioningTemplateWasDeleted, ImageSources.UpdateAssembly16x16) == true)
-					{
-
-						// The current name is stored as the default so the opened form starts on
-						// this configuration.
-						var def = DefaultConfigurationNameProvider.GetDefaultConfigInfo(GLOBAL_PARAMETERS.GetWorkshopDrawingConfigurationPath());
-						def.ConfigurationName = conf.ConfigurationName;
-						def.Persist();
-
-						var f = Core.Core.InitWorkshopDrawingForm("", true);
-						Progress.Hide(false);
-						var result = f.ShowDialog();
-						Progress.Show(false);
-						// After the form is accepted, the default config is reloaded and checked
-						// again recursively. A closed or cancelled form falls through to true.
-						if (result.HasValue && result.Value == true)
-						{
-							conf = (DefaultWorkShopmanager)AssemblyViewConfigRepository.GetDefaultConfig(assembly.Document);
-							return CheckConfig(ref conf, assembly, dimesniningConfigs, ref somethingChanged);
-
-						}
-					}
-					else
-					{
-						return false;
-					}
+					return EditDimensioningConfigAndCheckAgain(ref conf, assembly, dimesniningConfigs, assemblyViewThatDimesioningTemplateWasDeleted, ref somethingChanged);
 				}
 			}
 			catch
 			{
 			}
 
+			return true;
+		}
+
+		/// <summary>
+		/// The prompt and the workshop configuration window of CheckConfig, in a method of their
+		/// own so that CheckConfig runs where WPF can't be loaded while no prompt is needed.
+		/// </summary>
+		private static bool EditDimensioningConfigAndCheckAgain(ref DefaultWorkShopmanager conf, AssemblyInstance assembly, List<SmartAssembliesSettingsVM> dimesniningConfigs, List<AssemblyViewConfigItem> assemblyViewThatDimesioningTemplateWasDeleted, ref bool somethingChanged)
+		{
+			if (PromptToSelectAnswerToCancelOrGoToEditDimenisoningConfig(assembly.Name, conf.ConfigurationName, assemblyViewThatDimesioningTemplateWasDeleted, ImageSources.UpdateAssembly16x16) == true)
+			{
+
+				// The current name is stored as the default so the opened form starts on
+				// this configuration.
+				var def = DefaultConfigurationNameProvider.GetDefaultConfigInfo(GLOBAL_PARAMETERS.GetWorkshopDrawingConfigurationPath());
+				def.ConfigurationName = conf.ConfigurationName;
+				def.Persist();
+
+				var f = Core.Core.InitWorkshopDrawingForm("", true);
+				Progress.Hide(false);
+				var result = f.ShowDialog();
+				Progress.Show(false);
+				// After the form is accepted, the default config is reloaded and checked
+				// again recursively. A closed or cancelled form falls through to true.
+				if (result.HasValue && result.Value == true)
+				{
+					conf = (DefaultWorkShopmanager)AssemblyViewConfigRepository.GetDefaultConfig(assembly.Document);
+					return CheckConfig(ref conf, assembly, dimesniningConfigs, ref somethingChanged);
+
+				}
+			}
+			else
+			{
+				return false;
+			}
 			return true;
 		}
 

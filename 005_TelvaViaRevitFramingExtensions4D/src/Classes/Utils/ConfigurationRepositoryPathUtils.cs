@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.Utils
 {
@@ -8,9 +9,17 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Utils
     /// </summary>
     public static class ConfigurationRepositoryPathUtils
     {
-        /// <summary>The product's settings folder; the user's application data folder unless set.</summary>
-        public static string RootFolder { get; set; } =
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TelvaVia");
+        private static string _rootFolder;
+
+        /// <summary>
+        /// The product's settings folder: the one set, else the one the path configuration saved
+        /// (read on first use, and again after it is set to null), else the user's application data folder.
+        /// </summary>
+        public static string RootFolder
+        {
+            get => _rootFolder ?? (_rootFolder = ConfigurationPathConfig.GetSavedFolder() ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TelvaVia"));
+            set => _rootFolder = value;
+        }
 
         public static string GetFramingToolsMainToolFolder()
         {

@@ -2,12 +2,15 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Utils;
+using TelvaVia.Utilities.AppDomainUtils;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies
 {
     /// <summary>The folder the Smart Assemblies configurations are kept in, as the path configuration window edits it.</summary>
     public class ConfigurationPathConfig : INotifyPropertyChanged
     {
+        private const string FileName = "ConfigurationPath.xml";
+
         private string _configurationFolder;
         private Func<string, bool> _pathValidator;
 
@@ -37,7 +40,20 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies
             return new ConfigurationPathConfig { _configurationFolder = folder, _pathValidator = pathValidator };
         }
 
-        /// <summary>Takes the edited folder into use; false, and no change, for a folder the validator rejects.</summary>
+        /// <summary>The folder Persist saved in the product's application data; null when none is saved.</summary>
+        public static string GetSavedFolder()
+        {
+            try
+            {
+                return (ApplicationData.DeserializeXmlFromPath(typeof(ConfigurationPathConfig), ApplicationData.GetFileNameInToolsFolder(FileName, false)) as ConfigurationPathConfig)?.ConfigurationFolder;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>Takes the edited folder into use and saves it for the next start; false, and no change, for a folder the validator rejects.</summary>
         public bool Persist()
         {
             if (string.IsNullOrWhiteSpace(ConfigurationFolder) || (_pathValidator != null && !_pathValidator(ConfigurationFolder)))
@@ -46,6 +62,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies
             }
             Directory.CreateDirectory(ConfigurationFolder);
             ConfigurationRepositoryPathUtils.RootFolder = ConfigurationFolder;
+            ApplicationData.SerializeXmlWithPath(this, ApplicationData.GetFileNameInToolsFolder(FileName, true));
             return true;
         }
     }

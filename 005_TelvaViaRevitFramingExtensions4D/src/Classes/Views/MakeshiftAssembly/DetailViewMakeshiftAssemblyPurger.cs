@@ -2,16 +2,17 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly
 {
     /// <summary>
-    /// Removes detail views: views made for a detail of an assembly, which name their host
-    /// assembly in the "Detail View Host" parameter.
+    /// Removes detail views: views made for a detail of an assembly, which keep the UniqueId of
+    /// their host assembly in extensible storage (the "DetailViewHost" field).
     /// </summary>
     public class DetailViewMakeshiftAssemblyPurger
     {
-        public const string HostParameterName = "Detail View Host";
+        public const string HostFieldName = "DetailViewHost";
 
         private readonly Document _document;
 
@@ -20,9 +21,14 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly
             _document = document;
         }
 
+        public static string GetHost(View view)
+        {
+            return AssemblyPersistance.Get<string>(view, HostFieldName);
+        }
+
         public static bool IsDetailView(View view)
         {
-            return !string.IsNullOrEmpty(view.LookupParameter(HostParameterName)?.AsString());
+            return !string.IsNullOrEmpty(GetHost(view));
         }
 
         private List<View> DetailViews()
@@ -33,7 +39,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly
         /// <summary>Deletes the detail views whose host assembly is gone; Cancelled when there are none.</summary>
         public Result PurgeViewsWithNoHost()
         {
-            return Delete(DetailViews().Where(v => !(_document.GetElement(v.LookupParameter(HostParameterName).AsString()) is AssemblyInstance)).ToList());
+            return Delete(DetailViews().Where(v => !(_document.GetElement(GetHost(v)) is AssemblyInstance)).ToList());
         }
 
         /// <summary>Deletes every detail view; Cancelled when there are none.</summary>

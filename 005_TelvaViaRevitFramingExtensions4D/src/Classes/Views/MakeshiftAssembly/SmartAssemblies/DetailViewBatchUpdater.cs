@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using TelvaVia.ElementUtils;
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly.SmartAssemblies
@@ -29,10 +29,10 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly.Sma
             }
             foreach (AssemblyInstance assembly in assemblies)
             {
-                View view = new FilteredElementCollector(_document).OfClass(typeof(View)).Cast<View>().FirstOrDefault(v => v.LookupParameter(DetailViewMakeshiftAssemblyPurger.HostParameterName)?.AsString() == assembly.UniqueId)
+                View view = new FilteredElementCollector(_document).OfClass(typeof(View)).Cast<View>().FirstOrDefault(v => DetailViewMakeshiftAssemblyPurger.GetHost(v) == assembly.UniqueId)
                     ?? ViewSection.CreateSection(_document, AssemblyCreator.SectionViewFamilyTypeId(_document), assembly.get_BoundingBox(null));
                 view.Name = assembly.Name + " - Detail";
-                ParameterUtilsAc.SetParameterValue(view, DetailViewMakeshiftAssemblyPurger.HostParameterName, assembly.UniqueId);
+                AssemblyPersistance.Persist(view, assembly.UniqueId, DetailViewMakeshiftAssemblyPurger.HostFieldName);
                 view.CropBox = assembly.get_BoundingBox(null);
             }
             return Result.Succeeded;
