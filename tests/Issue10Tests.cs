@@ -125,12 +125,12 @@ namespace TelvaVia.Tests
             Assert.Null(AssemblyInfo.GetOrCreateInstanceConfiguration(assembly));
             AssemblyInfo.PersistAsOriginal(assembly, new AssemblyViewInstanceConfig { Configuration = Config() });
             AssemblyInfo.DeleteField(new[] { assembly }, AssemblyPersistance.ConfigurationFieldName);
-            t.Commit();
 
             var info = AssemblyInfo.Get(assembly);
             Assert.Equal(("Beams", "B1", date), (info.ConfigurationName, info.AssemblyName, info.DateOfCreation));
             Assert.Null(AssemblyInfo.GetInstanceConfiguration(assembly));
             Assert.Equal("Beams", AssemblyInfo.GetOrCreateInstanceConfiguration(assembly).Configuration.ConfigurationName);
+            t.Commit();
             Assert.NotNull(AssemblyInfo.GetInstanceConfiguration(assembly));
         }
 
@@ -165,6 +165,7 @@ namespace TelvaVia.Tests
         public void CopiesGroupUnderTheOldestAssemblyAndMarksSortAsNumbers()
         {
             var (doc, b1, b2) = TwoBeams();
+            new Transaction(doc, "Test").Start();
             var creator = new AssemblyCreator(doc, null, n => true, false, false, "tr", Config(), null);
             creator.CreateAssemblyFromElements(b1, "B1", XYZ.BasisY, out var main);
             creator.CreateAssemblyFromElements(b2, "B2", XYZ.BasisY, out var copy);
@@ -268,7 +269,10 @@ namespace TelvaVia.Tests
             conf.Persist("Beams");
             var main = Assemble(doc, b1, conf);
             new AssemblyCreator(doc, null, n => true, false, false, "tr", conf, null).CreateAssemblyFromElements(b2, "B2", XYZ.BasisY, out var copy);
+            var setup = new Transaction(doc, "Setup");
+            setup.Start();
             copy.AssemblyTypeName = "B1";
+            setup.Commit();
             var core = StartedCore(doc, out var t);
             t.Commit();
             t.Start();
@@ -351,6 +355,34 @@ namespace TelvaVia.Tests
             Assert.Equal(Result.Succeeded, Call(core, "SaveConfigurationFromAssembly", t));
             Assert.True(File.Exists(file));
             Assert.Equal(dims.GUID, SmartAssembliesCache.GetAllDimensioningConfigsFull(doc).Single().GUID);
+        }
+
+        // The template project is a model file (read as the host example reads its models): the title block
+        // type the open model lacks is copied in, the one it has and the template's elements are not.
+        [Fact]
+        public void TransferProjectStandartsCopiesTheTemplatesTypesTheModelLacks()
+        {
+            var (doc, _, _) = TwoBeams();
+            doc.AddElement(new FamilySymbol { Name = "A3", Category = Category.Of(BuiltInCategory.OST_TitleBlocks) });
+            var template = Path.Combine(_root, "Template.rvt");
+            Directory.CreateDirectory(_root);
+            File.WriteAllText(template, "<?xml version=\"1.0\"?>\n<Model title=\"Template\">\n"
+                + "  <FamilySymbol id=\"10\" name=\"A3\" category=\"OST_TitleBlocks\" />\n  <FamilySymbol id=\"11\" name=\"A1\" category=\"OST_TitleBlocks\" />\n"
+                + "  <FamilyInstance id=\"20\" name=\"A1\" type=\"11\" category=\"OST_TitleBlocks\" />\n</Model>\n");
+            var config = new TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.ConfigureRevitTemplateFilesConfig();
+            config.Items.Add(new TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.ConfigureRevitTemplateFilesConfigItem { FullPath = template, IsSelected = true });
+            config.Persist();
+            StartedCore(doc, out var t);
+            t.Commit();
+            doc.ResetChanges();
+
+            var result = TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.TemplateProject.TemplateProjectLocationService.TransferProjectStandarts(
+                (UIApplication)CoreType.GetField("uiApp").GetValue(null), false);
+
+            Assert.Equal(Result.Succeeded, result);
+            var added = Assert.Single(doc.Added);
+            var copied = Assert.IsType<FamilySymbol>(doc.GetElement(new ElementId(added)));
+            Assert.Equal(("A1", BuiltInCategory.OST_TitleBlocks), (copied.Name, copied.Category.BuiltInCategory));
         }
 
         [Fact]

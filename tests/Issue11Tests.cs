@@ -156,20 +156,38 @@ namespace TelvaVia.Tests
             Assert.Empty(Assemblies(app));
         }
 
+        // The commands write in their transactions (the stand-in refuses a change outside one): the new
+        // assembly has the parameters the project binds to assemblies, its mass is written at creation
+        // and its volume again by the update.
         [Fact]
-        public void UpdateRefreshesTheVolumeOfTheAssembly()
+        public void CreateAndUpdateCommandsWriteTheMassAndVolumeOfTheAssembly()
         {
             var (app, t1, _) = TwoTrusses();
+            var doc = app.ActiveUIDocument.Document;
+            t1.SetParameter("Density", 2.0);
+            var categories = new CategorySet();
+            categories.Insert(Category.Of(BuiltInCategory.OST_Assemblies));
+            var setup = new Transaction(doc, "Bind");
+            setup.Start();
+            foreach (var name in new[] { "Framing Member Volume", "Framing Member Mass" })
+                doc.ParameterBindings.Insert(new Definition(name) { ParameterType = ParameterType.Volume }, new InstanceBinding(categories), BuiltInParameterGroup.PG_DATA);
+            setup.Commit();
+            var data = new ExternalCommandData(app);
+            string message = "";
             app.ActiveUIDocument.Selection.SetElementIds(new[] { t1.Id });
-            Assembly.CreateAssembly(app);
+
+            Assert.Equal(Result.Succeeded, new TelvaVia.Truss.AssemblyTT.RT.Commands.CreateTrussAssembly().Execute(data, ref message, new ElementSet()));
             var assembly = Assemblies(app).Single();
-            assembly.SetParameter("Framing Member Volume", 0.0);
+            Assert.Equal(0.5, assembly.LookupParameter("Framing Member Volume").AsDouble());
+            Assert.Equal(8 * 0.2 * 2 * 2.0, assembly.LookupParameter("Framing Member Mass").AsDouble(), 6);
+
             t1.SetParameter("Volume", 0.75, BuiltInParameter.HOST_VOLUME_COMPUTED);
             app.ActiveUIDocument.Selection.SetElementIds(new[] { assembly.Id });
-
-            Assert.Equal(Autodesk.Revit.UI.Result.Succeeded, Assembly.UpdateAssembly(app));
+            Assert.Equal(Result.Succeeded, new TelvaVia.Truss.AssemblyTT.RT.Commands.UpdateTrussAssembly().Execute(data, ref message, new ElementSet()));
 
             Assert.Equal(0.75, assembly.LookupParameter("Framing Member Volume").AsDouble());
+            Assert.Equal(8 * 0.2 * 2 * 2.0, assembly.LookupParameter("Framing Member Mass").AsDouble(), 6);
+            Assert.Null(doc.OpenTransaction);
         }
 
         [Fact]

@@ -71,6 +71,7 @@ namespace TelvaVia.Tests
         public void MyParameter_sets_and_reads_by_name_alternative_name_and_builtin_and_checks_values()
         {
             var doc = new Document();
+            new Transaction(doc, "Test").Start();
             var beam = doc.AddElement(new FamilyInstance());
             beam.AddParameter("Roof Pitch", StorageType.Double).Definition.ParameterType = ParameterType.Angle;
             beam.AddParameter("Plies", StorageType.Integer);

@@ -43,6 +43,7 @@ namespace TelvaVia.Tests
         {
             var rule = new ElementMeasureRule { Measure = true, HorizontalDimensionSide = VerticalDirection.Bottom, VerticalDimensionSide = HorizontalDirection.Right };
             var (doc, beam, type, measurer) = FramingInSection(rule);
+            new Transaction(doc, "Test").Start();
 
             var dimensions = measurer.Measure(beam).ToList();
 

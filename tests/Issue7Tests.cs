@@ -177,6 +177,7 @@ namespace TelvaVia.Tests
         public void Reverse_service_flips_the_selected_openings_resolve_type_and_stores_the_frame()
         {
             var doc = new Document();
+            new Transaction(doc, "Test").Start();
             var wall = Wall(doc);
             var window = doc.AddElement(new FamilyInstance { Category = Category.Of(BuiltInCategory.OST_Windows), HostId = wall.Id });
             var frame = new TotalFrame();
@@ -316,6 +317,7 @@ namespace TelvaVia.Tests
         public void Brace_group_filter_takes_only_studs_of_a_brace_group_in_their_frame()
         {
             var doc = new Document();
+            new Transaction(doc, "Test").Start();
             var wall = Wall(doc);
             var braced = doc.AddElement(new FamilyInstance());
             var loose = doc.AddElement(new FamilyInstance());
@@ -350,6 +352,7 @@ namespace TelvaVia.Tests
         public void View_name_takes_the_next_free_number_and_logs_when_all_five_are_taken()
         {
             var doc = new Document();
+            new Transaction(doc, "Test").Start();
             new View(doc) { Name = "Wall" };
             var view = new View(doc) { Name = "v" };
             Assert.True(new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ViewConfigItem().SetViewName(view, "Wall", "", true));

@@ -18,6 +18,7 @@ namespace TelvaVia.Tests
         public void Annotater_writes_the_priority_comment_with_marks_and_a_smart_dimension_rule_formula_beside_the_dimensions()
         {
             var doc = new Document();
+            new Transaction(doc, "Test").Start();
             var view = doc.AddElement(new ViewSection { ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ, Scale = 50 });
             var beam = doc.AddElement(new FamilyInstance { Category = Category.Of(BuiltInCategory.OST_StructuralFraming), BoundingBox = new BoundingBoxXYZ { Min = XYZ.Zero, Max = new XYZ(10, 1, 2) } });
             beam.SetParameter("Mark", "B1", BuiltInParameter.ALL_MODEL_MARK);

@@ -72,6 +72,7 @@ namespace TelvaVia.Tests
         private static (OpeningAndHolesDimensionManagerV2 manager, ViewSection view, Line bottom, Line right) WallWithOpening(bool bottomOn)
         {
             var doc = new Document();
+            new Transaction(doc, "Test").Start();
             var view = doc.AddElement(new ViewSection { ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ });
             var wall = doc.AddElement(new Wall { BoundingBox = new BoundingBoxXYZ { Min = XYZ.Zero, Max = new XYZ(10, 0.5, 3) } });
             var wallSolid = wall.GetBoxSolid();
@@ -145,6 +146,7 @@ namespace TelvaVia.Tests
         public void RebarImageGenerator_draws_a_straight_bar_with_its_length_into_a_png_named_after_the_rebar()
         {
             var doc = new Document();
+            new Transaction(doc, "Test").Start();
             var host = Box(doc, XYZ.Zero, new XYZ(10, 1, 1));
             var rebar = Autodesk.Revit.DB.Structure.Rebar.CreateStraight(doc, host, new XYZ(0.1, 0.5, 0.1), new XYZ(9.9, 0.5, 0.1), XYZ.BasisY);
             var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "issue9-" + System.Guid.NewGuid().ToString("N"));
@@ -177,6 +179,7 @@ namespace TelvaVia.Tests
         public void RebarImageService_makes_the_image_of_the_one_rebar_of_the_selected_host()
         {
             var doc = new Document();
+            new Transaction(doc, "Test").Start();
             var host = Box(doc, XYZ.Zero, new XYZ(10, 1, 1));
             var rebar = Autodesk.Revit.DB.Structure.Rebar.CreateStraight(doc, host, new XYZ(0.1, 0.5, 0.1), new XYZ(9.9, 0.5, 0.1), XYZ.BasisY);
             new Autodesk.Revit.UI.UIDocument(doc).Selection.SetElementIds(new List<ElementId> { host.Id });
@@ -192,6 +195,7 @@ namespace TelvaVia.Tests
         public void RebarDimensionManager_dimensions_a_straight_bar_seen_along_its_length()
         {
             var doc = new Document();
+            new Transaction(doc, "Test").Start();
             var view = doc.AddElement(new ViewSection { ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ });
             var beam = Box(doc, XYZ.Zero, new XYZ(10, 1, 1));
             var rebar = Autodesk.Revit.DB.Structure.Rebar.CreateStraight(doc, beam, new XYZ(0.1, 0.5, 0.2), new XYZ(9.9, 0.5, 0.2), XYZ.BasisY);
@@ -219,6 +223,7 @@ namespace TelvaVia.Tests
         public void TexNoteUnderlinePlacer_underlines_the_notes_of_the_sides_asked_for_by_the_widest_note_and_returns_the_notes()
         {
             var doc = new Document();
+            new Transaction(doc, "Test").Start();
             var view = doc.AddElement(new ViewSection { ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ, Scale = 50 });
             var beam = Box(doc, XYZ.Zero, new XYZ(10, 1, 1));
             var solid = beam.GetBoxSolid();
@@ -257,6 +262,7 @@ namespace TelvaVia.Tests
         public void Smart_dimensions_rule_kept_on_a_framing_element_dimensions_it_into_the_assembly_view_rows()
         {
             var doc = new Document();
+            new Transaction(doc, "Test").Start();
             var view = doc.AddElement(new ViewSection { ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ });
             var beam = Box(doc, XYZ.Zero, new XYZ(10, 0.5, 2));
             var rule = new TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurers.MeasurementSettingsFromDimensionConfig();
@@ -291,7 +297,7 @@ namespace TelvaVia.Tests
             var doc = new Document();
             var beam = Box(doc, XYZ.Zero, new XYZ(10, 0.5, 2));
             var assembly = doc.AddElement(new AssemblyInstance { Name = "A1" });
-            assembly.AddMemberIds(new List<ElementId> { beam.Id });
+            beam.AssemblyInstanceId = assembly.Id;
             var view = doc.AddElement(new ViewSection { Name = "A1 - Front", ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ,
                 AssociatedAssemblyInstanceId = assembly.Id });
             view.SetParameter(TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ViewTypeExtensions.AssemblyViewTypeParameter, "ElevationFront");

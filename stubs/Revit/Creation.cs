@@ -25,7 +25,7 @@ namespace Autodesk.Revit.Creation
             // a new instance carries the instance parameters its family defines, at their defaults
             foreach (var p in symbol?.Family?.parameters ?? new List<Parameter>()) fi.parameters.Add(p.CopyTo(fi));
             fi.Location = location;
-            document.AddElement(fi);
+            document.AddNew(fi);
             return fi;
         }
 

@@ -20,7 +20,7 @@ namespace Autodesk.Revit.Creation
             dimension.Measure(document, line, references);
             // without a type the document's first dimension type is used, as Revit uses its default one
             dimension.TypeId = (dimensionType ?? document.Elements.OfType<DimensionType>().FirstOrDefault())?.Id ?? ElementId.InvalidElementId;
-            return document.AddElement(dimension);
+            return document.AddNew(dimension);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Autodesk.Revit.Creation
         {
             var curve = new ModelCurve { SketchPlane = sketchPlane, Category = Category.Of(BuiltInCategory.OST_Lines) };
             curve.Location = new LocationCurve(geometryCurve);
-            return document.AddElement(curve);
+            return document.AddNew(curve);
         }
     }
 }

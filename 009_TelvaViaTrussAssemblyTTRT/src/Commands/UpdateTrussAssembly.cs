@@ -6,8 +6,8 @@ using TelvaVia.Truss.AssemblyTT.RT.Workshop;
 namespace TelvaVia.Truss.AssemblyTT.RT.Commands
 {
     /// <summary>
-    /// Refreshes the selected (or picked) truss assemblies. Manual mode: the update opens its own
-    /// transactions.
+    /// Refreshes the selected (or picked) truss assemblies. Manual mode: the update works in the
+    /// transaction opened here, committed when it returns.
     /// </summary>
     [Transaction(TransactionMode.Manual)]
     [Journaling(JournalingMode.UsingCommandData)]
@@ -15,7 +15,13 @@ namespace TelvaVia.Truss.AssemblyTT.RT.Commands
     {
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            return Assembly.UpdateAssembly(commandData.Application);
+            using (Transaction tr = new Transaction(commandData.Application.ActiveUIDocument.Document, "Update Assembly"))
+            {
+                tr.Start();
+                var result = Assembly.UpdateAssembly(commandData.Application);
+                tr.Commit();
+                return result;
+            }
         }
     }
 }

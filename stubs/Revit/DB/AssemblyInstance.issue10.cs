@@ -17,13 +17,13 @@ namespace Autodesk.Revit.DB
         /// its naming category and a number, as Revit does.</summary>
         public static AssemblyInstance Create(Document document, ICollection<ElementId> assemblyMemberIds, ElementId namingCategoryId)
         {
-            if (document.OpenTransaction == null) throw new Autodesk.Revit.Exceptions.InvalidOperationException("The document is not modifiable outside a transaction.");
+            document.CheckModifiable();
             var members = assemblyMemberIds.Select(document.GetElement).ToList();
             if (members.Count == 0 || members.Any(m => m == null || m.AssemblyInstanceId != ElementId.InvalidElementId))
                 throw new Autodesk.Revit.Exceptions.ArgumentException("The members cannot be made into an assembly.");
             var category = Category.GetCategory(document, namingCategoryId);
             int number = document.Elements.OfType<AssemblyInstance>().Count() + 1;
-            var assembly = document.AddElement(new AssemblyInstance { NamingCategoryId = namingCategoryId, Name = (category?.Name ?? "Assembly") + " " + number.ToString("000") });
+            var assembly = document.AddNew(new AssemblyInstance { NamingCategoryId = namingCategoryId, Name = (category?.Name ?? "Assembly") + " " + number.ToString("000") });
             foreach (var m in members) { m.AssemblyInstanceId = assembly.Id; document.MarkModified(m.Id); }
             var boxes = members.Where(m => m.BoundingBox != null).Select(m => m.BoundingBox).ToList();
             if (boxes.Count > 0)
@@ -54,7 +54,7 @@ namespace Autodesk.Revit.DB
         /// <summary>Releases the members and deletes the assembly; returns the ids of the released members.</summary>
         public ICollection<ElementId> Disassemble()
         {
-            if (Document.OpenTransaction == null) throw new Autodesk.Revit.Exceptions.InvalidOperationException("The document is not modifiable outside a transaction.");
+            Document.CheckModifiable();
             var members = GetMemberIds();
             RemoveMemberIds(members);
             Document.Delete(Id);

@@ -26,7 +26,7 @@ namespace Autodesk.Revit.DB
 
         public static ViewSection CreateDetailSection(Document document, ElementId assemblyInstanceId, AssemblyDetailViewOrientation direction,
             ElementId viewTemplateId) =>
-            document.AddElement(new ViewSection
+            document.AddNew(new ViewSection
             {
                 ViewType = direction >= AssemblyDetailViewOrientation.DetailSectionA ? ViewType.Detail : ViewType.Section,
                 AssociatedAssemblyInstanceId = assemblyInstanceId, ViewTemplateId = viewTemplateId,
@@ -34,18 +34,18 @@ namespace Autodesk.Revit.DB
             });
 
         public static ViewSheet CreateSheet(Document document, ElementId assemblyInstanceId, ElementId titleBlockId) =>
-            document.AddElement(new ViewSheet { AssociatedAssemblyInstanceId = assemblyInstanceId });
+            document.AddNew(new ViewSheet { AssociatedAssemblyInstanceId = assemblyInstanceId });
     }
 
     public partial class ViewSheet
     {
-        public static ViewSheet Create(Document document, ElementId titleBlockTypeId) => document.AddElement(new ViewSheet());
+        public static ViewSheet Create(Document document, ElementId titleBlockTypeId) => document.AddNew(new ViewSheet());
     }
 
     public partial class ViewSection
     {
         public static ViewSection CreateSection(Document document, ElementId viewFamilyTypeId, BoundingBoxXYZ sectionBox) =>
-            document.AddElement(new ViewSection { CropBox = sectionBox });
+            document.AddNew(new ViewSection { CropBox = sectionBox });
     }
 
     public partial class Opening

@@ -35,7 +35,7 @@ namespace Autodesk.Revit.Creation
         public Autodesk.Revit.DB.DetailCurve NewDetailCurve(Autodesk.Revit.DB.View view, Autodesk.Revit.DB.Curve geometryCurve)
         {
             var line = new Autodesk.Revit.DB.DetailLine { OwnerViewId = view.Id, Location = new Autodesk.Revit.DB.LocationCurve(geometryCurve) };
-            return document.AddElement(line);
+            return document.AddNew(line);
         }
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the Revit API (Autodesk.Revit.DB.Document): a plain in-memory model that holds elements
-// by id and records which ids were added, changed and deleted.
+// by id and records which ids were added, changed and deleted. As in Revit, a change (creating, changing or
+// deleting an element) is refused while no transaction is open; AddElement, the stand-in's way to load a
+// model, is not.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,11 +44,27 @@ namespace Autodesk.Revit.DB
             if (string.IsNullOrEmpty(element.UniqueId)) element.UniqueId = Guid.NewGuid() + "-" + id.ToString("x8");
             elements[id] = element;
             Added.Add(id);
+            parameterBindings?.BindTo(element);
             return element;
         }
 
-        internal void MarkModified(ElementId id)
+        /// <summary>Stand-in: an element that a Revit API call creates; refused outside a transaction.</summary>
+        internal T AddNew<T>(T element) where T : Element
         {
+            CheckModifiable();
+            return AddElement(element);
+        }
+
+        /// <summary>Stand-in: refuses a change to the model (to an element of it, when one is named) while no transaction is open.</summary>
+        internal void CheckModifiable(ElementId id = null)
+        {
+            if (OpenTransaction == null && (id == null || Contains(id)))
+                throw new Autodesk.Revit.Exceptions.ModificationOutsideTransactionException("The document cannot be modified outside a transaction: " + Title + ".");
+        }
+
+        internal void MarkModified(ElementId id, bool loading = false)
+        {
+            if (!loading) CheckModifiable(id);
             if (id != null && elements.ContainsKey(id.Value) && !Added.Contains(id.Value)) Modified.Add(id.Value);
         }
 
@@ -59,6 +77,7 @@ namespace Autodesk.Revit.DB
         {
             var removed = new List<ElementId>();
             if (id == null || !elements.TryGetValue(id.Value, out var e)) return removed;
+            CheckModifiable(id);
             elements.Remove(id.Value);
             removed.Add(id);
             if (!Added.Remove(id.Value)) Deleted.Add(id.Value);
@@ -76,7 +95,7 @@ namespace Autodesk.Revit.DB
             var copy = source.CloneForCopy();
             copy.Id = ElementId.InvalidElementId;
             copy.UniqueId = "";
-            return AddElement(copy);
+            return AddNew(copy);
         }
 
         public void Regenerate() { }

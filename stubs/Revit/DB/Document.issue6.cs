@@ -15,6 +15,7 @@ namespace Autodesk.Revit.DB
         public bool LoadFamily(string filename, out Family family)
         {
             family = null;
+            CheckModifiable();
             var name = Path.GetFileNameWithoutExtension(filename);
             if (Elements.OfType<Family>().Any(f => f.Name == name)) return false;
             var root = XDocument.Load(filename).Root;

@@ -104,20 +104,25 @@ namespace Autodesk.Revit.DB
             }
         }
 
-        public bool Set(string v) { if (IsReadOnly || StorageType != StorageType.String) return false; return Store(v); }
-        public bool Set(double v) { if (IsReadOnly || StorageType != StorageType.Double) return false; return Store(v); }
+        public bool Set(string v) { if (IsReadOnly || StorageType != StorageType.String) return false; return Write(v); }
+        public bool Set(double v) { if (IsReadOnly || StorageType != StorageType.Double) return false; return Write(v); }
         public bool Set(int v)
         {
             if (IsReadOnly) return false;
-            if (StorageType == StorageType.Double) return Store((double)v);
-            return StorageType == StorageType.Integer && Store(v);
+            if (StorageType == StorageType.Double) return Write((double)v);
+            return StorageType == StorageType.Integer && Write(v);
         }
-        public bool Set(ElementId v) { if (IsReadOnly || StorageType != StorageType.ElementId) return false; return Store(v); }
-        /// <summary>Stand-in: stores a value whatever the read-only flag (the model reader's way in).</summary>
+        public bool Set(ElementId v) { if (IsReadOnly || StorageType != StorageType.ElementId) return false; return Write(v); }
+        private bool Write(object v)
+        {
+            Element?.Document?.CheckModifiable(Element.Id);
+            return Store(v);
+        }
+        /// <summary>Stand-in: stores a value whatever the read-only flag and the transaction (the model reader's way in).</summary>
         public bool Store(object v)
         {
             value = v;
-            Element?.Document?.MarkModified(Element.Id);
+            Element?.Document?.MarkModified(Element.Id, true);
             return true;
         }
     }

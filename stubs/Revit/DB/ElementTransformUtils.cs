@@ -21,6 +21,7 @@ namespace Autodesk.Revit.DB
         public static void MoveElement(Document document, ElementId elementId, XYZ translation)
         {
             var e = document.GetElement(elementId);
+            document.CheckModifiable(elementId);
             Shift(e, translation);
             if (e is FamilyInstance fi)
                 foreach (var sub in fi.GetSubComponentIds()) Shift(document.GetElement(sub), translation);

@@ -1,8 +1,7 @@
 // Stand-in for the Revit API (Autodesk.Revit.DB.ElementTransformUtils.CopyElements between documents and
-// Application.OpenDocumentFile): elements are copied member-wise into the other model under new ids. The
-// stand-in reads no .rvt file: a model file opens as an empty model titled after the file.
+// Application.OpenDocumentFile): elements are copied member-wise into the other model under new ids. A model
+// file is read in the host example's model format (ModelReader).
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
 
@@ -21,7 +20,7 @@ namespace Autodesk.Revit.DB
                 Element copy = sourceDocument.GetElement(id).CloneForCopy();
                 copy.Id = ElementId.InvalidElementId;
                 copy.UniqueId = "";
-                return destinationDocument.AddElement(copy).Id;
+                return destinationDocument.AddNew(copy).Id;
             }).ToList();
         }
     }
@@ -33,7 +32,9 @@ namespace Autodesk.Revit.ApplicationServices
     {
         public Document OpenDocumentFile(string modelPath)
         {
-            return new Document { Title = Path.GetFileNameWithoutExtension(modelPath), PathName = modelPath };
+            var document = ModelReader.Load(modelPath, out _);
+            document.Application = this;
+            return document;
         }
     }
 }

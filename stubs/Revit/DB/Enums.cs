@@ -15,6 +15,7 @@ namespace Autodesk.Revit.DB
         OST_GenericModel = -2000151,
         OST_Parts = -2000269,
         OST_Assemblies = -2000267,
+        OST_TitleBlocks = -2000280,
         OST_StructuralFoundation = -2001300,
         OST_StructuralFraming = -2001320,
         OST_StructuralColumns = -2001330,

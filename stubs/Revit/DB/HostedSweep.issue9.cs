@@ -43,7 +43,7 @@ namespace Autodesk.Revit.Creation
         public Autodesk.Revit.DB.SpotDimension NewSpotElevation(Autodesk.Revit.DB.View view, Autodesk.Revit.DB.Reference reference,
             Autodesk.Revit.DB.XYZ origin, Autodesk.Revit.DB.XYZ bend, Autodesk.Revit.DB.XYZ end, Autodesk.Revit.DB.XYZ refPt, bool hasLeader)
         {
-            return document.AddElement(new Autodesk.Revit.DB.SpotDimension { OwnerViewId = view.Id, Point = origin });
+            return document.AddNew(new Autodesk.Revit.DB.SpotDimension { OwnerViewId = view.Id, Point = origin });
         }
     }
 }

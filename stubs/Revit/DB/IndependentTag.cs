@@ -26,7 +26,7 @@ namespace Autodesk.Revit.DB
                 TagHeadPosition = point,
                 Category = Category.Of(tagMode == TagMode.TM_ADDBY_CATEGORY ? TagCategoryOf(tagged.Category) : BuiltInCategory.OST_MultiCategoryTags),
             };
-            return document.AddElement(tag);
+            return document.AddNew(tag);
         }
 
         /// <summary>Stand-in: the tag category of a model category (OST_StructuralFraming -> OST_StructuralFramingTags, OST_Walls -> OST_WallTags).</summary>

@@ -34,7 +34,7 @@ namespace Autodesk.Revit.DB
                 OwnerViewId = viewId, Coord = position, Text = text, TypeId = options.TypeId,
                 HorizontalAlignment = options.HorizontalAlignment, Rotation = options.Rotation,
             };
-            return document.AddElement(note);
+            return document.AddNew(note);
         }
     }
 }

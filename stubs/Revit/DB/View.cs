@@ -72,13 +72,13 @@ namespace Autodesk.Revit.DB
         public ElementId ViewId { get; set; } = ElementId.InvalidElementId;
         public XYZ Center { get; set; } = XYZ.Zero;
         public static Viewport Create(Document document, ElementId sheetId, ElementId viewId, XYZ point) =>
-            document.AddElement(new Viewport { SheetId = sheetId, ViewId = viewId, Center = point, OwnerViewId = sheetId });
+            document.AddNew(new Viewport { SheetId = sheetId, ViewId = viewId, Center = point, OwnerViewId = sheetId });
     }
 
     public partial class SketchPlane : Element
     {
         public Plane GetPlane() => Plane;
         public Plane Plane { get; set; }
-        public static SketchPlane Create(Document document, Plane plane) => document.AddElement(new SketchPlane { Plane = plane });
+        public static SketchPlane Create(Document document, Plane plane) => document.AddNew(new SketchPlane { Plane = plane });
     }
 }

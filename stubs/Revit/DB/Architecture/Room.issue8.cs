@@ -34,7 +34,7 @@ namespace Autodesk.Revit.Creation
         {
             var tag = new RoomTag { TaggedLocalRoomId = roomId.HostElementId, OwnerViewId = viewId };
             tag.Location = new LocationPoint(new XYZ(point.U, point.V, 0));
-            document.AddElement(tag);
+            document.AddNew(tag);
             return tag;
         }
     }

@@ -127,7 +127,7 @@ namespace Autodesk.Revit.DB.Structure
             rebar.LayoutRule = count > 1 ? RebarLayoutRule.MaximumSpacing : RebarLayoutRule.Single;
             if (barTypeId != null) { rebar.TypeId = barTypeId; rebar.Bars.BarTypeId = barTypeId; }
             rebar.BoundingBox = rebar.Bars.BarsBox();
-            return document.AddElement(rebar);
+            return document.AddNew(rebar);
         }
     }
 

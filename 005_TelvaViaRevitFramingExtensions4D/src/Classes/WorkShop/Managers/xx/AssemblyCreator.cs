@@ -76,8 +76,8 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx
             {
                 CreateViews(assembly, name);
             }
-            transaction?.Commit();
             _afterCreated?.Invoke(_configuration, assembly, element);
+            transaction?.Commit();
             return false;
         }
 

@@ -1,10 +1,11 @@
+// Stand-in only (no Revit API class): reads a model file of the host example into the Revit stand-in; the
+// host opens its model with it, and Application.OpenDocumentFile opens a project file with it.
 using System;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
-using Autodesk.Revit.DB;
 
-namespace RevitHost
+namespace Autodesk.Revit.DB
 {
     /// <summary>
     /// Reads a plain XML model into the Revit stand-in: one child of &lt;Model&gt; per element, its tag the
