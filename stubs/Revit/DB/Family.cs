@@ -28,7 +28,7 @@ namespace Autodesk.Revit.DB
         public Family Family { get; set; }
         public override string FamilyName { get => Family?.Name ?? base.FamilyName; set => base.FamilyName = value; }
         public bool IsActive { get; private set; } = true;
-        public void Activate() { IsActive = true; }
+        public void Activate() { Document?.CheckModifiable(Id); IsActive = true; }
     }
 
     public partial class FamilyInstance : Element

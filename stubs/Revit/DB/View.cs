@@ -33,8 +33,8 @@ namespace Autodesk.Revit.DB
         public string Title => Name;
         /// <summary>Stand-in: ids of elements hidden in this view.</summary>
         public HashSet<ElementId> HiddenIds { get; } = new HashSet<ElementId>();
-        public void HideElements(ICollection<ElementId> ids) { foreach (var id in ids) HiddenIds.Add(id); }
-        public void UnhideElements(ICollection<ElementId> ids) { foreach (var id in ids) HiddenIds.Remove(id); }
+        public void HideElements(ICollection<ElementId> ids) { Document?.CheckModifiable(Id); foreach (var id in ids) HiddenIds.Add(id); }
+        public void UnhideElements(ICollection<ElementId> ids) { Document?.CheckModifiable(Id); foreach (var id in ids) HiddenIds.Remove(id); }
 
         /// <summary>Stand-in: what the view shows: its own annotation and the model elements it does not hide
         /// (an assembly's view shows only the assembly's members).</summary>
