@@ -6,13 +6,6 @@ using System.Collections.Generic;
 
 namespace Ac.WpfControls
 {
-    public class MessageBoxExInfo
-    {
-        public string Title { get; set; } = "";
-        public string Message { get; set; } = "";
-        public string DefaultAnswer { get; set; } = "ok";
-    }
-
     public static class MessageBoxExWPF
     {
         /// <summary>Stand-in: the user's answers (button tags), taken in order.</summary>
@@ -29,8 +22,4 @@ namespace Ac.WpfControls
 
 namespace Ac.WpfControls.Common
 {
-    public static class GlobalColorValues
-    {
-        public static System.Drawing.Color Red = System.Drawing.Color.FromArgb(255, 128, 128);
-    }
 }

@@ -7,15 +7,6 @@ using System.Linq;
 
 namespace Brite.Controls
 {
-    public enum MessageBoxExIcons { None, Information, Question, Warning, Error }
-
-    public class MessageBoxExButton
-    {
-        public MessageBoxExButton(string tag, string text) { Tag = tag; Text = text; }
-        public string Tag { get; }
-        public string Text { get; }
-    }
-
     public static class MessageBoxEx
     {
         /// <summary>Stand-in: the user's answers, taken in order.</summary>

@@ -7,15 +7,6 @@ using System.Linq;
 
 namespace Pribedex.Controls
 {
-    public enum MessageBoxExIcons { None, Information, Question, Warning, Error }
-
-    public class MessageBoxExButton
-    {
-        public MessageBoxExButton(string key, string text) { Key = key; Text = text; }
-        public string Key { get; }
-        public string Text { get; }
-    }
-
     public static class MessageBoxEx
     {
         /// <summary>Stand-in: the user's answers, taken in order; "" stands for a dismissed box.</summary>

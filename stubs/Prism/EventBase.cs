@@ -5,10 +5,6 @@ using System.Linq;
 
 namespace Prism.Events
 {
-    public sealed class SubscriptionToken
-    {
-    }
-
     public abstract class EventBase
     {
         private readonly List<KeyValuePair<SubscriptionToken, Delegate>> _subscriptions = new List<KeyValuePair<SubscriptionToken, Delegate>>();

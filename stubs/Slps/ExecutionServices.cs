@@ -15,9 +15,4 @@ namespace Slps.Engine.Execution.Internal
 
 namespace Slps.Engine.Licensing
 {
-    /// <summary>Stand-in: the refusal of the protection runtime.</summary>
-    public class LicenseRefusedException : Exception
-    {
-        public LicenseRefusedException(string message) : base(message) { }
-    }
 }

@@ -5,18 +5,6 @@ using WindowsInput.Native;
 
 namespace WindowsInput
 {
-    public interface IKeyboardSimulator
-    {
-        IKeyboardSimulator KeyPress(VirtualKeyCode keyCode);
-    }
-
-    public class KeyboardSimulator : IKeyboardSimulator
-    {
-        /// <summary>Stand-in: every key pressed so far.</summary>
-        public static List<VirtualKeyCode> Pressed { get; } = new List<VirtualKeyCode>();
-        public IKeyboardSimulator KeyPress(VirtualKeyCode keyCode) { lock (Pressed) Pressed.Add(keyCode); return this; }
-    }
-
     public class InputSimulator
     {
         public IKeyboardSimulator Keyboard { get; } = new KeyboardSimulator();
@@ -25,5 +13,4 @@ namespace WindowsInput
 
 namespace WindowsInput.Native
 {
-    public enum VirtualKeyCode { ESCAPE = 0x1B }
 }

@@ -22,20 +22,4 @@ namespace TelvaVia.Truss.AssemblyTT.RT.TrussData
         public string OffsetParameterName { get; }
         public string SlopeParameterName { get; }
     }
-
-    public class BottomChord : Chord
-    {
-        public BottomChord(int index)
-            : base(index, TRUSS_FAMILY_GEN_PARAMETERS.BCH_L_Template, TRUSS_FAMILY_GEN_PARAMETERS.BCH_O_Template, TRUSS_FAMILY_GEN_PARAMETERS.BCH_P_Template)
-        {
-        }
-    }
-
-    public class TopChord : Chord
-    {
-        public TopChord(int index)
-            : base(index, TRUSS_FAMILY_GEN_PARAMETERS.TCH_L_Template, TRUSS_FAMILY_GEN_PARAMETERS.TCH_O_Template, TRUSS_FAMILY_GEN_PARAMETERS.TCH_P_Template)
-        {
-        }
-    }
 }

@@ -11,12 +11,4 @@ namespace TelvaVia.Truss.AssemblyTT.RT.TrussData
         public TrussChords<BottomChord> BottomChords { get; set; } = new TrussChords<BottomChord>();
         public TrussChords<TopChord> TopChords { get; set; } = new TrussChords<TopChord>();
     }
-
-    /// <summary>
-    /// The chords of one side of a truss, in order from the first segment.
-    /// </summary>
-    public class TrussChords<T> where T : Chord
-    {
-        public List<T> Chords { get; set; } = new List<T>();
-    }
 }

@@ -105,25 +105,4 @@ namespace TelvaVia.WorkshopDrawings.Image
             return Enumerable.Range(0, 17).Select(i => c.Evaluate(i / 16.0, true));
         }
     }
-
-    /// <summary>
-    /// Images of bars made by an area or path reinforcement.
-    /// </summary>
-    public class RebarInSystemImageGenerator : RebarImageGenerator
-    {
-        private RebarInSystemImageGenerator(Func<double, string> lengthToText, Document doc, string folder, RebarImageOptions options)
-            : base(lengthToText, doc, folder, options)
-        {
-        }
-
-        public new static RebarInSystemImageGenerator Create(Func<double, string> lengthToText, Document doc, string folder, RebarImageOptions options)
-        {
-            return new RebarInSystemImageGenerator(lengthToText, doc, folder, options);
-        }
-
-        public string Generate(RebarInSystem rebar)
-        {
-            return Draw(rebar, rebar.GetCenterlineCurves(false, true, true, MultiplanarOption.IncludeOnlyPlanarCurves, 0), rebar.Normal);
-        }
-    }
 }

@@ -9,14 +9,4 @@ namespace TelvaVia.WorkshopDrawings.TextNote
         public TextNoteFormulaSettings MainTextNoteSettings { get; set; } = new TextNoteFormulaSettings();
         public TextNoteText TextNoteText { get; set; } = new TextNoteText();
     }
-
-    /// <summary>
-    /// A note built by a formula: "[Count]" and "[parameter]" tokens take their values from the
-    /// dimensioned elements; TextNoteSettings gives the note type.
-    /// </summary>
-    public class TextNoteFormulaSettings
-    {
-        public string Formula { get; set; } = "";
-        public TextNoteGeneralSettings TextNoteSettings { get; set; } = new TextNoteGeneralSettings();
-    }
 }

@@ -4,9 +4,4 @@ namespace TelvaVia.Repository.Configuration
     public interface IXmlConfiguration
     {
     }
-
-    /// <summary>A configuration of type T that is saved to and read back from its XML file.</summary>
-    public interface IXmlConfigurationWithPersistance<T> where T : class
-    {
-    }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Revit API (Autodesk.Revit.DB.ChangeType): the kind of change an updater trigger fires on.
 namespace Autodesk.Revit.DB
 {
-    public partial class ChangeType
+    public class ChangeType
     {
         private readonly string kind;
         private ChangeType(string kind) { this.kind = kind; }
@@ -9,10 +9,5 @@ namespace Autodesk.Revit.DB
         /// <summary>Stand-in: additions are the only change kind the stand-in triggers on.</summary>
         internal bool IsAddition => this == Addition;
         public override string ToString() => kind;
-    }
-
-    public partial class Element
-    {
-        public static ChangeType GetChangeTypeElementAddition() => ChangeType.Addition;
     }
 }

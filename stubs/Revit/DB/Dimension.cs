@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public partial class Dimension : Element
+    public class Dimension : Element
     {
         public Dimension() { Category = Category.Of(BuiltInCategory.OST_Dimensions); }
 
@@ -86,6 +86,14 @@ namespace Autodesk.Revit.DB
             if (element?.Location is LocationCurve lc) return lc.Curve.Evaluate(0.5, true);
             var box = element?.BoundingBox;
             return box == null ? null : (box.Min + box.Max) / 2;
+        }
+
+        internal void MoveBy(XYZ translation)
+        {
+            if (Curve == null) return;
+            Curve = Line.CreateUnbound(Origin + translation, ((Line)Curve).Direction);
+            Origin = Origin + translation;
+            TextPosition = TextPosition + translation;
         }
     }
 }

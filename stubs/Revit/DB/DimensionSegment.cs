@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public partial class DimensionSegment
+    public class DimensionSegment
     {
         public DimensionSegment(double value, XYZ origin) { Value = value; Origin = origin; TextPosition = origin; }
         /// <summary>The measured length; null only for dimensions that measure no length.</summary>
@@ -16,12 +16,5 @@ namespace Autodesk.Revit.DB
         public string Suffix { get; set; } = "";
         public string Above { get; set; } = "";
         public string Below { get; set; } = "";
-    }
-
-    public partial class DimensionSegmentArray : List<DimensionSegment>
-    {
-        public int Size => Count;
-        public bool IsEmpty => Count == 0;
-        public DimensionSegment get_Item(int index) => this[index];
     }
 }

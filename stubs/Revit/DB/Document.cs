@@ -5,10 +5,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
+using System.IO;
+using System.Xml.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public partial class Document : IDisposable
+    public class Document : IDisposable
     {
         private readonly Dictionary<long, Element> elements = new Dictionary<long, Element>();
         private long nextId = 1000;
@@ -103,29 +106,47 @@ namespace Autodesk.Revit.DB
         public void Save() { }
         public void SaveAs(string path) { PathName = path; }
         public void Dispose() { }
-    }
 
-    public partial class Element
-    {
-        /// <summary>Stand-in: a member-wise copy with its own parameters and location.</summary>
-        internal Element CloneForCopy()
-        {
-            var copy = (Element)MemberwiseClone();
-            copy.Document = null;
-            copy.parameters = parameters.Select(p => p.CopyTo(copy)).ToList();
-            if (Location is LocationPoint lp) copy.Location = new LocationPoint(lp.Point, lp.Rotation);
-            else if (Location is LocationCurve lc) copy.Location = new LocationCurve(lc.Curve);
-            return copy;
-        }
-    }
+        private BindingMap parameterBindings;
+        public BindingMap ParameterBindings => parameterBindings ?? (parameterBindings = new BindingMap(this));
 
-    public partial class Parameter
-    {
-        internal Parameter CopyTo(Element owner)
+        private Settings settings;
+        public Settings Settings => settings ?? (settings = new Settings());
+        public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
+
+        /// <summary>Loads a family file; false, and no family, when a family of that name is already loaded.</summary>
+        public bool LoadFamily(string filename, out Family family)
         {
-            var p = new Parameter(owner, Definition.Name, StorageType, Definition.BuiltInParameter) { IsReadOnly = IsReadOnly, IsShared = IsShared, GUID = GUID };
-            p.value = value;
-            return p;
+            family = null;
+            CheckModifiable();
+            var name = Path.GetFileNameWithoutExtension(filename);
+            if (Elements.OfType<Family>().Any(f => f.Name == name)) return false;
+            var root = XDocument.Load(filename).Root;
+            var category = Category.Of((BuiltInCategory)Enum.Parse(typeof(BuiltInCategory), (string)root.Attribute("category") ?? "OST_GenericModel"));
+            family = AddElement(new Family { Name = name, Category = category });
+            foreach (var p in root.Elements("Parameter"))
+            {
+                var text = (string)p.Attribute("value");
+                var bip = (BuiltInParameter)Enum.Parse(typeof(BuiltInParameter), (string)p.Attribute("builtin") ?? "INVALID");
+                object value = (string)p.Attribute("type") == "Double" ? double.Parse(text, CultureInfo.InvariantCulture)
+                    : (string)p.Attribute("type") == "Integer" ? (object)int.Parse(text) : text;
+                family.SetParameter((string)p.Attribute("name"), value, bip);
+            }
+            foreach (var s in root.Elements("Symbol"))
+                AddElement(new FamilySymbol { Name = (string)s.Attribute("name"), Family = family, Category = category });
+            return true;
         }
+
+        public ElementId GetDefaultElementTypeId(ElementTypeGroup group)
+        {
+            System.Type type = group == ElementTypeGroup.LinearDimensionType ? typeof(DimensionType) : typeof(TextNoteType);
+            return new FilteredElementCollector(this).OfClass(type).FirstElementId() ?? ElementId.InvalidElementId;
+        }
+
+        private FamilyManager familyManager;
+        /// <summary>The family document's parameters and types; null in a project document.</summary>
+        public FamilyManager FamilyManager => IsFamilyDocument ? familyManager ?? (familyManager = new FamilyManager()) : null;
+
+        public Units GetUnits() => new Units(DisplayUnitSystem);
     }
 }

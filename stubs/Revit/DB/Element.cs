@@ -4,138 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using Autodesk.Revit.DB.ExtensibleStorage;
 
 namespace Autodesk.Revit.DB
 {
-    public partial class ElementId : IComparable<ElementId>, IEquatable<ElementId>
-    {
-        public ElementId(int id) { Value = id; }
-        public ElementId(long id) { Value = id; }
-        public ElementId(BuiltInCategory category) { Value = (int)category; }
-        public ElementId(BuiltInParameter parameter) { Value = (int)parameter; }
-        public long Value { get; }
-        public int IntegerValue => (int)Value;
-        public static ElementId InvalidElementId => new ElementId(-1);
-        public int Compare(ElementId other) => Value.CompareTo(other.Value);
-        public int CompareTo(ElementId other) => Value.CompareTo(other.Value);
-        public bool Equals(ElementId other) => !(other is null) && other.Value == Value;
-        public override bool Equals(object obj) => Equals(obj as ElementId);
-        public override int GetHashCode() => Value.GetHashCode();
-        public override string ToString() => Value.ToString(CultureInfo.InvariantCulture);
-        public static bool operator ==(ElementId a, ElementId b) => a is null ? b is null : a.Equals(b);
-        public static bool operator !=(ElementId a, ElementId b) => !(a == b);
-        public static bool operator <(ElementId a, ElementId b) => a.Value < b.Value;
-        public static bool operator >(ElementId a, ElementId b) => a.Value > b.Value;
-    }
-
-    public enum CategoryType { Invalid, Model, Annotation, Internal, AnalyticalModel }
-
-    public partial class Category
-    {
-        private static readonly Dictionary<BuiltInCategory, Category> known = new Dictionary<BuiltInCategory, Category>();
-        public Category(BuiltInCategory builtInCategory, string name = null)
-        {
-            BuiltInCategory = builtInCategory;
-            Id = new ElementId(builtInCategory);
-            Name = name ?? builtInCategory.ToString().Replace("OST_", "");
-            CategoryType = Name.EndsWith("Tags") || builtInCategory == BuiltInCategory.OST_Dimensions || builtInCategory == BuiltInCategory.OST_TextNotes
-                ? CategoryType.Annotation : CategoryType.Model;
-        }
-        public ElementId Id { get; }
-        public string Name { get; set; }
-        public BuiltInCategory BuiltInCategory { get; }
-        public CategoryType CategoryType { get; set; }
-        public Category Parent { get; set; }
-        public bool IsTagCategory => Name.EndsWith("Tags");
-        public static Category GetCategory(Document document, BuiltInCategory category) => Of(category);
-        public static Category GetCategory(Document document, ElementId categoryId) => Of((BuiltInCategory)categoryId.IntegerValue);
-        /// <summary>Stand-in: one shared Category object per built-in category.</summary>
-        public static Category Of(BuiltInCategory category)
-        {
-            lock (known)
-            {
-                if (!known.TryGetValue(category, out var c)) known[category] = c = new Category(category);
-                return c;
-            }
-        }
-    }
-
-    public partial class Definition
-    {
-        public Definition(string name) { Name = name; }
-        public string Name { get; }
-        public ParameterType ParameterType { get; set; } = ParameterType.Text;
-        public BuiltInParameter BuiltInParameter { get; set; } = BuiltInParameter.INVALID;
-    }
-
-    public enum ParameterType { Invalid, Text, Integer, Number, Length, Area, Volume, Angle, URL, Material, YesNo, FamilyType, Image, MultilineText }
-
-    public partial class Parameter
-    {
-        private object value;
-        public Parameter(Element element, string name, StorageType storageType, BuiltInParameter builtIn = BuiltInParameter.INVALID)
-        {
-            Element = element;
-            Definition = new InternalDefinition(name) { BuiltInParameter = builtIn };
-            StorageType = storageType;
-            Id = builtIn != BuiltInParameter.INVALID ? new ElementId(builtIn) : new ElementId(Math.Abs(name.GetHashCode() % 1000000) + 1000000);
-        }
-        public Element Element { get; }
-        public Definition Definition { get; }
-        public ElementId Id { get; }
-        public StorageType StorageType { get; }
-        public bool IsReadOnly { get; set; }
-        public bool IsShared { get; set; }
-        public Guid GUID { get; set; }
-        public bool HasValue => value != null;
-
-        public string AsString() => StorageType == StorageType.String ? (string)value : null;
-        public double AsDouble() => value is double d ? d : value is int i ? i : 0;
-        public int AsInteger() => value is int i ? i : 0;
-        public ElementId AsElementId() => value as ElementId ?? ElementId.InvalidElementId;
-        public string AsValueString()
-        {
-            switch (StorageType)
-            {
-                case StorageType.Double: return AsDouble().ToString(CultureInfo.InvariantCulture);
-                case StorageType.Integer: return AsInteger().ToString(CultureInfo.InvariantCulture);
-                case StorageType.ElementId: return Element?.Document?.GetElement(AsElementId())?.Name ?? AsElementId().ToString();
-                default: return AsString();
-            }
-        }
-
-        public bool Set(string v) { if (IsReadOnly || StorageType != StorageType.String) return false; return Write(v); }
-        public bool Set(double v) { if (IsReadOnly || StorageType != StorageType.Double) return false; return Write(v); }
-        public bool Set(int v)
-        {
-            if (IsReadOnly) return false;
-            if (StorageType == StorageType.Double) return Write((double)v);
-            return StorageType == StorageType.Integer && Write(v);
-        }
-        public bool Set(ElementId v) { if (IsReadOnly || StorageType != StorageType.ElementId) return false; return Write(v); }
-        private bool Write(object v)
-        {
-            Element?.Document?.CheckModifiable(Element.Id);
-            return Store(v);
-        }
-        /// <summary>Stand-in: stores a value whatever the read-only flag and the transaction (the model reader's way in).</summary>
-        public bool Store(object v)
-        {
-            value = v;
-            Element?.Document?.MarkModified(Element.Id, true);
-            return true;
-        }
-    }
-
-    public partial class ParameterSet : List<Parameter>
-    {
-        public ParameterSet() { }
-        public ParameterSet(IEnumerable<Parameter> items) : base(items) { }
-        public int Size => Count;
-        public bool IsEmpty => Count == 0;
-    }
-
-    public partial class Element : IDisposable
+    public class Element : IDisposable
     {
         internal List<Parameter> parameters = new List<Parameter>();
         private string name = "";
@@ -227,71 +100,93 @@ namespace Autodesk.Revit.DB
 
         public void Dispose() { }
         public override string ToString() => $"{GetType().Name} {Id} {Name}";
-    }
 
-    public abstract partial class Location
-    {
-        public Element Owner { get; internal set; }
-        public abstract bool Move(XYZ translation);
-        protected void Changed() { if (Owner != null) Owner.Document?.MarkModified(Owner.Id); }
-    }
+        public static ChangeType GetChangeTypeElementAddition() => ChangeType.Addition;
 
-    public partial class LocationPoint : Location
-    {
-        private XYZ point;
-        public LocationPoint(XYZ point, double rotation = 0) { this.point = point; Rotation = rotation; }
-        public XYZ Point { get => point; set { point = value; Changed(); } }
-        public double Rotation { get; private set; }
-        public override bool Move(XYZ translation) { Point = point + translation; return true; }
-    }
+        /// <summary>Stand-in: a member-wise copy with its own parameters and location.</summary>
+        internal Element CloneForCopy()
+        {
+            var copy = (Element)MemberwiseClone();
+            copy.Document = null;
+            copy.parameters = parameters.Select(p => p.CopyTo(copy)).ToList();
+            if (Location is LocationPoint lp) copy.Location = new LocationPoint(lp.Point, lp.Rotation);
+            else if (Location is LocationCurve lc) copy.Location = new LocationCurve(lc.Curve);
+            return copy;
+        }
 
-    public partial class LocationCurve : Location
-    {
-        private Curve curve;
-        public LocationCurve(Curve curve) { this.curve = curve; }
-        public Curve Curve { get => curve; set { curve = value; Changed(); } }
-        public override bool Move(XYZ translation) { Curve = curve.CreateTransformed(Transform.CreateTranslation(translation)); return true; }
-    }
+        public bool IsHidden(View view) => view != null && view.HiddenIds.Contains(Id);
 
-    public partial class ElementArray : List<Element>
-    {
-        public int Size => Count;
-        public bool IsEmpty => Count == 0;
-        public void Append(Element e) => Add(e);
-        public Element get_Item(int i) => this[i];
-    }
+        private Dictionary<Guid, Entity> entities;
+        private Element entitiesOwner;
 
-    public partial class ElementSet : IEnumerable<Element>
-    {
-        private readonly List<Element> items = new List<Element>();
-        public int Size => items.Count;
-        public bool IsEmpty => items.Count == 0;
-        public bool Insert(Element e) { if (items.Contains(e)) return false; items.Add(e); return true; }
-        public bool Contains(Element e) => items.Contains(e);
-        public void Clear() => items.Clear();
-        public IEnumerator<Element> GetEnumerator() => items.GetEnumerator();
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => items.GetEnumerator();
-        public ElementSetIterator ForwardIterator() => new ElementSetIterator(items);
-    }
+        /// <summary>The entities by schema Guid; a member-wise copy of the element takes its own dictionary on first use.</summary>
+        private Dictionary<Guid, Entity> Entities
+        {
+            get
+            {
+                if (!ReferenceEquals(entitiesOwner, this))
+                {
+                    entities = entities == null ? new Dictionary<Guid, Entity>() : new Dictionary<Guid, Entity>(entities);
+                    entitiesOwner = this;
+                }
+                return entities;
+            }
+        }
 
-    public partial class ElementSetIterator
-    {
-        private readonly IEnumerator<Element> e;
-        public ElementSetIterator(IEnumerable<Element> items) { e = items.GetEnumerator(); }
-        public bool MoveNext() => e.MoveNext();
-        public object Current => e.Current;
-        public void Reset() => e.Reset();
-    }
+        /// <summary>The entity of the schema stored on this element, or an invalid entity if there is none.</summary>
+        public Entity GetEntity(Schema schema) =>
+            schema != null && Entities.TryGetValue(schema.GUID, out var e) ? new Entity(e) : new Entity();
 
-    public partial class CategorySet : IEnumerable<Category>
-    {
-        private readonly List<Category> items = new List<Category>();
-        public int Size => items.Count;
-        public bool IsEmpty => items.Count == 0;
-        public bool Insert(Category c) { if (items.Contains(c)) return false; items.Add(c); return true; }
-        public bool Contains(Category c) => items.Any(x => x.Id == c.Id);
-        public void Clear() => items.Clear();
-        public IEnumerator<Category> GetEnumerator() => items.GetEnumerator();
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => items.GetEnumerator();
+        public void SetEntity(Entity entity)
+        {
+            if (entity == null || !entity.IsValid()) throw new Autodesk.Revit.Exceptions.ArgumentException("The entity is not valid.");
+            Entities[entity.SchemaGUID] = new Entity(entity);
+            Document?.MarkModified(Id);
+        }
+
+        public IList<Guid> GetEntitySchemaGuids() => Entities.Keys.ToList();
+
+        public virtual GeometryElement get_Geometry(Options options)
+        {
+            var solid = GetBoxSolid();
+            return solid == null ? null : new GeometryElement(new GeometryObject[] { solid });
+        }
+        private Solid boxSolid;
+        private BoundingBoxXYZ boxOf;
+        /// <summary>Stand-in: the box solid of the element's bounding box (kept while the box is the same, so references stay stable).</summary>
+        public Solid GetBoxSolid()
+        {
+            if (BoundingBox == null) return null;
+            if (boxSolid == null || !ReferenceEquals(boxOf, BoundingBox)) { boxSolid = Solid.CreateBox(BoundingBox.Min, BoundingBox.Max, this); boxOf = BoundingBox; }
+            return boxSolid;
+        }
+
+        /// <summary>Stand-in: ids of the void instances that cut this element.</summary>
+        public List<ElementId> CuttingVoidIds { get; } = new List<ElementId>();
+
+        /// <summary>Material ids of the element's geometry (paint materials: none in the stand-in).</summary>
+        public ICollection<ElementId> GetMaterialIds(bool returnPaintMaterials)
+        {
+            if (returnPaintMaterials) return new List<ElementId>();
+            var id = BoxMaterialId();
+            return id == ElementId.InvalidElementId ? new List<ElementId>() : new List<ElementId> { id };
+        }
+
+        /// <summary>Stand-in: the element's material, from its structural material or material parameter, else its type's.</summary>
+        internal ElementId BoxMaterialId()
+        {
+            foreach (var e in new[] { this, Document?.GetElement(TypeId) })
+            {
+                if (e == null) continue;
+                foreach (var bip in new[] { BuiltInParameter.STRUCTURAL_MATERIAL_PARAM, BuiltInParameter.MATERIAL_ID_PARAM })
+                {
+                    var id = e.parameters.FirstOrDefault(p => p.Definition.BuiltInParameter == bip)?.AsElementId();
+                    if (id != null && id != ElementId.InvalidElementId) return id;
+                }
+            }
+            return ElementId.InvalidElementId;
+        }
+
+        public GeometryObject GetGeometryObjectFromReference(Reference reference) => reference?.Target;
     }
 }

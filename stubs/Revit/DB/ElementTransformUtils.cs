@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public static partial class ElementTransformUtils
+    public static class ElementTransformUtils
     {
         public static ICollection<ElementId> CopyElement(Document document, ElementId elementId, XYZ translation)
         {
@@ -38,6 +38,17 @@ namespace Autodesk.Revit.DB
             (e as Dimension)?.MoveBy(translation);
             if (e.BoundingBox != null) e.BoundingBox = new BoundingBoxXYZ { Min = e.BoundingBox.Min + translation, Max = e.BoundingBox.Max + translation };
             e.Document.MarkModified(e.Id);
+        }
+
+        public static ICollection<ElementId> CopyElements(Document sourceDocument, ICollection<ElementId> elementsToCopy, Document destinationDocument, Transform transform, CopyPasteOptions options)
+        {
+            return elementsToCopy.Select(id =>
+            {
+                Element copy = sourceDocument.GetElement(id).CloneForCopy();
+                copy.Id = ElementId.InvalidElementId;
+                copy.UniqueId = "";
+                return destinationDocument.AddNew(copy).Id;
+            }).ToList();
         }
     }
 }

@@ -3,10 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public enum TagMode { TM_ADDBY_CATEGORY, TM_ADDBY_MULTICATEGORY, TM_ADDBY_MATERIAL }
-    public enum TagOrientation { Horizontal, Vertical, AnyModelDirection }
-
-    public partial class IndependentTag : Element
+    public class IndependentTag : Element
     {
         public XYZ TagHeadPosition { get; set; }
         public bool HasLeader { get; set; }
@@ -35,6 +32,42 @@ namespace Autodesk.Revit.DB
             var name = category?.BuiltInCategory.ToString() ?? "";
             if (Enum.TryParse(name + "Tags", out BuiltInCategory c) || Enum.TryParse(name.TrimEnd('s') + "Tags", out c)) return c;
             return BuiltInCategory.OST_MultiCategoryTags;
+        }
+
+        public const double BoxWidth = 1.0, BoxHeight = 0.4;
+
+        public LeaderEndCondition LeaderEndCondition { get; set; } = LeaderEndCondition.Attached;
+
+        public static IndependentTag Create(Document document, ElementId symbolId, ElementId ownerViewId, Reference referenceToTag,
+            bool addLeader, TagOrientation tagOrientation, XYZ point)
+        {
+            var tag = Create(document, ownerViewId, referenceToTag, addLeader, TagMode.TM_ADDBY_CATEGORY, tagOrientation, point);
+            var symbol = document.GetElement(symbolId) as FamilySymbol;
+            tag.TypeId = symbolId;
+            tag.Category = symbol?.Family?.FamilyCategory ?? tag.Category;
+            return tag;
+        }
+
+        protected override BoundingBoxXYZ BoxInView(View view)
+        {
+            if (TagHeadPosition == null)
+                return null;
+            var owner = view ?? Document?.GetElement(OwnerViewId) as View;
+            var right = owner?.RightDirection ?? XYZ.BasisX;
+            var up = owner?.UpDirection ?? XYZ.BasisY;
+            if (TagOrientation == TagOrientation.Vertical)
+            {
+                var t = right;
+                right = up;
+                up = t;
+            }
+            var a = TagHeadPosition - right * (BoxWidth / 2) - up * (BoxHeight / 2);
+            var b = TagHeadPosition + right * (BoxWidth / 2) + up * (BoxHeight / 2);
+            return new BoundingBoxXYZ
+            {
+                Min = new XYZ(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Min(a.Z, b.Z)),
+                Max = new XYZ(Math.Max(a.X, b.X), Math.Max(a.Y, b.Y), Math.Max(a.Z, b.Z)),
+            };
         }
     }
 }

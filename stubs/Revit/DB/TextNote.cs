@@ -1,18 +1,7 @@
 // Stand-in for the Revit API (Autodesk.Revit.DB.TextNote and TextNoteOptions): a text note in a view.
 namespace Autodesk.Revit.DB
 {
-    public enum HorizontalTextAlignment { Left, Center, Right }
-
-    public partial class TextNoteOptions
-    {
-        public TextNoteOptions() { }
-        public TextNoteOptions(ElementId typeId) { TypeId = typeId; }
-        public ElementId TypeId { get; set; } = ElementId.InvalidElementId;
-        public HorizontalTextAlignment HorizontalAlignment { get; set; } = HorizontalTextAlignment.Left;
-        public double Rotation { get; set; }
-    }
-
-    public partial class TextNote : Element
+    public class TextNote : Element
     {
         public TextNote() { Category = Category.Of(BuiltInCategory.OST_TextNotes); }
         public string Text { get; set; } = "";

@@ -1,11 +1,11 @@
 // Stand-in for the Revit API (Autodesk.Revit.DB): transactions, sub-transactions and groups that keep their status.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public enum TransactionStatus { Uninitialized, Started, RolledBack, Committed, Pending, Error, Proceed }
-
-    public partial class Transaction : IDisposable
+    public class Transaction : IDisposable
     {
         private readonly Document document;
         private TransactionStatus status = TransactionStatus.Uninitialized;
@@ -39,45 +39,9 @@ namespace Autodesk.Revit.DB
         public FailureHandlingOptions GetFailureHandlingOptions() => new FailureHandlingOptions();
         public void SetFailureHandlingOptions(FailureHandlingOptions options) { }
         public void Dispose() { if (status == TransactionStatus.Started) RollBack(); }
-    }
 
-    public partial class FailureHandlingOptions
-    {
-        public FailureHandlingOptions SetClearAfterRollback(bool v) => this;
-        public FailureHandlingOptions SetDelayedMiniWarnings(bool v) => this;
-    }
+        private HashSet<long> addedBefore = new HashSet<long>();
 
-    public partial class SubTransaction : IDisposable
-    {
-        private readonly Document document;
-        private TransactionStatus status = TransactionStatus.Uninitialized;
-        public SubTransaction(Document document) { this.document = document; }
-        public TransactionStatus GetStatus() => status;
-        public bool HasStarted() => status == TransactionStatus.Started;
-        public TransactionStatus Start()
-        {
-            if (document.OpenTransaction == null) throw new Autodesk.Revit.Exceptions.InvalidOperationException("A sub-transaction needs an open transaction.");
-            return status = TransactionStatus.Started;
-        }
-        public TransactionStatus Commit() => status = TransactionStatus.Committed;
-        public TransactionStatus RollBack() => status = TransactionStatus.RolledBack;
-        public void Dispose() { if (status == TransactionStatus.Started) RollBack(); }
-    }
-
-    public partial class TransactionGroup : IDisposable
-    {
-        private TransactionStatus status = TransactionStatus.Uninitialized;
-        public TransactionGroup(Document document) : this(document, "") { }
-        public TransactionGroup(Document document, string name) { Document = document; Name = name; }
-        public Document Document { get; }
-        public string Name { get; set; }
-        public TransactionStatus GetStatus() => status;
-        public bool HasStarted() => status == TransactionStatus.Started;
-        public TransactionStatus Start(string name) { Name = name; return Start(); }
-        public TransactionStatus Start() => status = TransactionStatus.Started;
-        public TransactionStatus Commit() => status = TransactionStatus.Committed;
-        public TransactionStatus Assimilate() => status = TransactionStatus.Committed;
-        public TransactionStatus RollBack() => status = TransactionStatus.RolledBack;
-        public void Dispose() { if (status == TransactionStatus.Started) RollBack(); }
+        private void RunUpdaters() => UpdaterRegistry.Run(document, document.Added.Where(id => !addedBefore.Contains(id)).ToList());
     }
 }

@@ -4,16 +4,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public enum ViewType
-    {
-        Undefined, FloorPlan, EngineeringPlan, AreaPlan, CeilingPlan, Elevation, Section, Detail, ThreeD,
-        Schedule, DraftingView, DrawingSheet, Legend, Report, ProjectBrowser, SystemBrowser, CostReport,
-        LoadsReport, PresureLossReport, ColumnSchedule, PanelSchedule, Walkthrough, Rendering, Internal,
-    }
-
-    public enum ViewDetailLevel { Undefined, Coarse, Medium, Fine }
-
-    public partial class View : Element
+    public class View : Element
     {
         public View() { Category = Category.Of(BuiltInCategory.OST_Views); }
         public View(Document document) : this() { document?.AddElement(this); }
@@ -46,39 +37,8 @@ namespace Autodesk.Revit.DB
                 return e.AssemblyInstanceId == AssociatedAssemblyInstanceId || e.Id == AssociatedAssemblyInstanceId;
             return true;
         }
-    }
 
-
-    public partial class View3D : View
-    {
-        public View3D() { ViewType = ViewType.ThreeD; }
-    }
-
-    public partial class ViewPlan : View { public ViewPlan() { ViewType = ViewType.FloorPlan; } }
-    public partial class ViewSection : View { public ViewSection() { ViewType = ViewType.Section; } }
-    public partial class ViewDrafting : View { public ViewDrafting() { ViewType = ViewType.DraftingView; } }
-
-    public partial class ViewSheet : View
-    {
-        public ViewSheet() { ViewType = ViewType.DrawingSheet; Category = Category.Of(BuiltInCategory.OST_Sheets); }
-        public string SheetNumber { get; set; } = "";
-        public ISet<ElementId> GetAllPlacedViews() =>
-            new HashSet<ElementId>(Document.Elements.OfType<Viewport>().Where(v => v.SheetId == Id).Select(v => v.ViewId));
-    }
-
-    public partial class Viewport : Element
-    {
-        public ElementId SheetId { get; set; } = ElementId.InvalidElementId;
-        public ElementId ViewId { get; set; } = ElementId.InvalidElementId;
-        public XYZ Center { get; set; } = XYZ.Zero;
-        public static Viewport Create(Document document, ElementId sheetId, ElementId viewId, XYZ point) =>
-            document.AddNew(new Viewport { SheetId = sheetId, ViewId = viewId, Center = point, OwnerViewId = sheetId });
-    }
-
-    public partial class SketchPlane : Element
-    {
-        public Plane GetPlane() => Plane;
-        public Plane Plane { get; set; }
-        public static SketchPlane Create(Document document, Plane plane) => document.AddNew(new SketchPlane { Plane = plane });
+        private readonly System.Collections.Generic.HashSet<ElementId> _hiddenCategories = new System.Collections.Generic.HashSet<ElementId>();
+        public bool GetCategoryHidden(ElementId categoryId) => _hiddenCategories.Contains(categoryId);
     }
 }

@@ -5,8 +5,6 @@ using System;
 
 namespace Autodesk.Revit.UI
 {
-    public enum ExternalEventRequest { Accepted = 0, Pending = 1, Denied = 2, TimedOut = 3 }
-
     public class ExternalEvent : IDisposable
     {
         private IExternalEventHandler handler;

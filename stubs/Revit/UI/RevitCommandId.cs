@@ -2,9 +2,7 @@
 // that an add-in may post.
 namespace Autodesk.Revit.UI
 {
-    public enum PostableCommand { Beam = 33329 }
-
-    public partial class RevitCommandId
+    public class RevitCommandId
     {
         private RevitCommandId(PostableCommand command) { PostableCommand = command; Id = (int)command; }
         public int Id { get; }

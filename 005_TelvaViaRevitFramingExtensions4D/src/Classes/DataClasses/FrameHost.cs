@@ -24,17 +24,4 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses
         /// <summary>The host's thickness, measured along its normal.</summary>
         public double Width { get; }
     }
-
-    /// <summary>The host's start-to-end direction and its face normal.</summary>
-    public class FrameHostVectors
-    {
-        public FrameHostVectors(XYZ direction, XYZ normal)
-        {
-            Direction = direction;
-            Normal = normal;
-        }
-
-        public XYZ Direction { get; }
-        public XYZ Normal { get; }
-    }
 }

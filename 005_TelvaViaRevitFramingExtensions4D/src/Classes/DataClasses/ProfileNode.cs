@@ -13,11 +13,4 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses
         public bool IsRidge { get; set; }
         public double Size { get; set; }
     }
-
-    /// <summary>
-    /// A profile node at a low point of the profile, where both slopes rise away from it.
-    /// </summary>
-    public class BottomProfileNode : ProfileNode
-    {
-    }
 }

@@ -28,32 +28,4 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses
             FrameStorage.Save(host.Element, layer, this);
         }
     }
-
-    public class CommonWallFrameInfo
-    {
-        public XYZSerializable StartToEndDirection { get; set; } = new XYZSerializable();
-        public ToolsSettings ToolsSettings { get; set; } = new ToolsSettings();
-    }
-
-    /// <summary>Options of the framing tool the frame was built with.</summary>
-    public class ToolsSettings
-    {
-        /// <summary>Sizes of wood members may be given as formulas.</summary>
-        public bool EnableFormulasForWoodElements { get; set; }
-    }
-
-    public class FrameLayerInfo
-    {
-        /// <summary>Index of the host layer the frame is built in.</summary>
-        public int MainLayer { get; set; }
-
-        /// <summary>What the layer's configuration builds (studs, logs, siding, battens).</summary>
-        public ConfigurationType ConfigurationType { get; set; }
-    }
-
-    /// <summary>Framing members braced together, by their UniqueIds.</summary>
-    public class BracingGroup
-    {
-        public List<string> MemberUniqueIds { get; set; } = new List<string>();
-    }
 }

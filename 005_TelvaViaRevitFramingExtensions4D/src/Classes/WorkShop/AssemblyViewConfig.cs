@@ -1,9 +1,11 @@
 using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
 {
     /// <summary>How the views of an assembly are made and what an assembly holds.</summary>
-    public partial class AssemblyViewConfig
+    public class AssemblyViewConfig : IViewConfig
     {
         public List<AssemblyViewConfigItem> AssemblyViewConfigItems { get; set; } = new List<AssemblyViewConfigItem>();
 
@@ -20,34 +22,57 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
 
         /// <summary>Images of the rebars hosted by an assembly's elements are made with its views.</summary>
         public bool CreateRebarImages { get; set; }
-    }
 
-    /// <summary>One view of an assembly: its name and whether it is made.</summary>
-    public partial class AssemblyViewConfigItem
-    {
-        public string ViewName { get; set; } = "";
-
-        public bool CreateView { get; set; } = true;
-
-        /// <summary>A view made for the element alone, outside the assembly's sheet.</summary>
-        public bool CreateFreeView { get; set; }
-
-        public DimensioningTemplate DimensioningTemplate { get; set; }
-
-        public bool IsCreateViewOrCreateFreeView()
+        /// <summary>
+        /// The views of the assembly that go on its sheet: those of the configured views that are
+        /// created as assembly views (named "assembly name - view name"), in the configuration's order.
+        /// </summary>
+        public List<View> GetAllViewsToCopyToNewSheet(AssemblyInstance assembly, List<View> views)
         {
-            return CreateView || CreateFreeView;
+            var result = new List<View>();
+            foreach (AssemblyViewConfigItem item in AssemblyViewConfigItems.Where(i => i.CreateView))
+            {
+                result.AddRange(views.Where(v => !(v is ViewSheet) && v.Name == assembly.Name + " - " + item.ViewName && !result.Contains(v)));
+            }
+            return result;
         }
-    }
 
-    public class DimensioningTemplate
-    {
-        public DimensioningGUID DimensioningGUID { get; set; }
-    }
+        /// <summary>Element tags are placed with leaders.</summary>
+        public bool TagWithLeaders { get; set; }
 
-    /// <summary>The dimensioning configuration a view uses; "-1" for none.</summary>
-    public class DimensioningGUID
-    {
-        public string GUID { get; set; } = "-1";
+        /// <summary>
+        /// The configured view a view of an assembly was made from: views are named
+        /// "assembly name - view name"; null for a view made otherwise.
+        /// </summary>
+        public AssemblyViewConfigItem GetViewParameters(View view)
+        {
+            return AssemblyViewConfigItems.FirstOrDefault(i => view.Name == i.ViewName || view.Name.EndsWith(" - " + i.ViewName));
+        }
+
+        public IViewConfigItem GetIViewParameters(View view)
+        {
+            return GetViewParameters(view);
+        }
+
+        /// <summary>Section viewers are shrunk or extended to halfway between the assembly and its first dimension.</summary>
+        public bool ShrinkViewers { get; set; }
+        /// <summary>Section views are moved to halfway between the element and the first dimension of the front view.</summary>
+        public bool MoveSectionsBetweenAssemblieAndFirstDiemnsionInFrontView { get; set; }
+        /// <summary>The front view gets spot elevations of the members' tops and bottoms.</summary>
+        public bool PlaceSpotDimensionsInFrontView { get; set; }
+        /// <summary>The front view of a framing member is flipped so that it is seen from its facing side.</summary>
+        public bool FlipFrontView { get; set; }
+        /// <summary>A wall's front and back views change places.</summary>
+        public bool ReverseFrontBackViews { get; set; }
+        /// <summary>The free detail views are made later by their own command, not with the update.</summary>
+        public bool CreateDetailViewsLaterWithOtherCommand { get; set; }
+
+        /// <summary>Each item takes the id of the view template of its name in the document (none when there is no such template).</summary>
+        public void SetAllViewTemplates(Document doc)
+        {
+            var templates = new FilteredElementCollector(doc).OfClass(typeof(View)).Cast<View>().Where(v => v.IsTemplate).ToList();
+            foreach (var item in AssemblyViewConfigItems)
+                item.ViewTemplateId = templates.FirstOrDefault(t => t.Name == item.ViewTemplateName)?.Id ?? ElementId.InvalidElementId;
+        }
     }
 }

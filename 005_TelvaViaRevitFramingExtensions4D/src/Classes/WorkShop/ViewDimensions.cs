@@ -5,26 +5,6 @@ using Autodesk.Revit.DB;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
 {
-    /// <summary>How a dimension or note of a view came to be there.</summary>
-    public enum FrameDimensionInstanceType
-    {
-        Manual,
-        Smart,
-    }
-
-    /// <summary>A dimension (or text note) the dimensioning placed in a view.</summary>
-    public class ViewDimensionInstance
-    {
-        public ViewDimensionInstance(FrameDimensionInstanceType type, Element element)
-        {
-            Type = type;
-            ElementId = element?.Id ?? ElementId.InvalidElementId;
-        }
-
-        public FrameDimensionInstanceType Type { get; }
-        public ElementId ElementId { get; }
-    }
-
     /// <summary>
     /// The dimensions and notes recorded on a view (its "ViewDimensions" parameter: type:id
     /// pairs), so they are known as the view's own when it is dimensioned again.
@@ -60,16 +40,6 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
             if (parameter == null || parameter.IsReadOnly)
                 return false;
             return parameter.Set(string.Join(";", DimensionInstances.Select(x => x.Type + ":" + x.ElementId.IntegerValue.ToString(CultureInfo.InvariantCulture))));
-        }
-    }
-
-    /// <summary>Placement of a dimension line off the element's frame.</summary>
-    public static class FrameDimensionConfigItem
-    {
-        /// <summary>How far from the frame a dimension line goes (the type's snap distance at the view's scale, times factor).</summary>
-        public static double GetDimensionDistanceFromFrame(Document doc, DimensionType dt, View view, Line line, ReferenceArray references, double factor)
-        {
-            return TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements.Rebars.RebarDimensionManager.GetDimensionDistanceFromFrame(doc, dt, view, line, references, factor);
         }
     }
 }

@@ -10,10 +10,4 @@ namespace TelvaVia.Revit.FramingExtensions4D.Resources.ML
             return Tallenex.Mui.Localization.GetString(name);
         }
     }
-
-    /// <summary>Names of the smart assemblies tool's texts.</summary>
-    public static class SmartAssemblies
-    {
-        public const string warnSettingAssemblyViewNameFailed = "warnSettingAssemblyViewNameFailed";
-    }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 
 namespace TelvaVia.Revit.SmartAssemblies.Classes.GravityAndMass
 {
@@ -11,7 +12,7 @@ namespace TelvaVia.Revit.SmartAssemblies.Classes.GravityAndMass
     /// Before the calculation the rebars are taken out of the element list (unless they are
     /// counted); the solid function gives each one a solid from its bounding box.
     /// </summary>
-    public partial class NoSolidRebarMass
+    public class NoSolidRebarMass
     {
         private readonly bool _includeRebars;
         private List<Element> _elements;
@@ -56,6 +57,12 @@ namespace TelvaVia.Revit.SmartAssemblies.Classes.GravityAndMass
         private static bool IsRebar(Element e)
         {
             return e?.Category != null && e.Category.Id.IntegerValue == (int)BuiltInCategory.OST_Rebar;
+        }
+
+        /// <summary>Rebars count in the mass when the configuration makes rebar images (its rebars are part of the drawings).</summary>
+        public NoSolidRebarMass(AssemblyInstance assembly, DefaultWorkShopmanager configuration)
+            : this(assembly, configuration?.AssemblyViewsConfig?.CreateRebarImages ?? false)
+        {
         }
     }
 }

@@ -8,25 +8,6 @@ using TelvaVia.WorkshopDrawings.TextNote;
 namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
 {
     /// <summary>
-    /// What a dimension line measures (openings, rebars, totals, ...).
-    /// </summary>
-    public enum DimensioningType
-    {
-        CUSTOM,
-        TotalHeight,
-        TotalWidth,
-        Openings,
-        ClosedLoopHole,
-        DoublePositionJoined,
-        GravityPoint,
-        Grid,
-        HostedDetailsSteel,
-        HostedMassesConrete,
-        Rebar,
-        SmartDimensions,
-    }
-
-    /// <summary>
     /// A created dimension with what it measures, the elements measured and the side of the
     /// element it stands on. An entry without a dimension is a placeholder: the slot where
     /// dimensions of its type go when they are made later.

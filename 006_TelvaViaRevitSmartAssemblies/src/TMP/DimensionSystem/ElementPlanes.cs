@@ -5,22 +5,6 @@ using Autodesk.Revit.DB;
 namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
 {
     /// <summary>
-    /// A bounding plane of one side of an element; IsVirtual when it goes through an extreme point
-    /// of the geometry rather than a face.
-    /// </summary>
-    public class ElementSidePlane
-    {
-        public ElementSidePlane(Plane plane, bool isVirtual)
-        {
-            Plane = plane;
-            IsVirtual = isVirtual;
-        }
-
-        public Plane Plane { get; set; }
-        public bool IsVirtual { get; set; }
-    }
-
-    /// <summary>
     /// The six bounding planes of an element in a view (any may be null: not found or not wanted).
     /// </summary>
     public class ElementPlanes
@@ -92,18 +76,5 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
             }
             return false;
         }
-    }
-
-    /// <summary>
-    /// The faces of an element lying on each of its bounding planes.
-    /// </summary>
-    public class ElementBoundingFaces
-    {
-        public List<FaceAndReference> LeftFaces { get; set; } = new List<FaceAndReference>();
-        public List<FaceAndReference> RightFaces { get; set; } = new List<FaceAndReference>();
-        public List<FaceAndReference> TopFaces { get; set; } = new List<FaceAndReference>();
-        public List<FaceAndReference> BottomFaces { get; set; } = new List<FaceAndReference>();
-        public List<FaceAndReference> FrontFaces { get; set; } = new List<FaceAndReference>();
-        public List<FaceAndReference> BackFaces { get; set; } = new List<FaceAndReference>();
     }
 }

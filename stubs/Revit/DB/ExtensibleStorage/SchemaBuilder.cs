@@ -5,10 +5,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
 {
-    public enum AccessLevel { Public = 1, Vendor = 2, Application = 3 }
-    public enum ContainerType { Simple, Array, Map }
-
-    public partial class SchemaBuilder
+    public class SchemaBuilder
     {
         private readonly Schema schema;
         private readonly List<FieldBuilder> fields = new List<FieldBuilder>();
@@ -37,11 +34,5 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
             Schema.Register(schema);
             return schema;
         }
-    }
-
-    public partial class FieldBuilder
-    {
-        internal FieldBuilder(Field field) { Field = field; }
-        internal Field Field { get; }
     }
 }

@@ -2,6 +2,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Rule;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
+using TelvaVia.WorkshopDrawings.TextNote;
 
 namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurers
 {
@@ -10,7 +11,7 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasur
     /// dimension made by it keeps: the rule's category and group, its split settings and whether the
     /// dimension only measures (is read by measure, not placed in the assembly's rows).
     /// </summary>
-    public partial class MeasurementSettingsFromDimensionConfig
+    public class MeasurementSettingsFromDimensionConfig
     {
         public ElementMeasureRule Rule { get; set; } = new ElementMeasureRule();
         public string RuleCategory { get; set; } = "";
@@ -27,16 +28,8 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasur
         {
             return ByMeasure && dimension != null && view != null && dimension.OwnerViewId?.IntegerValue == view.Id.IntegerValue;
         }
-    }
 
-    /// <summary>A dimension made by the smart dimensions and the rule it was made by.</summary>
-    public class DimensionMeasure
-    {
-        public DimensionMeasure(MeasurementSettingsFromDimensionConfig measurement)
-        {
-            Measurement = measurement;
-        }
-
-        public MeasurementSettingsFromDimensionConfig Measurement { get; }
+        /// <summary>The note the rule writes beside its dimensions: formula, text and note type.</summary>
+        public TextNoteData TextNoteData { get; set; } = new TextNoteData();
     }
 }

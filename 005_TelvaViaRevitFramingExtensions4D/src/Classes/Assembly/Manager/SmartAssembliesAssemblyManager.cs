@@ -9,6 +9,7 @@ using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.MainAssembly;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData;
 using TelvaVia.Revit.FramingExtensions4D.Classes.XmlConfigurations;
+using TelvaVia.ElementUtils;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Manager
 {
@@ -18,7 +19,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Manager
     /// resolved by giving them the main's, and the group is then left for the next run. After the
     /// main assembly changed, its copies take what it keeps.
     /// </summary>
-    public partial class SmartAssembliesAssemblyManager
+    public class SmartAssembliesAssemblyManager
     {
         private readonly MainAssemblyAndCopies _group;
 
@@ -90,6 +91,30 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Manager
                 }
             }
             own?.Commit();
+        }
+
+        /// <summary>
+        /// The model elements hosted by the assembly's members that are not members yet (openings
+        /// only when they belong to the assembly); a T4R configuration takes what those host too.
+        /// </summary>
+        public static List<ElementId> GetSmartAssembliesNewMembers(AssemblyInstance assembly, bool isT4R, bool includeOpeningsToAssembly)
+        {
+            Document doc = assembly.Document;
+            var members = new HashSet<ElementId>(assembly.GetMemberIds());
+            var result = new List<ElementId>();
+            foreach (var member in members.Select(doc.GetElement).Where(e => e != null).ToList())
+            {
+                foreach (var hosted in HostUtils.GetHostedElements(member, ElementInfoCS.GetHostElement, isT4R))
+                {
+                    if (members.Contains(hosted.Id) || result.Contains(hosted.Id) || hosted is View || hosted is AssemblyInstance
+                        || hosted.OwnerViewId != ElementId.InvalidElementId)
+                        continue;
+                    if (hosted is Opening && !includeOpeningsToAssembly)
+                        continue;
+                    result.Add(hosted.Id);
+                }
+            }
+            return result;
         }
     }
 }

@@ -10,7 +10,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData
     /// What an assembly keeps about its making: when, with which configuration (name and identity),
     /// and under which name.
     /// </summary>
-    public partial class AssemblyInfo
+    public class AssemblyInfo
     {
         public AssemblyInfo()
         {
@@ -84,6 +84,22 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData
         {
             Persist(assembly, config, AssemblyPersistance.OriginalConfigurationFieldName);
             Persist(assembly, config, AssemblyPersistance.ConfigurationFieldName);
+        }
+
+        /// <summary>The assembly made or updated at dateOfCreation with the named configuration last changed at configurationDate.</summary>
+        public AssemblyInfo(DateTime dateOfCreation, DateTime configurationDate, string configurationName, string guid)
+        {
+            DateOfCreation = dateOfCreation;
+            ConfigurationDate = configurationDate;
+            ConfigurationName = configurationName ?? "";
+            ConfigurationGUID = guid;
+        }
+
+        public DateTime ConfigurationDate { get; set; }
+
+        public static void DeleteField(Element assembly, string fieldName)
+        {
+            DeleteField(new List<Element> { assembly }, fieldName);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData
     /// A configuration kept on one assembly (its own copy, edited for it alone), and the dimensioning
     /// configurations its views use.
     /// </summary>
-    public partial class AssemblyViewInstanceConfig
+    public class AssemblyViewInstanceConfig
     {
         public DefaultWorkShopmanager Configuration { get; set; }
 
@@ -18,5 +18,8 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData
 
         [XmlIgnore]
         public AssemblyInstance Element { get; set; }
+
+        /// <summary>The configuration was made for this assembly alone (with its own dimensioning configurations).</summary>
+        public bool IsInstanceConfiguration { get; set; }
     }
 }

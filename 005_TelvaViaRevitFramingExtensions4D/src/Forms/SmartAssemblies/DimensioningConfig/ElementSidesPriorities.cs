@@ -23,13 +23,4 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningC
             return Priorities.Any(p => p.Item == side && p.IsSelected);
         }
     }
-
-    public enum ElementSide
-    {
-        Front,
-        Side,
-        Back,
-        Top,
-        Bottom
-    }
 }

@@ -4,6 +4,10 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using Prism.Events;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
+using System.IO;
+using System.Linq;
+using TelvaVia.Repository.Configuration;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig
 {
@@ -11,7 +15,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningC
     /// One dimensioning configuration of the assembly drawings: how the main element, hosted steel
     /// and concrete details and rebars are dimensioned.
     /// </summary>
-    public partial class SmartAssembliesSettingsVM : NotifyingSettings
+    public class SmartAssembliesSettingsVM : NotifyingSettings
     {
         private DimensionPositioningRules _positioningRule;
         private bool _joinStandartCuts;
@@ -55,105 +59,71 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningC
         public SplitOnEqualitySettings RebarsSplitOnEquality { get; set; } = new SplitOnEqualitySettings();
         public AllowRebars RebarSettings { get; set; } = new AllowRebars();
         public DimensionPriorities DimesnionPrioritys { get; set; } = new DimensionPriorities();
-    }
 
-    /// <summary>Which views of the main element are dimensioned; VisibilityD is on while any is.</summary>
-    public class MainElementVisibility : NotifyingSettings
-    {
-        private bool _front = true;
-        private bool _side = true;
-        private bool _back;
-        private bool _visibilityD = true;
+        private string _configurationName = "Default";
 
-        public bool Front { get => _front; set => Set(ref _front, value); }
-        public bool Side { get => _side; set => Set(ref _side, value); }
-        public bool Back { get => _back; set => Set(ref _back, value); }
-        public bool VisibilityD { get => _visibilityD; set => Set(ref _visibilityD, value); }
+        /// <summary>The configuration's name; its file in the dimensioning configuration folder is named after it.</summary>
+        public string ConfigurationName { get => _configurationName; set => Set(ref _configurationName, value); }
 
-        public void SettingsChangeed(object sender, PropertyChangedEventArgs e)
+        /// <summary>The default dimensioning configuration; a new one when its file is missing or can't be read.</summary>
+        public static SmartAssembliesSettingsVM GetConfig()
         {
-            if (e?.PropertyName != nameof(VisibilityD))
-                VisibilityD = Front || Side || Back;
+            string path = GLOBAL_PARAMETERS.GetDimensioningConfigPath();
+            string name = DefaultConfigurationNameProvider.GetDefaultConfigInfo(path).ConfigurationName;
+            return SmartAssembliesCache.Read(Path.Combine(path, name + ".xml")) ?? new SmartAssembliesSettingsVM { ConfigurationName = name };
         }
-    }
 
-    /// <summary>Which views of hosted steel or concrete details are dimensioned.</summary>
-    public class HostedDetailsVisibility : NotifyingSettings
-    {
-        private bool _front;
-        private bool _side;
-        private bool _back;
-        private bool _includePrecastConcreateToConreate;
+        /// <summary>Writes each configuration to its file, named after it.</summary>
+        public static void Persist(IEnumerable<SmartAssembliesSettingsVM> configurations)
+        {
+            string path = GLOBAL_PARAMETERS.GetDimensioningConfigPath();
+            Directory.CreateDirectory(path);
+            var serializer = new XmlSerializer(typeof(SmartAssembliesSettingsVM));
+            foreach (SmartAssembliesSettingsVM configuration in configurations.Where(c => c != null))
+            {
+                using (var writer = new StreamWriter(Path.Combine(path, configuration.ConfigurationName + ".xml")))
+                {
+                    serializer.Serialize(writer, configuration);
+                }
+            }
+            SmartAssembliesCache.Clear();
+        }
 
-        public bool Front { get => _front; set => Set(ref _front, value); }
-        public bool Side { get => _side; set => Set(ref _side, value); }
-        public bool Back { get => _back; set => Set(ref _back, value); }
-        public bool IncludePrecastConcreateToConreate { get => _includePrecastConcreateToConreate; set => Set(ref _includePrecastConcreateToConreate, value); }
-    }
+        private bool _joinSideCutsTogether;
 
-    /// <summary>Whether equal dimension segments are joined into one ("n x a").</summary>
-    public partial class SplitOnEqualitySettings : NotifyingSettings
-    {
-        private bool _splitDimensionsOnEquality;
-        private bool _splitOnEquality;
-        private bool _splitEqAllObjects;
+        /// <summary>Cuts on the left and right sides are dimensioned in one chain.</summary>
+        public bool JoinSideCutsTogether { get => _joinSideCutsTogether; set => Set(ref _joinSideCutsTogether, value); }
 
-        public bool SplitDimensionsOnEquality { get => _splitDimensionsOnEquality; set => Set(ref _splitDimensionsOnEquality, value); }
-        public bool SplitOnEquality { get => _splitOnEquality; set => Set(ref _splitOnEquality, value); }
-        public bool SplitEqAllObjects { get => _splitEqAllObjects; set => Set(ref _splitEqAllObjects, value); }
-    }
+        public OpeningDimensioningSettings OpeningSettings { get; set; } = new OpeningDimensioningSettings();
 
-    /// <summary>How the rebars of an assembly are dimensioned, per kind of bar view.</summary>
-    public partial class AllowRebars
-    {
-        public RebarDimensioningSettings ParallelToViewPlane { get; set; } = new RebarDimensioningSettings();
-        public RebarDimensioningSettings PerpendicularToViewPlane { get; set; } = new RebarDimensioningSettings();
-        public RebarDimensioningSettings ParallelBarSetsInView { get; set; } = new RebarDimensioningSettings();
-        public RebarDimensioningSettings SingleBarInView { get; set; } = new RebarDimensioningSettings();
-        public RebarPossitioningSettings CommonDimensioningInView { get; set; } = new RebarPossitioningSettings();
-    }
+        private double _distanceFromElementFactor = 1;
+        private double _dimensionOpeningHoleIfGreaterThan;
+        private double _dimensionStandardCutIfGreaterThan;
+        private double _dimensionNonStandardCutIfGreaterThan;
+        private bool _filterMainElementFacesByMaterial = true;
+        private bool _onlyTotalNonStandardCut;
+        private bool _moveOutIntersectedDimensionText = true;
+        private TotalDimensionPositioningRule _totalDimensionPosition;
 
-    public partial class RebarDimensioningSettings : NotifyingSettings
-    {
-        private bool _distancesBetweenRebars;
-        private bool _includeHostElementFaces;
-        private bool _putDimensionOnStraigthBarOutsideHostFaces;
+        /// <summary>How far from the element, in steps of the view's dimension distance, the first row goes.</summary>
+        public double DistanceFromElementFactor { get => _distanceFromElementFactor; set => Set(ref _distanceFromElementFactor, value); }
+        /// <summary>Openings and holes not larger than this (feet) across the view get no dimension.</summary>
+        public double DimensionOpeningHoleIfGreaterThan { get => _dimensionOpeningHoleIfGreaterThan; set => Set(ref _dimensionOpeningHoleIfGreaterThan, value); }
+        public double DimensionStandardCutIfGreaterThan { get => _dimensionStandardCutIfGreaterThan; set => Set(ref _dimensionStandardCutIfGreaterThan, value); }
+        public double DimensionNonStandardCutIfGreaterThan { get => _dimensionNonStandardCutIfGreaterThan; set => Set(ref _dimensionNonStandardCutIfGreaterThan, value); }
+        /// <summary>Only the main element's faces of its own material are measured.</summary>
+        public bool FilterMainElementFacesByMaterial { get => _filterMainElementFacesByMaterial; set => Set(ref _filterMainElementFacesByMaterial, value); }
+        /// <summary>A non-standard cut gets only its total, not its segments.</summary>
+        public bool OnlyTotalNonStandardCut { get => _onlyTotalNonStandardCut; set => Set(ref _onlyTotalNonStandardCut, value); }
+        /// <summary>Dimension texts that overlap are moved aside.</summary>
+        public bool MoveOutIntersectedDimensionText { get => _moveOutIntersectedDimensionText; set => Set(ref _moveOutIntersectedDimensionText, value); }
+        /// <summary>Where the total height row stands.</summary>
+        public TotalDimensionPositioningRule TotalDimensionPosition { get => _totalDimensionPosition; set => Set(ref _totalDimensionPosition, value); }
 
-        public bool DistancesBetweenRebars { get => _distancesBetweenRebars; set => Set(ref _distancesBetweenRebars, value); }
-        public bool IncludeHostElementFaces { get => _includeHostElementFaces; set => Set(ref _includeHostElementFaces, value); }
-        public bool PutDimensionOnStraigthBarOutsideHostFaces { get => _putDimensionOnStraigthBarOutsideHostFaces; set => Set(ref _putDimensionOnStraigthBarOutsideHostFaces, value); }
-    }
+        public SavedElementType CommonDimensionType { get; set; } = new SavedElementType();
+        public SavedElementType TotalDimensionType { get; set; } = new SavedElementType();
 
-    public partial class RebarPossitioningSettings : NotifyingSettings
-    {
-        private RebarDimensionPositioningRules _positioningRule;
-        private bool _useMaxDistance;
-
-        public RebarDimensionPositioningRules PositioningRule { get => _positioningRule; set => Set(ref _positioningRule, value); }
-        public bool UseMaxDistance { get => _useMaxDistance; set => Set(ref _useMaxDistance, value); }
-    }
-
-    /// <summary>The order in which kinds of items are dimensioned, and how notes are placed.</summary>
-    public partial class DimensionPriorities
-    {
-        public List<PriorityItemOnOff<DimensionableItemType>> Priority { get; set; } = new List<PriorityItemOnOff<DimensionableItemType>>();
-        public NotePositioningSettings NotePositioningSettings { get; set; } = new NotePositioningSettings();
-    }
-
-    public partial class NotePositioningSettings : NotifyingSettings
-    {
-        private bool _putNoteUnderlines;
-        private bool _noteUnderlineTop;
-        private bool _noteUnderlineBottom;
-        private bool _noteUnderlineLeft;
-        private bool _noteUnderlineRight;
-        private bool _joinDimensionCorners;
-
-        public bool PutNoteUnderlines { get => _putNoteUnderlines; set => Set(ref _putNoteUnderlines, value); }
-        public bool NoteUnderlineTop { get => _noteUnderlineTop; set => Set(ref _noteUnderlineTop, value); }
-        public bool NoteUnderlineBottom { get => _noteUnderlineBottom; set => Set(ref _noteUnderlineBottom, value); }
-        public bool NoteUnderlineLeft { get => _noteUnderlineLeft; set => Set(ref _noteUnderlineLeft, value); }
-        public bool NoteUnderlineRight { get => _noteUnderlineRight; set => Set(ref _noteUnderlineRight, value); }
-        public bool JoinDimensionCorners { get => _joinDimensionCorners; set => Set(ref _joinDimensionCorners, value); }
+        /// <summary>Whether the smart dimensions configuration dimensions the steel and concrete details.</summary>
+        public SmartDimensionSettings SmartDimensionSettings { get; set; } = new SmartDimensionSettings();
     }
 }

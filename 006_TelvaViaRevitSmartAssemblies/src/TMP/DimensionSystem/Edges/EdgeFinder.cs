@@ -49,31 +49,4 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Edges
             second = across.OrderBy(At).Last();
         }
     }
-
-    public static partial class EdgeDimensions
-    {
-        /// <summary>
-        /// Whether an edge end point of a cut's face may be dimensioned: not when it lies inside
-        /// another face of the cut (the inner corner of a stepped cut, hidden behind that face).
-        /// Without a direction square to the dimension nothing is rejected.
-        /// </summary>
-        public static bool CheckForStairsSituation(bool vertical, XYZ point, List<Face> faces, Face face, Document doc,
-            XYZ perpendicularDirToDimension, Transform transform, bool first, bool notHorizontalFaceIsPassed)
-        {
-            if (perpendicularDirToDimension == null || point == null)
-                return true;
-            return !faces.Any(f => !ReferenceEquals(f, face) && IsInside(f, point));
-        }
-
-        private static bool IsInside(Face face, XYZ point)
-        {
-            var r = face.Project(point);
-            if (r == null || r.Distance > 1e-6 || r.UVPoint == null)
-                return false;
-            var box = face.GetBoundingBox();
-            const double eps = 1e-6;
-            return r.UVPoint.U > box.Min.U + eps && r.UVPoint.U < box.Max.U - eps &&
-                   r.UVPoint.V > box.Min.V + eps && r.UVPoint.V < box.Max.V - eps;
-        }
-    }
 }

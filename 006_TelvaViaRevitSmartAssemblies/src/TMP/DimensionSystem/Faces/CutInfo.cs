@@ -4,28 +4,6 @@ using TelvaVia.WorkshopDrawings.TextNote;
 namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces
 {
     /// <summary>
-    /// Kind of a cut in an element: a cut from a side, an opening through it, a hole (closed loop
-    /// inside a face).
-    /// </summary>
-    [Flags]
-    public enum TypeOfCut
-    {
-        INVALID = 0,
-        Cut = 1,
-        Opening = 2,
-        Hole = 4,
-    }
-
-    /// <summary>
-    /// A standard cut is square to the element's sides; any other is non-standard.
-    /// </summary>
-    public enum CutSubType
-    {
-        Standart,
-        NonStantart,
-    }
-
-    /// <summary>
     /// What is known of a cut: its kind, the sides it lies on, its sub type, the kind the face
     /// parser found for it (a cut may turn out to be an opening) and, for an opening, the side it
     /// may be dimensioned from instead.

@@ -8,7 +8,7 @@ namespace TelvaVia.CommonControls.UI.TreeConfiguration.Classes
     /// <summary>
     /// A node of a configuration tree window and the tabs it shows.
     /// </summary>
-    public partial class TreeViewNodeProvider : INotifyPropertyChanged
+    public class TreeViewNodeProvider : INotifyPropertyChanged
     {
         private string _displayName;
         private bool _isVisible = true;
@@ -33,5 +33,12 @@ namespace TelvaVia.CommonControls.UI.TreeConfiguration.Classes
         public string DisplayName { get => _displayName; set { _displayName = value; OnPropertyChanged(); } }
         public bool IsVisible { get => _isVisible; set { _isVisible = value; OnPropertyChanged(); } }
         public string ImageResourceName { get => _imageResourceName; set { _imageResourceName = value; OnPropertyChanged(); } }
+
+        private object _data;
+        private bool _showNotificationCircle;
+
+        /// <summary>Whatever the node stands for (a rule, a settings object).</summary>
+        public object Data { get => _data; set { _data = value; OnPropertyChanged(); } }
+        public bool ShowNotificationCircle { get => _showNotificationCircle; set { _showNotificationCircle = value; OnPropertyChanged(); } }
     }
 }

@@ -7,7 +7,7 @@ namespace TelvaVia.CommonControls.UI.TreeConfiguration.Classes
     /// <summary>
     /// A tab of a configuration tree window; the window redraws when a picture or caption changes.
     /// </summary>
-    public partial class TreeViewTabProviderBase : ITreeViewTabProvider, INotifyPropertyChanged
+    public class TreeViewTabProviderBase : ITreeViewTabProvider, INotifyPropertyChanged
     {
         private string _tag;
         private string _displayName;
@@ -29,5 +29,10 @@ namespace TelvaVia.CommonControls.UI.TreeConfiguration.Classes
         public string TabInnerImage { get => _tabInnerImage; set { _tabInnerImage = value; OnPropertyChanged(); } }
         public string TabOutterImage { get => _tabOutterImage; set { _tabOutterImage = value; OnPropertyChanged(); } }
         public object Data { get => _data; set { _data = value; OnPropertyChanged(); } }
+
+        private bool _isVisible = true;
+
+        /// <summary>The tab is shown in its node (a hidden tab stays in the node's list).</summary>
+        public bool IsVisible { get => _isVisible; set { _isVisible = value; OnPropertyChanged(); } }
     }
 }

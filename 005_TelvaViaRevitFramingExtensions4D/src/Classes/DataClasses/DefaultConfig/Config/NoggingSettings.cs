@@ -5,9 +5,4 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.C
     {
         public NoggingBlock Block { get; set; } = new NoggingBlock();
     }
-
-    /// <summary>The settings of a row of nogging blocks.</summary>
-    public class NoggingBlock
-    {
-    }
 }

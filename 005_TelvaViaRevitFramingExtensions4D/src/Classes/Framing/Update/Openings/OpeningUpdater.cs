@@ -14,9 +14,4 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Framing.Update.Openings
         /// <summary>Top cripples already placed, to which bottom cripples are aligned.</summary>
         public static List<VerticalFrameSegment> _topCripplesFroBottomCrippleAllign = new List<VerticalFrameSegment>();
     }
-
-    public class OpeningOverlayManager
-    {
-        public List<string> OverlappingOpeningUids { get; } = new List<string>();
-    }
 }

@@ -37,9 +37,4 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.V
             return " " + result;
         }
     }
-
-    /// <summary>The settings of a row of noggings between studs.</summary>
-    public class NoggingInfoVM : NoggingVmBase
-    {
-    }
 }

@@ -1,0 +1,7 @@
+namespace TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses.Opening
+{
+    public class OpeningSill
+    {
+        public OpeningSillType SillType { get; set; }
+    }
+}

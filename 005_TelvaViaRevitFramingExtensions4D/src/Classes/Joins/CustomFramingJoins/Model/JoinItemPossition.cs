@@ -1,0 +1,9 @@
+namespace TelvaVia.Revit.FramingExtensions4D.Classes.Joins.CustomFramingJoins.Model
+{
+    public enum JoinItemPossition
+    {
+        Start,
+        Center,
+        End
+    }
+}

@@ -1,0 +1,11 @@
+namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig
+{
+    public enum ElementSide
+    {
+        Front,
+        Side,
+        Back,
+        Top,
+        Bottom
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Ac.Products (Ac.Products.InstalledComponent).
+namespace Ac.Products
+{
+    /// <summary>A component as installed on this machine, with its library folder.</summary>
+    public class InstalledComponent
+    {
+        public Component Component { get; set; }
+        public string LibraryLocation { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Ac.Products (Ac.Products.InstalledPackage).
+namespace Ac.Products
+{
+    /// <summary>A package as installed on this machine (none is, here).</summary>
+    public class InstalledPackage
+    {
+        public Package Package { get; set; }
+        public string Version { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Prism (Prism.Events.SubscriptionToken).
+namespace Prism.Events
+{
+    public sealed class SubscriptionToken
+    {
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the Revit API (Autodesk.Revit.Attributes.JournalingMode).
+namespace Autodesk.Revit.Attributes
+{
+    public enum JournalingMode { UsingCommandData, NoCommandData }
+}

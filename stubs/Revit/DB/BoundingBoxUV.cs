@@ -1,0 +1,10 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.BoundingBoxUV).
+namespace Autodesk.Revit.DB
+{
+    public class BoundingBoxUV
+    {
+        public BoundingBoxUV(double minU, double minV, double maxU, double maxV) { Min = new UV(minU, minV); Max = new UV(maxU, maxV); }
+        public UV Min { get; set; }
+        public UV Max { get; set; }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.CategoryType).
+namespace Autodesk.Revit.DB
+{
+    public enum CategoryType { Invalid, Model, Annotation, Internal, AnalyticalModel }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.ExternalDefinition).
+namespace Autodesk.Revit.DB
+{
+    public class ExternalDefinition : Definition
+    {
+        public ExternalDefinition(string name) : base(name) { }
+        public System.Guid GUID { get; } = System.Guid.NewGuid();
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.FamilyParameterSet).
+using System.Collections.Generic;
+
+namespace Autodesk.Revit.DB
+{
+    public class FamilyParameterSet : List<FamilyParameter>
+    {
+        public int Size => Count;
+        public bool IsEmpty => Count == 0;
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.ParameterSet).
+using System.Collections.Generic;
+
+namespace Autodesk.Revit.DB
+{
+    public class ParameterSet : List<Parameter>
+    {
+        public ParameterSet() { }
+        public ParameterSet(IEnumerable<Parameter> items) : base(items) { }
+        public int Size => Count;
+        public bool IsEmpty => Count == 0;
+    }
+}

@@ -1,0 +1,22 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.TransactionGroup).
+using System;
+
+namespace Autodesk.Revit.DB
+{
+    public class TransactionGroup : IDisposable
+    {
+        private TransactionStatus status = TransactionStatus.Uninitialized;
+        public TransactionGroup(Document document) : this(document, "") { }
+        public TransactionGroup(Document document, string name) { Document = document; Name = name; }
+        public Document Document { get; }
+        public string Name { get; set; }
+        public TransactionStatus GetStatus() => status;
+        public bool HasStarted() => status == TransactionStatus.Started;
+        public TransactionStatus Start(string name) { Name = name; return Start(); }
+        public TransactionStatus Start() => status = TransactionStatus.Started;
+        public TransactionStatus Commit() => status = TransactionStatus.Committed;
+        public TransactionStatus Assimilate() => status = TransactionStatus.Committed;
+        public TransactionStatus RollBack() => status = TransactionStatus.RolledBack;
+        public void Dispose() { if (status == TransactionStatus.Started) RollBack(); }
+    }
+}

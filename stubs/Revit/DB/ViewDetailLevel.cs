@@ -1,0 +1,5 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.ViewDetailLevel).
+namespace Autodesk.Revit.DB
+{
+    public enum ViewDetailLevel { Undefined, Coarse, Medium, Fine }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.ViewSheet).
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public class ViewSheet : View
+    {
+        public static ViewSheet Create(Document document, ElementId titleBlockTypeId) => document.AddNew(new ViewSheet());
+
+        public ViewSheet() { ViewType = ViewType.DrawingSheet; Category = Category.Of(BuiltInCategory.OST_Sheets); }
+        public string SheetNumber { get; set; } = "";
+        public ISet<ElementId> GetAllPlacedViews() =>
+            new HashSet<ElementId>(Document.Elements.OfType<Viewport>().Where(v => v.SheetId == Id).Select(v => v.ViewId));
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.Wall).
+namespace Autodesk.Revit.DB
+{
+    public class Wall : HostObject
+    {
+        public Wall() { Category = Category.Of(BuiltInCategory.OST_Walls); }
+        public double Width { get; set; }
+        public XYZ Orientation { get; set; } = XYZ.BasisY;
+    }
+}
