@@ -4,7 +4,6 @@ namespace Ac.Products
     /// <summary>A component as installed on this machine, with its library folder.</summary>
     public class InstalledComponent
     {
-        public Component Component { get; set; }
-        public string LibraryLocation { get; set; }
+        public string LibraryLocation { get; }
     }
 }

@@ -4,7 +4,6 @@ namespace Ac.Products
     /// <summary>A package as installed on this machine (none is, here).</summary>
     public class InstalledPackage
     {
-        public Package Package { get; set; }
-        public string Version { get; set; }
+        public string Version { get; }
     }
 }

@@ -31,7 +31,6 @@ namespace Ac.ProgressBar
         public static void SetTitle(string title) => Title = title ?? "";
         public static void SetComment(string comment) => Comment = comment ?? "";
         public static void SetStatus(string status) { CurrentStatus = status ?? ""; Console.WriteLine("[Progress] " + CurrentStatus); }
-        public static void Status(string status) => SetStatus(status);
         public static void ProgressNext() => Step++;
 
         private static void Reset() { WasTerminatedByUser = false; CurrentStatus = ""; Comment = ""; Step = 0; }

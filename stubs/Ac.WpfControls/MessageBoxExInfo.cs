@@ -4,7 +4,7 @@ namespace Ac.WpfControls
     public class MessageBoxExInfo
     {
         public string Title { get; set; } = "";
-        public string Message { get; set; } = "";
-        public string DefaultAnswer { get; set; } = "ok";
+        public string Message { get; } = "";
+        public string DefaultAnswer { get; } = "ok";
     }
 }

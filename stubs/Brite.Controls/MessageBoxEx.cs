@@ -12,9 +12,6 @@ namespace Brite.Controls
         /// <summary>Stand-in: the user's answers, taken in order.</summary>
         public static Queue<string> Answers { get; } = new Queue<string>();
 
-        public static string Show(string text, string caption, List<MessageBoxExButton> buttons, MessageBoxExIcons icon) =>
-            Show(null, text, caption, buttons, icon, null);
-
         /// <summary>Returns the tag of the pressed button; "" when the box is closed.</summary>
         public static string Show(System.Windows.Forms.IWin32Window owner, string text, string caption, List<MessageBoxExButton> buttons, MessageBoxExIcons icon, object windowIcon)
         {

@@ -3,8 +3,5 @@ namespace HelixToolkit.Wpf
 {
     public class BoxVisual3D
     {
-        public double Length { get; set; } = 1;
-        public double Width { get; set; } = 1;
-        public double Height { get; set; } = 1;
     }
 }

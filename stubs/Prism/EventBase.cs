@@ -27,18 +27,6 @@ namespace Prism.Events
             }
         }
 
-        public void Unsubscribe(SubscriptionToken token)
-        {
-            lock (_subscriptions)
-                _subscriptions.RemoveAll(s => s.Key == token);
-        }
-
-        public bool Contains(SubscriptionToken token)
-        {
-            lock (_subscriptions)
-                return _subscriptions.Any(s => s.Key == token);
-        }
-
         protected void InternalPublish(params object[] arguments)
         {
             Delegate[] actions;

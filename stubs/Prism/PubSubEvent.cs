@@ -7,8 +7,6 @@ namespace Prism.Events
     {
         public SubscriptionToken Subscribe(Action action) => InternalSubscribe(action);
 
-        public void Unsubscribe(Action action) => InternalUnsubscribe(action);
-
         public void Publish() => InternalPublish();
     }
 

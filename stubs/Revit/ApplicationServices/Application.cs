@@ -11,8 +11,7 @@ namespace Autodesk.Revit.ApplicationServices
         public IDictionary<string, string> GetLibraryPaths() => new Dictionary<string, string>(libraryPaths);
         public void SetLibraryPaths(IDictionary<string, string> paths) { libraryPaths = new Dictionary<string, string>(paths); }
 
-        public string VersionNumber { get; set; } = "2024";
-        public List<Autodesk.Revit.DB.Document> OpenDocuments { get; } = new List<Autodesk.Revit.DB.Document>();
+        public string VersionNumber { get; } = "2024";
 
         /// <summary>The shared parameter file SharedParametersFilename names; null when none is named.</summary>
         public DefinitionFile OpenSharedParameterFile()

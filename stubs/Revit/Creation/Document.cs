@@ -30,13 +30,6 @@ namespace Autodesk.Revit.Creation
             document.AddNew(fi);
             return fi;
         }
-
-        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, StructuralType structuralType) =>
-            Place(symbol, new LocationPoint(location), null, null, structuralType);
-        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Level level, StructuralType structuralType) =>
-            Place(symbol, new LocationPoint(location), null, level, structuralType);
-        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Element host, StructuralType structuralType) =>
-            Place(symbol, new LocationPoint(location), host, null, structuralType);
         public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, XYZ referenceDirection, Element host, StructuralType structuralType)
         {
             var fi = Place(symbol, new LocationPoint(location), host, null, structuralType);
@@ -53,8 +46,6 @@ namespace Autodesk.Revit.Creation
             }
             return fi;
         }
-        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, View view) =>
-            Place(symbol, new LocationPoint(location), null, null, StructuralType.NonStructural).InView(view);
 
         public Dimension NewDimension(View view, Line line, ReferenceArray references) => NewDimension(view, line, references, null);
 

@@ -9,7 +9,7 @@ namespace Autodesk.Revit.DB
     public class BasicFileInfo
     {
         /// <summary>Stand-in: the Revit version the running host reports.</summary>
-        public static string CurrentVersion { get; set; } = new Autodesk.Revit.ApplicationServices.Application().VersionNumber;
+        public static string CurrentVersion { get; } = new Autodesk.Revit.ApplicationServices.Application().VersionNumber;
 
         public string Format { get; private set; }
 

@@ -11,9 +11,7 @@ namespace Autodesk.Revit.DB
         private readonly Document document;
         private readonly Dictionary<string, (Definition definition, ElementBinding binding)> map = new Dictionary<string, (Definition, ElementBinding)>();
         internal BindingMap(Document document) { this.document = document; }
-        public int Size => map.Count;
         public bool Contains(Definition definition) => map.ContainsKey(definition.Name);
-        public Binding get_Item(Definition definition) => map.TryGetValue(definition.Name, out var b) ? b.binding : null;
 
         /// <summary>Binds the definition; false when it is bound already.</summary>
         public bool Insert(Definition definition, Binding binding, BuiltInParameterGroup group)

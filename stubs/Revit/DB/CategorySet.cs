@@ -7,11 +7,8 @@ namespace Autodesk.Revit.DB
     public class CategorySet : IEnumerable<Category>
     {
         private readonly List<Category> items = new List<Category>();
-        public int Size => items.Count;
-        public bool IsEmpty => items.Count == 0;
         public bool Insert(Category c) { if (items.Contains(c)) return false; items.Add(c); return true; }
         public bool Contains(Category c) => items.Any(x => x.Id == c.Id);
-        public void Clear() => items.Clear();
         public IEnumerator<Category> GetEnumerator() => items.GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => items.GetEnumerator();
     }

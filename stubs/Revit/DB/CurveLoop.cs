@@ -8,9 +8,7 @@ namespace Autodesk.Revit.DB
     public class CurveLoop : IEnumerable<Curve>
     {
         private readonly List<Curve> curves;
-        public CurveLoop() { curves = new List<Curve>(); }
         public CurveLoop(IEnumerable<Curve> curves) { this.curves = curves.ToList(); }
-        public void Append(Curve c) => curves.Add(c);
         public IEnumerator<Curve> GetEnumerator() => curves.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => curves.GetEnumerator();
 

@@ -22,14 +22,9 @@ namespace Autodesk.Revit.DB
         public double? Value { get; private set; }
         public XYZ Origin { get; private set; }
         public XYZ TextPosition { get; set; }
-        public string Prefix { get; set; } = "";
-        public string Suffix { get; set; } = "";
-        public string Above { get; set; } = "";
-        public string Below { get; set; } = "";
         public DimensionType DimensionType
         {
             get => Document?.GetElement(TypeId) as DimensionType;
-            set => ChangeTypeId(value?.Id ?? ElementId.InvalidElementId);
         }
 
         /// <summary>Stand-in: measures the references along the line, as Revit does when it creates the dimension.</summary>

@@ -12,9 +12,5 @@ namespace Autodesk.Revit.DB
         /// <summary>The middle of the segment on the dimension line.</summary>
         public XYZ Origin { get; }
         public XYZ TextPosition { get; set; }
-        public string Prefix { get; set; } = "";
-        public string Suffix { get; set; } = "";
-        public string Above { get; set; } = "";
-        public string Below { get; set; } = "";
     }
 }

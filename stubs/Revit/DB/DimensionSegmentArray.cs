@@ -6,7 +6,5 @@ namespace Autodesk.Revit.DB
     public class DimensionSegmentArray : List<DimensionSegment>
     {
         public int Size => Count;
-        public bool IsEmpty => Count == 0;
-        public DimensionSegment get_Item(int index) => this[index];
     }
 }

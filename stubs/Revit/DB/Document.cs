@@ -22,7 +22,6 @@ namespace Autodesk.Revit.DB
         public string PathName { get; set; } = "";
         public bool IsFamilyDocument { get; set; }
         public bool IsModified => Added.Count + Modified.Count + Deleted.Count > 0;
-        public bool IsReadOnly => false;
         public bool IsModifiable => OpenTransaction != null;
         public Autodesk.Revit.Creation.Document Create { get; }
         public Autodesk.Revit.ApplicationServices.Application Application { get; set; } = new Autodesk.Revit.ApplicationServices.Application();
@@ -103,8 +102,6 @@ namespace Autodesk.Revit.DB
 
         public void Regenerate() { }
         public bool Close(bool saveModified = false) => true;
-        public void Save() { }
-        public void SaveAs(string path) { PathName = path; }
         public void Dispose() { }
 
         private BindingMap parameterBindings;
@@ -112,7 +109,7 @@ namespace Autodesk.Revit.DB
 
         private Settings settings;
         public Settings Settings => settings ?? (settings = new Settings());
-        public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
+        public DisplayUnit DisplayUnitSystem { get; } = DisplayUnit.METRIC;
 
         /// <summary>Loads a family file; false, and no family, when a family of that name is already loaded.</summary>
         public bool LoadFamily(string filename, out Family family)

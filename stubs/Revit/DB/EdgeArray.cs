@@ -8,6 +8,5 @@ namespace Autodesk.Revit.DB
         public int Size => Count;
         public bool IsEmpty => Count == 0;
         public void Append(Edge e) => Add(e);
-        public Edge get_Item(int i) => this[i];
     }
 }

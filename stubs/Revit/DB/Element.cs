@@ -51,7 +51,6 @@ namespace Autodesk.Revit.DB
         public ParameterSet Parameters => new ParameterSet(parameters);
         public IList<Parameter> GetOrderedParameters() => parameters.ToList();
         public Parameter LookupParameter(string name) => parameters.FirstOrDefault(p => p.Definition.Name == name);
-        public IList<Parameter> GetParameters(string name) => parameters.Where(p => p.Definition.Name == name).ToList();
         public Parameter get_Parameter(BuiltInParameter parameterId)
         {
             var p = parameters.FirstOrDefault(x => x.Definition.BuiltInParameter == parameterId);
@@ -66,8 +65,6 @@ namespace Autodesk.Revit.DB
                 default: return null;
             }
         }
-        public Parameter get_Parameter(Guid guid) => parameters.FirstOrDefault(p => p.GUID == guid);
-        public Parameter get_Parameter(Definition definition) => definition == null ? null : LookupParameter(definition.Name);
         private Parameter Derived(BuiltInParameter bip, StorageType type, object value)
         {
             var p = new Parameter(null, bip.ToString(), type, bip) { IsReadOnly = true };
@@ -143,8 +140,6 @@ namespace Autodesk.Revit.DB
             Entities[entity.SchemaGUID] = new Entity(entity);
             Document?.MarkModified(Id);
         }
-
-        public IList<Guid> GetEntitySchemaGuids() => Entities.Keys.ToList();
 
         public virtual GeometryElement get_Geometry(Options options)
         {

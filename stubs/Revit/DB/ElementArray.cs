@@ -5,9 +5,5 @@ namespace Autodesk.Revit.DB
 {
     public class ElementArray : List<Element>
     {
-        public int Size => Count;
-        public bool IsEmpty => Count == 0;
-        public void Append(Element e) => Add(e);
-        public Element get_Item(int i) => this[i];
     }
 }

@@ -4,8 +4,6 @@ namespace Autodesk.Revit.DB
     public class ElementCategoryFilter : ElementFilter
     {
         private readonly ElementId category;
-        public ElementCategoryFilter(BuiltInCategory category) : this(new ElementId(category), false) { }
-        public ElementCategoryFilter(BuiltInCategory category, bool inverted) : this(new ElementId(category), inverted) { }
         public ElementCategoryFilter(ElementId category, bool inverted = false) { this.category = category; Inverted = inverted; }
         public override bool PassesFilter(Element e) => (e?.Category?.Id == category) != Inverted;
     }

@@ -5,6 +5,5 @@ namespace Autodesk.Revit.DB
     {
         public bool Inverted { get; protected set; }
         public abstract bool PassesFilter(Element element);
-        public bool PassesFilter(Document document, ElementId id) => PassesFilter(document.GetElement(id));
     }
 }

@@ -13,7 +13,6 @@ namespace Autodesk.Revit.DB
         public long Value { get; }
         public int IntegerValue => (int)Value;
         public static ElementId InvalidElementId => new ElementId(-1);
-        public int Compare(ElementId other) => Value.CompareTo(other.Value);
         public int CompareTo(ElementId other) => Value.CompareTo(other.Value);
         public bool Equals(ElementId other) => !(other is null) && other.Value == Value;
         public override bool Equals(object obj) => Equals(obj as ElementId);
@@ -21,7 +20,5 @@ namespace Autodesk.Revit.DB
         public override string ToString() => Value.ToString(CultureInfo.InvariantCulture);
         public static bool operator ==(ElementId a, ElementId b) => a is null ? b is null : a.Equals(b);
         public static bool operator !=(ElementId a, ElementId b) => !(a == b);
-        public static bool operator <(ElementId a, ElementId b) => a.Value < b.Value;
-        public static bool operator >(ElementId a, ElementId b) => a.Value > b.Value;
     }
 }

@@ -6,13 +6,7 @@ namespace Autodesk.Revit.DB
     public class ElementSet : IEnumerable<Element>
     {
         private readonly List<Element> items = new List<Element>();
-        public int Size => items.Count;
-        public bool IsEmpty => items.Count == 0;
-        public bool Insert(Element e) { if (items.Contains(e)) return false; items.Add(e); return true; }
-        public bool Contains(Element e) => items.Contains(e);
-        public void Clear() => items.Clear();
         public IEnumerator<Element> GetEnumerator() => items.GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => items.GetEnumerator();
-        public ElementSetIterator ForwardIterator() => new ElementSetIterator(items);
     }
 }

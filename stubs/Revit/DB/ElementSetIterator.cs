@@ -7,8 +7,5 @@ namespace Autodesk.Revit.DB
     {
         private readonly IEnumerator<Element> e;
         public ElementSetIterator(IEnumerable<Element> items) { e = items.GetEnumerator(); }
-        public bool MoveNext() => e.MoveNext();
-        public object Current => e.Current;
-        public void Reset() => e.Reset();
     }
 }

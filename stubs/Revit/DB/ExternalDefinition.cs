@@ -4,6 +4,5 @@ namespace Autodesk.Revit.DB
     public class ExternalDefinition : Definition
     {
         public ExternalDefinition(string name) : base(name) { }
-        public System.Guid GUID { get; } = System.Guid.NewGuid();
     }
 }

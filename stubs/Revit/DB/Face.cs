@@ -16,10 +16,7 @@ namespace Autodesk.Revit.DB
         public abstract XYZ ComputeNormal(UV point);
         public abstract IntersectionResult Project(XYZ point);
         public abstract XYZ Evaluate(UV point);
-        public IList<CurveLoop> GetEdgesAsCurveLoops() =>
-            EdgeLoops.Cast<EdgeArray>().Select(l => new CurveLoop(l.Cast<Edge>().Select(e => e.AsCurve()))).ToList();
         public BoundingBoxUV GetBoundingBox() => new BoundingBoxUV(0, 0, 1, 1);
-        public bool IsInside(UV point) => point.U >= 0 && point.V >= 0 && point.U <= 1 && point.V <= 1;
 
         /// <summary>Where a line crosses the face: the point where it meets the face's surface inside the face.</summary>
         public SetComparisonResult Intersect(Curve curve, out IntersectionResultArray results)

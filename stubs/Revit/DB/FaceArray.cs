@@ -6,7 +6,6 @@ namespace Autodesk.Revit.DB
     public class FaceArray : List<Face>
     {
         public int Size => Count;
-        public bool IsEmpty => Count == 0;
         public void Append(Face f) => Add(f);
         public Face get_Item(int i) => this[i];
 

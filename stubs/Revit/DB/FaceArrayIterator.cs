@@ -8,6 +8,5 @@ namespace Autodesk.Revit.DB
         public FaceArrayIterator(FaceArray faces) { _faces = faces; }
         public bool MoveNext() => ++_index < _faces.Count;
         public object Current => _faces[_index];
-        public void Reset() { _index = -1; }
     }
 }

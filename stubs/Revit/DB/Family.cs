@@ -8,10 +8,7 @@ namespace Autodesk.Revit.DB
     public class Family : Element
     {
         public Family() { }
-        public Family(Document document) : base(document) { }
         public Category FamilyCategory { get => Category; set => Category = value; }
-        public ISet<ElementId> GetFamilySymbolIds() =>
-            new HashSet<ElementId>(Document.Elements.OfType<FamilySymbol>().Where(s => s.Family == this).Select(s => s.Id));
     }
 }
 

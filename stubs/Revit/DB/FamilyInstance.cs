@@ -25,13 +25,6 @@ namespace Autodesk.Revit.DB
         public ElementId SuperComponentId { get; set; } = ElementId.InvalidElementId;
         public ICollection<ElementId> GetSubComponentIds() =>
             Document.Elements.OfType<FamilyInstance>().Where(f => f.SuperComponentId == Id).Select(f => f.Id).ToList();
-        public Transform GetTransform()
-        {
-            var t = new Transform { BasisX = HandOrientation, BasisY = FacingOrientation, BasisZ = HandOrientation.CrossProduct(FacingOrientation) };
-            if (Location is LocationPoint lp) t.Origin = lp.Point;
-            else if (Location is LocationCurve lc && lc.Curve.IsBound) t.Origin = lc.Curve.GetEndPoint(0);
-            return t;
-        }
 
         /// <summary>The space that holds the instance's location point (a curve's middle), or null.</summary>
         public Space Space
@@ -44,9 +37,9 @@ namespace Autodesk.Revit.DB
         }
 
         /// <summary>The reference of the host face a face-based instance sits on; null for others.</summary>
-        public Reference HostFace { get; set; }
+        public Reference HostFace { get; }
 
         /// <summary>The material kind of a structural instance (steel, concrete, precast, ...).</summary>
-        public Autodesk.Revit.DB.Structure.StructuralMaterialType StructuralMaterialType { get; set; }
+        public Autodesk.Revit.DB.Structure.StructuralMaterialType StructuralMaterialType { get; }
     }
 }

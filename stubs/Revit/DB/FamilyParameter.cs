@@ -14,7 +14,7 @@ namespace Autodesk.Revit.DB
         }
         public Definition Definition { get; }
         public StorageType StorageType { get; }
-        public bool IsReadOnly { get; set; }
+        public bool IsReadOnly { get; }
         public string Formula { get; internal set; }
         public bool IsDeterminedByFormula => !string.IsNullOrEmpty(Formula);
     }

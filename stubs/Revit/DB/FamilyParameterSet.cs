@@ -5,7 +5,5 @@ namespace Autodesk.Revit.DB
 {
     public class FamilyParameterSet : List<FamilyParameter>
     {
-        public int Size => Count;
-        public bool IsEmpty => Count == 0;
     }
 }

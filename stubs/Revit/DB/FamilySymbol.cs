@@ -6,7 +6,7 @@ namespace Autodesk.Revit.DB
         public FamilySymbol() { }
         public FamilySymbol(Document document) : base(document) { }
         public Family Family { get; set; }
-        public override string FamilyName { get => Family?.Name ?? base.FamilyName; set => base.FamilyName = value; }
+        public override string FamilyName { get => Family?.Name ?? base.FamilyName; }
         public bool IsActive { get; private set; } = true;
         public void Activate() { Document?.CheckModifiable(Id); IsActive = true; }
     }

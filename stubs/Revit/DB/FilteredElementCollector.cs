@@ -14,7 +14,6 @@ namespace Autodesk.Revit.DB
             var view = document.GetElement(viewId) as View;
             items = document.Elements.Where(e => !(e is ElementType) && (view == null || view.Shows(e)));
         }
-        public FilteredElementCollector(Document document, ICollection<ElementId> ids) { items = ids.Select(document.GetElement).Where(e => e != null).ToList(); }
 
         private FilteredElementCollector Where(Func<Element, bool> f) { items = items.Where(f).ToList(); return this; }
         public FilteredElementCollector OfClass(Type type) => Where(type.IsInstanceOfType);

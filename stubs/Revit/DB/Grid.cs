@@ -4,6 +4,6 @@ namespace Autodesk.Revit.DB
     /// <summary>A grid line of the model.</summary>
     public class Grid : Element
     {
-        public Curve Curve { get; set; }
+        public Curve Curve { get; }
     }
 }

@@ -38,16 +38,6 @@ namespace Autodesk.Revit.DB
 
         public LeaderEndCondition LeaderEndCondition { get; set; } = LeaderEndCondition.Attached;
 
-        public static IndependentTag Create(Document document, ElementId symbolId, ElementId ownerViewId, Reference referenceToTag,
-            bool addLeader, TagOrientation tagOrientation, XYZ point)
-        {
-            var tag = Create(document, ownerViewId, referenceToTag, addLeader, TagMode.TM_ADDBY_CATEGORY, tagOrientation, point);
-            var symbol = document.GetElement(symbolId) as FamilySymbol;
-            tag.TypeId = symbolId;
-            tag.Category = symbol?.Family?.FamilyCategory ?? tag.Category;
-            return tag;
-        }
-
         protected override BoundingBoxXYZ BoxInView(View view)
         {
             if (TagHeadPosition == null)

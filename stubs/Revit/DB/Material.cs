@@ -5,6 +5,5 @@ namespace Autodesk.Revit.DB
 {
     public class Material : Element
     {
-        public Material() { Category = Category.Of(BuiltInCategory.OST_Materials); }
     }
 }

@@ -6,6 +6,5 @@ namespace Autodesk.Revit.DB
         public bool ComputeReferences { get; set; }
         public bool IncludeNonVisibleObjects { get; set; }
         public View View { get; set; }
-        public ViewDetailLevel DetailLevel { get; set; } = ViewDetailLevel.Undefined;
     }
 }

@@ -5,9 +5,6 @@ namespace Autodesk.Revit.DB
 {
     public class ParameterSet : List<Parameter>
     {
-        public ParameterSet() { }
         public ParameterSet(IEnumerable<Parameter> items) : base(items) { }
-        public int Size => Count;
-        public bool IsEmpty => Count == 0;
     }
 }

@@ -12,7 +12,6 @@ namespace Autodesk.Revit.DB
             Reference = new Reference(owner) { ElementReferenceType = ElementReferenceType.REFERENCE_TYPE_SURFACE, Target = this };
         }
         public XYZ FaceNormal { get; }
-        public XYZ Normal => FaceNormal;
         public XYZ Origin { get; }
         public override double Area => Corners == null ? 0 : (Corners[1] - Corners[0]).GetLength() * (Corners[3] - Corners[0]).GetLength();
         public override XYZ ComputeNormal(UV point) => FaceNormal;

@@ -17,11 +17,5 @@ namespace Autodesk.Revit.DB
         }
         public static Plane CreateByOriginAndBasis(XYZ origin, XYZ basisX, XYZ basisY) =>
             new Plane { Origin = origin, XVec = basisX.Normalize(), YVec = basisY.Normalize(), Normal = basisX.CrossProduct(basisY).Normalize() };
-        public void Project(XYZ point, out UV uv, out double distance)
-        {
-            var d = point - Origin;
-            uv = new UV(d.DotProduct(XVec), d.DotProduct(YVec));
-            distance = Math.Abs(d.DotProduct(Normal));
-        }
     }
 }

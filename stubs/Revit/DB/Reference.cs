@@ -7,7 +7,6 @@ namespace Autodesk.Revit.DB
         public ElementId ElementId { get; set; } = ElementId.InvalidElementId;
         public ElementReferenceType ElementReferenceType { get; set; } = ElementReferenceType.REFERENCE_TYPE_NONE;
         public XYZ GlobalPoint { get; set; }
-        public UV UVPoint { get; set; }
         /// <summary>Stand-in: the geometry this reference points at (a face or an edge), and an end index for curve ends.</summary>
         public GeometryObject Target { get; set; }
         public int EndIndex { get; set; } = -1;

@@ -3,7 +3,6 @@ namespace Autodesk.Revit.DB
 {
     public class SketchPlane : Element
     {
-        public Plane GetPlane() => Plane;
         public Plane Plane { get; set; }
         public static SketchPlane Create(Document document, Plane plane) => document.AddNew(new SketchPlane { Plane = plane });
     }

@@ -12,7 +12,6 @@ namespace Autodesk.Revit.DB
         public XYZ ComputeCentroid() => Centroid;
         internal XYZ Centroid { get; set; }
         internal XYZ Min, Max;
-        public BoundingBoxXYZ GetBoundingBox() => new BoundingBoxXYZ { Min = Min, Max = Max };
 
         /// <summary>Stand-in: an axis-aligned box with six planar faces (-X, +X, -Y, +Y, -Z, +Z) and twelve edges.</summary>
         public static Solid CreateBox(XYZ min, XYZ max, Element owner)

@@ -4,8 +4,6 @@ namespace Autodesk.Revit.DB
 {
     public partial class SpatialElement : Element
     {
-        public string Number { get; set; } = "";
-        public Level Level => Document?.GetElement(LevelId) as Level;
         public double Area => BoundingBox == null ? 0 : (BoundingBox.Max.X - BoundingBox.Min.X) * (BoundingBox.Max.Y - BoundingBox.Min.Y);
 
         /// <summary>Stand-in: whether a point lies in the element's extent (its bounding box, borders included).</summary>

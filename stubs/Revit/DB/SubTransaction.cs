@@ -9,7 +9,6 @@ namespace Autodesk.Revit.DB
         private TransactionStatus status = TransactionStatus.Uninitialized;
         public SubTransaction(Document document) { this.document = document; }
         public TransactionStatus GetStatus() => status;
-        public bool HasStarted() => status == TransactionStatus.Started;
         public TransactionStatus Start()
         {
             if (document.OpenTransaction == null) throw new Autodesk.Revit.Exceptions.InvalidOperationException("A sub-transaction needs an open transaction.");

@@ -7,7 +7,7 @@ namespace Autodesk.Revit.DB
         public string Text { get; set; } = "";
         public XYZ Coord { get; set; } = XYZ.Zero;
         public double Width { get; set; }
-        public double Height { get; set; }
+        public double Height { get; }
         public HorizontalTextAlignment HorizontalAlignment { get; set; }
         public double Rotation { get; set; }
         public TextNoteType TextNoteType => Document?.GetElement(TypeId) as TextNoteType;

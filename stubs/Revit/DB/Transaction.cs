@@ -12,10 +12,8 @@ namespace Autodesk.Revit.DB
         public Transaction(Document document) : this(document, "") { }
         public Transaction(Document document, string name) { this.document = document; Name = name; }
         public string Name { get; set; }
-        public string GetName() => Name;
         public TransactionStatus GetStatus() => status;
         public bool HasStarted() => status == TransactionStatus.Started;
-        public bool IsValidObject => true;
         public TransactionStatus Start(string name) { Name = name; return Start(); }
         public TransactionStatus Start()
         {
@@ -27,9 +25,7 @@ namespace Autodesk.Revit.DB
             return status = TransactionStatus.Started;
         }
         public TransactionStatus Commit() { if (status == TransactionStatus.Started) RunUpdaters(); return End(TransactionStatus.Committed); }
-        public TransactionStatus Commit(FailureHandlingOptions options) => Commit();
         public TransactionStatus RollBack() => End(TransactionStatus.RolledBack);
-        public TransactionStatus RollBack(FailureHandlingOptions options) => RollBack();
         private TransactionStatus End(TransactionStatus end)
         {
             if (status != TransactionStatus.Started) throw new Autodesk.Revit.Exceptions.InvalidOperationException("The transaction has not been started.");

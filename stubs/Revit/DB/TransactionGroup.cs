@@ -10,11 +10,8 @@ namespace Autodesk.Revit.DB
         public TransactionGroup(Document document, string name) { Document = document; Name = name; }
         public Document Document { get; }
         public string Name { get; set; }
-        public TransactionStatus GetStatus() => status;
-        public bool HasStarted() => status == TransactionStatus.Started;
         public TransactionStatus Start(string name) { Name = name; return Start(); }
         public TransactionStatus Start() => status = TransactionStatus.Started;
-        public TransactionStatus Commit() => status = TransactionStatus.Committed;
         public TransactionStatus Assimilate() => status = TransactionStatus.Committed;
         public TransactionStatus RollBack() => status = TransactionStatus.RolledBack;
         public void Dispose() { if (status == TransactionStatus.Started) RollBack(); }

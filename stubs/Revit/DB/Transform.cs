@@ -6,7 +6,6 @@ namespace Autodesk.Revit.DB
     public class Transform
     {
         public Transform() { }
-        public Transform(Transform source) { Origin = source.Origin; BasisX = source.BasisX; BasisY = source.BasisY; BasisZ = source.BasisZ; }
         public XYZ Origin { get; set; } = XYZ.Zero;
         public XYZ BasisX { get; set; } = XYZ.BasisX;
         public XYZ BasisY { get; set; } = XYZ.BasisY;
@@ -26,7 +25,6 @@ namespace Autodesk.Revit.DB
         public XYZ OfPoint(XYZ p) => Origin + OfVector(p);
         public Transform Multiply(Transform right) =>
             new Transform { Origin = OfPoint(right.Origin), BasisX = OfVector(right.BasisX), BasisY = OfVector(right.BasisY), BasisZ = OfVector(right.BasisZ) };
-        public static Transform operator *(Transform a, Transform b) => a.Multiply(b);
         public Transform Inverse
         {
             get

@@ -6,18 +6,13 @@ namespace Autodesk.Revit.DB
 {
     public class UV
     {
-        public UV() { }
         public UV(double u, double v) { U = u; V = v; }
         public double U { get; }
         public double V { get; }
-        public static UV Zero => new UV(0, 0);
         public UV Add(UV o) => new UV(U + o.U, V + o.V);
         public UV Subtract(UV o) => new UV(U - o.U, V - o.V);
         public double GetLength() => Math.Sqrt(U * U + V * V);
         public double DistanceTo(UV o) => Subtract(o).GetLength();
-        public bool IsAlmostEqualTo(UV o) => DistanceTo(o) < 1e-9;
-        public static UV operator +(UV a, UV b) => a.Add(b);
-        public static UV operator -(UV a, UV b) => a.Subtract(b);
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.000000000}, {1:0.000000000})", U, V);
     }
 }

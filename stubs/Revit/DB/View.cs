@@ -10,18 +10,16 @@ namespace Autodesk.Revit.DB
         public View(Document document) : this() { document?.AddElement(this); }
         public ViewType ViewType { get; set; } = ViewType.FloorPlan;
         public int Scale { get; set; } = 50;
-        public bool IsTemplate { get; set; }
+        public bool IsTemplate { get; }
         public ElementId ViewTemplateId { get; set; } = ElementId.InvalidElementId;
-        public ViewDetailLevel DetailLevel { get; set; } = ViewDetailLevel.Coarse;
-        public XYZ Origin { get; set; } = XYZ.Zero;
+        public ViewDetailLevel DetailLevel { get; } = ViewDetailLevel.Coarse;
+        public XYZ Origin { get; } = XYZ.Zero;
         public XYZ ViewDirection { get; set; } = XYZ.BasisZ;
         public XYZ RightDirection { get; set; } = XYZ.BasisX;
         public XYZ UpDirection { get; set; } = XYZ.BasisY;
         public BoundingBoxXYZ CropBox { get; set; }
-        public Level GenLevel { get; set; }
-        public SketchPlane SketchPlane { get; set; }
+        public Level GenLevel { get; }
         public ElementId AssociatedAssemblyInstanceId { get; set; } = ElementId.InvalidElementId;
-        public string Title => Name;
         /// <summary>Stand-in: ids of elements hidden in this view.</summary>
         public HashSet<ElementId> HiddenIds { get; } = new HashSet<ElementId>();
         public void HideElements(ICollection<ElementId> ids) { Document?.CheckModifiable(Id); foreach (var id in ids) HiddenIds.Add(id); }

@@ -3,6 +3,6 @@ namespace Autodesk.Revit.DB
 {
     public class ViewFamilyType : ElementType
     {
-        public ViewFamily ViewFamily { get; set; } = ViewFamily.Section;
+        public ViewFamily ViewFamily { get; } = ViewFamily.Section;
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for the Revit API (Autodesk.Revit.DB.ViewPlan).
 namespace Autodesk.Revit.DB
 {
-    public class ViewPlan : View { public ViewPlan() { ViewType = ViewType.FloorPlan; } }
 }

@@ -2,5 +2,5 @@
 namespace Autodesk.Revit.DB
 {
     /// <summary>A schedule (ViewType Schedule) or material take-off (ViewType ColumnSchedule etc.) view.</summary>
-    public class ViewSchedule : View { public ViewSchedule() { ViewType = ViewType.Schedule; } }
+    public class ViewSchedule : View { }
 }

@@ -6,7 +6,6 @@ namespace Autodesk.Revit.DB
 {
     public class ViewSheet : View
     {
-        public static ViewSheet Create(Document document, ElementId titleBlockTypeId) => document.AddNew(new ViewSheet());
 
         public ViewSheet() { ViewType = ViewType.DrawingSheet; Category = Category.Of(BuiltInCategory.OST_Sheets); }
         public string SheetNumber { get; set; } = "";

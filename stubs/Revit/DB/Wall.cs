@@ -4,7 +4,5 @@ namespace Autodesk.Revit.DB
     public class Wall : HostObject
     {
         public Wall() { Category = Category.Of(BuiltInCategory.OST_Walls); }
-        public double Width { get; set; }
-        public XYZ Orientation { get; set; } = XYZ.BasisY;
     }
 }

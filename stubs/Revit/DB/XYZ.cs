@@ -7,7 +7,6 @@ namespace Autodesk.Revit.DB
     public class XYZ
     {
         public const double Tolerance = 1e-9;
-        public XYZ() { }
         public XYZ(double x, double y, double z) { X = x; Y = y; Z = z; }
         public double X { get; }
         public double Y { get; }
@@ -42,7 +41,6 @@ namespace Autodesk.Revit.DB
         public static XYZ operator -(XYZ a, XYZ b) => a.Subtract(b);
         public static XYZ operator -(XYZ a) => a.Negate();
         public static XYZ operator *(XYZ a, double v) => a.Multiply(v);
-        public static XYZ operator *(double v, XYZ a) => a.Multiply(v);
         public static XYZ operator /(XYZ a, double v) => a.Divide(v);
 
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.000000000}, {1:0.000000000}, {2:0.000000000})", X, Y, Z);

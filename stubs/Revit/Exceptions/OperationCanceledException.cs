@@ -4,6 +4,5 @@ namespace Autodesk.Revit.Exceptions
     public class OperationCanceledException : ApplicationException
     {
         public OperationCanceledException() : base("The user aborted the pick operation.") { }
-        public OperationCanceledException(string message) : base(message) { }
     }
 }

@@ -8,7 +8,5 @@ namespace Autodesk.Revit.UI
     {
         public ExternalCommandData(UIApplication application) { Application = application; }
         public UIApplication Application { get; set; }
-        public IDictionary<string, string> JournalData { get; } = new Dictionary<string, string>();
-        public View View => Application?.ActiveUIDocument?.Document?.ActiveView;
     }
 }

@@ -12,7 +12,7 @@ namespace Autodesk.Revit.UI
         public TaskDialog(string title) { Title = title; }
         public string Title { get; set; }
         public string MainInstruction { get; set; }
-        public string MainContent { get; set; }
+        public string MainContent { get; }
         public TaskDialogCommonButtons CommonButtons { get; set; } = TaskDialogCommonButtons.Ok;
         public TaskDialogResult DefaultButton { get; set; } = TaskDialogResult.None;
 
@@ -26,10 +26,6 @@ namespace Autodesk.Revit.UI
         }
 
         public static TaskDialogResult Show(string title, string mainInstruction) => new TaskDialog(title) { MainInstruction = mainInstruction }.Show();
-        public static TaskDialogResult Show(string title, string mainInstruction, TaskDialogCommonButtons buttons) =>
-            new TaskDialog(title) { MainInstruction = mainInstruction, CommonButtons = buttons }.Show();
-        public static TaskDialogResult Show(string title, string mainInstruction, TaskDialogCommonButtons buttons, TaskDialogResult defaultButton) =>
-            new TaskDialog(title) { MainInstruction = mainInstruction, CommonButtons = buttons, DefaultButton = defaultButton }.Show();
 
         private static void Print(string title, string text)
         {

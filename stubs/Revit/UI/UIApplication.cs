@@ -17,8 +17,7 @@ namespace Autodesk.Revit.UI
         public UIApplication(UIDocument document) : this(document.Document.Application ?? new Autodesk.Revit.ApplicationServices.Application()) { ActiveUIDocument = document; }
         public Autodesk.Revit.ApplicationServices.Application Application { get; }
         public UIDocument ActiveUIDocument { get; set; }
-        public AddInId ActiveAddInId { get; set; } = new AddInId(Guid.Empty);
-        public IntPtr MainWindowHandle => IntPtr.Zero;
+        public AddInId ActiveAddInId { get; } = new AddInId(Guid.Empty);
 
         public void PostCommand(RevitCommandId commandId)
         {

@@ -8,7 +8,5 @@ namespace Autodesk.Revit.UI
     {
         public UIControlledApplication(Autodesk.Revit.ApplicationServices.Application application) { ControlledApplication = application; }
         public Autodesk.Revit.ApplicationServices.Application ControlledApplication { get; }
-        public AddInId ActiveAddInId { get; set; } = new AddInId(Guid.Empty);
-        public IntPtr MainWindowHandle => IntPtr.Zero;
     }
 }

@@ -11,9 +11,6 @@ namespace Autodesk.Revit.UI
         public Selection.Selection Selection { get; }
         public View ActiveView { get => Document.ActiveView; set => Document.ActiveView = value; }
         public void RefreshActiveView() { }
-        public void ShowElements(ICollection<ElementId> ids) { }
-        public void ShowElements(ElementId id) { }
-        public void ShowElements(Element e) { }
         public IList<UIView> GetOpenUIViews() => Document.ActiveView == null ? new List<UIView>() : new List<UIView> { new UIView(Document.ActiveView) };
     }
 }

@@ -9,7 +9,6 @@ namespace Autodesk.Revit.UI
         private XYZ corner1, corner2;
         public UIView(View view) { ViewId = view.Id; var b = view.CropBox; corner1 = b?.Min ?? new XYZ(-50, -50, 0); corner2 = b?.Max ?? new XYZ(50, 50, 0); }
         public ElementId ViewId { get; }
-        public IList<XYZ> GetZoomCorners() => new List<XYZ> { corner1, corner2 };
         public void ZoomToFit() { }
         public void Close() { }
     }

@@ -4,6 +4,5 @@ namespace Autodesk.Revit.DB.Architecture
 {
     public class Room : Element
     {
-        public Room() { Category = Category.Of(BuiltInCategory.OST_Rooms); }
     }
 }

@@ -4,6 +4,5 @@ namespace Autodesk.Revit.DB.Architecture
     public class RoomTag : Element
     {
         public ElementId TaggedLocalRoomId { get; set; } = ElementId.InvalidElementId;
-        public Room Room => Document?.GetElement(TaggedLocalRoomId) as Room;
     }
 }

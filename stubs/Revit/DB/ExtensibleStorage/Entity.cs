@@ -11,13 +11,11 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
 
         public Entity() { }
         public Entity(Schema schema) { Schema = schema ?? throw new ArgumentNullException(nameof(schema)); }
-        public Entity(Guid guid) : this(Schema.Lookup(guid)) { }
         public Entity(Entity other) { Schema = other.Schema; foreach (var v in other.values) values[v.Key] = v.Value; }
 
         public Schema Schema { get; }
         public Guid SchemaGUID => Schema?.GUID ?? Guid.Empty;
         public bool IsValid() => Schema != null;
-        public bool IsValidObject => true;
 
         public void Set<T>(string fieldName, T value) => Set(FieldOf(fieldName), value);
         public void Set<T>(Field field, T value)
@@ -39,8 +37,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
             if (field.ContainerType == ContainerType.Map) return (T)Activator.CreateInstance(typeof(Dictionary<,>).MakeGenericType(field.KeyType, field.ValueType));
             return default(T);
         }
-
-        public bool Clear(string fieldName) => values.Remove(FieldOf(fieldName).FieldName);
 
         private Field FieldOf(string fieldName)
         {

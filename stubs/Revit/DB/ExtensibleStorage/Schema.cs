@@ -16,14 +16,12 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public string SchemaName { get; internal set; }
         public AccessLevel ReadAccessLevel { get; internal set; } = AccessLevel.Public;
         public AccessLevel WriteAccessLevel { get; internal set; } = AccessLevel.Public;
-        public bool IsValidObject => true;
 
         public IList<Field> ListFields() => fields.ToList();
         public Field GetField(string name) => fields.FirstOrDefault(f => f.FieldName == name);
         internal void AddField(Field field) { field.Schema = this; fields.Add(field); }
 
         public static Schema Lookup(Guid guid) { lock (registry) return registry.TryGetValue(guid, out var s) ? s : null; }
-        public static IList<Schema> ListSchemas() { lock (registry) return registry.Values.ToList(); }
         internal static void Register(Schema schema)
         {
             lock (registry)

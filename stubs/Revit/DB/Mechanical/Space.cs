@@ -4,7 +4,6 @@ namespace Autodesk.Revit.DB.Mechanical
     public partial class Space : SpatialElement
     {
         public Space() { Category = Category.Of(BuiltInCategory.OST_MEPSpaces); }
-        public double Volume => BoundingBox == null ? 0 : Area * (BoundingBox.Max.Z - BoundingBox.Min.Z);
         public bool IsPointInSpace(XYZ point) => Contains(point);
     }
 }

@@ -16,15 +16,11 @@ namespace Autodesk.Revit.DB.Structure
         public XYZ Normal { get => Bars.Normal; set => Bars.Normal = value; }
         public RebarLayoutRule LayoutRule { get => Bars.LayoutRule; set => Bars.LayoutRule = value; }
         public int NumberOfBarPositions { get => Bars.NumberOfBarPositions; set => Bars.NumberOfBarPositions = value; }
-        public int Quantity => Bars.Quantity;
         public double MaxSpacing { get => Bars.MaxSpacing; set => Bars.MaxSpacing = value; }
-        public double ArrayLength => Bars.ArrayLength;
         public ElementId GetShapeId() => Bars.RebarShapeId;
         public ElementId GetHostId() => HostId;
         public IList<Curve> GetCenterlineCurves(bool adjustForSelfIntersection, bool suppressHooks, bool suppressBendRadius, MultiplanarOption multiplanarOption, int barPositionIndex) =>
             Bars.GetCenterlineCurves(adjustForSelfIntersection, suppressHooks, suppressBendRadius, multiplanarOption, barPositionIndex);
-        public IList<Curve> GetCenterlineCurves(bool adjustForSelfIntersection, bool suppressHooks, bool suppressBendRadius) =>
-            Bars.GetCenterlineCurves(adjustForSelfIntersection, suppressHooks, suppressBendRadius);
         public Transform GetBarPositionTransform(int barPositionIndex) => Bars.GetBarPositionTransform(barPositionIndex);
         public Line GetDistributionPath() => Bars.GetDistributionPath();
 

@@ -3,7 +3,6 @@ namespace Autodesk.Revit.DB.Structure
 {
     public class RebarBarType : ElementType
     {
-        public RebarBarType() { Category = Category.Of(BuiltInCategory.OST_Rebar); }
-        public double BarDiameter { get; set; } = 0.04;
+        public double BarDiameter { get; } = 0.04;
     }
 }

@@ -6,9 +6,7 @@ namespace Autodesk.Revit.DB.Structure
 {
     public class RebarContainer : Element, IEnumerable<RebarContainerItem>
     {
-        public RebarContainer() { Category = Category.Of(BuiltInCategory.OST_Rebar); }
         public List<RebarContainerItem> Items { get; } = new List<RebarContainerItem>();
-        public ElementId GetHostId() => HostId;
         public IEnumerator<RebarContainerItem> GetEnumerator() => Items.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => Items.GetEnumerator();
     }

@@ -4,6 +4,6 @@ namespace Autodesk.Revit.DB.Structure
     public class RebarShape : ElementType
     {
         public RebarShape() { Category = Category.Of(BuiltInCategory.OST_Rebar); }
-        public RebarStyle RebarStyle { get; set; } = RebarStyle.Standard;
+        public RebarStyle RebarStyle { get; } = RebarStyle.Standard;
     }
 }

@@ -33,37 +33,22 @@ namespace Autodesk.Revit.UI.Selection
             var box = e.BoundingBox;
             return new Reference(e) { ElementReferenceType = ElementReferenceType.REFERENCE_TYPE_NONE, GlobalPoint = box == null ? (e.Location as LocationPoint)?.Point : (box.Min + box.Max) / 2 };
         }
-
-        public Reference PickObject(ObjectType type) => PickObject(type, null, null);
         public Reference PickObject(ObjectType type, string statusPrompt) => PickObject(type, null, statusPrompt);
-        public Reference PickObject(ObjectType type, ISelectionFilter filter) => PickObject(type, filter, null);
         public Reference PickObject(ObjectType type, ISelectionFilter filter, string statusPrompt)
         {
             var answer = Next();
             var id = answer is IEnumerable<ElementId> list ? list.First() : (ElementId)answer;
             return ToReference(id, filter);
         }
-
-        public IList<Reference> PickObjects(ObjectType type) => PickObjects(type, null, null);
-        public IList<Reference> PickObjects(ObjectType type, string statusPrompt) => PickObjects(type, null, statusPrompt);
-        public IList<Reference> PickObjects(ObjectType type, ISelectionFilter filter) => PickObjects(type, filter, null);
         public IList<Reference> PickObjects(ObjectType type, ISelectionFilter filter, string statusPrompt)
         {
             var answer = Next();
             var ids = answer is IEnumerable<ElementId> list ? list : new[] { (ElementId)answer };
             return ids.Select(id => ToReference(id, filter)).ToList();
         }
-        public IList<Reference> PickObjects(ObjectType type, ISelectionFilter filter, string statusPrompt, IList<Reference> preSelected) => PickObjects(type, filter, statusPrompt);
-
-        public IList<Element> PickElementsByRectangle() => PickElementsByRectangle(null, null);
-        public IList<Element> PickElementsByRectangle(string statusPrompt) => PickElementsByRectangle(null, statusPrompt);
         public IList<Element> PickElementsByRectangle(ISelectionFilter filter, string statusPrompt) =>
             PickObjects(ObjectType.Element, filter, statusPrompt).Select(r => document.GetElement(r.ElementId)).ToList();
-
-        public XYZ PickPoint() => PickPoint(null);
         public XYZ PickPoint(string statusPrompt) => (XYZ)Next();
-        public XYZ PickPoint(ObjectSnapTypes snapSettings) => (XYZ)Next();
-        public XYZ PickPoint(ObjectSnapTypes snapSettings, string statusPrompt) => (XYZ)Next();
 
         private static readonly ConditionalWeakTable<Document, Selection> ofDocument = new ConditionalWeakTable<Document, Selection>();
 
