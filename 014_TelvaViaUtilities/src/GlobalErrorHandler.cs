@@ -4,16 +4,11 @@ namespace TelvaVia.Utilities
 {
     /// <summary>
     /// Errors found while the add-in loaded (a missing library, a failed initialisation); while any
-    /// is registered the tools do not start.
+    /// is held the tools do not start. Nothing in this build finds one.
     /// </summary>
     public static class GlobalErrorHandler
     {
         private static readonly List<string> Errors = new List<string>();
-
-        public static void Register(string error)
-        {
-            Errors.Add(error);
-        }
 
         public static bool HaveGlobalErrors()
         {

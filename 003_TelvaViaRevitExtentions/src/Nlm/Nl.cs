@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using Ac.Products;
 using Ac.Products.Licence;
 using Autodesk.Revit.UI;
@@ -8,12 +6,11 @@ namespace TelvaVia.Revit.Extentions.Nlm
 {
     /// <summary>
     /// The network licence check of the maker's tools: a tool starts only with a valid licence of
-    /// its package; ResetTimer marks the package's licence as used now.
+    /// its package; ResetTimer would mark the package's licence as used now, which the licence
+    /// client here does not track.
     /// </summary>
     public static class Nl
     {
-        private static readonly Dictionary<string, DateTime> LastUse = new Dictionary<string, DateTime>();
-
         public static bool CheckLicence(Package package, InstalledPackage installedPackage, Component component, string componentId)
         {
             LicenceStatus status = Manager.GetLicenceStatus(package, installedPackage, component, componentId);
@@ -27,7 +24,6 @@ namespace TelvaVia.Revit.Extentions.Nlm
 
         public static void ResetTimer(Package package)
         {
-            LastUse[package.Id] = DateTime.Now;
         }
     }
 }
