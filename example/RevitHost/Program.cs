@@ -18,7 +18,8 @@ namespace RevitHost
     {
         public static int Main(string[] args)
         {
-            if (args.Length < 2)
+            var options = new[] { "--select", "--pick", "--point" };
+            if (args.Length < 2 || args.Length % 2 == 1 || args.Skip(2).Where((a, i) => i % 2 == 0).Any(a => !options.Contains(a)))
             {
                 Console.WriteLine("usage: RevitHost model.xml Command [--select ids] [--pick ids] [--point x,y,z] ...");
                 return 2;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using Tallenex.Revit.Libs;
 using TelvaVia.Common.ValueProviders.Implementations.ElementValues;
 using TelvaVia.SplitExtentions.Providers.MainSplitLineAndDirsByOrientation;
 using TelvaVia.Utilities.AppDomainUtils;
@@ -10,7 +11,7 @@ using Xunit;
 
 namespace TelvaVia.Tests
 {
-    public class Issue4Tests
+    public class UtilitiesTests
     {
         public class Settings
         {
@@ -52,7 +53,7 @@ namespace TelvaVia.Tests
         [Fact]
         public void ConfigAppDomain_returns_a_set_value_and_the_callers_default_for_an_unset_key()
         {
-            string key = "issue4.test." + Guid.NewGuid();
+            string key = "configappdomain.test." + Guid.NewGuid();
             Assert.Equal("fallback", ConfigAppDomain.GetValue(key, "fallback"));
 
             ConfigAppDomain.SetValue(key, "stored");
@@ -96,7 +97,7 @@ namespace TelvaVia.Tests
         [Fact]
         public void ApplicationData_serializes_to_xml_in_its_folder_reads_it_back_and_gives_null_for_a_missing_file()
         {
-            string product = "TelvaViaIssue4Tests" + Guid.NewGuid().ToString("N");
+            string product = "TelvaViaUtilitiesTests" + Guid.NewGuid().ToString("N");
             string folder = ApplicationData.GetFolderPath(product, "Data");
             try
             {
@@ -119,7 +120,7 @@ namespace TelvaVia.Tests
         [Fact]
         public void ApplicationData_unreadable_file_throws_from_the_plain_read()
         {
-            string product = "TelvaViaIssue4Tests" + Guid.NewGuid().ToString("N");
+            string product = "TelvaViaUtilitiesTests" + Guid.NewGuid().ToString("N");
             string folder = ApplicationData.GetFolderPath(product, "Data");
             Directory.CreateDirectory(folder);
             try
@@ -136,7 +137,7 @@ namespace TelvaVia.Tests
         [Fact]
         public void ApplicationData_existing_file_gets_an_indexed_name_or_is_deleted_by_the_action()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "issue4-" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "applicationdata-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             try
             {
@@ -172,6 +173,31 @@ namespace TelvaVia.Tests
             Assert.Equal(2, paths.Count);
             Assert.Equal("/lib/other", paths["Other"]);
             Assert.Equal("/lib/tools", paths["T4B Tools"]);
+        }
+
+        [Fact]
+        public void MyParameter_sets_and_reads_by_name_alternative_name_and_builtin_and_checks_values()
+        {
+            var doc = new Document();
+            new Transaction(doc, "Test").Start();
+            var beam = doc.AddElement(new FamilyInstance());
+            beam.AddParameter("Roof Pitch", StorageType.Double).Definition.ParameterType = ParameterType.Angle;
+            beam.AddParameter("Plies", StorageType.Integer);
+            beam.AddParameter("Mark", StorageType.String, BuiltInParameter.ALL_MODEL_MARK);
+
+            MyParameter.SetValue(beam, "Roof Pitch", 0.5);
+            MyParameter.SetValue(beam, "Plies", 2.6);
+            MyParameter.SetValue(beam, BuiltInParameter.ALL_MODEL_MARK, "T1");
+            MyParameter.SetValue(beam, "Missing", 1.0);
+
+            Assert.Equal(0.5, MyParameter.GetValue(beam, "Roof Pitch"));
+            Assert.Equal(3, MyParameter.GetValue(beam, "Pitch", "Plies"));
+            Assert.Equal("T1", MyParameter.GetValue(beam, BuiltInParameter.ALL_MODEL_MARK));
+            Assert.Null(MyParameter.GetValue(beam, "Pitch", "Missing"));
+
+            Assert.True(MyParameter.CheckParametersValues(beam, new Dictionary<string, object> { { "Roof Pitch", 0.500001 }, { "Plies", 3 }, { "Mark", "T1" } }));
+            Assert.False(MyParameter.CheckParametersValues(beam, new Dictionary<string, object> { { "Roof Pitch", 0.5001 } }));
+            Assert.False(MyParameter.CheckParametersValues(beam, new Dictionary<string, object> { { "Mark", "t1" } }));
         }
     }
 }

@@ -15,9 +15,9 @@ namespace TelvaVia.Tests
 {
     /// <summary>
     /// Part 009: the truss family's generated parameters and formulas; truss assemblies (create,
-    /// update, disassemble; built with -p:I10Dev=true until 006's Core and TMP are in the build).
+    /// update, disassemble).
     /// </summary>
-    public class Issue11Tests : IDisposable
+    public class TrussAssemblyTests : IDisposable
     {
         private readonly bool _withOffsets = TRUSS_FAMILY_GEN_PARAMETERS.UseTopChordFormulasWithOffsets;
 
@@ -89,9 +89,9 @@ namespace TelvaVia.Tests
             Assert.Equal(BuiltInParameterGroup.PG_DATA, existing.Group);
         }
 
-        private readonly string _root = Path.Combine(Path.GetTempPath(), "issue11-" + Guid.NewGuid().ToString("N"));
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "trussassembly-" + Guid.NewGuid().ToString("N"));
 
-        public Issue11Tests()
+        public TrussAssemblyTests()
         {
             ConfigurationRepositoryPathUtils.RootFolder = _root;
             MessageBoxEx.Answers.Clear();

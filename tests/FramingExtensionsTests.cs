@@ -39,7 +39,7 @@ using UiSelectionFilter = Autodesk.Revit.UI.Selection.ISelectionFilter;
 
 namespace TelvaVia.Tests
 {
-    public class Issue7Tests
+    public class FramingExtensionsTests
     {
         private const string Tabs = @"..\Resources\Images\SM\Tabs\";
 
@@ -268,7 +268,7 @@ namespace TelvaVia.Tests
         {
             string oldRoot = ConfigurationRepositoryPathUtils.RootFolder;
             var oldFilter = GLOBAL_SETTINGS.GlobalBeamsCache.LastSeenTypesFilter;
-            string root = Path.Combine(Path.GetTempPath(), "issue7-" + Guid.NewGuid());
+            string root = Path.Combine(Path.GetTempPath(), "customjoins-" + Guid.NewGuid());
             try
             {
                 ConfigurationRepositoryPathUtils.RootFolder = root;

@@ -27,15 +27,15 @@ using Xunit;
 namespace TelvaVia.Tests
 {
     /// <summary>
-    /// Part 006's assembly tools, through the pieces Core's handlers call (Core.cs itself waits for
-    /// TMP and SmartTags): creating assemblies by a workshop configuration, the configuration
-    /// repository, what an assembly keeps, disassembling and purging detail views.
+    /// Part 006's assembly tools, through Core's handlers and the pieces they call: creating assemblies
+    /// by a workshop configuration, the configuration repository, what an assembly keeps, disassembling
+    /// and purging detail views.
     /// </summary>
-    public class Issue10Tests : IDisposable
+    public class SmartAssembliesTests : IDisposable
     {
-        private readonly string _root = Path.Combine(Path.GetTempPath(), "issue10-" + Guid.NewGuid().ToString("N"));
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "smartassemblies-" + Guid.NewGuid().ToString("N"));
 
-        public Issue10Tests()
+        public SmartAssembliesTests()
         {
             ConfigurationRepositoryPathUtils.RootFolder = _root;
         }

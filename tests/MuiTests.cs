@@ -1,7 +1,4 @@
 using System;
-using System.Collections.Generic;
-using Autodesk.Revit.DB;
-using Tallenex.Revit.Libs;
 using Form = System.Windows.Forms.Form;
 using Tallenex.Mui;
 using Tallenex.Mui.Forms;
@@ -10,19 +7,19 @@ using Xunit;
 
 namespace TelvaVia.Tests
 {
-    public class Issue3Tests
+    public class MuiTests
     {
         [Fact]
         public void Localization_reads_known_key_in_set_language_and_default_for_unknown()
         {
             Localization.Language = "en";
             Assert.Equal("Cancelling...", Localization.GetString("MuiProgressFormThreaded_ButtonCancel_Cancelling", "x"));
-            Assert.Equal("fallback", Localization.GetString("NoSuchKey_issue3", "fallback"));
-            Assert.Equal("NoSuchKey_issue3", Localization.GetString("NoSuchKey_issue3"));
+            Assert.Equal("fallback", Localization.GetString("NoSuchKey", "fallback"));
+            Assert.Equal("NoSuchKey", Localization.GetString("NoSuchKey"));
 
             var manager = new MuiManagerLoader().CreateManager("Ac.Mui.MuiResource", "de");
             Assert.Equal("Error", manager.GetMuiString("MuiMessageBox_Error_Caption"));
-            Assert.Null(manager.GetMuiString("NoSuchKey_issue3"));
+            Assert.Null(manager.GetMuiString("NoSuchKey"));
         }
 
         [Fact]
@@ -46,7 +43,7 @@ namespace TelvaVia.Tests
                 label.MuiFormat = "[{0}]";
                 Assert.Equal("[The value must be between 1 and 5.]", label.Text);
 
-                label.MuiName = "NoSuchKey_issue3";
+                label.MuiName = "NoSuchKey";
                 Assert.Equal("[The value must be between 1 and 5.]", label.Text);
                 form.Close();
             }
@@ -55,41 +52,16 @@ namespace TelvaVia.Tests
         [Fact]
         public void Exception_handler_form_shows_the_exception_text()
         {
-            var ex = new InvalidOperationException("issue3 failure");
+            var ex = new InvalidOperationException("test failure");
             using (var form = new MuiExceptionHandlerForm(ex))
             {
                 form.Show();
-                Assert.Contains("issue3 failure", form.RichTextBox1.Text);
+                Assert.Contains("test failure", form.RichTextBox1.Text);
                 Assert.Contains("InvalidOperationException", form.RichTextBox1.Text);
                 Assert.Equal("Close", form.ButtonClose.Text);
                 form.ButtonClose.PerformClick();
                 Assert.False(form.Visible);
             }
-        }
-
-        [Fact]
-        public void MyParameter_sets_and_reads_by_name_alternative_name_and_builtin_and_checks_values()
-        {
-            var doc = new Document();
-            new Transaction(doc, "Test").Start();
-            var beam = doc.AddElement(new FamilyInstance());
-            beam.AddParameter("Roof Pitch", StorageType.Double).Definition.ParameterType = ParameterType.Angle;
-            beam.AddParameter("Plies", StorageType.Integer);
-            beam.AddParameter("Mark", StorageType.String, BuiltInParameter.ALL_MODEL_MARK);
-
-            MyParameter.SetValue(beam, "Roof Pitch", 0.5);
-            MyParameter.SetValue(beam, "Plies", 2.6);
-            MyParameter.SetValue(beam, BuiltInParameter.ALL_MODEL_MARK, "T1");
-            MyParameter.SetValue(beam, "Missing", 1.0);
-
-            Assert.Equal(0.5, MyParameter.GetValue(beam, "Roof Pitch"));
-            Assert.Equal(3, MyParameter.GetValue(beam, "Pitch", "Plies"));
-            Assert.Equal("T1", MyParameter.GetValue(beam, BuiltInParameter.ALL_MODEL_MARK));
-            Assert.Null(MyParameter.GetValue(beam, "Pitch", "Missing"));
-
-            Assert.True(MyParameter.CheckParametersValues(beam, new Dictionary<string, object> { { "Roof Pitch", 0.500001 }, { "Plies", 3 }, { "Mark", "T1" } }));
-            Assert.False(MyParameter.CheckParametersValues(beam, new Dictionary<string, object> { { "Roof Pitch", 0.5001 } }));
-            Assert.False(MyParameter.CheckParametersValues(beam, new Dictionary<string, object> { { "Mark", "t1" } }));
         }
     }
 }

@@ -16,8 +16,8 @@ using Xunit;
 
 namespace TelvaVia.Tests
 {
-    [Collection("Issue8 smart tags")]
-    public class Issue8Tests : IDisposable
+    [Collection("Smart tags")]
+    public class SmartTagsTests : IDisposable
     {
         private const string ViewTagsKey = "SmartViewTags";
         private readonly string _root = Path.Combine(Path.GetTempPath(), "smarttags-" + Guid.NewGuid().ToString("N"));

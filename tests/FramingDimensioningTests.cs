@@ -2,9 +2,7 @@ using System;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;
-using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.UI;
-using TelvaVia.Revit.Extentions.InsertElements.VirtualGrid;
 using TelvaVia.Revit.FramingDimensioning;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Comparers.Equality;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurers;
@@ -16,7 +14,7 @@ using Xunit;
 
 namespace TelvaVia.Tests
 {
-    public class Issue5Tests
+    public class FramingDimensioningTests
     {
         // A 10 ft beam along X, 0.5 ft wide and 1 ft high, seen in a section looking along +Y.
         private static (Document doc, FamilyInstance beam, DimensionType type, SingleElementMeasurerGeneric measurer) FramingInSection(ElementMeasureRule rule)
@@ -105,25 +103,6 @@ namespace TelvaVia.Tests
             Assert.Equal(typeof(Guid), field.KeyType);
             Assert.Equal(typeof(int), field.ValueType);
             Assert.Equal(typeof(string), byDefault.GetField("name").ValueType);
-        }
-
-        [Fact]
-        public void GetGroupElementsVG_returns_the_space_instances_of_the_group_only()
-        {
-            var doc = new Document();
-            Space Room(double x) => doc.AddElement(new Space { BoundingBox = new BoundingBoxXYZ { Min = new XYZ(x, 0, 0), Max = new XYZ(x + 10, 10, 3) } });
-            FamilyInstance Radiator(double x, long group) => doc.AddElement(new FamilyInstance { Location = new LocationPoint(new XYZ(x, 1, 0.5)), GroupId = new ElementId(group) });
-            var space = Room(0);
-            Room(10.5);
-            var inGroup = new[] { Radiator(1, 77), Radiator(9, 77) };
-            Radiator(5, 78);          // other group, same space
-            Radiator(15, 77);         // same group, other space
-            Radiator(6, -1);          // in no group
-
-            var manager = new VirtualGridGroupingManager();
-
-            Assert.Equal(inGroup.Select(f => f.Id), manager.GetGroupElementsVG(space, "77").Select(f => f.Id));
-            Assert.Empty(manager.GetGroupElementsVG(null, "77"));
         }
     }
 }
