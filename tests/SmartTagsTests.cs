@@ -21,9 +21,15 @@ namespace TelvaVia.Tests
     {
         private const string ViewTagsKey = "SmartViewTags";
         private readonly string _root = Path.Combine(Path.GetTempPath(), "smarttags-" + Guid.NewGuid().ToString("N"));
+        private readonly string _settingsFolder = FramingConfigurationPathConfigUtils.SettingsFolder;
+        private readonly object _configsRoot = AppDomain.CurrentDomain.GetData("ApplicationData_ConfigsRootPath");
 
+        // The settings folder and the configurations root that TryInitialize sets point back where they were,
+        // so that no later tagging makes the deleted folder again.
         public void Dispose()
         {
+            FramingConfigurationPathConfigUtils.SettingsFolder = _settingsFolder;
+            AppDomain.CurrentDomain.SetData("ApplicationData_ConfigsRootPath", _configsRoot);
             if (Directory.Exists(_root)) Directory.Delete(_root, true);
         }
 
