@@ -5,6 +5,6 @@ namespace Autodesk.Revit.DB
     {
         public ElementType() { }
         public ElementType(Document document) : base(document) { }
-        public virtual string FamilyName { get; set; } = "";
+        public virtual string FamilyName { get; } = "";
     }
 }

@@ -8,7 +8,6 @@ namespace Autodesk.Revit.DB
 {
     public class FamilyInstance : Element
     {
-        internal FamilyInstance InView(View view) { OwnerViewId = view?.Id ?? ElementId.InvalidElementId; return this; }
 
         public FamilyInstance() { }
         public FamilyInstance(Document document) : base(document) { }

@@ -4,7 +4,6 @@ namespace Autodesk.Revit.DB
 {
     public partial class SpatialElement : Element
     {
-        public double Area => BoundingBox == null ? 0 : (BoundingBox.Max.X - BoundingBox.Min.X) * (BoundingBox.Max.Y - BoundingBox.Min.Y);
 
         /// <summary>Stand-in: whether a point lies in the element's extent (its bounding box, borders included).</summary>
         protected bool Contains(XYZ point)

@@ -13,8 +13,8 @@ namespace Autodesk.Revit.UI
         public string Title { get; set; }
         public string MainInstruction { get; set; }
         public string MainContent { get; }
-        public TaskDialogCommonButtons CommonButtons { get; set; } = TaskDialogCommonButtons.Ok;
-        public TaskDialogResult DefaultButton { get; set; } = TaskDialogResult.None;
+        public TaskDialogCommonButtons CommonButtons { get; } = TaskDialogCommonButtons.Ok;
+        public TaskDialogResult DefaultButton { get; } = TaskDialogResult.None;
 
         public TaskDialogResult Show()
         {

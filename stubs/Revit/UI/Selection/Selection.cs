@@ -46,8 +46,6 @@ namespace Autodesk.Revit.UI.Selection
             var ids = answer is IEnumerable<ElementId> list ? list : new[] { (ElementId)answer };
             return ids.Select(id => ToReference(id, filter)).ToList();
         }
-        public IList<Element> PickElementsByRectangle(ISelectionFilter filter, string statusPrompt) =>
-            PickObjects(ObjectType.Element, filter, statusPrompt).Select(r => document.GetElement(r.ElementId)).ToList();
         public XYZ PickPoint(string statusPrompt) => (XYZ)Next();
 
         private static readonly ConditionalWeakTable<Document, Selection> ofDocument = new ConditionalWeakTable<Document, Selection>();

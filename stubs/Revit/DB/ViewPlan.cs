@@ -1,4 +1,0 @@
-// Stand-in for the Revit API (Autodesk.Revit.DB.ViewPlan).
-namespace Autodesk.Revit.DB
-{
-}
