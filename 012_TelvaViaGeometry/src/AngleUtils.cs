@@ -3,7 +3,7 @@ using Autodesk.Revit.DB;
 
 namespace TelvaVia.Geometry
 {
-    public static partial class AngleUtils
+    public static class AngleUtils
     {
         /// <summary>
         /// The angle (radians) between the first direction and the line of the second, taken

@@ -4,7 +4,7 @@ using Autodesk.Revit.DB;
 
 namespace TelvaVia.Geometry
 {
-    public static partial class IntersectionUtils
+    public static class IntersectionUtils
     {
         /// <summary>
         /// The point where two lines cross; null when they don't. When they overlap, the end of the

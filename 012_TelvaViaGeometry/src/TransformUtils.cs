@@ -3,7 +3,7 @@ using Autodesk.Revit.DB;
 namespace TelvaVia.Geometry
 {
     /// <summary>The frames of an assembly's views worked out from the assembly's own frame (its gizmo).</summary>
-    public static partial class TransformUtils
+    public static class TransformUtils
     {
         /// <summary>The front view's frame: right along the assembly's X, up along its Z, looking along its Y.</summary>
         public static Transform FromGizmoToFrontView(Transform assembly)

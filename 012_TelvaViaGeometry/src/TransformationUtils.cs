@@ -2,7 +2,7 @@ using Autodesk.Revit.DB;
 
 namespace TelvaVia.Geometry
 {
-    public static partial class TransformationUtils
+    public static class TransformationUtils
     {
         /// <summary>Moves the element by the vector; with regenerate, the document is regenerated after.</summary>
         public static void MoveElement(Element element, XYZ translation, bool regenerate)

@@ -1,7 +1,7 @@
 namespace TelvaVia.SplitExtentions
 {
     /// <summary>How a part is split into pieces (the special layout split of a part configuration).</summary>
-    public partial class SplitSettings
+    public class SplitSettings
     {
     }
 }

@@ -3,7 +3,7 @@ using Autodesk.Revit.DB;
 
 namespace TelvaVia.ElementUtils
 {
-    public static partial class TextNoteUtils
+    public static class TextNoteUtils
     {
         /// <summary>Notes are made with TextNote.Create (Revit 2016 on): they size themselves, so their width is not set.</summary>
         public static bool InsertTextNotesBy2016Methods = true;

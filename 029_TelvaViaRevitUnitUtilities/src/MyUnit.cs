@@ -7,7 +7,7 @@ namespace TelvaVia.Revit.UnitUtilities
     /// <summary>
     /// Lengths of the Revit API (decimal feet) as the project shows them.
     /// </summary>
-    public static partial class MyUnit
+    public static class MyUnit
     {
         /// <summary>
         /// Whole millimetres in a metric project ("1200"); feet and whole inches in an imperial

@@ -11,7 +11,7 @@ namespace TelvaVia.Utilities.SerializationUtils
     /// XML (de)serialization of settings objects to files. With caching, an object read from a
     /// path is handed out again until that file is written or changes on disk.
     /// </summary>
-    public static partial class Serializer
+    public static class Serializer
     {
         private static readonly Dictionary<string, Tuple<DateTime, object>> _cache = new Dictionary<string, Tuple<DateTime, object>>();
 

@@ -1,7 +1,7 @@
 // Stand-in for the Revit API (Autodesk.Revit.DB.DimensionType): the type of a dimension.
 namespace Autodesk.Revit.DB
 {
-    public partial class DimensionType : ElementType
+    public class DimensionType : ElementType
     {
         public DimensionType() { Category = Category.Of(BuiltInCategory.OST_Dimensions); }
     }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public partial class ReferenceArray : List<Reference>
+    public class ReferenceArray : List<Reference>
     {
         public ReferenceArray() { }
         public ReferenceArray(IEnumerable<Reference> items) : base(items) { }

@@ -2,7 +2,7 @@
 // extent in the plain model is its bounding box.
 namespace Autodesk.Revit.DB
 {
-    public partial class SpatialElement : Element
+    public class SpatialElement : Element
     {
 
         /// <summary>Stand-in: whether a point lies in the element's extent (its bounding box, borders included).</summary>

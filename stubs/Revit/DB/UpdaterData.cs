@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public partial class UpdaterData
+    public class UpdaterData
     {
         private readonly Document document;
         private readonly ICollection<ElementId> added;

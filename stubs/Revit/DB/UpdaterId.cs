@@ -4,7 +4,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public partial class UpdaterId
+    public class UpdaterId
     {
         public UpdaterId(AddInId addInId, Guid guid) { AddInId = addInId; Guid = guid; }
         public AddInId AddInId { get; }

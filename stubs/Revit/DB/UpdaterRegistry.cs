@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public static partial class UpdaterRegistry
+    public static class UpdaterRegistry
     {
         private class Entry
         {

@@ -2,7 +2,7 @@
 // throws when a document is changed while no transaction is open on it.
 namespace Autodesk.Revit.Exceptions
 {
-    public partial class ModificationOutsideTransactionException : InvalidOperationException
+    public class ModificationOutsideTransactionException : InvalidOperationException
     {
         public ModificationOutsideTransactionException(string message) : base(message) { }
     }

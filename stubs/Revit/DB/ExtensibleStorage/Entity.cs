@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
 {
-    public partial class Entity
+    public class Entity
     {
         private readonly Dictionary<string, object> values = new Dictionary<string, object>();
 

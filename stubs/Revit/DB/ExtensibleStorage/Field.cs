@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
 {
-    public partial class Field
+    public class Field
     {
         internal Field(string name, ContainerType containerType, Type keyType, Type valueType)
         {

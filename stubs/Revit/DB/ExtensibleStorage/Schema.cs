@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
 {
-    public partial class Schema
+    public class Schema
     {
         private static readonly Dictionary<Guid, Schema> registry = new Dictionary<Guid, Schema>();
         private readonly List<Field> fields = new List<Field>();

@@ -7,7 +7,7 @@ namespace TelvaVia.CommonControls.UI.TreeConfiguration.Classes
     /// <summary>
     /// View model of a configuration tree window: its nodes, in display order.
     /// </summary>
-    public partial class TreeWindowVM : INotifyPropertyChanged
+    public class TreeWindowVM : INotifyPropertyChanged
     {
         private ObservableCollectionEx<TreeViewNodeProvider> _treeNodes = new ObservableCollectionEx<TreeViewNodeProvider>();
 
