@@ -39,8 +39,6 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.VM
 
         public bool IsAnySavedChangesInSession { get; private set; }
 
-        public bool IsInstanceConfiguration => _instance != null;
-
         public List<string> ConfigurationNames => _instance != null
             ? new List<string> { _current.ConfigurationName }
             : _repository.Configurations.Select(c => c.Item.ConfigurationName).ToList();

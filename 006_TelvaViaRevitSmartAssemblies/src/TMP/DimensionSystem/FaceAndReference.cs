@@ -80,14 +80,6 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem
         }
 
         /// <summary>
-        /// The middle of the face in the model (t maps the face when given, else its own T).
-        /// </summary>
-        public XYZ GetFaceCenter(Transform t)
-        {
-            return (t ?? Tr).OfPoint(TelvaVia.Geometry.FaceUtils.GetFaceCenter(Face, null));
-        }
-
-        /// <summary>
         /// Model-space points at the corners of the face's UV box.
         /// </summary>
         public void GetFaceMinMax(out XYZ min, out XYZ max)
