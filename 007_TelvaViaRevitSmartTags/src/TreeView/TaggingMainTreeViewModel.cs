@@ -1,11 +1,14 @@
+using System.Windows.Controls;
+using System.Windows.Data;
 using Prism.Events;
 using TelvaVia.CommonControls.UI.TreeConfiguration;
+using TelvaVia.CommonControls.UI.TreeConfiguration.Classes;
 
 namespace TelvaVia.Revit.SmartTags.TreeView
 {
     /// <summary>
-    /// The tagging configuration window: the rule tree and the configuration picker; the
-    /// configurations are saved when the window is closed with OK.
+    /// The tagging configuration window: the rule tree (the window lists its nodes) and the
+    /// configuration picker; the configurations are saved when the window is closed with OK.
     /// </summary>
     public class TaggingMainTreeViewModel
     {
@@ -18,6 +21,8 @@ namespace TelvaVia.Revit.SmartTags.TreeView
             TreeViewModel = treeViewModel;
             ConfigurationSelectionViewModel = configurationSelectionViewModel;
             _view.DataContext = this;
+            _view.listBox.DisplayMemberPath = nameof(TreeViewNodeProvider.DisplayName);
+            _view.listBox.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(nameof(TaggingTreeViewModel.TreeNodeViewModel) + "." + nameof(TreeWindowVM.TreeNodes)) { Source = treeViewModel });
         }
 
         public TaggingTreeViewModel TreeViewModel { get; }

@@ -13,5 +13,7 @@ namespace TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories
         {
             return Path.Combine(FramingConfigurationPathConfigUtils.SettingsFolder, "FrameDimensioning");
         }
+
+        public static string ConfigurationInUse { get; set; }
     }
 }

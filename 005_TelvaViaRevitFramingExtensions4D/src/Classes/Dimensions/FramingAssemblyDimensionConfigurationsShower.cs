@@ -4,6 +4,7 @@ using System.Windows.Data;
 using Tallenex.Mui;
 using TelvaVia.Common.ValueProviders.Interfaces;
 using TelvaVia.CommonControls.UI.TreeConfiguration;
+using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
 using TelvaVia.Revit.FramingDimensioning.Plugin.Providers;
 using TelvaVia.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ViewModels.TreeViewModels;
 
@@ -20,7 +21,8 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Dimensions
 
         /// <summary>
         /// Shows the tree the provider gives in the tree configuration window, on the configuration
-        /// named (when the tree has it); modeless, or as a dialog whose result it returns.
+        /// named (when the tree has it); modeless, or as a dialog whose result it returns. OK keeps
+        /// the selected configuration as the one in use.
         /// </summary>
         public static bool? Show(IValueProvider<MainTreeViewModel> treeProvider, bool modeless, object activeConfiguration)
         {
@@ -32,12 +34,19 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Dimensions
             MainTreeViewModelProvider.InjectPlusMinusTabDictionary(window);
             window.listBox.ItemsSource = tree.ConfigurationNames;
             window.listBox.SetBinding(Selector.SelectedItemProperty, new Binding(nameof(MainTreeViewModel.SelectedConfigurationName)) { Source = tree, Mode = BindingMode.TwoWay });
+            window.Settings = tree;
             if (modeless)
             {
+                window.Save = () => SmartDimensionConfigurationRepository.ConfigurationInUse = tree.SelectedConfigurationName;
                 window.Show();
                 return null;
             }
-            return window.ShowDialog();
+            bool? result = window.ShowDialog();
+            if (result == true)
+            {
+                SmartDimensionConfigurationRepository.ConfigurationInUse = tree.SelectedConfigurationName;
+            }
+            return result;
         }
     }
 }

@@ -2,8 +2,6 @@ using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using Autodesk.Revit.DB;
 using Prism.Events;
@@ -33,23 +31,19 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies
             window.DataContext = treeViewModel;
             window.listBox.DisplayMemberPath = nameof(TreeViewNodeProvider.DisplayName);
             window.listBox.ItemsSource = treeViewModel.TreeNodes;
-            var ok = new Button { Content = "OK", MinWidth = 80, IsDefault = true, HorizontalAlignment = HorizontalAlignment.Right };
-            var panel = new DockPanel { Margin = new Thickness(8) };
-            DockPanel.SetDock(ok, Dock.Bottom);
-            panel.Children.Add(ok);
-            window.Content = panel;
-            panel.Children.Add(window.listBox);
-            ok.Click += (s, e) =>
-            {
-                SmartAssembliesSettingsVM.Persist(list);
-                if (modeless) window.Close(); else window.DialogResult = true;
-            };
+            window.Settings = treeViewModel.SAS;
             if (modeless)
             {
+                window.Save = () => SmartAssembliesSettingsVM.Persist(list);
                 window.Show();
                 return null;
             }
-            return window.ShowDialog();
+            bool? result = window.ShowDialog();
+            if (result == true)
+            {
+                SmartAssembliesSettingsVM.Persist(list);
+            }
+            return result;
         }
     }
 }

@@ -12,5 +12,8 @@ namespace TelvaVia.CommonControls.UI.TreeConfiguration.Classes.Interfaces
 
         /// <summary>Whatever the tab edits.</summary>
         object Data { get; set; }
+
+        /// <summary>The tab is shown in its node.</summary>
+        bool IsVisible { get; set; }
     }
 }
