@@ -6,6 +6,7 @@ using Autodesk.Revit.UI;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Rule.Enumerations;
 using System.Collections.Generic;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.ConfigurationRepositories;
+using TelvaVia.Revit.FramingDimensioning.Plugin.Providers;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.Enums;
@@ -29,6 +30,7 @@ namespace TelvaVia.Tests
         public void Dispose()
         {
             FramingConfigurationPathConfigUtils.SettingsFolder = _settingsFolder;
+            ItemsProviderFactory.ExternalItemsProviderFactory = null;
             AppDomain.CurrentDomain.SetData("ApplicationData_ConfigsRootPath", _configsRoot);
             if (Directory.Exists(_root)) Directory.Delete(_root, true);
         }
@@ -119,6 +121,20 @@ namespace TelvaVia.Tests
 
             Assert.Equal("Framing", TaggingRepository.GetTaggingConfigs().Single().ConfigurationName);
             Assert.Equal("Framing Tag : Mark", TaggingRepository.DocumentTagTypes[m.TagType.Id]);
+        }
+
+        [Fact]
+        public void Opening_the_workshop_drawing_configuration_leaves_the_tagging_configurations_found()
+        {
+            var m = Build();
+
+            // ShowWorkshopDrawingConfigW names the WPF window, which Mono can't load: what it runs before
+            // the window opens.
+            typeof(TelvaVia.Truss.AssemblyTT.RT.Workshop.ShowConfigcs).GetMethod("InitSmartDimensions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .Invoke(null, new object[] { m.UiApp });
+            SmartTagsConfigManager.TryInitialize(m.UiApp, null, true);
+
+            Assert.Equal("Framing", TaggingRepository.GetTaggingConfigs().Single().ConfigurationName);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Xml.Serialization;
 using Autodesk.Revit.DB;
 
 namespace TelvaVia.Common.Model
@@ -7,7 +8,13 @@ namespace TelvaVia.Common.Model
     /// </summary>
     public class DisplayModel
     {
+        [XmlIgnore]
         public ElementId Id { get; set; } = ElementId.InvalidElementId;
+
+        /// <summary>The id as a settings file keeps it.</summary>
+        [XmlElement("Id")]
+        public int IdValue { get => Id?.IntegerValue ?? -1; set => Id = new ElementId(value); }
+
         public string Name { get; set; } = "";
     }
 }

@@ -2,10 +2,13 @@ namespace TelvaVia.Revit.FramingDimensioning.DataAccess.ConfigurationRepositorie
 {
     /// <summary>
     /// Where the configurations are read from: the tools' own folder, or a personal folder chosen
-    /// by the user. Persist saves the one in use as the tools' configurations folder.
+    /// by the user. Persist saves the one in use in a setting of its own, apart from the tools'
+    /// configurations folder.
     /// </summary>
     public class ConfigurationPaths
     {
+        public const string SettingFileName = "DimensioningPath.txt";
+
         public ConfigurationPaths(string defaultPath)
         {
             DefaultPath = defaultPath;
@@ -30,7 +33,7 @@ namespace TelvaVia.Revit.FramingDimensioning.DataAccess.ConfigurationRepositorie
 
         public void Persist()
         {
-            FramingConfigurationPathConfigUtils.SavePathSettings(new FramingConfigurationPathSettings(GetPathInUse()));
+            FramingConfigurationPathConfigUtils.SaveSetting(SettingFileName, GetPathInUse());
         }
     }
 }

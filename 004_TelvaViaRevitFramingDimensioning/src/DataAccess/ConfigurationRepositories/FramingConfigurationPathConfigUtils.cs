@@ -4,8 +4,9 @@ using System.IO;
 namespace TelvaVia.Revit.FramingDimensioning.DataAccess.ConfigurationRepositories
 {
     /// <summary>
-    /// Where the tools' configuration files live: the folder saved in "ConfigurationsPath.txt" in the
-    /// settings folder, or the "Configs" folder beside it when none is saved.
+    /// The tools' settings, one text file each in the settings folder; among them where the tools'
+    /// configuration files live: the folder saved in "ConfigurationsPath.txt", or the "Configs" folder
+    /// beside it when none is saved.
     /// </summary>
     public static class FramingConfigurationPathConfigUtils
     {
@@ -16,15 +17,21 @@ namespace TelvaVia.Revit.FramingDimensioning.DataAccess.ConfigurationRepositorie
 
         public static FramingConfigurationPathSettings GetPathSettings()
         {
-            var file = Path.Combine(SettingsFolder, SettingsFileName);
-            var saved = File.Exists(file) ? File.ReadAllText(file).Trim() : "";
+            var saved = ReadSetting(SettingsFileName);
             return new FramingConfigurationPathSettings(string.IsNullOrEmpty(saved) ? Path.Combine(SettingsFolder, "Configs") : saved);
         }
 
-        public static void SavePathSettings(FramingConfigurationPathSettings settings)
+        /// <summary>The value saved in the setting's file; "" when none is saved.</summary>
+        public static string ReadSetting(string settingFileName)
+        {
+            var file = Path.Combine(SettingsFolder, settingFileName);
+            return File.Exists(file) ? File.ReadAllText(file).Trim() : "";
+        }
+
+        public static void SaveSetting(string settingFileName, string value)
         {
             Directory.CreateDirectory(SettingsFolder);
-            File.WriteAllText(Path.Combine(SettingsFolder, SettingsFileName), settings.GetPath());
+            File.WriteAllText(Path.Combine(SettingsFolder, settingFileName), value ?? "");
         }
     }
 }

@@ -4,8 +4,8 @@ using TelvaVia.Revit.FramingDimensioning.DataAccess.ConfigurationRepositories;
 namespace TelvaVia.Revit.FramingDimensioning.Plugin.Providers
 {
     /// <summary>
-    /// Reads where the configurations are kept: the saved folder, as a personal one when it is not
-    /// the tools' own. Gives null when the tool may not change the folders.
+    /// Reads where the configurations are kept: the folder ConfigurationPaths saved, as a personal
+    /// one when it is not the tools' own. Gives null when the tool may not change the folders.
     /// </summary>
     public class ConfigurationPathsProvider : IValueProvider<ConfigurationPaths>
     {
@@ -24,7 +24,8 @@ namespace TelvaVia.Revit.FramingDimensioning.Plugin.Providers
             {
                 return null;
             }
-            string saved = FramingConfigurationPathConfigUtils.GetPathSettings().GetPath();
+            string saved = FramingConfigurationPathConfigUtils.ReadSetting(ConfigurationPaths.SettingFileName);
+            if (saved == "") saved = _defaultPath;
             bool personal = saved != _defaultPath;
             return new ConfigurationPaths(_defaultPath) { Default = !personal, Personal = personal, PersonalPath = personal ? saved : null };
         }

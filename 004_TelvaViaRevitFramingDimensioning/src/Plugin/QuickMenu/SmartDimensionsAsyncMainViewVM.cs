@@ -15,7 +15,7 @@ namespace TelvaVia.Revit.FramingDimensioning.Plugin.QuickMenu
 {
     /// <summary>
     /// The Smart Dimensions panel: its dimensioning configurations, and the dimensioning of the
-    /// active view's elements by the smart dimensions rules kept on them.
+    /// active view's elements by the smart dimensions rules (kept on them, or of the configuration in use).
     /// </summary>
     public class SmartDimensionsAsyncMainViewVM : IAsyncViewMainVM
     {

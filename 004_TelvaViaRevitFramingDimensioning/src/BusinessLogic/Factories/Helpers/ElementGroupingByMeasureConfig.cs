@@ -1,5 +1,6 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using ElementTypeGroup = TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Rule.Enumerations.ElementTypeGroup;
 
 namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Factories.Helpers
 {
@@ -40,6 +41,24 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Factories.Helpers
             var category = element.Category?.Id.IntegerValue;
             return category == (int)BuiltInCategory.OST_StructuralColumns || category == (int)BuiltInCategory.OST_Columns ||
                    (element is FamilyInstance instance && instance.StructuralType == StructuralType.Column);
+        }
+
+        /// <summary>
+        /// The group of a rule without a category that the element falls into, as the smart tags
+        /// group it: framing and generic line-based members first, then columns, point details on a
+        /// face, hosted and free point-based instances; null for any other element.
+        /// </summary>
+        public static ElementTypeGroup? GetGroup(Element element)
+        {
+            var category = element.Category?.Id.IntegerValue;
+            if ((category == (int)BuiltInCategory.OST_StructuralFraming || category == (int)BuiltInCategory.OST_GenericModel || category == -2009030) &&
+                IsFamilyCurveBased(element) && IsLineBasedElement(element))
+                return ElementTypeGroup.FrameCurveBased;
+            if (IsColumn(element)) return ElementTypeGroup.Column;
+            if (IsPointFaceBasedDetail(element)) return ElementTypeGroup.AdaptiveHosted;
+            if (IsHosted(element) && IsPointBasedElement(element)) return ElementTypeGroup.Hosted;
+            if (IsPointBasedElement(element)) return ElementTypeGroup.PointBased;
+            return null;
         }
     }
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Factories.Helpers;
+using ElementTypeGroup = TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Rule.Enumerations.ElementTypeGroup;
 using TelvaVia.Revit.FramingDimensioning.Common.Providers.ParameterProviders;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
@@ -12,9 +14,10 @@ using TelvaVia.WorkshopDrawings.TextNote;
 namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurers
 {
     /// <summary>
-    /// Dimensions the elements of an assembly view by the smart dimensions rules kept on them: each
-    /// element whose rule measures gets the dimensions its rule gives; the dimensions keep the rule
-    /// and are recorded for the view.
+    /// Dimensions the elements of an assembly view by the smart dimensions rules: the rule kept on an
+    /// element, else the rule of the configuration in use that fits it. Each element whose rule
+    /// measures gets the dimensions its rule gives; the dimensions keep the rule and are recorded for
+    /// the view.
     /// </summary>
     public class SmartAssemblySmartDimensionsManager<T> where T : View
     {
@@ -42,13 +45,15 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasur
             if (persister == null) persister = new DimensionPersister(view);
             var settingsPersister = new DimensionSettingsPersister();
             var measurer = new ElementMeasurerGeneric(_uiDoc);
+            List<MeasurementSettingsFromDimensionConfig> rules =
+                SmartDimensionConfigurationRepository.Read(SmartDimensionConfigurationRepository.ConfigurationInUse);
 
             List<Element> elements = new FilteredElementCollector(view.Document, view.Id)
                 .WhereElementIsNotElementType().ToElements()
                 .Where(x => !(x is Dimension)).ToList();
             foreach (Element element in elements)
             {
-                MeasurementSettingsFromDimensionConfig rule = settingsPersister.Provide(element);
+                MeasurementSettingsFromDimensionConfig rule = settingsPersister.Provide(element) ?? FindRule(element, rules);
                 if (rule?.Rule == null || !rule.Rule.Measure) continue;
 
                 foreach (MeasurementBase measurement in measurer.GetMeasurements(element, rule.Rule, view))
@@ -62,6 +67,21 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasur
 
             persister.SaveDimensions(result.Select(x => x.Item1));
             return result;
+        }
+
+        /// <summary>
+        /// The configuration's rule for the element, matched as the smart tags match theirs: the rule
+        /// that names the element's category, else the rule of the element's group.
+        /// </summary>
+        private static MeasurementSettingsFromDimensionConfig FindRule(Element element, List<MeasurementSettingsFromDimensionConfig> rules)
+        {
+            int? category = element.Category?.Id.IntegerValue;
+            MeasurementSettingsFromDimensionConfig byCategory =
+                rules.FirstOrDefault(r => int.TryParse(r.RuleCategory, out int ruleCategory) && ruleCategory == category);
+            if (byCategory != null) return byCategory;
+            ElementTypeGroup? group = ElementGroupingByMeasureConfig.GetGroup(element);
+            return group == null ? null
+                : rules.FirstOrDefault(r => Enum.TryParse(r.RuleGroupId, out ElementTypeGroup ruleGroup) && ruleGroup == group);
         }
     }
 }
