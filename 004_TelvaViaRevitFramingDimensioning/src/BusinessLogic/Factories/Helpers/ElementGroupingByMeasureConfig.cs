@@ -52,7 +52,8 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Factories.Helpers
         {
             var category = element.Category?.Id.IntegerValue;
             if ((category == (int)BuiltInCategory.OST_StructuralFraming || category == (int)BuiltInCategory.OST_GenericModel || category == -2009030) &&
-                IsFamilyCurveBased(element) && IsLineBasedElement(element))
+                IsFamilyCurveBased(element) && IsLineBasedElement(element) && !IsPointFaceBasedDetail(element) &&
+                (!IsHosted(element) || !IsPointBasedElement(element)))
                 return ElementTypeGroup.FrameCurveBased;
             if (IsColumn(element)) return ElementTypeGroup.Column;
             if (IsPointFaceBasedDetail(element)) return ElementTypeGroup.AdaptiveHosted;
