@@ -17,6 +17,7 @@ using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 using TelvaVia.Revit.FramingExtensions4D.Classes.XmlConfigurations;
 using TelvaVia.Revit.FramingExtensions4D;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
+using TelvaVia.Revit.FramingExtensions4D.Forms.VM;
 using TelvaVia.Revit.SmartAssemblies.Classes.Selection;
 using TelvaVia.Utilities.Comparers;
 using Xunit;
@@ -292,6 +293,40 @@ namespace TelvaVia.Tests
             Assert.Equal(Result.Succeeded, result);
             Assert.Equal("Walls", AssemblyInfo.GetInstanceConfiguration(assembly).Configuration.ConfigurationName);
             Assert.Null(doc.OpenTransaction);
+        }
+
+        // InspectAssemblyConfig hands the configuration read from the chosen assembly to the workshop window, whose OK saves it.
+        [Fact]
+        public void InspectedConfigurationIsSavedOnTheChosenAssembly()
+        {
+            var (doc, b1, b2) = TwoBeams();
+            var other = Assemble(doc, b1, Config());
+            var assembly = Assemble(doc, b2, Config());
+            StartedCore(doc, out _);
+
+            var manager = new WorkshopConfigManager(AssemblyInfo.GetInstanceConfiguration(assembly));
+            manager.CurrentConfiguration.AssemblyViewsConfig.AssemblyViewConfigItems[0].ViewName = "Side";
+            manager.Save();
+
+            string FirstView(AssemblyInstance a) => AssemblyInfo.GetInstanceConfiguration(a).Configuration.AssemblyViewsConfig.AssemblyViewConfigItems[0].ViewName;
+            Assert.Equal(("Side", "Front"), (FirstView(assembly), FirstView(other)));
+        }
+
+        // The workshop window's delete of the default configuration: the one that becomes current is the default.
+        [Fact]
+        public void DeletingTheDefaultConfigurationMakesTheCurrentOneTheDefault()
+        {
+            AssemblyViewConfigRepository.GetRepository(null);
+            Config().Persist("Beams");
+            var repository = AssemblyViewConfigRepository.GetRepository(null);
+            repository.DefaultConfigInfo.ConfigurationName = "Beams";
+            repository.DefaultConfigInfo.Persist();
+            var manager = new WorkshopConfigManager("");
+
+            manager.Delete();
+
+            Assert.Equal("Default", manager.CurrentName);
+            Assert.Equal("Default", AssemblyViewConfigRepository.GetRepository(null).DefaultConfigInfo.ConfigurationName);
         }
 
         [Fact]

@@ -190,6 +190,40 @@ namespace TelvaVia.Tests
             Assert.Null(doc.OpenTransaction);
         }
 
+        private static Result Run(IExternalCommand command, UIApplication app, params ElementId[] selection)
+        {
+            app.ActiveUIDocument.Selection.SetElementIds(selection);
+            string message = "";
+            return command.Execute(new ExternalCommandData(app), ref message, new ElementSet());
+        }
+
+        [Fact]
+        public void UpdateRenamesTheAssemblyAfterItsTrussesNewMark()
+        {
+            var (app, t1, _) = TwoTrusses();
+            Run(new TelvaVia.Truss.AssemblyTT.RT.Commands.CreateTrussAssembly(), app, t1.Id);
+            var assembly = Assemblies(app).Single();
+            t1.SetParameter("Mark", "T1B", BuiltInParameter.ALL_MODEL_MARK);
+
+            Assert.Equal(Result.Succeeded, Run(new TelvaVia.Truss.AssemblyTT.RT.Commands.UpdateTrussAssembly(), app, assembly.Id));
+
+            Assert.Equal("T1B", assembly.Name);
+        }
+
+        // The create reports the truss's missing density; the update that follows, with the density given, reports its own item alone.
+        [Fact]
+        public void UpdateReportsNoItemOfTheCreateBefore()
+        {
+            var (app, t1, _) = TwoTrusses();
+            Run(new TelvaVia.Truss.AssemblyTT.RT.Commands.CreateTrussAssembly(), app, t1.Id);
+            Assert.Contains("missing Density", TaskDialog.Shown.Last());
+            t1.SetParameter("Density", 2.0);
+
+            Run(new TelvaVia.Truss.AssemblyTT.RT.Commands.UpdateTrussAssembly(), app, Assemblies(app).Single().Id);
+
+            Assert.Equal("Var_AssemblyPartialUpdatedMessage", TaskDialog.Shown.Last());
+        }
+
         [Fact]
         public void DisassembleRemovesTheAssemblyAndKeepsItsMembers()
         {

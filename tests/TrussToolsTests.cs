@@ -21,9 +21,12 @@ namespace TelvaVia.Tests
         private UIApplication app;
 
         /// <summary>Opens example/RevitHost/truss.xml with the given selection and pick answers (ids or points).</summary>
-        private void Open(long[] selection, params object[] picks)
+        private void Open(long[] selection, params object[] picks) => Open("truss.xml", selection, picks);
+
+        /// <summary>Opens the named model of example/RevitHost with the given selection and pick answers.</summary>
+        private void Open(string model, long[] selection, params object[] picks)
         {
-            doc = ModelReader.Load(Path.Combine(Path.GetDirectoryName(SourceFile()), "..", "example", "RevitHost", "truss.xml"), out _);
+            doc = ModelReader.Load(Path.Combine(Path.GetDirectoryName(SourceFile()), "..", "example", "RevitHost", model), out _);
             var uiDoc = new UIDocument(doc);
             uiDoc.Selection.SetElementIds(selection.Select(i => new ElementId(i)).ToList());
             foreach (var p in picks) uiDoc.Selection.PickAnswers.Enqueue(p is long id ? new ElementId(id) : p);
@@ -76,6 +79,15 @@ namespace TelvaVia.Tests
             Open(new long[] { 200 }, new XYZ(3, 3, 10));
             Assert.Equal(Result.Succeeded, Run<InsertTrussWithCopy>(out var message));
             Assert.Equal(new double[] { 0, 2, 3, 5, 7 }, TrussYs());
+        }
+
+        [Fact]
+        public void InsertTrussWithCopy_leaves_the_place_of_a_truss_standing_beside_it_to_that_truss()
+        {
+            Open("truss-grid.xml", new long[] { 200 }, new XYZ(0, 0, 10));
+            Assert.Equal(Result.Succeeded, Run<InsertTrussWithCopy>(out var message));
+            Assert.Equal("2 trusses inserted on grid 200.", message);
+            Assert.Equal(new double[] { 0, 2.3, 4, 6, 8, 10 }, TrussYs());
         }
 
         [Fact]

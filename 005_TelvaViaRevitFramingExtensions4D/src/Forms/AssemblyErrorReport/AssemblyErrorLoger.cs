@@ -44,7 +44,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.AssemblyErrorReport
             CurrentElement = mainElement;
         }
 
-        /// <summary>Shows the warnings and errors logged since Init, one line each; nothing when there are none.</summary>
+        /// <summary>Shows the warnings and errors logged since Init, one line each; nothing when there are none. The log then starts afresh.</summary>
         public static void ShowReport()
         {
             var lines = Items.Where(i => i.Type != ReportItemType.CreateAssemblyError && i.Type != ReportItemType.OutOff4DCapabilities)
@@ -53,6 +53,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.AssemblyErrorReport
             {
                 TaskDialog.Show("Assembly Report", string.Join("\n", lines));
             }
+            Init();
         }
 
         /// <summary>What an item's argument names: for a gravity-point error the assembly, each element and what it misses.</summary>

@@ -106,7 +106,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.VM
             Reload(name);
         }
 
-        /// <summary>Deletes the current configuration's file; the default (or first) one becomes current.</summary>
+        /// <summary>Deletes the current configuration's file; the default (or first) one becomes current, and the default.</summary>
         public void Delete()
         {
             if (_repository.Configurations.Count < 2)
@@ -116,6 +116,8 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.VM
             DeleteFile(_repository.Configurations.FirstOrDefault(c => c.Item.ConfigurationName == _current.ConfigurationName)?.FilePath);
             IsAnySavedChangesInSession = true;
             Reload(null);
+            _repository.DefaultConfigInfo.ConfigurationName = _current.ConfigurationName;
+            _repository.DefaultConfigInfo.Persist();
         }
 
         private static void DeleteFile(string path)

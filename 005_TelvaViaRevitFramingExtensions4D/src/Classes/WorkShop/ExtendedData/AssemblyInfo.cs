@@ -61,10 +61,12 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData
             }
         }
 
-        /// <summary>The configuration edited for this assembly alone, or null.</summary>
+        /// <summary>The configuration edited for this assembly alone, knowing that assembly, or null.</summary>
         public static AssemblyViewInstanceConfig GetInstanceConfiguration(AssemblyInstance assembly)
         {
-            return Get<AssemblyViewInstanceConfig>(assembly, AssemblyPersistance.ConfigurationFieldName);
+            AssemblyViewInstanceConfig config = Get<AssemblyViewInstanceConfig>(assembly, AssemblyPersistance.ConfigurationFieldName);
+            if (config != null) config.Element = assembly;
+            return config;
         }
 
         /// <summary>The assembly's own configuration; made from the one it was created with when it has none yet.</summary>

@@ -21,7 +21,7 @@ namespace TelvaVia.Revit.TrussRT
 
         /// <summary>
         /// Inserts a truss on the selected grid at the picked point's place along it; with copy, also at every
-        /// spacing after it up to the grid's end. Places that hold a truss already are skipped.
+        /// spacing after it up to the grid's end. Places that hold a truss already (the truss nearest to them) are skipped.
         /// </summary>
         void InsertTruss(bool withCopy)
         {
@@ -46,7 +46,8 @@ namespace TelvaVia.Revit.TrussRT
             {
                 for (double t = first; t <= GridGeometry.PlanLength(line) + GridGeometry.Tolerance; t += Spacing(grid))
                 {
-                    if (!taken.Any(x => Math.Abs(x - t) <= GridGeometry.Tolerance))
+                    // A place is taken when a truss stands nearer to it than to the places a spacing before and after it.
+                    if (!taken.Any(x => Math.Abs(x - t) < Spacing(grid) / 2))
                         placed.Add(PlaceTruss(symbol, GridGeometry.PointAt(line, t), grid).Id);
                     if (!withCopy)
                         break;
