@@ -277,6 +277,50 @@ namespace TelvaVia.Tests
             Assert.Equal(4.0 * 0.6, assembly.LookupParameter("Assembly Area").AsDouble(), 6);
         }
 
+        // A bar of the assembly counts by its box, which has the bar's thickness.
+        [Fact]
+        public void UpdateAndRecalculateCountsTheBarsInTheMass()
+        {
+            var (doc, b1, _) = TwoBeams();
+            b1.SetParameter("Density", 2.0);
+            var assembly = Assemble(doc, b1, Config());
+            assembly.SetParameter("Assembly Mass", 0.0);
+            var core = StartedCore(doc, out var t);
+            var bar = Autodesk.Revit.DB.Structure.Rebar.CreateStraight(doc, b1, new XYZ(0.5, 0, -0.3), new XYZ(3.5, 0, -0.3), XYZ.BasisY);
+            bar.SetParameter("Density", 10.0);
+            assembly.AddMemberIds(new[] { bar.Id });
+            t.Commit();
+            t.Start();
+            Select(doc, assembly);
+
+            Assert.Equal(Result.Succeeded, Call(core, "UpdateRecalculate", new object[] { null }));
+            Assert.Equal(4 * 0.2 * 0.6 * 2.0 + 3.04 * 0.04 * 0.04 * 10.0, assembly.LookupParameter("Assembly Mass").AsDouble(), 6);
+        }
+
+        // Its named configuration is gone, so the update ends Cancelled after the instance configuration was dropped;
+        // settled as Start settles it, the model is as it was.
+        [Fact]
+        public void CancelledUpdateByDefaultConfigurationLeavesTheModelAsItWas()
+        {
+            var (doc, b1, _) = TwoBeams();
+            var assembly = Assemble(doc, b1, Config());
+            var setup = new Transaction(doc, "Setup");
+            setup.Start();
+            AssemblyInfo.Persist(assembly, new AssemblyViewInstanceConfig { Configuration = Config(), IsInstanceConfiguration = true }, AssemblyPersistance.ConfigurationFieldName);
+            setup.Commit();
+            var before = doc.Elements.Select(e => e.Id.Value).ToList();
+            var core = StartedCore(doc, out var t);
+            t.Commit();
+            t.Start();
+            Select(doc, assembly);
+
+            Assert.Equal(Result.Cancelled, Call(core, "UpdateByDefaultConfiguration", t, null));
+            t.RollBack();
+            ((TransactionGroup)CoreType.GetField("_transactionGroup", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(core)).RollBack();
+            Assert.True(AssemblyInfo.GetInstanceConfiguration(assembly).IsInstanceConfiguration);
+            Assert.Equal(before, doc.Elements.Select(e => e.Id.Value));
+        }
+
         // What the change-configuration window goes on with: the chosen configuration becomes the assembly's.
         [Fact]
         public void ChangeConfigurationGivesTheAssemblyTheChosenOne()
@@ -355,6 +399,24 @@ namespace TelvaVia.Tests
             t.Commit();
             Assert.Empty(DetailViews(doc));
             Assert.Contains(doc.Elements.OfType<View>(), v => v.Name == "B1 - Front");
+        }
+
+        // An assembly and its copy share a name; each gets its own detail view, under a name no other view has.
+        [Fact]
+        public void DetailViewsOfAnAssemblyAndItsCopyHaveDistinctNames()
+        {
+            var (doc, b1, b2) = TwoBeams();
+            var main = Assemble(doc, b1, Config());
+            var copy = Assemble(doc, b2, Config());
+            var core = StartedCore(doc, out var t);
+            copy.AssemblyTypeName = "B1";
+            var args = new object[1];
+
+            Assert.Equal(Result.Succeeded, new TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly.SmartAssemblies.DetailViewBatchUpdater(doc).CreateUpdateDetailViews((List<AssemblyInstance>)Call(core, "GetAssembliesForDetailViewCreateUpdate", args), t, (bool)args[0]));
+            t.Commit();
+            var names = DetailViews(doc).Select(v => v.Name).ToList();
+            Assert.Equal(2, names.Distinct().Count());
+            Assert.All(names, n => Assert.StartsWith("B1 - Detail", n));
         }
 
         // The configuration changed on the instance is dropped, the assembly is rebuilt by its named one as it now stands,

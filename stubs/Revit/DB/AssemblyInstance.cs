@@ -23,7 +23,7 @@ namespace Autodesk.Revit.DB
             var category = Category.GetCategory(document, namingCategoryId);
             int number = document.Elements.OfType<AssemblyInstance>().Count() + 1;
             var assembly = document.AddNew(new AssemblyInstance { NamingCategoryId = namingCategoryId, Name = (category?.Name ?? "Assembly") + " " + number.ToString("000") });
-            foreach (var m in members) { m.AssemblyInstanceId = assembly.Id; document.MarkModified(m.Id); }
+            foreach (var m in members) { document.MarkModified(m.Id); m.AssemblyInstanceId = assembly.Id; }
             var boxes = members.Where(m => m.BoundingBox != null).Select(m => m.BoundingBox).ToList();
             if (boxes.Count > 0)
             {
@@ -38,16 +38,16 @@ namespace Autodesk.Revit.DB
         }
 
         public Transform GetTransform() => transform;
-        public void SetTransform(Transform value) { transform = value; Document?.MarkModified(Id); }
+        public void SetTransform(Transform value) { Document?.MarkModified(Id); transform = value; }
 
         public void AddMemberIds(ICollection<ElementId> ids)
         {
-            foreach (var e in ids.Select(Document.GetElement).Where(e => e != null)) { e.AssemblyInstanceId = Id; Document.MarkModified(e.Id); }
+            foreach (var e in ids.Select(Document.GetElement).Where(e => e != null)) { Document.MarkModified(e.Id); e.AssemblyInstanceId = Id; }
         }
 
         public void RemoveMemberIds(ICollection<ElementId> ids)
         {
-            foreach (var e in ids.Select(Document.GetElement).Where(e => e != null && e.AssemblyInstanceId == Id)) { e.AssemblyInstanceId = ElementId.InvalidElementId; Document.MarkModified(e.Id); }
+            foreach (var e in ids.Select(Document.GetElement).Where(e => e != null && e.AssemblyInstanceId == Id)) { Document.MarkModified(e.Id); e.AssemblyInstanceId = ElementId.InvalidElementId; }
         }
 
         /// <summary>Releases the members and deletes the assembly; returns the ids of the released members.</summary>

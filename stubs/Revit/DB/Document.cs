@@ -1,7 +1,8 @@
 // Stand-in for the Revit API (Autodesk.Revit.DB.Document): a plain in-memory model that holds elements
 // by id and records which ids were added, changed and deleted. As in Revit, a change (creating, changing or
 // deleting an element) is refused while no transaction is open; AddElement, the stand-in's way to load a
-// model, is not.
+// model, is not. Where a change is checked, what it undoes is recorded, so that a transaction, sub-transaction
+// or group rolled back discards what was done since it started, as in Revit.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,6 +46,7 @@ namespace Autodesk.Revit.DB
             element.Document = this;
             if (string.IsNullOrEmpty(element.UniqueId)) element.UniqueId = Guid.NewGuid() + "-" + id.ToString("x8");
             elements[id] = element;
+            if (OpenTransaction != null) undo.Add(() => elements.Remove(id));
             Added.Add(id);
             parameterBindings?.BindTo(element);
             return element;
@@ -62,7 +64,50 @@ namespace Autodesk.Revit.DB
         {
             if (OpenTransaction == null && (id == null || Contains(id)))
                 throw new Autodesk.Revit.Exceptions.ModificationOutsideTransactionException("The document cannot be modified outside a transaction: " + Title + ".");
+            if (Contains(id) && recorded.Add(id.Value)) undo.Add(Snapshot(elements[id.Value]));
         }
+
+        private readonly List<Action> undo = new List<Action>();
+        private readonly HashSet<long> recorded = new HashSet<long>();
+
+        /// <summary>Stand-in: the point a transaction, sub-transaction or group starts at; the action returned
+        /// undoes what was done since, and puts back what Added, Modified and Deleted held.</summary>
+        internal Action Mark()
+        {
+            recorded.Clear();
+            int count = undo.Count;
+            var sets = new[] { Added, Modified, Deleted }.Select(set => set.ToList()).ToList();
+            return () =>
+            {
+                for (int i = undo.Count - 1; i >= count; i--) undo[i]();
+                undo.RemoveRange(count, undo.Count - count);
+                recorded.Clear();
+                var now = new[] { Added, Modified, Deleted };
+                for (int i = 0; i < 3; i++) { now[i].Clear(); now[i].UnionWith(sets[i]); }
+            };
+        }
+
+        /// <summary>Stand-in: the element's own fields, its parameters' and its location's, to be put back as they are now.</summary>
+        private static Action Snapshot(Element e)
+        {
+            var parts = new List<object> { e, e.Location }.Concat(e.parameters).Where(o => o != null).ToList();
+            var fields = parts.Select(o => FieldsOf(o.GetType()).Select(f => (o, f, value: CopyOf(f.GetValue(o)))).ToList()).SelectMany(x => x).ToList();
+            return () => fields.ForEach(x => x.f.SetValue(x.o, CopyOf(x.value)));
+        }
+
+        private static IEnumerable<System.Reflection.FieldInfo> FieldsOf(System.Type type)
+        {
+            for (; type != null; type = type.BaseType)
+                foreach (var f in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                    yield return f;
+        }
+
+        /// <summary>A copy of a list, set or dictionary (so later changes to it don't reach the snapshot); other values as they are.</summary>
+        private static object CopyOf(object value) =>
+            value is System.Collections.IEnumerable && value.GetType().IsClass && value.GetType().Namespace == "System.Collections.Generic"
+                ? value.GetType().GetConstructors().First(c => c.GetParameters().Length == 1 && c.GetParameters()[0].ParameterType.IsInterface
+                    && c.GetParameters()[0].ParameterType.IsInstanceOfType(value)).Invoke(new[] { value })
+                : value;
 
         internal void MarkModified(ElementId id, bool loading = false)
         {
@@ -81,6 +126,7 @@ namespace Autodesk.Revit.DB
             if (id == null || !elements.TryGetValue(id.Value, out var e)) return removed;
             CheckModifiable(id);
             elements.Remove(id.Value);
+            undo.Add(() => elements[id.Value] = e);
             removed.Add(id);
             if (!Added.Remove(id.Value)) Deleted.Add(id.Value);
             Modified.Remove(id.Value);

@@ -24,7 +24,7 @@ namespace Autodesk.Revit.DB
         public virtual string Name
         {
             get => name;
-            set { name = value; Document?.MarkModified(Id); }
+            set { Document?.MarkModified(Id); name = value; }
         }
         public bool IsValidObject => Document != null && Document.Contains(Id);
         public ElementId LevelId { get; set; } = ElementId.InvalidElementId;
@@ -34,7 +34,7 @@ namespace Autodesk.Revit.DB
         public bool ViewSpecific => OwnerViewId != ElementId.InvalidElementId;
         public virtual ElementId TypeId { get; set; } = ElementId.InvalidElementId;
         public ElementId GetTypeId() => TypeId;
-        public ElementId ChangeTypeId(ElementId typeId) { TypeId = typeId; Document?.MarkModified(Id); return Id; }
+        public ElementId ChangeTypeId(ElementId typeId) { Document?.MarkModified(Id); TypeId = typeId; return Id; }
 
         public Location Location
         {
@@ -137,8 +137,8 @@ namespace Autodesk.Revit.DB
         public void SetEntity(Entity entity)
         {
             if (entity == null || !entity.IsValid()) throw new Autodesk.Revit.Exceptions.ArgumentException("The entity is not valid.");
-            Entities[entity.SchemaGUID] = new Entity(entity);
             Document?.MarkModified(Id);
+            Entities[entity.SchemaGUID] = new Entity(entity);
         }
 
         public virtual GeometryElement get_Geometry(Options options)

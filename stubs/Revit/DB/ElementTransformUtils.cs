@@ -1,5 +1,6 @@
 // Stand-in for the Revit API (Autodesk.Revit.DB.ElementTransformUtils): copying and moving elements by a
 // translation; a copy takes its nested family instances along, and the bounding box moves with the element.
+// A type copied from another document brings its family along, or takes the target's family of that name.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -34,10 +35,10 @@ namespace Autodesk.Revit.DB
 
         private static void Shift(Element e, XYZ translation)
         {
+            e.Document.MarkModified(e.Id);
             e.Location?.Move(translation);
             (e as Dimension)?.MoveBy(translation);
             if (e.BoundingBox != null) e.BoundingBox = new BoundingBoxXYZ { Min = e.BoundingBox.Min + translation, Max = e.BoundingBox.Max + translation };
-            e.Document.MarkModified(e.Id);
         }
 
         public static ICollection<ElementId> CopyElements(Document sourceDocument, ICollection<ElementId> elementsToCopy, Document destinationDocument, Transform transform, CopyPasteOptions options)
@@ -47,6 +48,9 @@ namespace Autodesk.Revit.DB
                 Element copy = sourceDocument.GetElement(id).CloneForCopy();
                 copy.Id = ElementId.InvalidElementId;
                 copy.UniqueId = "";
+                if (copy is FamilySymbol symbol && symbol.Family != null && symbol.Family.Document != destinationDocument)
+                    symbol.Family = destinationDocument.Elements.OfType<Family>().FirstOrDefault(f => f.Name == symbol.Family.Name)
+                        ?? (Family)destinationDocument.CopyElementObject(symbol.Family);
                 return destinationDocument.AddNew(copy).Id;
             }).ToList();
         }

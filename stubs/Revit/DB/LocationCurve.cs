@@ -5,7 +5,7 @@ namespace Autodesk.Revit.DB
     {
         private Curve curve;
         public LocationCurve(Curve curve) { this.curve = curve; }
-        public Curve Curve { get => curve; set { curve = value; Changed(); } }
+        public Curve Curve { get => curve; set { Changed(); curve = value; } }
         public override bool Move(XYZ translation) { Curve = curve.CreateTransformed(Transform.CreateTranslation(translation)); return true; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Revit API (Autodesk.Revit.DB): transactions, sub-transactions and groups that keep their status.
+// Stand-in for the Revit API (Autodesk.Revit.DB): a transaction keeps its status; rolled back, it undoes what was done since Start.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,11 +21,17 @@ namespace Autodesk.Revit.DB
                 throw new Autodesk.Revit.Exceptions.InvalidOperationException("A transaction is already open.");
             if (string.IsNullOrEmpty(Name)) throw new Autodesk.Revit.Exceptions.InvalidOperationException("A transaction must have a name.");
             document.OpenTransaction = this;
+            undo = document.Mark();
             addedBefore = new System.Collections.Generic.HashSet<long>(document.Added);
             return status = TransactionStatus.Started;
         }
         public TransactionStatus Commit() { if (status == TransactionStatus.Started) RunUpdaters(); return End(TransactionStatus.Committed); }
-        public TransactionStatus RollBack() => End(TransactionStatus.RolledBack);
+        public TransactionStatus RollBack()
+        {
+            if (status == TransactionStatus.Started) undo();
+            return End(TransactionStatus.RolledBack);
+        }
+        private Action undo;
         private TransactionStatus End(TransactionStatus end)
         {
             if (status != TransactionStatus.Started) throw new Autodesk.Revit.Exceptions.InvalidOperationException("The transaction has not been started.");

@@ -1,4 +1,4 @@
-// Stand-in for the Revit API (Autodesk.Revit.DB.TransactionGroup).
+// Stand-in for the Revit API (Autodesk.Revit.DB.TransactionGroup): rolled back, it undoes what its transactions did.
 using System;
 
 namespace Autodesk.Revit.DB
@@ -11,9 +11,18 @@ namespace Autodesk.Revit.DB
         public Document Document { get; }
         public string Name { get; set; }
         public TransactionStatus Start(string name) { Name = name; return Start(); }
-        public TransactionStatus Start() => status = TransactionStatus.Started;
+        public TransactionStatus Start()
+        {
+            undo = Document.Mark();
+            return status = TransactionStatus.Started;
+        }
+        private Action undo;
         public TransactionStatus Assimilate() => status = TransactionStatus.Committed;
-        public TransactionStatus RollBack() => status = TransactionStatus.RolledBack;
+        public TransactionStatus RollBack()
+        {
+            if (status == TransactionStatus.Started) undo();
+            return status = TransactionStatus.RolledBack;
+        }
         public void Dispose() { if (status == TransactionStatus.Started) RollBack(); }
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for the Revit API (Autodesk.Revit.DB): views and sheets as plain elements of the model.
+// Stand-in for the Revit API (Autodesk.Revit.DB): views and sheets as plain elements of the model; a view's
+// name is unique among the views of its kind.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -13,7 +14,19 @@ namespace Autodesk.Revit.DB
         public bool IsTemplate { get; }
         public ElementId ViewTemplateId { get; set; } = ElementId.InvalidElementId;
         public ViewDetailLevel DetailLevel { get; } = ViewDetailLevel.Coarse;
-        public XYZ Origin { get; } = XYZ.Zero;
+        /// <summary>Stand-in: the centre of the crop box the view was made with (its section box), moving with it.</summary>
+        public XYZ Origin => CropBox == null ? XYZ.Zero : CropBox.Transform.OfPoint((CropBox.Min + CropBox.Max) / 2);
+        /// <summary>As in Revit, a name another view of the same kind has is refused (sheets go by their numbers).</summary>
+        public override string Name
+        {
+            get => base.Name;
+            set
+            {
+                if (Document != null && ViewType != ViewType.DrawingSheet && Document.Elements.OfType<View>().Any(v => v != this && v.ViewType == ViewType && v.Name == value))
+                    throw new Autodesk.Revit.Exceptions.ArgumentException("The name \"" + value + "\" is already in use by another view.");
+                base.Name = value;
+            }
+        }
         public XYZ ViewDirection { get; set; } = XYZ.BasisZ;
         public XYZ RightDirection { get; set; } = XYZ.BasisX;
         public XYZ UpDirection { get; set; } = XYZ.BasisY;

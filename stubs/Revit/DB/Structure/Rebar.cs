@@ -55,7 +55,7 @@ namespace Autodesk.Revit.DB.Structure
             return Line.CreateBound(p - across, p + across);
         }
 
-        /// <summary>Stand-in: a straight bar set, hosted by host, with its box around the bars.</summary>
+        /// <summary>Stand-in: a straight bar set, hosted by host, with its box around the bars (as thick as a bar).</summary>
         public static Rebar CreateStraight(Document document, Element host, XYZ start, XYZ end, XYZ normal, int count = 1, double spacing = 0, ElementId barTypeId = null)
         {
             var rebar = new Rebar { HostId = host?.Id ?? ElementId.InvalidElementId };
@@ -65,7 +65,7 @@ namespace Autodesk.Revit.DB.Structure
             rebar.MaxSpacing = spacing;
             rebar.LayoutRule = count > 1 ? RebarLayoutRule.MaximumSpacing : RebarLayoutRule.Single;
             if (barTypeId != null) { rebar.TypeId = barTypeId; rebar.Bars.BarTypeId = barTypeId; }
-            rebar.BoundingBox = rebar.Bars.BarsBox();
+            rebar.BoundingBox = rebar.Bars.BarsBox((document.GetElement(barTypeId) as RebarBarType)?.BarDiameter ?? 0.04);
             return document.AddNew(rebar);
         }
     }
