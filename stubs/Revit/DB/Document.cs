@@ -80,7 +80,7 @@ namespace Autodesk.Revit.DB
             return () =>
             {
                 for (int i = undo.Count - 1; i >= count; i--) undo[i]();
-                undo.RemoveRange(count, undo.Count - count);
+                if (undo.Count > count) undo.RemoveRange(count, undo.Count - count);
                 recorded.Clear();
                 var now = new[] { Added, Modified, Deleted };
                 for (int i = 0; i < 3; i++) { now[i].Clear(); now[i].UnionWith(sets[i]); }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 
@@ -31,22 +32,12 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly.Sma
             {
                 View view = new FilteredElementCollector(_document).OfClass(typeof(View)).Cast<View>().FirstOrDefault(v => DetailViewMakeshiftAssemblyPurger.GetHost(v) == assembly.UniqueId)
                     ?? ViewSection.CreateSection(_document, AssemblyCreator.SectionViewFamilyTypeId(_document), assembly.get_BoundingBox(null));
-                view.Name = FreeName(view, assembly.Name + " - Detail");
+                // an assembly and its copies share their name: a copy's view takes the name with a number, as assembly views do
+                new ViewConfigItem().SetViewName(view, assembly.Name + " - Detail", "", true);
                 AssemblyPersistance.Persist(view, assembly.UniqueId, DetailViewMakeshiftAssemblyPurger.HostFieldName);
                 view.CropBox = assembly.get_BoundingBox(null);
             }
             return Result.Succeeded;
-        }
-
-        /// <summary>The name, or the name and the first number from 2 on that makes it one no other view has
-        /// (an assembly and its copies share their name, and Revit refuses a view name that is taken).</summary>
-        private string FreeName(View view, string name)
-        {
-            var taken = new HashSet<string>(new FilteredElementCollector(_document).OfClass(typeof(View)).Cast<View>().Where(v => v.Id != view.Id).Select(v => v.Name));
-            string free = name;
-            for (int i = 2; taken.Contains(free); i++)
-                free = name + " (" + i + ")";
-            return free;
         }
     }
 }
