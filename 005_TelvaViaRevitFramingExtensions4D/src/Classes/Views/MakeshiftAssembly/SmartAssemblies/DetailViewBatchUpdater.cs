@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 
@@ -9,7 +10,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly.Sma
 {
     /// <summary>
     /// Makes or renews the detail views of assemblies: one section view per assembly, named after
-    /// it and marked with its host assembly.
+    /// it (numbered where a copy of the assembly took the name) and marked with its host assembly.
     /// </summary>
     public class DetailViewBatchUpdater
     {
@@ -31,7 +32,8 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly.Sma
             {
                 View view = new FilteredElementCollector(_document).OfClass(typeof(View)).Cast<View>().FirstOrDefault(v => DetailViewMakeshiftAssemblyPurger.GetHost(v) == assembly.UniqueId)
                     ?? ViewSection.CreateSection(_document, AssemblyCreator.SectionViewFamilyTypeId(_document), assembly.get_BoundingBox(null));
-                view.Name = assembly.Name + " - Detail";
+                // an assembly and its copies share their name: a copy's view takes the name with a number, as assembly views do
+                new ViewConfigItem().SetViewName(view, assembly.Name + " - Detail", "", true);
                 AssemblyPersistance.Persist(view, assembly.UniqueId, DetailViewMakeshiftAssemblyPurger.HostFieldName);
                 view.CropBox = assembly.get_BoundingBox(null);
             }
