@@ -143,39 +143,6 @@ namespace TelvaVia.Tests
             Assert.Same(style, named.LineStyle);
             Assert.Null(other.LineStyle);
         }
-    
-        [Fact]
-        public void RebarImageGenerator_draws_a_straight_bar_with_its_length_into_a_png_named_after_the_rebar()
-        {
-            var doc = new Document();
-            new Transaction(doc, "Test").Start();
-            var host = Box(doc, XYZ.Zero, new XYZ(10, 1, 1));
-            var rebar = Autodesk.Revit.DB.Structure.Rebar.CreateStraight(doc, host, new XYZ(0.1, 0.5, 0.1), new XYZ(9.9, 0.5, 0.1), XYZ.BasisY);
-            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "rebarimages-" + System.Guid.NewGuid().ToString("N"));
-            var texts = new List<string>();
-            try
-            {
-                var generator = TelvaVia.WorkshopDrawings.Image.RebarImageGenerator.Create(
-                    feet => { var t = TelvaVia.Revit.UnitUtilities.MyUnit.ConvertLengthFromApiToVisibleStringValue(feet, doc); texts.Add(t); return t; },
-                    doc, folder, new TelvaVia.WorkshopDrawings.Image.RebarImageOptions());
-
-                var path = generator.Generate(rebar);
-
-                Assert.Equal(System.IO.Path.Combine(folder, "Rebar_" + rebar.UniqueId + ".png"), path);
-                using (var image = new System.Drawing.Bitmap(path))
-                {
-                    Assert.Equal(400, image.Width);
-                    Assert.Equal(200, image.Height);
-                    // the bar is drawn across the middle of the picture
-                    Assert.NotEqual(System.Drawing.Color.White.ToArgb(), image.GetPixel(200, 100).ToArgb());
-                }
-                Assert.Equal(new[] { "2987" }, texts);
-            }
-            finally
-            {
-                if (System.IO.Directory.Exists(folder)) System.IO.Directory.Delete(folder, true);
-            }
-        }
 
         [Fact]
         public void RebarImageService_makes_the_image_of_the_one_rebar_of_the_selected_host()

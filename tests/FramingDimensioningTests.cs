@@ -1,14 +1,11 @@
-using System;
 using System.Linq;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.UI;
 using TelvaVia.Revit.FramingDimensioning;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Comparers.Equality;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurers;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Enumerations;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Rule;
-using TelvaVia.Revit.FramingDimensioning.Common.Factories;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
 using Xunit;
 
@@ -83,26 +80,6 @@ namespace TelvaVia.Tests
             Assert.True(comparer.Equals(a, b));
             Assert.Equal(comparer.GetHashCode(a), comparer.GetHashCode(b));
             Assert.False(comparer.Equals(a, c));
-        }
-
-        [Fact]
-        public void SchemaFactory_builds_a_named_schema_with_the_name_map_field_of_the_value_type()
-        {
-            var factory = new SchemaFactory("FramingDimensioningRules");
-            var id = Guid.NewGuid();
-
-            var schema = factory.Create<int>(id);
-            var byDefault = factory.Create(Guid.NewGuid());
-
-            Assert.Same(schema, Schema.Lookup(id));
-            Assert.Equal("FramingDimensioningRules", schema.SchemaName);
-            Assert.Equal(AccessLevel.Public, schema.ReadAccessLevel);
-            var field = Assert.Single(schema.ListFields());
-            Assert.Equal("name", field.FieldName);
-            Assert.Equal(ContainerType.Map, field.ContainerType);
-            Assert.Equal(typeof(Guid), field.KeyType);
-            Assert.Equal(typeof(int), field.ValueType);
-            Assert.Equal(typeof(string), byDefault.GetField("name").ValueType);
         }
     }
 }

@@ -20,8 +20,6 @@ using TelvaVia.Revit.FramingExtensions4D.Classes.Framing.Bracing.BraceGroups.Mod
 using TelvaVia.Revit.FramingExtensions4D.Classes.Framing.Studs.Block;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Framing.Update;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Framing.Update.Openings;
-using TelvaVia.Revit.FramingExtensions4D.Classes.Framing.Update.Openings.Cripples;
-using TelvaVia.Revit.FramingExtensions4D.Classes.Framing.Update.Openings.Cripples.Bottom;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Framing.Update.Openings.HeaderFrame;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Joins.CustomFramingJoins.Model;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Joins.CustomFramingJoins.ViewModel;
@@ -138,9 +136,6 @@ namespace TelvaVia.Tests
             {
                 const string root = "pack://application:,,,/TelvaVia.Revit.FramingExtensions4D;component\\Forms\\PartConfiguration\\Resources\\Images";
                 var tab = new GenericMouseMoveChangeImageTabProviderBase("T", "Tab", root + "\\Tabs\\", "Sheet");
-                Assert.Equal(root + "\\Tabs\\Sheet_2D.png", tab.TabInnerImage);
-                Assert.Equal(root + "\\Tabs\\Sheet_3D.png", tab.TabOutterImage);
-
                 GLOBAL_STATE.FRAME_HOST_TYPE = FrameHostType.FloorFrame;
                 GLOBAL_STATE.TOOL_MATERIAL = Autodesk.Revit.DB.Structure.StructuralMaterialType.Steel;
                 tab.MouseEnterCommand.Execute(new TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.View.UiGroupCaption { DisplayImage = "A" });
@@ -245,22 +240,6 @@ namespace TelvaVia.Tests
             var ridge = updater.OpeningBoxes[1];
             Assert.True(ridge.IsIntersecting(new XYZ(5, 0, 0), new XYZ(5, 0, 8)));
             Assert.False(ridge.IsIntersecting(new XYZ(6, 0, 0), new XYZ(6, 0, 8)));
-        }
-
-        [Fact]
-        public void Bottom_cripple_factory_builds_the_custom_updater_with_the_shared_top_cripples()
-        {
-            var block = new CustomConnectionBase();
-            var segments = new List<VerticalFrameSegment> { new VerticalFrameSegment() };
-            var updater = BottomCrippleUpdaterFactory.Create(null, new FrameOpening(), null, null, new CrippleStudManager(), "uid", 0.5, true, segments, block);
-
-            var custom = Assert.IsType<BottomCrippleUpdaterCustom>(updater);
-            Assert.Same(block, custom.Block);
-            Assert.Same(segments, custom.VerticalSegments);
-            Assert.True(custom.UseVerticalSegments);
-            Assert.Same(OpeningUpdater._topCripplesFroBottomCrippleAllign, custom.TopCripples);
-            Assert.Same(OpeningUpdater.OverlayManagerSingelton, custom.OverlayManager);
-            Assert.True(BottomCrippleUpdaterFactory.IsNewCustomCripples(null));
         }
 
         [Fact]

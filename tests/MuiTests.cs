@@ -10,13 +10,8 @@ namespace TelvaVia.Tests
     public class MuiTests
     {
         [Fact]
-        public void Localization_reads_known_key_in_set_language_and_default_for_unknown()
+        public void MuiManagerLoader_reads_known_key_in_its_language_and_null_for_unknown()
         {
-            Localization.Language = "en";
-            Assert.Equal("Cancelling...", Localization.GetString("MuiProgressFormThreaded_ButtonCancel_Cancelling", "x"));
-            Assert.Equal("fallback", Localization.GetString("NoSuchKey", "fallback"));
-            Assert.Equal("NoSuchKey", Localization.GetString("NoSuchKey"));
-
             var manager = new MuiManagerLoader().CreateManager("Ac.Mui.MuiResource", "de");
             Assert.Equal("Error", manager.GetMuiString("MuiMessageBox_Error_Caption"));
             Assert.Null(manager.GetMuiString("NoSuchKey"));

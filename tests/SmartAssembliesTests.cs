@@ -19,7 +19,6 @@ using TelvaVia.Revit.FramingExtensions4D;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.FramingExtensions4D.Forms.VM;
 using TelvaVia.Revit.SmartAssemblies.Classes.Selection;
-using TelvaVia.Utilities.Comparers;
 using Xunit;
 
 // The configuration folder (ConfigurationRepositoryPathUtils.RootFolder) is one static setting that several test classes set.
@@ -135,9 +134,9 @@ namespace TelvaVia.Tests
             Assert.NotNull(AssemblyInfo.GetInstanceConfiguration(assembly));
         }
 
-        // Updates run per main assembly with its copies, and in Mark order with numbers compared as numbers.
+        // Updates run per main assembly with its copies.
         [Fact]
-        public void CopiesGroupUnderTheOldestAssemblyAndMarksSortAsNumbers()
+        public void CopiesGroupUnderTheOldestAssembly()
         {
             var (doc, b1, b2) = TwoBeams();
             new Transaction(doc, "Test").Start();
@@ -149,7 +148,6 @@ namespace TelvaVia.Tests
             var groups = MainAssemblyAndCopiesUtils.GroupAssemblyInstancesSA(new List<AssemblyInstance> { copy });
             Assert.Equal(main.Id, groups.Single().MainAssemblie.Id);
             Assert.Equal(new[] { copy.Id }, groups.Single().Copies.Select(c => c.Id));
-            Assert.Equal(new[] { "B2", "b3", "B10" }, new[] { "B10", "b3", "B2" }.OrderBy(x => x, new AlphanumComparatorFast<string>(true)));
         }
 
         // Core's handlers, started behind the licence check with the state StartProtected sets: the

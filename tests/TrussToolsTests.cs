@@ -208,11 +208,8 @@ namespace TelvaVia.Tests
         /// <summary>Runs a command on example/RevitHost/truss-grid.xml with the given selection and checks its message.</summary>
         private Result Run<T>(string message, params long[] selection) where T : IExternalCommand
         {
-            doc = ModelReader.Load(Path.Combine(Path.GetDirectoryName(SourceFile()), "..", "example", "RevitHost", "truss-grid.xml"), out _);
-            var uiDoc = new UIDocument(doc);
-            uiDoc.Selection.SetElementIds(selection.Select(i => new ElementId(i)).ToList());
-            var app = new UIApplication(new Autodesk.Revit.ApplicationServices.Application()) { ActiveUIDocument = uiDoc };
-            var result = Program.Run(typeof(T), new ExternalCommandData(app), out var said);
+            Open("truss-grid.xml", selection);
+            var result = Run<T>(out var said);
             Assert.Equal(message, said);
             return result;
         }

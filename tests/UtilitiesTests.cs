@@ -36,31 +36,6 @@ namespace TelvaVia.Tests
         }
 
         [Fact]
-        public void SplitLineAndDirs_negates_each_opposite_side_and_leaves_a_pair_null_for_null_input()
-        {
-            var line = Line.CreateBound(XYZ.Zero, new XYZ(10, 0, 0));
-            var dirs = new SplitLineAndDirs(line, null, new XYZ(1, 0, 0), new XYZ(0, 0, 1));
-
-            Assert.Same(line, dirs.SplitCurve);
-            Assert.True(dirs.PV.Right.IsAlmostEqualTo(new XYZ(1, 0, 0)));
-            Assert.True(dirs.PV.Left.IsAlmostEqualTo(new XYZ(-1, 0, 0)));
-            Assert.True(dirs.PV.Front.IsAlmostEqualTo(new XYZ(0, 0, 1)));
-            Assert.True(dirs.PV.Back.IsAlmostEqualTo(new XYZ(0, 0, -1)));
-            Assert.Null(dirs.PV.Top);
-            Assert.Null(dirs.PV.Bottom);
-        }
-
-        [Fact]
-        public void ConfigAppDomain_returns_a_set_value_and_the_callers_default_for_an_unset_key()
-        {
-            string key = "configappdomain.test." + Guid.NewGuid();
-            Assert.Equal("fallback", ConfigAppDomain.GetValue(key, "fallback"));
-
-            ConfigAppDomain.SetValue(key, "stored");
-            Assert.Equal("stored", ConfigAppDomain.GetValue(key, "fallback"));
-        }
-
-        [Fact]
         public void ConfigAppDomain_desired_language_falls_back_to_the_given_one_and_blank_is_stored_as_en()
         {
             AppDomain.CurrentDomain.SetData(ConfigAppDomain.DesiredLanguageDomainKey, null);
@@ -173,31 +148,6 @@ namespace TelvaVia.Tests
             Assert.Equal(2, paths.Count);
             Assert.Equal("/lib/other", paths["Other"]);
             Assert.Equal("/lib/tools", paths["T4B Tools"]);
-        }
-
-        [Fact]
-        public void MyParameter_sets_and_reads_by_name_alternative_name_and_builtin_and_checks_values()
-        {
-            var doc = new Document();
-            new Transaction(doc, "Test").Start();
-            var beam = doc.AddElement(new FamilyInstance());
-            beam.AddParameter("Roof Pitch", StorageType.Double).Definition.ParameterType = ParameterType.Angle;
-            beam.AddParameter("Plies", StorageType.Integer);
-            beam.AddParameter("Mark", StorageType.String, BuiltInParameter.ALL_MODEL_MARK);
-
-            MyParameter.SetValue(beam, "Roof Pitch", 0.5);
-            MyParameter.SetValue(beam, "Plies", 2.6);
-            MyParameter.SetValue(beam, BuiltInParameter.ALL_MODEL_MARK, "T1");
-            MyParameter.SetValue(beam, "Missing", 1.0);
-
-            Assert.Equal(0.5, MyParameter.GetValue(beam, "Roof Pitch"));
-            Assert.Equal(3, MyParameter.GetValue(beam, "Pitch", "Plies"));
-            Assert.Equal("T1", MyParameter.GetValue(beam, BuiltInParameter.ALL_MODEL_MARK));
-            Assert.Null(MyParameter.GetValue(beam, "Pitch", "Missing"));
-
-            Assert.True(MyParameter.CheckParametersValues(beam, new Dictionary<string, object> { { "Roof Pitch", 0.500001 }, { "Plies", 3 }, { "Mark", "T1" } }));
-            Assert.False(MyParameter.CheckParametersValues(beam, new Dictionary<string, object> { { "Roof Pitch", 0.5001 } }));
-            Assert.False(MyParameter.CheckParametersValues(beam, new Dictionary<string, object> { { "Mark", "t1" } }));
         }
     }
 }

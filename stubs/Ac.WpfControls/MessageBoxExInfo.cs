@@ -4,7 +4,5 @@ namespace Ac.WpfControls
     public class MessageBoxExInfo
     {
         public string Title { get; set; } = "";
-        public string Message { get; } = "";
-        public string DefaultAnswer { get; } = "ok";
     }
 }

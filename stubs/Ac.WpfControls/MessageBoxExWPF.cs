@@ -14,8 +14,8 @@ namespace Ac.WpfControls
         /// <summary>Shows a message box with a content template chosen by the data's tag; returns the tag of the pressed button.</summary>
         public static string ShowClosable(MessageBoxExInfo info, object data)
         {
-            Console.WriteLine("[MessageBox] " + info.Title + (string.IsNullOrEmpty(info.Message) ? "" : ": " + info.Message));
-            return Answers.Count > 0 ? Answers.Dequeue() : info.DefaultAnswer;
+            Console.WriteLine("[MessageBox] " + info.Title);
+            return Answers.Count > 0 ? Answers.Dequeue() : "ok";
         }
     }
 }

@@ -6,8 +6,7 @@ namespace TelvaVia.Revit.Extentions.Nlm
 {
     /// <summary>
     /// The network licence check of the maker's tools: a tool starts only with a valid licence of
-    /// its package; ResetTimer would mark the package's licence as used now, which the licence
-    /// client here does not track.
+    /// its package. ResetTimer does nothing.
     /// </summary>
     public static class Nl
     {

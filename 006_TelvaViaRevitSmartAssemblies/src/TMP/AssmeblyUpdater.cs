@@ -893,8 +893,9 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
 		}
 
 		/// <summary>
-		/// The prompt and the workshop configuration window of CheckConfig, in a method of their
-		/// own so that CheckConfig runs where WPF can't be loaded while no prompt is needed.
+		/// The prompt and the workshop configuration window of CheckConfig: asks whether to edit the
+		/// dimensioning configuration, opens the window on this configuration and, once it is
+		/// accepted, checks the default configuration again.
 		/// </summary>
 		private static bool EditDimensioningConfigAndCheckAgain(ref DefaultWorkShopmanager conf, AssemblyInstance assembly, List<SmartAssembliesSettingsVM> dimesniningConfigs, List<AssemblyViewConfigItem> assemblyViewThatDimesioningTemplateWasDeleted, ref bool somethingChanged)
 		{

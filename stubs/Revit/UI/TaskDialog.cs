@@ -1,7 +1,6 @@
 // Stand-in for the Revit API (Autodesk.Revit.UI.TaskDialog).
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Autodesk.Revit.UI
 {
@@ -12,16 +11,10 @@ namespace Autodesk.Revit.UI
         public TaskDialog(string title) { Title = title; }
         public string Title { get; set; }
         public string MainInstruction { get; set; }
-        public string MainContent { get; }
-        public TaskDialogCommonButtons CommonButtons { get; } = TaskDialogCommonButtons.Ok;
-        public TaskDialogResult DefaultButton { get; } = TaskDialogResult.None;
 
         public TaskDialogResult Show()
         {
-            Print(Title, string.Join(Environment.NewLine, new[] { MainInstruction, MainContent }.Where(s => !string.IsNullOrEmpty(s))));
-            if (DefaultButton != TaskDialogResult.None) return DefaultButton;
-            foreach (var (b, r) in new[] { (TaskDialogCommonButtons.Ok, TaskDialogResult.Ok), (TaskDialogCommonButtons.Yes, TaskDialogResult.Yes), (TaskDialogCommonButtons.Close, TaskDialogResult.Close), (TaskDialogCommonButtons.Retry, TaskDialogResult.Retry), (TaskDialogCommonButtons.No, TaskDialogResult.No), (TaskDialogCommonButtons.Cancel, TaskDialogResult.Cancel) })
-                if (CommonButtons.HasFlag(b)) return r;
+            Print(Title, MainInstruction ?? "");
             return TaskDialogResult.Ok;
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Revit API (Autodesk.Revit.UI.TaskDialogResult).
 namespace Autodesk.Revit.UI
 {
-    public enum TaskDialogResult { None = 0, Ok = 1, Cancel = 2, Retry = 4, Yes = 6, No = 7, Close = 8 }
+    public enum TaskDialogResult { Ok = 1 }
 }

@@ -70,8 +70,8 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasur
         }
 
         /// <summary>
-        /// The configuration's rule for the element, matched as the smart tags match theirs: the rule
-        /// that names the element's category, else the rule of the element's group.
+        /// The configuration's rule for the element: the rule that names the element's category, else
+        /// the rule of the element's group.
         /// </summary>
         private static MeasurementSettingsFromDimensionConfig FindRule(Element element, List<MeasurementSettingsFromDimensionConfig> rules)
         {
