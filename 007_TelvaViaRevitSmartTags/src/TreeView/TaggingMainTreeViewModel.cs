@@ -23,6 +23,10 @@ namespace TelvaVia.Revit.SmartTags.TreeView
             _view.DataContext = this;
             _view.listBox.DisplayMemberPath = nameof(TreeViewNodeProvider.DisplayName);
             _view.listBox.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(nameof(TaggingTreeViewModel.TreeNodeViewModel) + "." + nameof(TreeWindowVM.TreeNodes)) { Source = treeViewModel });
+            _view.comboBox.Visibility = System.Windows.Visibility.Visible;
+            _view.comboBox.DisplayMemberPath = nameof(BusinessLogic.Model.Rule.TaggingConfigurationWrapper.Name);
+            _view.comboBox.ItemsSource = configurationSelectionViewModel.Configurations;
+            _view.comboBox.SetBinding(ComboBox.SelectedItemProperty, new Binding(nameof(TaggingTreeConfigurationSelectionViewModel.SelectedConfiguration)) { Source = configurationSelectionViewModel, Mode = BindingMode.TwoWay });
         }
 
         public TaggingTreeViewModel TreeViewModel { get; }

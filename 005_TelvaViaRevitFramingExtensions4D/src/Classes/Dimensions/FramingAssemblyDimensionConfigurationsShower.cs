@@ -34,7 +34,6 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Dimensions
             MainTreeViewModelProvider.InjectPlusMinusTabDictionary(window);
             window.listBox.ItemsSource = tree.ConfigurationNames;
             window.listBox.SetBinding(Selector.SelectedItemProperty, new Binding(nameof(MainTreeViewModel.SelectedConfigurationName)) { Source = tree, Mode = BindingMode.TwoWay });
-            window.Settings = tree;
             if (modeless)
             {
                 window.Save = () => SmartDimensionConfigurationRepository.ConfigurationInUse = tree.SelectedConfigurationName;

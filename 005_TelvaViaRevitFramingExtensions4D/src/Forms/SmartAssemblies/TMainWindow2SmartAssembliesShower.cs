@@ -13,7 +13,8 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies
 {
     /// <summary>
     /// Shows a dimensioning configuration in the tree configuration window: the one named among
-    /// those given (or all in the folder), else the first, through its tree view model; OK saves them.
+    /// those given (or all in the folder), else the first, through its tree view model; OK saves them,
+    /// and closing the window clears the cache, so after Cancel the next reader gets what is on disk.
     /// </summary>
     public static class TMainWindow2SmartAssembliesShower
     {
@@ -32,6 +33,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies
             window.listBox.DisplayMemberPath = nameof(TreeViewNodeProvider.DisplayName);
             window.listBox.ItemsSource = treeViewModel.TreeNodes;
             window.Settings = treeViewModel.SAS;
+            window.Closed += (s, e) => SmartAssembliesCache.Clear();
             if (modeless)
             {
                 window.Save = () => SmartAssembliesSettingsVM.Persist(list);
