@@ -7,7 +7,7 @@ namespace TelvaVia.CommonControls.UI.TreeConfiguration
     {
         public const string TemplatesKey = "TreeConfigTemplates";
 
-        /// <summary>Gives the window the dictionary its tab templates are looked up in.</summary>
+        /// <summary>Gives the window an empty resource dictionary under TemplatesKey.</summary>
         public static void SetTemplateDictionaries(TreeConfigMainWindow window)
         {
             if (!window.Resources.Contains(TemplatesKey))
