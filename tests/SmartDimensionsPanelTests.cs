@@ -62,10 +62,10 @@ namespace TelvaVia.Tests
 
         // The state StartProtected sets, and its cOpenDimensioningPlane branch: the group and
         // transaction it opened, the items provider factory, and the panel made while the command runs;
-        // then "Dimension Elements in View" clicked.
-        private static void ClickDimensionElementsInView(Document doc)
+        // gives a click on its "Dimension Elements in View".
+        private static Action OpenPanel(UIApplication uiApp)
         {
-            var uiApp = new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) };
+            Document doc = uiApp.ActiveUIDocument.Document;
             CoreType.GetField("uiApp").SetValue(null, uiApp);
             var group = new TransactionGroup(doc);
             group.Start("Smart Assemblies");
@@ -79,12 +79,15 @@ namespace TelvaVia.Tests
             group.Assimilate();
 
             TaskAction dimension = panel.CreateTaskActions().Single(a => a.Group == "2");
-            Assert.Equal(ExternalEventRequest.Accepted, clickedActions.Raise(dimension));
-            Assert.False(doc.IsModifiable);
+            return () =>
+            {
+                Assert.Equal(ExternalEventRequest.Accepted, clickedActions.Raise(dimension));
+                Assert.False(doc.IsModifiable);
+            };
         }
 
         [Fact]
-        public void Clicked_dimension_action_runs_through_the_external_event_and_dimensions_the_element_with_a_rule()
+        public void Clicked_dimension_action_runs_through_the_external_event_and_a_second_run_replaces_the_view_dimensions()
         {
             var doc = Section();
             var beam = Member(doc, BuiltInCategory.OST_StructuralFraming, XYZ.Zero, new XYZ(10, 0.5, 2));
@@ -95,8 +98,10 @@ namespace TelvaVia.Tests
                 new DimensionSettingsPersister().SetValue(beam, Rule(groupId: "6"));
                 t.Commit();
             }
+            Action clickDimensionElementsInView = OpenPanel(new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) });
 
-            ClickDimensionElementsInView(doc);
+            clickDimensionElementsInView();
+            clickDimensionElementsInView();
 
             var dimensions = doc.Elements.OfType<Dimension>().ToList();
             Assert.Equal(new[] { 2.0, 10.0 }, dimensions.Select(d => Math.Round(d.Value.Value, 6)).OrderBy(v => v));
@@ -105,22 +110,26 @@ namespace TelvaVia.Tests
         }
 
         [Fact]
-        public void Dimension_action_measures_the_elements_the_rules_of_the_configuration_in_use_fit()
+        public void Dimension_action_measures_by_the_configuration_chosen_in_the_panel_folder()
         {
             var doc = Section();
             Member(doc, BuiltInCategory.OST_StructuralFraming, XYZ.Zero, new XYZ(10, 0.5, 2));
             Member(doc, BuiltInCategory.OST_StructuralFraming, new XYZ(0, 0, 5), new XYZ(4, 0.5, 6));
             var column = Member(doc, BuiltInCategory.OST_StructuralColumns, new XYZ(12, 0, 0), new XYZ(13, 0.5, 8));
+            var uiApp = new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) };
+            Action clickDimensionElementsInView = OpenPanel(uiApp);
             // "Beams" has a rule for structural framing and none for columns; "Alpha", the folder's
-            // first, measures columns by their group; "Beams" is the one chosen.
-            string folder = SmartDimensionConfigurationRepository.GetPathToFrameDimensioningNewConfigurationsMainFolder();
-            Directory.CreateDirectory(folder);
+            // first, measures columns by their group; "Beams" is chosen as the window's OK saves it.
+            ItemsProvider itemsProvider = ItemsProviderFactory.Create(uiApp);
+            Assert.Equal(Path.Combine(_root, "SmartAssemblies", "SmartDimensions"), itemsProvider.ConfigurationsPath);
             var serializer = new XmlSerializer(typeof(System.Collections.Generic.List<MeasurementSettingsFromDimensionConfig>));
-            using (var file = File.Create(Path.Combine(folder, "Beams.xml"))) serializer.Serialize(file, new[] { Rule(BuiltInCategory.OST_StructuralFraming) }.ToList());
-            using (var file = File.Create(Path.Combine(folder, "Alpha.xml"))) serializer.Serialize(file, new[] { Rule(groupId: "4") }.ToList());
-            SmartDimensionConfigurationRepository.ConfigurationInUse = "Beams";
+            using (var file = File.Create(Path.Combine(itemsProvider.ConfigurationsPath, "Beams.xml"))) serializer.Serialize(file, new[] { Rule(BuiltInCategory.OST_StructuralFraming) }.ToList());
+            using (var file = File.Create(Path.Combine(itemsProvider.ConfigurationsPath, "Alpha.xml"))) serializer.Serialize(file, new[] { Rule(groupId: "4") }.ToList());
+            var tree = new MainTreeViewModelProvider(itemsProvider, null, null, true).Provide();
+            tree.SelectedConfigurationName = "Beams";
+            SmartDimensionConfigurationRepository.SetConfigurationInUse(tree.ConfigurationsFolder, tree.SelectedConfigurationName);
 
-            ClickDimensionElementsInView(doc);
+            clickDimensionElementsInView();
 
             var dimensions = doc.Elements.OfType<Dimension>().ToList();
             Assert.Equal(new[] { 1.0, 2.0, 4.0, 10.0 }, dimensions.Select(d => Math.Round(d.Value.Value, 6)).OrderBy(v => v));

@@ -6,7 +6,8 @@ namespace TelvaVia.Revit.FramingDimensioning.DataAccess.ConfigurationRepositorie
     /// <summary>
     /// The tools' settings, one text file each in the settings folder; among them where the tools'
     /// configuration files live: the folder saved in "ConfigurationsPath.txt", or the "Configs" folder
-    /// beside it when none is saved.
+    /// beside it when none is saved. The Smart Dimensions configuration in use is kept apart, in its
+    /// configurations folder (SmartDimensionConfigurationRepository).
     /// </summary>
     public static class FramingConfigurationPathConfigUtils
     {

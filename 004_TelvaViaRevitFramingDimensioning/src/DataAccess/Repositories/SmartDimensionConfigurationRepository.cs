@@ -9,7 +9,7 @@ namespace TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories
 {
     /// <summary>
     /// Where the Smart Dimensions configurations of framing assemblies are kept: one XML file
-    /// ("name.xml") each, holding the configuration's rules.
+    /// ("name.xml") each in a tool's configurations folder, holding the configuration's rules.
     /// </summary>
     public static class SmartDimensionConfigurationRepository
     {
@@ -23,30 +23,37 @@ namespace TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories
             return Path.Combine(FramingConfigurationPathConfigUtils.SettingsFolder, "FrameDimensioning");
         }
 
-        /// <summary>
-        /// The configuration the smart dimensions measure by: the one chosen in the configurations
-        /// window (set keeps its name in the tools' settings) while its file is in the folder, else
-        /// the first configuration of the folder; null when the folder has none.
-        /// </summary>
-        public static string ConfigurationInUse
+        /// <summary>The names of the folder's configurations, in order.</summary>
+        public static List<string> ConfigurationNames(string folder)
         {
-            get
-            {
-                string folder = GetPathToFrameDimensioningNewConfigurationsMainFolder();
-                if (!Directory.Exists(folder)) return null;
-                var names = Directory.GetFiles(folder, "*" + Extension).Select(Path.GetFileNameWithoutExtension).OrderBy(n => n).ToList();
-                string kept = FramingConfigurationPathConfigUtils.ReadSetting(ConfigurationInUseSettingFileName);
-                return names.Contains(kept) ? kept : names.FirstOrDefault();
-            }
-            set => FramingConfigurationPathConfigUtils.SaveSetting(ConfigurationInUseSettingFileName, value);
+            return Directory.GetFiles(folder, "*" + Extension).Select(Path.GetFileNameWithoutExtension).OrderBy(n => n).ToList();
         }
 
-        /// <summary>The rules of the configuration of that name; none when the folder has no such file.</summary>
-        public static List<MeasurementSettingsFromDimensionConfig> Read(string name)
+        /// <summary>
+        /// The configuration of the folder the smart dimensions measure by: the one chosen in the
+        /// configurations window (kept in the folder's "SmartDimensionsConfiguration.txt") while its
+        /// file is in the folder, else the folder's first; null when the folder has none.
+        /// </summary>
+        public static string ConfigurationInUse(string folder)
         {
-            string file = Path.Combine(GetPathToFrameDimensioningNewConfigurationsMainFolder(), name + Extension);
-            if (string.IsNullOrEmpty(name) || !File.Exists(file)) return new List<MeasurementSettingsFromDimensionConfig>();
-            using (var stream = File.OpenRead(file))
+            if (!Directory.Exists(folder)) return null;
+            List<string> names = ConfigurationNames(folder);
+            string file = Path.Combine(folder, ConfigurationInUseSettingFileName);
+            string kept = File.Exists(file) ? File.ReadAllText(file).Trim() : "";
+            return names.Contains(kept) ? kept : names.FirstOrDefault();
+        }
+
+        public static void SetConfigurationInUse(string folder, string name)
+        {
+            File.WriteAllText(Path.Combine(folder, ConfigurationInUseSettingFileName), name ?? "");
+        }
+
+        /// <summary>The rules of the folder's configuration in use; none when the folder has no configuration.</summary>
+        public static List<MeasurementSettingsFromDimensionConfig> Read(string folder)
+        {
+            string name = ConfigurationInUse(folder);
+            if (name == null) return new List<MeasurementSettingsFromDimensionConfig>();
+            using (var stream = File.OpenRead(Path.Combine(folder, name + Extension)))
             {
                 return (List<MeasurementSettingsFromDimensionConfig>)Serializer.Deserialize(stream);
             }

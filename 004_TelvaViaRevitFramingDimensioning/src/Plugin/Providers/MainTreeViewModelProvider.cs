@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using TelvaVia.CommonControls.UI.TreeConfiguration;
 using TelvaVia.Common.ValueProviders.Interfaces;
+using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
 using TelvaVia.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ViewModels.TreeViewModels;
 
 namespace TelvaVia.Revit.FramingDimensioning.Plugin.Providers
@@ -50,7 +51,7 @@ namespace TelvaVia.Revit.FramingDimensioning.Plugin.Providers
                 }
                 Directory.CreateDirectory(folder);
             }
-            var names = Directory.GetFiles(folder, "*.xml").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n).ToList();
+            var names = SmartDimensionConfigurationRepository.ConfigurationNames(folder);
             return new MainTreeViewModel(folder, names)
             {
                 SelectedConfigurationName = names.Contains(_selectedConfigurationName) ? _selectedConfigurationName : names.FirstOrDefault(),

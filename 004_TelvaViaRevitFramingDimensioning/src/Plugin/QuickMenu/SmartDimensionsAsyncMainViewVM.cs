@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Tallenex.Mui;
@@ -36,22 +37,26 @@ namespace TelvaVia.Revit.FramingDimensioning.Plugin.QuickMenu
 
         private static void OpenConfigurations(UIApplication uiApp)
         {
-            FramingAssemblyDimensionConfigurationsShower.Show(new MainTreeViewModelProvider(ItemsProviderFactory.Create(uiApp), null, null, true), false, "");
+            ItemsProvider itemsProvider = ItemsProviderFactory.Create(uiApp);
+            FramingAssemblyDimensionConfigurationsShower.Show(new MainTreeViewModelProvider(itemsProvider, SmartDimensionConfigurationRepository.ConfigurationInUse(itemsProvider.ConfigurationsPath), null, true), false, "");
         }
 
         /// <summary>
-        /// Dimensions the elements of the active view as the smart dimensions do in assembly views,
-        /// in a transaction of its own.
+        /// Dimensions the elements of the active view as the smart dimensions do in assembly views, by
+        /// the configurations of the tool's folder, in a transaction of its own that first deletes the
+        /// dimensions recorded for the view.
         /// </summary>
         private void DimensionElementsInView(UIApplication uiApp)
         {
-            View view = ItemsProviderFactory.Create(uiApp).ViewProvider.Provide();
+            ItemsProvider itemsProvider = ItemsProviderFactory.Create(uiApp);
+            View view = itemsProvider.ViewProvider.Provide();
             using (var t = new Transaction(view.Document, Title))
             {
                 t.Start();
                 IList<DimensionAndTag> tags = null;
-                DimensionPersister persister = null;
-                new SmartAssemblySmartDimensionsManager<View>(uiApp.ActiveUIDocument, new SmartDimensionSettings { UseSmartDimensionCofiguration = true }, null)
+                var persister = new DimensionPersister(view);
+                view.Document.Delete(persister.GetDimensions().Select(d => d.Id).ToList());
+                new SmartAssemblySmartDimensionsManager<View>(uiApp.ActiveUIDocument, new SmartDimensionSettings { UseSmartDimensionCofiguration = true }, null, itemsProvider.ConfigurationsPath)
                     .CreateDimensions(view, ref tags, ref persister, null);
                 t.Commit();
             }

@@ -37,14 +37,14 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Dimensions
             window.Settings = tree;
             if (modeless)
             {
-                window.Save = () => SmartDimensionConfigurationRepository.ConfigurationInUse = tree.SelectedConfigurationName;
+                window.Save = () => SmartDimensionConfigurationRepository.SetConfigurationInUse(tree.ConfigurationsFolder, tree.SelectedConfigurationName);
                 window.Show();
                 return null;
             }
             bool? result = window.ShowDialog();
             if (result == true)
             {
-                SmartDimensionConfigurationRepository.ConfigurationInUse = tree.SelectedConfigurationName;
+                SmartDimensionConfigurationRepository.SetConfigurationInUse(tree.ConfigurationsFolder, tree.SelectedConfigurationName);
             }
             return result;
         }

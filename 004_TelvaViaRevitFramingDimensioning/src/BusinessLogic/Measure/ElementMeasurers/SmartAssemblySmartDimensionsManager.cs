@@ -23,12 +23,15 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasur
     {
         private readonly UIDocument _uiDoc;
         private readonly IUseSmartDimensionsSettings _settings;
+        private readonly string _configurationsPath;
 
+        /// <summary>The configurations are read from configurationsPath, by default the "FrameDimensioning" folder.</summary>
         public SmartAssemblySmartDimensionsManager(UIDocument uiDoc, IUseSmartDimensionsSettings settings,
-            ISmartDimensionsAvailableParameterFilters parameterFilters)
+            ISmartDimensionsAvailableParameterFilters parameterFilters, string configurationsPath = null)
         {
             _uiDoc = uiDoc;
             _settings = settings;
+            _configurationsPath = configurationsPath ?? SmartDimensionConfigurationRepository.GetPathToFrameDimensioningNewConfigurationsMainFolder();
         }
 
         /// <summary>
@@ -45,8 +48,7 @@ namespace TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasur
             if (persister == null) persister = new DimensionPersister(view);
             var settingsPersister = new DimensionSettingsPersister();
             var measurer = new ElementMeasurerGeneric(_uiDoc);
-            List<MeasurementSettingsFromDimensionConfig> rules =
-                SmartDimensionConfigurationRepository.Read(SmartDimensionConfigurationRepository.ConfigurationInUse);
+            List<MeasurementSettingsFromDimensionConfig> rules = SmartDimensionConfigurationRepository.Read(_configurationsPath);
 
             List<Element> elements = new FilteredElementCollector(view.Document, view.Id)
                 .WhereElementIsNotElementType().ToElements()
