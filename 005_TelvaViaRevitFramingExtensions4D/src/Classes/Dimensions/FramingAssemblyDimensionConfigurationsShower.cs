@@ -36,14 +36,14 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Dimensions
             window.listBox.SetBinding(Selector.SelectedItemProperty, new Binding(nameof(MainTreeViewModel.SelectedConfigurationName)) { Source = tree, Mode = BindingMode.TwoWay });
             if (modeless)
             {
-                window.Save = () => SmartDimensionConfigurationRepository.ConfigurationInUse = tree.SelectedConfigurationName;
+                window.Save = () => SmartDimensionConfigurationRepository.SetConfigurationInUse(tree.ConfigurationsFolder, tree.SelectedConfigurationName);
                 window.Show();
                 return null;
             }
             bool? result = window.ShowDialog();
             if (result == true)
             {
-                SmartDimensionConfigurationRepository.ConfigurationInUse = tree.SelectedConfigurationName;
+                SmartDimensionConfigurationRepository.SetConfigurationInUse(tree.ConfigurationsFolder, tree.SelectedConfigurationName);
             }
             return result;
         }
