@@ -143,8 +143,7 @@ namespace TelvaVia.Tests
             new Transaction(doc, "Test").Start();
             var creator = new AssemblyCreator(doc, null, n => true, false, false, "tr", Config(), null);
             creator.CreateAssemblyFromElements(b1, "B1", XYZ.BasisY, out var main);
-            creator.CreateAssemblyFromElements(b2, "B2", XYZ.BasisY, out var copy);
-            copy.AssemblyTypeName = "B1";
+            var copy = CopyOf(main, b2);
 
             var groups = MainAssemblyAndCopiesUtils.GroupAssemblyInstancesSA(new List<AssemblyInstance> { copy });
             Assert.Equal(main.Id, groups.Single().MainAssemblie.Id);
@@ -191,6 +190,14 @@ namespace TelvaVia.Tests
             AssemblyInfo.PersistAsOriginal(assembly, new AssemblyViewInstanceConfigFactory().Create(conf, SmartAssembliesCache.GetAllDimensioningConfigsFull(doc)));
             t.Commit();
             return assembly;
+        }
+
+        // A copy of the assembly, as Revit copies one (its type, so its name, and what is stored on it), made of the element.
+        private static AssemblyInstance CopyOf(AssemblyInstance assembly, Element member)
+        {
+            var copy = (AssemblyInstance)assembly.Document.GetElement(ElementTransformUtils.CopyElement(assembly.Document, assembly.Id, XYZ.Zero).Single());
+            copy.AddMemberIds(new[] { member.Id });
+            return copy;
         }
 
         [Fact]
@@ -243,10 +250,10 @@ namespace TelvaVia.Tests
             var conf = Config();
             conf.Persist("Beams");
             var main = Assemble(doc, b1, conf);
-            new AssemblyCreator(doc, null, n => true, false, false, "tr", conf, null).CreateAssemblyFromElements(b2, "B2", XYZ.BasisY, out var copy);
             var setup = new Transaction(doc, "Setup");
             setup.Start();
-            copy.AssemblyTypeName = "B1";
+            var copy = CopyOf(main, b2);
+            AssemblyInfo.DeleteField(new[] { copy }, AssemblyPersistance.InfoFieldName);
             setup.Commit();
             var core = StartedCore(doc, out var t);
             t.Commit();
@@ -442,9 +449,8 @@ namespace TelvaVia.Tests
         {
             var (doc, b1, b2) = TwoBeams();
             var main = Assemble(doc, b1, Config());
-            var copy = Assemble(doc, b2, Config());
             var core = StartedCore(doc, out var t);
-            copy.AssemblyTypeName = "B1";
+            CopyOf(main, b2);
             var args = new object[1];
 
             Assert.Equal(Result.Succeeded, new TelvaVia.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly.SmartAssemblies.DetailViewBatchUpdater(doc).CreateUpdateDetailViews((List<AssemblyInstance>)Call(core, "GetAssembliesForDetailViewCreateUpdate", args), t, (bool)args[0]));

@@ -8,7 +8,9 @@ using Autodesk.Revit.UI;
 using Ac.ProgressBar;
 using Pribedex.Controls;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Utils;
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData;
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 using TelvaVia.Truss.AssemblyTT.RT.Workshop;
 
 namespace TelvaVia.Tests
@@ -197,17 +199,36 @@ namespace TelvaVia.Tests
             return command.Execute(new ExternalCommandData(app), ref message, new ElementSet());
         }
 
+        // The assembly is made and updated (which makes its configured views), then updated again after its truss's new Mark.
+        private static AssemblyInstance UpdatedAfterANewMark(UIApplication app, Element t1)
+        {
+            Run(new TelvaVia.Truss.AssemblyTT.RT.Commands.CreateTrussAssembly(), app, t1.Id);
+            var assembly = Assemblies(app).Single();
+            Run(new TelvaVia.Truss.AssemblyTT.RT.Commands.UpdateTrussAssembly(), app, assembly.Id);
+            t1.SetParameter("Mark", "T1B", BuiltInParameter.ALL_MODEL_MARK);
+
+            Assert.Equal(Result.Succeeded, Run(new TelvaVia.Truss.AssemblyTT.RT.Commands.UpdateTrussAssembly(), app, assembly.Id));
+            return assembly;
+        }
+
         [Fact]
         public void UpdateRenamesTheAssemblyAfterItsTrussesNewMark()
         {
             var (app, t1, _) = TwoTrusses();
-            Run(new TelvaVia.Truss.AssemblyTT.RT.Commands.CreateTrussAssembly(), app, t1.Id);
-            var assembly = Assemblies(app).Single();
-            t1.SetParameter("Mark", "T1B", BuiltInParameter.ALL_MODEL_MARK);
+            Assert.Equal("T1B", UpdatedAfterANewMark(app, t1).Name);
+        }
 
-            Assert.Equal(Result.Succeeded, Run(new TelvaVia.Truss.AssemblyTT.RT.Commands.UpdateTrussAssembly(), app, assembly.Id));
+        [Fact]
+        public void UpdateAfterANewMarkLeavesOneViewPerConfiguredViewOnTheSheet()
+        {
+            var conf = new DefaultWorkShopmanager();
+            conf.AssemblyViewsConfig.AssemblyViewConfigItems.Add(new AssemblyViewConfigItem { ViewName = "Front" });
+            conf.Persist(conf.ConfigurationName);
+            var (app, t1, _) = TwoTrusses();
+            UpdatedAfterANewMark(app, t1);
 
-            Assert.Equal("T1B", assembly.Name);
+            var doc = app.ActiveUIDocument.Document;
+            Assert.Equal(new[] { "T1 - Front" }, doc.Elements.OfType<ViewSheet>().Single().GetAllPlacedViews().Select(id => doc.GetElement(id).Name));
         }
 
         // The create reports the truss's missing density; the update that follows, with the density given, reports its own item alone.

@@ -72,13 +72,13 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
             }
         }
 
-        /// <summary>Makes the configured views the assembly lacks ("assembly name - view name"), as its creation does.</summary>
+        /// <summary>Makes the configured views the assembly lacks, as its creation does ("assembly name - view name"); a view is known by its ending, as GetViewParameters knows it.</summary>
         public static void CreateMissingViews(AssemblyInstance assembly, ref List<View> views, AssemblyViewConfig config)
         {
             foreach (var item in config.AssemblyViewConfigItems.Where(i => i.CreateView))
             {
                 string name = assembly.Name + " - " + item.ViewName;
-                if (views.Any(v => v.Name == name))
+                if (views.Any(v => config.GetViewParameters(v)?.ViewName == item.ViewName))
                     continue;
                 var view = AssemblyViewUtils.CreateDetailSection(assembly.Document, assembly.Id, AssemblyDetailViewOrientation.ElevationFront);
                 view.Name = name;
