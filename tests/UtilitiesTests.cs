@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using Tallenex.Revit.Libs;
 using TelvaVia.Common.ValueProviders.Implementations.ElementValues;
-using TelvaVia.SplitExtentions.Providers.MainSplitLineAndDirsByOrientation;
 using TelvaVia.Utilities.AppDomainUtils;
 using Xunit;
 
