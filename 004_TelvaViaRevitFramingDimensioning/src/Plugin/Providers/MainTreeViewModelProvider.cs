@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using System.Windows;
 using TelvaVia.CommonControls.UI.TreeConfiguration;
 using TelvaVia.Common.ValueProviders.Interfaces;
@@ -10,7 +9,7 @@ namespace TelvaVia.Revit.FramingDimensioning.Plugin.Providers
 {
     /// <summary>
     /// Adds the shared pieces of the tree windows' view models, and builds the configurations tree of a tool from the configuration files (*.xml) of its folder,
-    /// anew on each call; the given configuration (or the first) is selected. With createFolder a
+    /// anew on each call; the given configuration (else the folder's one in use) is selected. With createFolder a
     /// missing folder is made, so an empty tree can be filled.
     /// </summary>
     public class MainTreeViewModelProvider : IValueProvider<MainTreeViewModel>
@@ -54,7 +53,7 @@ namespace TelvaVia.Revit.FramingDimensioning.Plugin.Providers
             var names = SmartDimensionConfigurationRepository.ConfigurationNames(folder);
             return new MainTreeViewModel(folder, names)
             {
-                SelectedConfigurationName = names.Contains(_selectedConfigurationName) ? _selectedConfigurationName : names.FirstOrDefault(),
+                SelectedConfigurationName = names.Contains(_selectedConfigurationName) ? _selectedConfigurationName : SmartDimensionConfigurationRepository.ConfigurationInUse(folder),
             };
         }
     }

@@ -12,9 +12,10 @@ using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfi
 namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies
 {
     /// <summary>
-    /// Shows a dimensioning configuration in the tree configuration window: the one named among
-    /// those given (or all in the folder), else the first, through its tree view model; OK saves them,
-    /// and closing the window clears the cache, so after Cancel the next reader gets what is on disk.
+    /// Shows the dimensioning configurations given (or all in the folder) in the tree configuration
+    /// window's comboBox, on the one named, else the first, and edits the one chosen there through its
+    /// tree view model; OK saves them, and closing the window clears the cache, so after Cancel the next
+    /// reader gets what is on disk.
     /// </summary>
     public static class TMainWindow2SmartAssembliesShower
     {
@@ -33,6 +34,11 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies
             window.listBox.DisplayMemberPath = nameof(TreeViewNodeProvider.DisplayName);
             window.listBox.ItemsSource = treeViewModel.TreeNodes;
             window.Settings = treeViewModel.SAS;
+            window.comboBox.Visibility = System.Windows.Visibility.Visible;
+            window.comboBox.DisplayMemberPath = nameof(SmartAssembliesSettingsVM.ConfigurationName);
+            window.comboBox.ItemsSource = list;
+            window.comboBox.SelectedItem = chosen;
+            window.comboBox.SelectionChanged += (s, e) => window.Settings = treeViewModel.SAS = (SmartAssembliesSettingsVM)window.comboBox.SelectedItem;
             window.Closed += (s, e) => SmartAssembliesCache.Clear();
             if (modeless)
             {

@@ -32,6 +32,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningC
         [XmlIgnore]
         public IEventAggregator _eventAggregator;
 
+        [Browsable(false)]
         public string GUID { get; set; } = Guid.NewGuid().ToString();
 
         public DimensionPositioningRules PositioningRule { get => _positioningRule; set => Set(ref _positioningRule, value); }
@@ -63,6 +64,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningC
         private string _configurationName = "Default";
 
         /// <summary>The configuration's name; its file in the dimensioning configuration folder is named after it.</summary>
+        [Browsable(false)]
         public string ConfigurationName { get => _configurationName; set => Set(ref _configurationName, value); }
 
         /// <summary>The default dimensioning configuration; a new one when its file is missing or can't be read.</summary>
@@ -70,6 +72,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningC
         {
             string path = GLOBAL_PARAMETERS.GetDimensioningConfigPath();
             string name = DefaultConfigurationNameProvider.GetDefaultConfigInfo(path).ConfigurationName;
+            if (string.IsNullOrEmpty(name)) name = "Default";
             return SmartAssembliesCache.Read(Path.Combine(path, name + ".xml")) ?? new SmartAssembliesSettingsVM { ConfigurationName = name };
         }
 
