@@ -228,36 +228,50 @@ namespace TelvaVia.Tests
             Assert.Equal(notes.Select(n => n.TNote.Id), created.OfType<Autodesk.Revit.DB.TextNote>().Select(n => n.Id));
         }
             [Fact]
-        public void Smart_dimensions_rule_kept_on_a_framing_element_dimensions_it_into_the_assembly_view_rows()
+        public void Smart_dimensions_rule_of_the_configuration_in_use_dimensions_a_framing_element_into_the_assembly_view_rows()
         {
-            var doc = new Document();
-            new Transaction(doc, "Test").Start();
-            var view = doc.AddElement(new ViewSection { ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ });
-            var beam = Box(doc, XYZ.Zero, new XYZ(10, 0.5, 2));
-            var rule = new TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurers.MeasurementSettingsFromDimensionConfig();
-            rule.Rule.Measure = true;
-            rule.Rule.HorizontalDimensionSide = TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Enumerations.VerticalDirection.Top;
-            new TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories.DimensionSettingsPersister().SetValue(beam, rule);
-            var settings = new SmartAssembliesSettingsVM();
-            settings.SmartDimensionSettings.UseSmartDimensionCofiguration = true;
-            var top = new List<DimensionInfo> { new DimensionInfo(null, DimensioningType.SmartDimensions) };
-            var bottom = new List<DimensionInfo>();
-            var left = new DimensionsPair(new List<DimensionInfo>(), new List<DimensionInfo>());
-            var right = new DimensionsPair(new List<DimensionInfo>(), new List<DimensionInfo>());
-            Line topLine = Line.CreateBound(new XYZ(0, 0, 4), new XYZ(10, 0, 4));
+            string oldRoot = TelvaVia.Revit.FramingExtensions4D.Classes.Utils.ConfigurationRepositoryPathUtils.RootFolder;
+            string root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "assemblydrawings-" + System.Guid.NewGuid().ToString("N"));
+            try
+            {
+                TelvaVia.Revit.FramingExtensions4D.Classes.Utils.ConfigurationRepositoryPathUtils.RootFolder = root;
+                string folder = TelvaVia.Revit.FramingExtensions4D.Classes.Dimensions.SmartDimensionsIntegration.SmartDimensionsInSmartAssembliesConfigurationRepository.GetPathWithoutMetricImperialPrefix();
+                System.IO.Directory.CreateDirectory(folder);
+                var doc = new Document();
+                new Transaction(doc, "Test").Start();
+                var view = doc.AddElement(new ViewSection { ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ });
+                var beam = Box(doc, XYZ.Zero, new XYZ(10, 0.5, 2));
+                var rule = new MeasurementSettingsFromDimensionConfig { RuleCategory = ((int)BuiltInCategory.OST_StructuralFraming).ToString() };
+                rule.Rule.Measure = true;
+                rule.Rule.HorizontalDimensionSide = TelvaVia.Revit.FramingDimensioning.BusinessLogic.Model.Enumerations.VerticalDirection.Top;
+                using (var file = System.IO.File.Create(System.IO.Path.Combine(folder, "Framing.xml")))
+                    new System.Xml.Serialization.XmlSerializer(typeof(List<MeasurementSettingsFromDimensionConfig>)).Serialize(file, new List<MeasurementSettingsFromDimensionConfig> { rule });
+                SmartDimensionConfigurationRepository.SetConfigurationInUse(folder, "Framing");
+                var settings = new SmartAssembliesSettingsVM();
+                settings.SmartDimensionSettings.UseSmartDimensionCofiguration = true;
+                var top = new List<DimensionInfo> { new DimensionInfo(null, DimensioningType.SmartDimensions) };
+                var bottom = new List<DimensionInfo>();
+                var left = new DimensionsPair(new List<DimensionInfo>(), new List<DimensionInfo>());
+                var right = new DimensionsPair(new List<DimensionInfo>(), new List<DimensionInfo>());
+                Line topLine = Line.CreateBound(new XYZ(0, 0, 4), new XYZ(10, 0, 4));
 
-            new TelvaVia.Revit.SmartAssemblies.SmartDimensions.SmartAssembliesToSmartDimensionsHellper(
-                    new TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories.DimensionSettingsPersister(), view, null)
-                .PlaceSmartDimensionsInPlaceholders(view, top, bottom, left, right, topLine,
-                    Line.CreateBound(new XYZ(0, 0, -2), new XYZ(10, 0, -2)), Line.CreateBound(new XYZ(-2, 0, 0), new XYZ(-2, 0, 2)),
-                    Line.CreateBound(new XYZ(12, 0, 0), new XYZ(12, 0, 2)), beam, settings, out var persister);
+                new TelvaVia.Revit.SmartAssemblies.SmartDimensions.SmartAssembliesToSmartDimensionsHellper(new DimensionSettingsPersister(), view, null)
+                    .PlaceSmartDimensionsInPlaceholders(view, top, bottom, left, right, topLine,
+                        Line.CreateBound(new XYZ(0, 0, -2), new XYZ(10, 0, -2)), Line.CreateBound(new XYZ(-2, 0, 0), new XYZ(-2, 0, 2)),
+                        Line.CreateBound(new XYZ(12, 0, 0), new XYZ(12, 0, 2)), beam, settings, out var persister);
 
-            DimensionInfo width = top.Single(x => x.IsSmartDimensionsDimension);
-            Assert.Equal(10, width.Dimension.Value.Value, 6);
-            Assert.Equal(4, width.Dimension.Origin.Z, 6);
-            Assert.Null(top.Last().Dimension);
-            Assert.Equal(2, left.TopOrLeftDimensions.Single().Dimension.Value.Value, 6);
-            Assert.Equal(2, persister.GetDimensions().Count);
+                DimensionInfo width = top.Single(x => x.IsSmartDimensionsDimension);
+                Assert.Equal(10, width.Dimension.Value.Value, 6);
+                Assert.Equal(4, width.Dimension.Origin.Z, 6);
+                Assert.Null(top.Last().Dimension);
+                Assert.Equal(2, left.TopOrLeftDimensions.Single().Dimension.Value.Value, 6);
+                Assert.Equal(2, persister.GetDimensions().Count);
+            }
+            finally
+            {
+                TelvaVia.Revit.FramingExtensions4D.Classes.Utils.ConfigurationRepositoryPathUtils.RootFolder = oldRoot;
+                if (System.IO.Directory.Exists(root)) System.IO.Directory.Delete(root, true);
+            }
         }
 
         [Fact]

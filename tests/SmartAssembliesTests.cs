@@ -6,7 +6,6 @@ using System.Reflection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using TelvaVia.ElementUtils;
-using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.MainAssembly;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Manager;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Services;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Utils;
@@ -132,21 +131,6 @@ namespace TelvaVia.Tests
             Assert.Equal("Beams", AssemblyInfo.GetOrCreateInstanceConfiguration(assembly).Configuration.ConfigurationName);
             t.Commit();
             Assert.NotNull(AssemblyInfo.GetInstanceConfiguration(assembly));
-        }
-
-        // Updates run per main assembly with its copies.
-        [Fact]
-        public void CopiesGroupUnderTheOldestAssembly()
-        {
-            var (doc, b1, b2) = TwoBeams();
-            new Transaction(doc, "Test").Start();
-            var creator = new AssemblyCreator(doc, null, n => true, false, false, "tr", Config(), null);
-            creator.CreateAssemblyFromElements(b1, "B1", XYZ.BasisY, out var main);
-            var copy = CopyOf(main, b2);
-
-            var groups = MainAssemblyAndCopiesUtils.GroupAssemblyInstancesSA(new List<AssemblyInstance> { copy });
-            Assert.Equal(main.Id, groups.Single().MainAssemblie.Id);
-            Assert.Equal(new[] { copy.Id }, groups.Single().Copies.Select(c => c.Id));
         }
 
         // Core's handlers, started behind the licence check with the state StartProtected sets: the

@@ -200,35 +200,24 @@ namespace TelvaVia.Tests
         }
 
         // The assembly is made and updated (which makes its configured views), then updated again after its truss's new Mark.
-        private static AssemblyInstance UpdatedAfterANewMark(UIApplication app, Element t1)
+        [Fact]
+        public void UpdateAfterANewMarkRenamesTheAssemblyAndLeavesOneViewPerConfiguredViewOnTheSheet()
         {
+            var conf = new DefaultWorkShopmanager();
+            conf.AssemblyViewsConfig.AssemblyViewConfigItems.Add(new AssemblyViewConfigItem { ViewName = "Front" });
+            conf.AssemblyViewsConfig.AssemblyViewConfigItems.Add(new AssemblyViewConfigItem { ViewName = "Detail - Front" });
+            conf.Persist(conf.ConfigurationName);
+            var (app, t1, _) = TwoTrusses();
             Run(new TelvaVia.Truss.AssemblyTT.RT.Commands.CreateTrussAssembly(), app, t1.Id);
             var assembly = Assemblies(app).Single();
             Run(new TelvaVia.Truss.AssemblyTT.RT.Commands.UpdateTrussAssembly(), app, assembly.Id);
             t1.SetParameter("Mark", "T1B", BuiltInParameter.ALL_MODEL_MARK);
 
             Assert.Equal(Result.Succeeded, Run(new TelvaVia.Truss.AssemblyTT.RT.Commands.UpdateTrussAssembly(), app, assembly.Id));
-            return assembly;
-        }
 
-        [Fact]
-        public void UpdateRenamesTheAssemblyAfterItsTrussesNewMark()
-        {
-            var (app, t1, _) = TwoTrusses();
-            Assert.Equal("T1B", UpdatedAfterANewMark(app, t1).Name);
-        }
-
-        [Fact]
-        public void UpdateAfterANewMarkLeavesOneViewPerConfiguredViewOnTheSheet()
-        {
-            var conf = new DefaultWorkShopmanager();
-            conf.AssemblyViewsConfig.AssemblyViewConfigItems.Add(new AssemblyViewConfigItem { ViewName = "Front" });
-            conf.Persist(conf.ConfigurationName);
-            var (app, t1, _) = TwoTrusses();
-            UpdatedAfterANewMark(app, t1);
-
+            Assert.Equal("T1B", assembly.Name);
             var doc = app.ActiveUIDocument.Document;
-            Assert.Equal(new[] { "T1 - Front" }, doc.Elements.OfType<ViewSheet>().Single().GetAllPlacedViews().Select(id => doc.GetElement(id).Name));
+            Assert.Equal(new[] { "T1 - Front", "T1 - Detail - Front" }, doc.Elements.OfType<ViewSheet>().Single().GetAllPlacedViews().Select(id => doc.GetElement(id).Name));
         }
 
         // The create reports the truss's missing density; the update that follows, with the density given, reports its own item alone.

@@ -8,6 +8,7 @@ using TelvaVia.Geometry;
 using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurers;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
 using TelvaVia.Revit.FramingDimensioning.Common.Providers.ParameterProviders;
+using TelvaVia.Revit.FramingExtensions4D.Classes.Dimensions.SmartDimensionsIntegration;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
@@ -177,7 +178,7 @@ namespace TelvaVia.Revit.SmartAssemblies.SmartDimensions
                     // its dimension by element id.
                     List<Tuple<Dimension, DimensionMeasure>> sortedDimesions = new SmartAssemblySmartDimensionsManager<View>(
                         new UIDocument(view.Document), 
-                        steelConcreteOrRebarDimensionSettings, _documentParameterProvider).CreateDimensions(view, ref tags, ref persister, textNotePossitionStrategy).ToList();
+                        steelConcreteOrRebarDimensionSettings, _documentParameterProvider, SmartDimensionsInSmartAssembliesConfigurationRepository.GetPathWithoutMetricImperialPrefix()).CreateDimensions(view, ref tags, ref persister, textNotePossitionStrategy).ToList();
                     
                     // The order is reversed before filtering and side sorting. That reversed order
                     // is the order in which the entries land in each side list.

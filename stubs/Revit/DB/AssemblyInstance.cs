@@ -1,5 +1,5 @@
 // Stand-in for the Revit API (Autodesk.Revit.DB.AssemblyInstance): creating an assembly from member
-// elements, its name (refused when another assembly has it) and naming category, its transform, and disassembling it.
+// elements, its name (refused when another assembly of its naming category has it) and naming category, its transform, and disassembling it.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -11,13 +11,13 @@ namespace Autodesk.Revit.DB
 
         public ElementId NamingCategoryId { get; set; } = ElementId.InvalidElementId;
         public string AssemblyTypeName { get => Name; set => Name = value; }
-        /// <summary>As in Revit, a name another assembly of the document has is refused.</summary>
+        /// <summary>As in Revit, a new name that another assembly of the same naming category has is refused.</summary>
         public override string Name
         {
             get => base.Name;
             set
             {
-                if (Document != null && Document.Elements.OfType<AssemblyInstance>().Any(a => a != this && a.Name == value))
+                if (Document != null && value != base.Name && Document.Elements.OfType<AssemblyInstance>().Any(a => a != this && a.NamingCategoryId == NamingCategoryId && a.Name == value))
                     throw new Autodesk.Revit.Exceptions.ArgumentException("The name \"" + value + "\" is already in use by another assembly.");
                 base.Name = value;
             }

@@ -42,11 +42,12 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
 
         /// <summary>
         /// The configured view a view of an assembly was made from: views are named
-        /// "assembly name - view name"; null for a view made otherwise.
+        /// "assembly name - view name", the longest view name that fits when several end alike; null for a view made otherwise.
         /// </summary>
         public AssemblyViewConfigItem GetViewParameters(View view)
         {
-            return AssemblyViewConfigItems.FirstOrDefault(i => view.Name == i.ViewName || view.Name.EndsWith(" - " + i.ViewName));
+            return AssemblyViewConfigItems.FirstOrDefault(i => view.Name == i.ViewName)
+                ?? AssemblyViewConfigItems.Where(i => view.Name.EndsWith(" - " + i.ViewName)).OrderByDescending(i => i.ViewName.Length).FirstOrDefault();
         }
 
         public IViewConfigItem GetIViewParameters(View view)
