@@ -1,3 +1,5 @@
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,6 +9,7 @@ using TelvaVia.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurers;
 using TelvaVia.Revit.FramingDimensioning.DataAccess.Repositories;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 using TelvaVia.Revit.FramingExtensions4D.Forms.SmartAssemblies.Priority;
+using TelvaVia.Revit.SmartAssemblies.TMP;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Config;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.DimensionComments;
@@ -265,31 +268,30 @@ namespace TelvaVia.Tests
         {
             var doc = new Document();
             var beam = Box(doc, XYZ.Zero, new XYZ(10, 0.5, 2));
-            var assembly = doc.AddElement(new AssemblyInstance { Name = "A1" });
-            beam.AssemblyInstanceId = assembly.Id;
-            var view = doc.AddElement(new ViewSection { Name = "A1 - Front", ViewDirection = XYZ.BasisY.Negate(), RightDirection = XYZ.BasisX, UpDirection = XYZ.BasisZ,
-                AssociatedAssemblyInstanceId = assembly.Id });
-            view.SetParameter(TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ViewTypeExtensions.AssemblyViewTypeParameter, "ElevationFront");
             var settings = new SmartAssembliesSettingsVM();
-            var conf = new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx.DefaultWorkShopmanager();
-            conf.AssemblyViewsConfig.AssemblyViewConfigItems.Add(new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.AssemblyViewConfigItem
+            var conf = new DefaultWorkShopmanager();
+            conf.AssemblyViewsConfig.AssemblyViewConfigItems.Add(new AssemblyViewConfigItem
             {
-                ViewName = "Front",
-                DimensioningTemplate = new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.DimensioningTemplate
-                    { DimensioningGUID = new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.DimensioningGUID { GUID = settings.GUID } },
+                ViewName = "Front", AssemblieViewType = RevitAssemblyViewType.ElevationFront,
+                DimensioningTemplate = new DimensioningTemplate { DimensioningGUID = new DimensioningGUID { GUID = settings.GUID } },
             });
-
-            using (var tr = new Transaction(doc, "dimension"))
+            var tr = new Transaction(doc, "update");
+            tr.Start();
+            new AssemblyCreator(doc, null, n => true, true, false, "create", conf, null).CreateAssemblyFromElements(beam, "A1", XYZ.BasisY, out var assembly);
+            AssemblyInfo.PersistAsOriginal(assembly, new AssemblyViewInstanceConfig { Configuration = conf, DimensionConfigurations = { settings }, IsInstanceConfiguration = true });
+            var view = doc.Elements.OfType<ViewSection>().Single();
+            List<Dimension> Update()
             {
-                tr.Start();
-                new TelvaVia.Revit.SmartAssemblies.TMP.AssemblyDimensionManager(new List<SmartAssembliesSettingsVM> { settings }, doc, null) { _tr = tr }
-                    .CreateDimensions(conf, new List<Element> { beam }, beam, new List<View> { view }, assembly, false, false);
+                AssmeblyUpdater.Update(assembly, tr, null);
+                return doc.Elements.OfType<Dimension>().Where(d => d.OwnerViewId == view.Id).ToList();
             }
 
-            var dims = doc.Elements.OfType<Dimension>().Where(d => d.OwnerViewId == view.Id).ToList();
+            var dims = Update();
             Assert.Contains(dims, d => System.Math.Abs(d.Value.GetValueOrDefault() - 10) < 1e-6);
             Assert.Contains(dims, d => System.Math.Abs(d.Value.GetValueOrDefault() - 2) < 1e-6);
             Assert.All(dims.SelectMany(d => d.References.Cast<Reference>()), r => Assert.Equal(beam.Id, r.ElementId));
+            Assert.Equal(dims.Count, Update().Count);
+            Assert.Same(view, doc.Elements.OfType<ViewSection>().Single());
         }
 
         [Fact]

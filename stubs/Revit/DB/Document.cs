@@ -130,8 +130,8 @@ namespace Autodesk.Revit.DB
             removed.Add(id);
             if (!Added.Remove(id.Value)) Deleted.Add(id.Value);
             Modified.Remove(id.Value);
-            // what is hosted by or nested in the deleted element goes with it
-            foreach (var dependent in elements.Values.Where(x => x.HostId == id || (x as FamilyInstance)?.SuperComponentId == id).ToList())
+            // what is hosted by or nested in the deleted element goes with it, and so do the viewports showing a deleted view
+            foreach (var dependent in elements.Values.Where(x => x.HostId == id || (x as FamilyInstance)?.SuperComponentId == id || (x as Viewport)?.ViewId == id).ToList())
                 removed.AddRange(Delete(dependent.Id));
             return removed;
         }

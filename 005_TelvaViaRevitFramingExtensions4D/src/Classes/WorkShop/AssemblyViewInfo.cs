@@ -1,17 +1,22 @@
 using Autodesk.Revit.DB;
+using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData;
 
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
 {
-    /// <summary>The role an assembly view was made for, as kept on the view (its "Assembly View Type").</summary>
+    /// <summary>The role an assembly view was made for, kept in the view's extensible storage.</summary>
     public class AssemblyViewInfo
     {
         public RevitAssemblyViewType ViewType { get; set; }
 
+        public void Persist(View view)
+        {
+            AssemblyPersistance.Persist(view, this, AssemblyPersistance.ViewInfoFieldName);
+        }
+
         /// <summary>Null for a view that keeps no role.</summary>
         public static AssemblyViewInfo GetPersisted(View view)
         {
-            var type = view.GetViewType();
-            return type == RevitAssemblyViewType.Nothing ? null : new AssemblyViewInfo { ViewType = type };
+            return AssemblyPersistance.Get<AssemblyViewInfo>(view, AssemblyPersistance.ViewInfoFieldName);
         }
     }
 }

@@ -1,3 +1,5 @@
+using Autodesk.Revit.DB;
+
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
 {
     /// <summary>
@@ -22,6 +24,28 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
         public static bool IsPlanDetail(RevitAssemblyViewType viewType)
         {
             return viewType == RevitAssemblyViewType.ElevationOrthoBottomPlan;
+        }
+
+        /// <summary>The side of the assembly a view of the type is made from: the one the update checks its group's frame against.</summary>
+        public static AssemblyDetailViewOrientation GetDetailViewOrientation(RevitAssemblyViewType viewType)
+        {
+            switch (viewType)
+            {
+                case RevitAssemblyViewType.ElevationBack:
+                    return AssemblyDetailViewOrientation.ElevationBack;
+                case RevitAssemblyViewType.Top: case RevitAssemblyViewType.TopElevation: case RevitAssemblyViewType.TopView: case RevitAssemblyViewType.LongLevationTop:
+                case RevitAssemblyViewType.PlanUp: case RevitAssemblyViewType.PlanRightedDown:
+                    return AssemblyDetailViewOrientation.ElevationTop;
+                case RevitAssemblyViewType.Bottom: case RevitAssemblyViewType.ElevationOrthoBottomPlan:
+                    return AssemblyDetailViewOrientation.ElevationBottom;
+                case RevitAssemblyViewType.ElevationLeft: case RevitAssemblyViewType.ElevationLeftSide: case RevitAssemblyViewType.SideElevation:
+                case RevitAssemblyViewType.SideOrLeft: case RevitAssemblyViewType.Transvers: case RevitAssemblyViewType.LongLevationTransvers:
+                    return AssemblyDetailViewOrientation.ElevationLeft;
+                case RevitAssemblyViewType.ElevationRightedRight: case RevitAssemblyViewType.ElevationRightSide: case RevitAssemblyViewType.TransversTop:
+                    return AssemblyDetailViewOrientation.ElevationRight;
+            }
+            return IsDetailSectionA(viewType) ? AssemblyDetailViewOrientation.DetailSectionA
+                : IsDetailSectionB(viewType) ? AssemblyDetailViewOrientation.DetailSectionB : AssemblyDetailViewOrientation.ElevationFront;
         }
     }
 }

@@ -80,8 +80,9 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
                 string name = assembly.Name + " - " + item.ViewName;
                 if (views.Any(v => config.GetViewParameters(v)?.ViewName == item.ViewName))
                     continue;
-                var view = AssemblyViewUtils.CreateDetailSection(assembly.Document, assembly.Id, AssemblyDetailViewOrientation.ElevationFront);
+                var view = AssemblyViewUtils.CreateDetailSection(assembly.Document, assembly.Id, AssemblyViewTypeUtiltes.GetDetailViewOrientation(item.AssemblieViewType));
                 view.Name = name;
+                new AssemblyViewInfo { ViewType = item.AssemblieViewType }.Persist(view);
                 if (item.ViewTemplateId != ElementId.InvalidElementId)
                     view.ViewTemplateId = item.ViewTemplateId;
                 views.Add(view);

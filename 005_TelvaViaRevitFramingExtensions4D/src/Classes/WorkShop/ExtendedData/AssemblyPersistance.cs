@@ -8,13 +8,14 @@ using Autodesk.Revit.DB.ExtensibleStorage;
 namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ExtendedData
 {
     /// <summary>
-    /// Data kept on an assembly in extensible storage: named fields, each an object as XML.
+    /// Data kept on an assembly (or one of its views) in extensible storage: named fields, each an object as XML.
     /// </summary>
     public static class AssemblyPersistance
     {
         public const string InfoFieldName = "AssemblyInfo";
         public const string ConfigurationFieldName = "AssemblyConfiguration";
         public const string OriginalConfigurationFieldName = "AssemblyOriginalConfiguration";
+        public const string ViewInfoFieldName = "AssemblyViewInfo";
 
         private static readonly Guid SchemaGuid = new Guid("5b7f2f7e-3c7a-4a55-9d3e-7c5f1d3a2b10");
 

@@ -99,9 +99,10 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx
             foreach (AssemblyViewConfigItem item in _configuration.AssemblyViewsConfig.AssemblyViewConfigItems.Where(i => i.IsCreateViewOrCreateFreeView()))
             {
                 var view = item.CreateView
-                    ? AssemblyViewUtils.CreateDetailSection(_document, assembly.Id, AssemblyDetailViewOrientation.ElevationFront)
+                    ? AssemblyViewUtils.CreateDetailSection(_document, assembly.Id, AssemblyViewTypeUtiltes.GetDetailViewOrientation(item.AssemblieViewType))
                     : ViewSection.CreateSection(_document, SectionViewFamilyTypeId(_document), assembly.get_BoundingBox(null));
                 view.Name = name + " - " + item.ViewName;
+                new AssemblyViewInfo { ViewType = item.AssemblieViewType }.Persist(view);
                 if (item.CreateView)
                 {
                     views.Add(view);
