@@ -31,7 +31,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
         {
             switch (viewType)
             {
-                case RevitAssemblyViewType.ElevationBack:
+                case RevitAssemblyViewType.ElevationBack: case RevitAssemblyViewType.SectionDetailBack:
                     return AssemblyDetailViewOrientation.ElevationBack;
                 case RevitAssemblyViewType.Top: case RevitAssemblyViewType.TopElevation: case RevitAssemblyViewType.TopView: case RevitAssemblyViewType.LongLevationTop:
                 case RevitAssemblyViewType.PlanUp: case RevitAssemblyViewType.PlanRightedDown:
@@ -40,6 +40,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
                     return AssemblyDetailViewOrientation.ElevationBottom;
                 case RevitAssemblyViewType.ElevationLeft: case RevitAssemblyViewType.ElevationLeftSide: case RevitAssemblyViewType.SideElevation:
                 case RevitAssemblyViewType.SideOrLeft: case RevitAssemblyViewType.Transvers: case RevitAssemblyViewType.LongLevationTransvers:
+                case RevitAssemblyViewType.ElevationSectionDetailRight:
                     return AssemblyDetailViewOrientation.ElevationLeft;
                 case RevitAssemblyViewType.ElevationRightedRight: case RevitAssemblyViewType.ElevationRightSide: case RevitAssemblyViewType.TransversTop:
                     return AssemblyDetailViewOrientation.ElevationRight;
