@@ -25,7 +25,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.NamingRul
         public bool MarkPositionMembers { get; set; }
         public bool EnableMarkPositionMembers
         {
-            get => true;
+            get => _enableMarkPositionMembers;
             set => _enableMarkPositionMembers = value;
         }
 
