@@ -344,6 +344,7 @@ namespace TelvaVia.Tests
             Assert.Equal("w", last.Name);
             Assert.Equal(TelvaVia.Revit.FramingExtensions4D.Forms.AssemblyErrorReport.ReportItemType.SettingAssemblyViewNameFailed,
                 TelvaVia.Revit.FramingExtensions4D.Forms.AssemblyErrorReport.AssemblyErrorLoger.Items.Single().Type);
+            Assert.False(new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ViewConfigItem().SetViewName(last, "Wall"));
         }
 
         private class AllowAll : UiSelectionFilter

@@ -7,7 +7,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
     public class ViewConfigItem
     {
         /// <summary>
-        /// Returns false only when the name read back differs; a null view or a blank prefix plus
+        /// Returns false when the name read back differs or renaming fails; a null view or a blank prefix plus
         /// name changes nothing and returns true.
         /// </summary>
         public bool SetViewName(View view, string name, string viewNamePrefix = "", bool tryToSetOtherNameIfFailedToSetPassedOne = false, bool addErrorsToLog = true)
@@ -60,7 +60,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop
             catch
             {
             }
-            return true;
+            return false;
         }
     }
 }
