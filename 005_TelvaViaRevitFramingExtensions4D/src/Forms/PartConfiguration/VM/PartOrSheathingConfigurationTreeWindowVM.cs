@@ -370,7 +370,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
                             var m = t.GetType().GetMethod("RefreshTabImages");
                             if (m != null)
                             {
-                                if (m.GetType() == typeof(PartConfigurationVM) || m.GetType() == typeof(SheathingConfigurationVM))
+                                if (SAS is PartConfigurationVM || SAS is SheathingConfigurationVM)
                                 {
                                     // The current SAS is passed, not the sender, so the tab always
                                     // receives the whole configuration rather than the sub-object
