@@ -374,6 +374,7 @@ namespace TelvaVia.Tests
             Assert.Equal("FloorWallFraming_Bottom_Plate_Cut", floor.GetPreviewImage("Bottom_Plate_Cut", StudType.BottomStud));
             Assert.Equal("FloorWindowFraming_Sill", floor.GetPreviewImage("DoorFraming", StudType.SillStud));
             Assert.Equal("FloorDoorFraming", floor.GetPreviewImage("DoorFraming", StudType.BottomCripleStud));
+            Assert.Equal("FloorOpeningFrame", floor.GetPreviewImage("WindowFraming", StudType.BottomStud));
         }
     }
 }

@@ -51,7 +51,7 @@ namespace TelvaVia.Revit.FramingExtensions4D.Forms
                 FramingLocalizationUtils.GetString("globalCaptionWindowFraming", ""),
                 "pack://application:,,,/TelvaVia.Revit.FramingExtensions4D;component\\Forms\\Resources\\Images\\Tree\\Window_Framing.png",
                 "WindowFraming",
-                "pack://application:,,,/TelvaVia.Revit.FramingExtensions4D;component\\Forms\\Resources\\Images\\Tree\\Window_Framing.png");
+                "OpeningFrame");
 
         /// <summary>
         /// The _doorFraming.
