@@ -1606,7 +1606,8 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 								assemblyManager = new SmartAssembliesAssemblyManager(assemblyAndCopies, transaction, documentParameterProvider, false);
 								if (Progress.IsShown && Progress.WasTerminatedByUser)
 								{
-									return Result.Cancelled;
+									result = Result.Cancelled;
+									return result;
 								}
 								if (assemblyManager.HadConflictsAndWasResolved)
 								{
@@ -1629,7 +1630,8 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 								assemblyManager.MainAssemblyChanged();
 								if (Progress.IsShown && Progress.WasTerminatedByUser)
 								{
-									return Result.Cancelled;
+									result = Result.Cancelled;
+									return result;
 								}
 							}
 						}
