@@ -50,8 +50,8 @@ namespace TelvaVia.Revit.SmartAssemblies.SmartDimensions
             out DimensionPersister persister)
         {
             // The out value is reset first, so a caller gets null if neither configuration is
-            // enabled or an exception is swallowed. When both are enabled, the rebar run below
-            // overwrites the persister set by the first run.
+            // enabled or an exception is swallowed. When both are enabled, a persister produced
+            // by the rebar run below replaces the one set by the first run.
             persister = null;
             
             try
@@ -94,7 +94,12 @@ namespace TelvaVia.Revit.SmartAssemblies.SmartDimensions
                         smartAssembliesDimensionSettings.RebarSettings,
                         DimensioningType.Rebar,
                         smartAssembliesDimensionSettings,
-                        out persister);
+                        out DimensionPersister rebarPersister);
+
+                    if (rebarPersister != null)
+                    {
+                        persister = rebarPersister;
+                    }
                 }
                 
                 // Total dimensions are replaced after both placement passes, so the replacer works
