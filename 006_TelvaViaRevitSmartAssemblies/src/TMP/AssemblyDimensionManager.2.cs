@@ -93,7 +93,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
 
                 if (removeIndices.Count > 0)
                 {
-                    elements.RemoveAt(removeIndices[0]);
+                    for (int i = removeIndices.Count - 1; i >= 0; i--) elements.RemoveAt(removeIndices[i]);
                 }
             }
             catch
