@@ -145,8 +145,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
 
                                             if (tr != null)
                                             {
-                                                tr.Commit();
-                                                tr.Start();
+                                                v.Document.Regenerate();
                                             }
 
                                             // A new dimension with negative segments means the
@@ -196,8 +195,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
 
                                             if (tr != null)
                                             {
-                                                tr.Commit();
-                                                tr.Start();
+                                                v.Document.Regenerate();
                                             }
 
                                             if (dimension3 != null)
