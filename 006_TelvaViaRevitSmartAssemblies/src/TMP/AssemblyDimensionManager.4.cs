@@ -70,6 +70,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                         new DimensionSettingsPersister(),
                         view,
                         _documentParameterProvider);
+                var splitAwayDimensionIds = new HashSet<ElementId>();
 
                 // Stays null if the inner block fails before placement, which is why
                 // SaveDimensions is called with ?. further down.
@@ -354,6 +355,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                                     if(indx!=-1)sumLabels.RemoveAt(indx);
                                     if(indxw!=-1)widthDims.RemoveAt(indxw);
                                     if(indxh!=-1)allWidthDimensionInfos.RemoveAt(indxh);
+                                    splitAwayDimensionIds.Add(sd.Dimension.Id);
                                     // Each split piece inherits the parent's smart settings and is
                                     // saved through the persister, if one was created, so that the
                                     // pieces are treated as smart dimensions later.
@@ -396,7 +398,9 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                     allWidthDimensionInfos.Select(x => x.Dimension).ToList());
 
                 createdDimensions.AddRange(
-                    smartDimensionsAssemblyHelper.GetByMeasureDimensions().Select(x => x.Dimension));
+                    smartDimensionsAssemblyHelper.GetByMeasureDimensions()
+                        .Where(x => x.Dimension == null || !splitAwayDimensionIds.Contains(x.Dimension.Id))
+                        .Select(x => x.Dimension));
             }
             catch
             {
