@@ -91,7 +91,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                         // points are computed directly, searching toward the same side.
                         mostDistantPointsCache?.GetMostDistantPoints(view.RightDirection.Negate(), out oldStyleDimensionLineStartPoint, out far);
 
-                        if (oldStyleDimensionLineStartPoint is null || far is null)
+                        if (mostDistantPointsCache is null || oldStyleDimensionLineStartPoint is null || far is null)
                         {
                             oldStyleDimensionLineStartPoint = SmartAssembliesCachedCalculations.GetPointToPushDimensionLineFromOLD(out far, elements, view, _cp.h.T, _cp.h.Faces,
                                 view.RightDirection.Negate(), assemblyLocationLineStartPoint, null, view.RightDirection);
@@ -101,7 +101,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                     {
                         mostDistantPointsCache?.GetMostDistantPoints(view.RightDirection, out oldStyleDimensionLineStartPoint, out far);
 
-                        if (oldStyleDimensionLineStartPoint is null || far is null)
+                        if (mostDistantPointsCache is null || oldStyleDimensionLineStartPoint is null || far is null)
                         {
                             oldStyleDimensionLineStartPoint = SmartAssembliesCachedCalculations.GetPointToPushDimensionLineFromOLD(out far, elements, view, _cp.h.T, _cp.h.Faces,
                                 view.RightDirection, assemblyLocationLineStartPoint, null, view.RightDirection);
@@ -175,7 +175,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                         // sits on the right.
                         mostDistantPointsCache?.GetMostDistantPoints(view.RightDirection.Negate(), out oldStyleDimensionLineStartPoint, out far);
 
-                        if (oldStyleDimensionLineStartPoint is null || far is null)
+                        if (mostDistantPointsCache is null || oldStyleDimensionLineStartPoint is null || far is null)
                         {
                             oldStyleDimensionLineStartPoint = SmartAssembliesCachedCalculations.GetPointToPushDimensionLineFromOLD(out far, elements, view, _cp.h.T, _cp.h.Faces,
                                 view.RightDirection.Negate(), assemblyLocationLineStartPoint, null, view.RightDirection);
