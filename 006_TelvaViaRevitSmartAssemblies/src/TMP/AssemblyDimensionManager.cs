@@ -363,8 +363,8 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
         {
             // Framing and connection items are split into separate lists so they can be measured
             // as separate dimension strings. The main element is left out because the other items
-            // are measured against it. The cast assumes every item in these two categories is a
-            // FamilyInstance.
+            // are measured against it. The framing cast assumes every framing item is a
+            // FamilyInstance; connection items of other types are left out.
             castInElements = elements.FindAll(
                     x => x.Category != null && x.Category.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFraming
                             && x.Id != mainElement.Id)
@@ -373,7 +373,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
             castInElementsConections = elements.FindAll(
                 x => x.Category != null && x.Category.Id.IntegerValue == (int)BuiltInCategory.OST_StructConnections
                             && x.Id != mainElement.Id)
-                            .Cast<FamilyInstance>().ToList();
+                            .OfType<FamilyInstance>().ToList();
 
 
             // Precast items count as concrete only when the user setting asks for it; otherwise
