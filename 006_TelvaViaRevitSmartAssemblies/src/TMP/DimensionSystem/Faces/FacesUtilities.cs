@@ -391,9 +391,8 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces
 
 
 		/// <summary>
-		/// With several loops, all of them are returned. The overlap test does not change s, so
-		/// every loop of a multi-loop face is used. With one loop, or on error, only the longest
-		/// loop is used.
+		/// With several loops, all of them are returned only if no two loop boxes overlap. If
+		/// boxes overlap, with one loop, or on error, only the longest loop is used.
 		/// </summary>
 		static List<EdgeArray> GetNeededLoops(FaceAndReference mainFace)
 		{
@@ -438,7 +437,8 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces
 					{
 						for (int u = i + 1; u < BBoxes.Count; u++)
 						{
-							BBoxes[i].Item1.Intersects(BBoxes[u].Item1, 0);
+							if (BBoxes[i].Item1.Intersects(BBoxes[u].Item1, 0))
+								s = false;
 						}
 					}
 
