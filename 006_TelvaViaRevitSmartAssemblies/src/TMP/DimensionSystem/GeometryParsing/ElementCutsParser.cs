@@ -480,10 +480,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing
                     }
                     else
                     {
-                        if (IsFaceValidForInclude(innerJoinedFace.JoinedFace.Face))
-                        {
-                            currentFacesInCut.Add(innerJoinedFace.JoinedFace);
-                        }
+                        currentFacesInCut.Add(innerJoinedFace.JoinedFace);
 
                         ProceedSearchInCut(allFaces, innerJoinedFace, planePerpendicularToFacesToSearchFor, planes,  currentFacesInCut, facesOnWhichSearchTerminated, t, doc, facesOnWhichSearchTerminatedJ);
                     }
@@ -574,7 +571,15 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing
                                         facesOnWhichSearchTerminated.Add(faceBegin);
                                         facesOnWhichSearchTerminatedJ.Add(jf);
 
+                                        int searchStart = facesInCut.Count;
                                         ProceedSearchInCut(allPlanarFaces, jf, planePerpendicularToFacesToSearchFor, planes, facesInCut, facesOnWhichSearchTerminated, thisT, Doc, facesOnWhichSearchTerminatedJ);
+                                        for (int k = facesInCut.Count - 1; k >= searchStart; k--)
+                                        {
+                                            if (!IsFaceValidForInclude(facesInCut[k].Face))
+                                            {
+                                                facesInCut.RemoveAt(k);
+                                            }
+                                        }
                                     }
 
                                     if (facesInCut.Count > 0)
