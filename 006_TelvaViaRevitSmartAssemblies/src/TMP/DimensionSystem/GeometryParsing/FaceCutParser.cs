@@ -314,6 +314,16 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing
             List<FaceAndReference> currentFacesInCut, List<FaceAndReference> facesOnWhichSearchTerminated,
             Transform t, Document doc, List<JoinedFaceInfo> facesOnWhichSearchTerminatedJ)
         {
+            return ProceedSearchInCut(allFaces, currentFace, planePerpendicularToFacesToSearchFor, planes,
+                currentFacesInCut, facesOnWhichSearchTerminated, t, doc, facesOnWhichSearchTerminatedJ, new List<Face>());
+        }
+
+        private static bool ProceedSearchInCut(List<FaceAndReference> allFaces, JoinedFaceInfo currentFace,
+            Plane planePerpendicularToFacesToSearchFor,
+            ElementPlanes planes,
+            List<FaceAndReference> currentFacesInCut, List<FaceAndReference> facesOnWhichSearchTerminated,
+            Transform t, Document doc, List<JoinedFaceInfo> facesOnWhichSearchTerminatedJ, List<Face> visited)
+        {
             try
             {
                 #region GetFilteredFaces
@@ -326,6 +336,8 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing
                 faces2 = faces2.FindAll(x => VectorUtils.GetVectorOnPlane(x.JoinedFace.GetNormal(), planePerpendicularToFacesToSearchFor).IsAlmostEqualTo(x.JoinedFace.GetNormal()));
 
                 faces2 = faces2.FindAll(x => !currentFacesInCut.Any(y => y.Face == x.JoinedFace.Face));
+
+                faces2 = faces2.FindAll(x => !visited.Contains(x.JoinedFace.Face));
 
                 faces2 = faces2.OrderByDescending(x => x.JoinedFace.Face.Area).ToList();
 
@@ -355,10 +367,14 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing
                         {
                             currentFacesInCut.Add(innerJoinedFace.JoinedFace);
                         }
+                        else
+                        {
+                            visited.Add(innerJoinedFace.JoinedFace.Face);
+                        }
 
                         ProceedSearchInCut(allFaces, innerJoinedFace, planePerpendicularToFacesToSearchFor, planes,
                                     currentFacesInCut, facesOnWhichSearchTerminated, 
-                            t, doc, facesOnWhichSearchTerminatedJ);
+                            t, doc, facesOnWhichSearchTerminatedJ, visited);
                     }
                 }
                 #endregion
