@@ -274,6 +274,9 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements
             // first enabled one.
             var settings = _config.Settings.MainElementPriorities.ToSidesPriority(_config.Settings.JoinSideCutsTogether, false);
 
+            try
+            {
+
             foreach (var setting in settings)
             {
                 if (setting.OnOff)
@@ -384,6 +387,9 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements
                 }
             }
 
+            }
+            catch { }
+
             // Both lists are reversed, so the last processed priority comes first. Callers that
             // stack chains rely on this order.
             topDimensionsResult.Reverse();
@@ -434,6 +440,9 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements
                 position => !hasRightOpenings ? position == PositionType.Bottom : position == PositionType.Right;
 
             var settings = _config.Settings.MainElementPriorities.ToSidesPriority(_config.Settings.JoinSideCutsTogether, true);
+
+            try
+            {
 
             foreach (var setting in settings)
             {
@@ -559,6 +568,9 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements
                         }
                 }
             }
+
+            }
+            catch { }
 
             // Reversed so the last processed priority comes first, as in CreateWidth.
             leftDimensionsResult.Reverse();
