@@ -440,7 +440,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements.Reba
                                         }
                                         else
                                         {
-                                            l = LineUtils.NewLineBound(_p1, _p2);
+                                            l = LineUtils.NewLineBound(p_2, _p2);
 
                                         }
                                     }
@@ -483,7 +483,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements.Reba
                                             }
                                             else
                                             {
-                                                l = LineUtils.NewLineBound(_p1, _p2);
+                                                l = LineUtils.NewLineBound(p_2, _p2);
 
                                             }
                                         }
