@@ -667,10 +667,10 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.ToExtensions
                 joinedFaceInfos = joinedFaceInfos.FindAll(x => VectorUtils.GetVectorOnPlane(x.JoinedFace.GetNormal(), planePerpendicularToFacesToSearchFor).IsAlmostEqualTo(x.JoinedFace.GetNormal()));
                 foreach (var innerJoinedFace in joinedFaceInfos)
                 {
-                    // The loop counts as closed once every qualifying neighbour of the current
-                    // face is already in the loop. A face with no qualifying neighbours never
-                    // reaches this check and returns false.
-                    if (joinedFaceInfos.All(x => currentFacesInLoop.Any(y => y.IsEqualTo(x.JoinedFace, doc))))
+                    // The loop counts as closed once the current face has more than one qualifying
+                    // neighbour and every one of them is already in the loop. A face with no
+                    // qualifying neighbours never reaches this check and returns false.
+                    if (joinedFaceInfos.Count > 1 && joinedFaceInfos.All(x => currentFacesInLoop.Any(y => y.IsEqualTo(x.JoinedFace, doc))))
                     {
                         return true;
                     }
