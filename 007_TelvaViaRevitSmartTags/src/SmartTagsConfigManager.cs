@@ -138,6 +138,7 @@ namespace TelvaVia.Revit.SmartTags
             // This default is used when no view config is passed and at most one config exists.
             // With no configs at all it is null.
             TaggingConfiguration tggConfig = taggingConfigs.FirstOrDefault();
+            bool configPicked = false;
 
             foreach (Autodesk.Revit.DB.View view in allViewsOfHost)
             {
@@ -159,9 +160,9 @@ namespace TelvaVia.Revit.SmartTags
                 else
                 {
                     // Without a view config, the user picks a config once when more than one
-                    // exists. The selection stays in tggConfig for the next views, because
-                    // taggingConfigs stays above 1. Cancelling ends the whole run with no tags.
-                    if (taggingConfigs.Count > 1)
+                    // exists. The selection stays in tggConfig for the next views, and the
+                    // dialog is not shown again. Cancelling ends the whole run with no tags.
+                    if (taggingConfigs.Count > 1 && !configPicked)
                     {
                         ConfigSelectionMainView configSelectMainView = new ConfigSelectionMainView();
                         ConfigSelectionMainVM<DeserializedObjectFromFile<TaggingConfiguration>> viewModel =
@@ -187,6 +188,7 @@ namespace TelvaVia.Revit.SmartTags
                         {
                             tggConfig = (configSelectMainView.DataContext as ConfigSelectionMainVM<DeserializedObjectFromFile<TaggingConfiguration>>).CurrentConfig.Item;
                             LastSelectedTaggingConfigName = tggConfig.ConfigurationName;
+                            configPicked = true;
                         }
                         else
                         {
@@ -925,8 +927,8 @@ namespace TelvaVia.Revit.SmartTags
         }
         /// <summary>
         /// Offsets the tag by half its box extent plus a 0.2 gap along an axis-aligned direction.
-        /// For example, a box 1.0 wide along X gives 0.5 + 0.2 = 0.7. Any other direction returns
-        /// null.
+        /// For example, a box 1.0 wide along X gives 0.5 + 0.2 = 0.7. Any other direction uses
+        /// the half extent of the box measured along that direction.
         /// </summary>
         private static XYZ MoveToDesiredDirectioByTagBoxSize(Element tag, View view, XYZ direction)
         {
@@ -949,7 +951,7 @@ namespace TelvaVia.Revit.SmartTags
                 return direction * ((tbb.Max.Y - tbb.Min.Y) / 2 + gap);
             }
 
-            return null;
+            return direction * ((Math.Abs(direction.X) * (tbb.Max.X - tbb.Min.X) + Math.Abs(direction.Y) * (tbb.Max.Y - tbb.Min.Y) + Math.Abs(direction.Z) * (tbb.Max.Z - tbb.Min.Z)) / 2 + gap);
         }
         /// <summary>
         /// Returns the offset along direction that moves the tag box clear of the element, or clear
