@@ -178,7 +178,8 @@ namespace TelvaVia.Tests
                 t.Start();
                 foreach (var beam in new long[] { 301, 300 })
                 {
-                    app.ActiveUIDocument.Selection.SetElementIds(new[] { new ElementId(beam) });
+                    // The second beam drawn comes with nothing selected: it is the one the updater reports added.
+                    app.ActiveUIDocument.Selection.SetElementIds(beam == 301 ? new[] { new ElementId(beam) } : new ElementId[0]);
                     trigger.Execute(new UpdaterData(doc, new[] { new ElementId(beam) }));
                 }
                 t.Commit();

@@ -133,9 +133,10 @@ public class BeamByPickLineTrigger : IUpdater
         {
             data.GetDocument();
 
-            // The newly drawn beam is taken from the current selection, not from the updater data,
-            // so it relies on the pick command leaving the new beam selected.
-            var selectedBeam = _uiApp.ActiveUIDocument.GetSelectionElements()?.FirstOrDefault();
+            // The newly drawn beam is taken from the current selection, or from the updater data's
+            // added elements when nothing is selected.
+            var selectedBeam = _uiApp.ActiveUIDocument.GetSelectionElements()?.FirstOrDefault()
+                ?? data.GetAddedElementIds().Select(id => data.GetDocument().GetElement(id)).FirstOrDefault();
 
             if(Core.TwoBeamsFramerSingleton == null)
             {

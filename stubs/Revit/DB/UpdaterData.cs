@@ -10,5 +10,6 @@ namespace Autodesk.Revit.DB
         private readonly ICollection<ElementId> added;
         public UpdaterData(Document document, ICollection<ElementId> added) { this.document = document; this.added = added; }
         public Document GetDocument() => document;
+        public ICollection<ElementId> GetAddedElementIds() => added;
     }
 }
