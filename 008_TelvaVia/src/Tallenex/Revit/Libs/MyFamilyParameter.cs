@@ -154,10 +154,11 @@ namespace Tallenex.Revit.Libs
 						break;
 					//Integer, Number
 					case ParameterType.Integer:
-					case ParameterType.Number:
-						// Number parameters are written as integers here, so a value of 2.6 is
-						// stored as 3 by the VB rounding conversion.
 						oFamilyManager.Set(p, Conversions.ToInteger(value));
+						break;
+					case ParameterType.Number:
+						// Number parameters store doubles, so the value is written unrounded.
+						oFamilyManager.Set(p, Conversions.ToDouble(value));
 						break;
 					default:
 						switch (p.StorageType)
@@ -232,9 +233,9 @@ namespace Tallenex.Revit.Libs
 					bool? isTrue = default(bool?);
 					if (oType.AsInteger(p).HasValue)
 						isTrue = new bool?(oType.AsInteger(p).Value == 1);
-					// Reading isTrue.Value throws when the type has no integer value for a YesNo
+					// The result is null when the type has no integer value for a YesNo
 					// parameter.
-					value = Interaction.IIf(isTrue.Value, true, false);
+					value = isTrue.HasValue ? (object)isTrue.Value : null;
 					break;
 				default:
 					switch (p.StorageType)
