@@ -211,7 +211,13 @@ namespace TelvaVia.Truss.AssemblyTT.RT.FamilyGen.Parameters
                             formula = string.Format(formulaTemplate, left, right);
                         }
 
-                        fm.SetFormula(fp, formula);
+                        try
+                        {
+                            fm.SetFormula(fp, formula);
+                        }
+                        catch
+                        {
+                        }
                     }
                 }
 
@@ -298,7 +304,13 @@ namespace TelvaVia.Truss.AssemblyTT.RT.FamilyGen.Parameters
                         // be accepted.
                         string HL3 = string.Format(TRUSS_FAMILY_GEN_PARAMETERS.BCH_H_L_Template,i + fromIndex - 1);
                         string formula = string.Format(template, offsetFromLevel, OUT1_BC4, HL3, HD, OUT1_BC4, HD);
-                        fm.SetFormula(fp, formula);
+                        try
+                        {
+                            fm.SetFormula(fp, formula);
+                        }
+                        catch
+                        {
+                        }
                     }
                 }
 
