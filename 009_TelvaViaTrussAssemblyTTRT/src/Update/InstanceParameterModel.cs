@@ -77,6 +77,7 @@ namespace TelvaVia.Truss.AssemblyTT.RT.Update
 
         internal void Update()
         {
+            System.Exception writeError = null;
             #region Update Bottom Chords Parameters
             try
             {
@@ -87,8 +88,9 @@ namespace TelvaVia.Truss.AssemblyTT.RT.Update
                     ParameterUtilsAc.SetParameterValue(_truss, bc.SlopeParameterName, bc.Slope);
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
+                writeError = ex;
             }
             #endregion
 
@@ -101,6 +103,8 @@ namespace TelvaVia.Truss.AssemblyTT.RT.Update
             catch
             {
             }
+            if (writeError != null)
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(writeError).Throw();
         }
     }
 
