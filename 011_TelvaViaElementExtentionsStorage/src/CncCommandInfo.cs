@@ -40,31 +40,36 @@ namespace TelvaVia.ElementExtentions.StorageClasses.CNC.DataClasses
 		public CncCommand Command
 		{
 			get => this.command;
-			set => this.command = value;
+			set { this.command = value; this.OnPropertyChanged(nameof(this.Command)); }
 		}
 
 		public string CommandCode
 		{
 			get => this.commandCode;
-			set => this.commandCode = value;
+			set { this.commandCode = value; this.OnPropertyChanged(nameof(this.CommandCode)); }
 		}
 
 		public double DimensionFromStartEnd
 		{
 			get => this.dimensionFromStartEnd;
-			set => this.dimensionFromStartEnd = value;
+			set { this.dimensionFromStartEnd = value; this.OnPropertyChanged(nameof(this.DimensionFromStartEnd)); }
 		}
 
 		public double CommandTolerance
 		{
 			get => this.commandTolerance;
-			set => this.commandTolerance = value;
+			set { this.commandTolerance = value; this.OnPropertyChanged(nameof(this.CommandTolerance)); }
 		}
 
 		public double CommandLength
 		{
 			get => this.commandLength;
-			set => this.commandLength = value;
+			set { this.commandLength = value; this.OnPropertyChanged(nameof(this.CommandLength)); }
+		}
+
+		private void OnPropertyChanged(string propertyName)
+		{
+			this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 		}
 	}
 }
