@@ -344,6 +344,7 @@ namespace TelvaVia.Tests
             Assert.Equal("w", last.Name);
             Assert.Equal(TelvaVia.Revit.FramingExtensions4D.Forms.AssemblyErrorReport.ReportItemType.SettingAssemblyViewNameFailed,
                 TelvaVia.Revit.FramingExtensions4D.Forms.AssemblyErrorReport.AssemblyErrorLoger.Items.Single().Type);
+            Assert.False(new TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.ViewConfigItem().SetViewName(last, "Wall"));
         }
 
         private class AllowAll : UiSelectionFilter
@@ -373,6 +374,7 @@ namespace TelvaVia.Tests
             Assert.Equal("FloorWallFraming_Bottom_Plate_Cut", floor.GetPreviewImage("Bottom_Plate_Cut", StudType.BottomStud));
             Assert.Equal("FloorWindowFraming_Sill", floor.GetPreviewImage("DoorFraming", StudType.SillStud));
             Assert.Equal("FloorDoorFraming", floor.GetPreviewImage("DoorFraming", StudType.BottomCripleStud));
+            Assert.Equal("FloorOpeningFrame", floor.GetPreviewImage("WindowFraming", StudType.BottomStud));
         }
     }
 }
