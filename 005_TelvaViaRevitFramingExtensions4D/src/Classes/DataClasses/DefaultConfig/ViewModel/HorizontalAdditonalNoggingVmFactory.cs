@@ -35,19 +35,15 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.V
                 showReason = formShowReason
             };
             NoggingBlock block = settings.NoggingSettings.Block;
-            bool extendEndsEnabled1 = extendEndsEnabled;
             // Middle stud framing is always OC16 here, whatever the frame uses.
             StudType middleStudsFraming = StudType.OC16;
             ConfigurationType configType = frame.GetConfigurationType();
             // An add-on element's noggings are never treated as bottom noggings.
             bool isBottomNogging = false;
-            TypesFilter typesFilter1 = typesFilter;
-            Document doc1 = doc;
             TypeOfNogging noggingType = TypeOfNogging.Block;
-            HorAdditionalElementVM horizontalAdditionalElement = parent;
             // The nogging model is linked to the horizontal parent only; the vertical and generic
             // add-on links are passed as null.
-            return new NoggingBlockVm(settings: block, extendEndsEnabled: extendEndsEnabled1, middleStudsFraming: middleStudsFraming, configType: configType, isBottomNogging: isBottomNogging, filterTypes: typesFilter1, doc: doc1, noggingType: noggingType, eventAggregator: eventAggregator, verticalAdditionalElement: null, horizontalAdditionalElement: horizontalAdditionalElement, noggingAdditionalElementVmBase: null);
+            return new NoggingBlockVm(settings: block, extendEndsEnabled: extendEndsEnabled, middleStudsFraming: middleStudsFraming, configType: configType, isBottomNogging: isBottomNogging, filterTypes: typesFilter, doc: doc, noggingType: noggingType, eventAggregator: eventAggregator, verticalAdditionalElement: null, horizontalAdditionalElement: parent, noggingAdditionalElementVmBase: null);
         }
     }
 }
