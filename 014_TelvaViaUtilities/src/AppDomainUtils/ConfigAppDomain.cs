@@ -101,10 +101,10 @@ namespace TelvaVia.Utilities.AppDomainUtils
         {
             try
             {
-                object obj = AppDomain.CurrentDomain.GetData(code);
-                if (obj != null)
+                object storedValue = AppDomain.CurrentDomain.GetData(code);
+                if (storedValue != null)
                 {
-                    return obj.ToString();
+                    return storedValue.ToString();
                 }
 
                 return defaulValue;
