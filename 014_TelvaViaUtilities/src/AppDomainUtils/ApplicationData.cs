@@ -159,7 +159,7 @@ namespace TelvaVia.Utilities.AppDomainUtils
 
             string driverPath = Path.Combine(user_AppData, driverFolder);
 
-            string extension = string.Empty;
+            string filePath = string.Empty;
             if (!Directory.Exists(driverPath))
             {
                 // Creates each backslash-separated segment in turn, starting below
@@ -177,14 +177,14 @@ namespace TelvaVia.Utilities.AppDomainUtils
                 }
             }
             // This is the returned path for None and Delete, and the starting point for indexing.
-            extension = driverPath + "\\" + onlyName;
+            filePath = driverPath + "\\" + onlyName;
 
-            if (File.Exists(extension))
+            if (File.Exists(filePath))
             {
                 switch (fileExistsAction)
                 {
                     case FileExistsAction.Delete:
-                        InputOutputUtilities.DeleteFile(extension);
+                        InputOutputUtilities.DeleteFile(filePath);
                         break;
 
                     case FileExistsAction.DeleteOrAddIndex:
@@ -192,7 +192,7 @@ namespace TelvaVia.Utilities.AppDomainUtils
                         {
                             // A delete that throws, for example because the file is locked, falls
                             // through to an indexed name.
-                            File.Delete(extension);
+                            File.Delete(filePath);
                         }
                         catch (Exception)
                         {
@@ -205,9 +205,9 @@ namespace TelvaVia.Utilities.AppDomainUtils
                                 string newName = Path.GetFileNameWithoutExtension(FileName)
                                                 + counter2.ToString()
                                                 + Path.GetExtension(FileName);
-                                extension = Path.Combine(driverPath, newName);
+                                filePath = Path.Combine(driverPath, newName);
                                 counter2++;
-                            } while (File.Exists(extension));
+                            } while (File.Exists(filePath));
                         }
                         break;
 
@@ -220,14 +220,14 @@ namespace TelvaVia.Utilities.AppDomainUtils
                             string newName = Path.GetFileNameWithoutExtension(FileName)
                                             + counter.ToString()
                                             + Path.GetExtension(FileName);
-                            extension = Path.Combine(driverPath, newName);
+                            filePath = Path.Combine(driverPath, newName);
                             counter++;
-                        } while (File.Exists(extension));
+                        } while (File.Exists(filePath));
                         break;
                 }
             }
 
-            return extension;
+            return filePath;
         }
 
         /// <summary>
@@ -253,13 +253,13 @@ namespace TelvaVia.Utilities.AppDomainUtils
                     }
                 }
             }
-            string extension = Path.Combine(driverPath, FileName);
-            if (File.Exists(extension) && fileExistsAction == FileExistsAction.Delete)
+            string filePath = Path.Combine(driverPath, FileName);
+            if (File.Exists(filePath) && fileExistsAction == FileExistsAction.Delete)
             {
-                InputOutputUtilities.DeleteFile(extension);
+                InputOutputUtilities.DeleteFile(filePath);
             }
 
-            return extension;
+            return filePath;
         }
 
         /// <summary>
@@ -292,20 +292,20 @@ namespace TelvaVia.Utilities.AppDomainUtils
             }
 
             // Plain concatenation keeps any subfolder part of FileName in the returned path.
-            string extension = driverPath + "\\" + FileName;
+            string filePath = driverPath + "\\" + FileName;
 
-            if (File.Exists(extension))
+            if (File.Exists(filePath))
             {
                 switch (fileExistsAction)
                 {
                     case FileExistsAction.Delete:
-                        InputOutputUtilities.DeleteFile(extension);
+                        InputOutputUtilities.DeleteFile(filePath);
                         break;
 
                     case FileExistsAction.DeleteOrAddIndex:
                         try
                         {
-                            File.Delete(extension);
+                            File.Delete(filePath);
                         }
                         catch (Exception)
                         {
@@ -315,9 +315,9 @@ namespace TelvaVia.Utilities.AppDomainUtils
                                 string newName = Path.GetFileNameWithoutExtension(FileName)
                                                 + counter2.ToString()
                                                 + Path.GetExtension(FileName);
-                                extension = Path.Combine(driverPath, newName);
+                                filePath = Path.Combine(driverPath, newName);
                                 counter2++;
-                            } while (File.Exists(extension));
+                            } while (File.Exists(filePath));
                         }
                         break;
 
@@ -328,13 +328,13 @@ namespace TelvaVia.Utilities.AppDomainUtils
                             string newName = Path.GetFileNameWithoutExtension(FileName)
                                             + counter.ToString()
                                             + Path.GetExtension(FileName);
-                            extension = Path.Combine(driverPath, newName);
+                            filePath = Path.Combine(driverPath, newName);
                             counter++;
-                        } while (File.Exists(extension));
+                        } while (File.Exists(filePath));
                         break;
                 }
             }
-            return extension;
+            return filePath;
         }
 
         /// <summary>
@@ -397,20 +397,20 @@ namespace TelvaVia.Utilities.AppDomainUtils
                 }
             }
 
-            string extension = driverPath + "\\" + FileName;
+            string filePath = driverPath + "\\" + FileName;
 
-            if (File.Exists(extension))
+            if (File.Exists(filePath))
             {
                 switch (fileExistsAction)
                 {
                     case FileExistsAction.Delete:
-                        InputOutputUtilities.DeleteFile(extension);
+                        InputOutputUtilities.DeleteFile(filePath);
                         break;
 
                     case FileExistsAction.DeleteOrAddIndex:
                         try
                         {
-                            File.Delete(extension);
+                            File.Delete(filePath);
                         }
                         catch (Exception)
                         {
@@ -420,9 +420,9 @@ namespace TelvaVia.Utilities.AppDomainUtils
                                 string newName = Path.GetFileNameWithoutExtension(FileName)
                                                 + counter2.ToString()
                                                 + Path.GetExtension(FileName);
-                                extension = Path.Combine(driverPath, newName);
+                                filePath = Path.Combine(driverPath, newName);
                                 counter2++;
-                            } while (File.Exists(extension));
+                            } while (File.Exists(filePath));
                         }
                         break;
 
@@ -433,14 +433,14 @@ namespace TelvaVia.Utilities.AppDomainUtils
                             string newName = Path.GetFileNameWithoutExtension(FileName)
                                             + counter.ToString()
                                             + Path.GetExtension(FileName);
-                            extension = Path.Combine(driverPath, newName);
+                            filePath = Path.Combine(driverPath, newName);
                             counter++;
-                        } while (File.Exists(extension));
+                        } while (File.Exists(filePath));
                         break;
                 }
             }
 
-            return extension;
+            return filePath;
         }
 
         /// <summary>
@@ -532,20 +532,20 @@ namespace TelvaVia.Utilities.AppDomainUtils
         /// </summary>
         public static string GetFullPath(string folder, string FileName, FileExistsAction fileExistsAction)
         {
-            string extension = folder + "\\" + FileName;
+            string filePath = folder + "\\" + FileName;
 
-            if (File.Exists(extension))
+            if (File.Exists(filePath))
             {
                 switch (fileExistsAction)
                 {
                     case FileExistsAction.Delete:
-                        InputOutputUtilities.DeleteFile(extension);
+                        InputOutputUtilities.DeleteFile(filePath);
                         break;
 
                     case FileExistsAction.DeleteOrAddIndex:
                         try
                         {
-                            File.Delete(extension);
+                            File.Delete(filePath);
                         }
                         catch (Exception)
                         {
@@ -555,9 +555,9 @@ namespace TelvaVia.Utilities.AppDomainUtils
                                 string newName = Path.GetFileNameWithoutExtension(FileName)
                                                 + counter2.ToString()
                                                 + Path.GetExtension(FileName);
-                                extension = Path.Combine(folder, newName);
+                                filePath = Path.Combine(folder, newName);
                                 counter2++;
-                            } while (File.Exists(extension));
+                            } while (File.Exists(filePath));
                         }
                         break;
 
@@ -568,14 +568,14 @@ namespace TelvaVia.Utilities.AppDomainUtils
                             string newName = Path.GetFileNameWithoutExtension(FileName)
                                             + counter.ToString()
                                             + Path.GetExtension(FileName);
-                            extension = Path.Combine(folder, newName);
+                            filePath = Path.Combine(folder, newName);
                             counter++;
-                        } while (File.Exists(extension));
+                        } while (File.Exists(filePath));
                         break;
                 }
             }
 
-            return extension;
+            return filePath;
         }
 
         /// <summary>
@@ -596,14 +596,14 @@ namespace TelvaVia.Utilities.AppDomainUtils
 
             if (Directory.Exists(driverPath))
             {
-                string folder = "\\test_Permissions.txt";
-                string extension = driverPath + folder;
+                string fileName = "\\test_Permissions.txt";
+                string filePath = driverPath + fileName;
 
                 // The probe is a real file create-write-delete; any exception counts as no write
                 // access.
                 try
                 {
-                    using (FileStream stream = new FileStream(extension, System.IO.FileMode.Create))
+                    using (FileStream stream = new FileStream(filePath, System.IO.FileMode.Create))
                     {
                         using (TextWriter textWriter = new StreamWriter(stream))
                         {
@@ -613,7 +613,7 @@ namespace TelvaVia.Utilities.AppDomainUtils
 
                     // The delete is inside the try, so a file that can be written but not deleted
                     // also returns false.
-                    File.Delete(extension);
+                    File.Delete(filePath);
                 }
                 catch (System.UnauthorizedAccessException)
                 {
@@ -626,18 +626,18 @@ namespace TelvaVia.Utilities.AppDomainUtils
             }
             else
             {
-                string extension = user_AppData + "\\test_Permissions.txt";
+                string filePath = user_AppData + "\\test_Permissions.txt";
 
                 try
                 {
-                    using (FileStream stream = new FileStream(extension, System.IO.FileMode.Create))
+                    using (FileStream stream = new FileStream(filePath, System.IO.FileMode.Create))
                     {
                         using (TextWriter textWriter = new StreamWriter(stream))
                         {
                             textWriter.WriteLine("sometext");
                         }
                     }
-                    File.Delete(extension);
+                    File.Delete(filePath);
                 }
                 catch (System.UnauthorizedAccessException)
                 {
@@ -730,10 +730,10 @@ namespace TelvaVia.Utilities.AppDomainUtils
         {
             try
             {
-                string PathOld = GetFileName(pathOld, false);
-                string path = GetFileName(pathNew, true);
-                File.Copy(PathOld, path);
-                File.Delete(PathOld);
+                string oldFilePath = GetFileName(pathOld, false);
+                string newFilePath = GetFileName(pathNew, true);
+                File.Copy(oldFilePath, newFilePath);
+                File.Delete(oldFilePath);
             }
             catch (Exception)
             {
