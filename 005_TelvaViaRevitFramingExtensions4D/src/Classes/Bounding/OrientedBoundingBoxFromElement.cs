@@ -31,9 +31,9 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Bounding
             OrientedXYZBox box = null;
             try
             {
-                XYZ p3 = CurveUtils.GetEndPoint(
+                XYZ startPoint = CurveUtils.GetEndPoint(
                     LocationUtils.GetLocationCurveCurve(element), 0);
-                XYZ p1 = CurveUtils.GetEndPoint(
+                XYZ endPoint = CurveUtils.GetEndPoint(
                    LocationUtils.GetLocationCurveCurve(element), 1);
                 BeamOpenClosedFaceUtils.GetFaseSideOffset(element, out double facingSize,
       out double backSize);
@@ -49,10 +49,10 @@ namespace TelvaVia.Revit.FramingExtensions4D.Classes.Bounding
                 // and backSize against it. The last two sit at the end point, moved half of H each
                 // way along newSideVector.
                 box = new OrientedXYZBox(
-                    p3 + (element.FacingOrientation * facingSize),
-                    p3 + ((element.FacingOrientation.Negate()) * backSize),
-                    p1 + newSideVector * H / 2,
-                    p1 + newSideVector.Negate() * H / 2, element.FacingOrientation, newSideVector, isNotVerticalElement);
+                    startPoint + (element.FacingOrientation * facingSize),
+                    startPoint + ((element.FacingOrientation.Negate()) * backSize),
+                    endPoint + newSideVector * H / 2,
+                    endPoint + newSideVector.Negate() * H / 2, element.FacingOrientation, newSideVector, isNotVerticalElement);
 
 
             }
