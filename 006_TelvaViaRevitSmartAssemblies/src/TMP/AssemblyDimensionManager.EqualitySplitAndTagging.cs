@@ -32,14 +32,14 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
             List<Dimension> result = new List<Dimension>();
             try
             {
-                foreach (DimensionInfo item2 in dims)
+                foreach (DimensionInfo info in dims)
                 {
                     try
                     {
-                        if (item2.Dimension == null) continue;
+                        if (info.Dimension == null) continue;
                         // The new dimensions reuse the type of the string being split, so the
                         // passed-in type only matters if this is null.
-                        dt = item2.Dimension.DimensionType;
+                        dt = info.Dimension.DimensionType;
                         if (tr != null)
                         {
                             // Committing and restarting the outer transaction makes previously
@@ -48,10 +48,10 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                             tr.Commit();
                             tr.Start();
                         }
-                        var dimension = new List<ReferenceArray>();
+                        var runs = new List<ReferenceArray>();
                         // Strings with fewer than two segments, or fewer than the configured
                         // minimum, are left untouched.
-                        if (item2 != null && item2.Dimension.Segments != null && item2.Dimension.NumberOfSegments >= 2 && item2.Dimension.NumberOfSegments >= settings.MinimumNumberOfEqualSegmentsToSplit)
+                        if (info != null && info.Dimension.Segments != null && info.Dimension.NumberOfSegments >= 2 && info.Dimension.NumberOfSegments >= settings.MinimumNumberOfEqualSegmentsToSplit)
                         {
                             // All edits for one string go into a sub-transaction so a bad split
                             // can be rolled back without losing the original dimension.
@@ -61,29 +61,29 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                                 // -1.0 marks "no run value yet"; the first non-zero segment sets
                                 // it, and leading zero-length segments only add their references
                                 // to the first run.
-                                double num9 = -1.0;
-                                var array4 = new ReferenceArray();
+                                double runValue = -1.0;
+                                var currentRun = new ReferenceArray();
                                 // The final reference is appended only at the last non-zero
                                 // segment, which closes the last run and ignores trailing
                                 // zero-length segments.
-                                var num10 = item2.Dimension.GetLastIndexOfNonZeroSegment();
-                                for (int num11 = 0; num11 < item2.Dimension.Segments.Size; num11++)
+                                var lastNonZeroIndex = info.Dimension.GetLastIndexOfNonZeroSegment();
+                                for (int i = 0; i < info.Dimension.Segments.Size; i++)
                                 {
-                                    var dimensionSegment6 = item2.Dimension.Segments[num11];
-                                    if (num9 == -1.0)
+                                    var segment = info.Dimension.Segments[i];
+                                    if (runValue == -1.0)
                                     {
-                                        if (!dimensionSegment6.Value.Value.IsDoublesEqual(0.0))
+                                        if (!segment.Value.Value.IsDoublesEqual(0.0))
                                         {
-                                            num9 = dimensionSegment6.Value.Value;
+                                            runValue = segment.Value.Value;
                                         }
 
-                                        array4.Append(item2.Dimension.References[num11]);
+                                        currentRun.Append(info.Dimension.References[i]);
                                         continue;
                                     }
 
-                                    if (!dimensionSegment6.Value.Value.IsDoublesEqual(0.0))
+                                    if (!segment.Value.Value.IsDoublesEqual(0.0))
                                     {
-                                        array4.Append(item2.Dimension.References[num11]);
+                                        currentRun.Append(info.Dimension.References[i]);
                                     }
 
                                     // A change in segment length closes the current run. The
@@ -91,56 +91,56 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                                     // and the start of the new one, so runs share boundary
                                     // references. For example, lengths 2,2,3,3 give runs
                                     // {r0,r1,r2} and {r2,r3,r4}.
-                                    if (!dimensionSegment6.Value.Value.IsDoublesEqual(num9))
+                                    if (!segment.Value.Value.IsDoublesEqual(runValue))
                                     {
-                                        num9 = dimensionSegment6.Value.Value;
-                                        dimension.Add(array4);
-                                        array4 = new ReferenceArray();
-                                        if (!dimensionSegment6.Value.Value.IsDoublesEqual(0.0))
+                                        runValue = segment.Value.Value;
+                                        runs.Add(currentRun);
+                                        currentRun = new ReferenceArray();
+                                        if (!segment.Value.Value.IsDoublesEqual(0.0))
                                         {
-                                            array4.Append(item2.Dimension.References[num11]);
+                                            currentRun.Append(info.Dimension.References[i]);
                                         }
                                     }
 
-                                    if (num11 != num10)
+                                    if (i != lastNonZeroIndex)
                                     {
                                         continue;
                                     }
 
                                     // Segment i lies between references i and i+1, so the last run
                                     // needs the reference after the last segment's start.
-                                    array4.Append(item2.Dimension.References[num11 + 1]);
-                                    if (!dimensionSegment6.Value.Value.IsDoublesEqual(0.0))
+                                    currentRun.Append(info.Dimension.References[i + 1]);
+                                    if (!segment.Value.Value.IsDoublesEqual(0.0))
                                     {
-                                        dimension.Add(array4);
+                                        runs.Add(currentRun);
                                     }
                                 }
 
                                 // A run of n references has n-1 segments; it is split out only if
                                 // that count reaches the minimum, and nothing changes for this
                                 // string if no run qualifies.
-                                if (dimension.Any((ReferenceArray x) => x.Size - 1 >= settings.MinimumNumberOfEqualSegmentsToSplit))
+                                if (runs.Any((ReferenceArray x) => x.Size - 1 >= settings.MinimumNumberOfEqualSegmentsToSplit))
                                 {
-                                    var flagEq = false;
-                                    var line = item2.Dimension.Curve as Line;
+                                    var splitFailed = false;
+                                    var line = info.Dimension.Curve as Line;
                                     var referenceArray = new ReferenceArray();
-                                    var list2 = new List<Reference>();
+                                    var leftoverReferences = new List<Reference>();
                                     // Runs that are too short are collected into one leftover
                                     // reference list in order. When a long run is reached, the
                                     // leftovers gathered so far become their own dimension before
                                     // collection starts again.
-                                    foreach (var item3 in dimension)
+                                    foreach (var run in runs)
                                     {
-                                        if (item3.Size - 1 >= settings.MinimumNumberOfEqualSegmentsToSplit)
+                                        if (run.Size - 1 >= settings.MinimumNumberOfEqualSegmentsToSplit)
                                         {
-                                            Dimension dimension2;
+                                            Dimension runDimension;
                                             if (dt != null)
                                             {
-                                                dimension2 = v.Document.Create.NewDimension(v, line, item3, dt);
+                                                runDimension = v.Document.Create.NewDimension(v, line, run, dt);
                                             }
                                             else
                                             {
-                                                dimension2 = v.Document.Create.NewDimension(v, line, item3);
+                                                runDimension = v.Document.Create.NewDimension(v, line, run);
                                             }
 
                                             if (tr != null)
@@ -152,21 +152,21 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                                             // references came out in an unusable order, so the
                                             // whole split of this string is abandoned and rolled
                                             // back.
-                                            if (dimension2.HasMinusSegments())
+                                            if (runDimension.HasMinusSegments())
                                             {
-                                                flagEq = true;
+                                                splitFailed = true;
                                                 break;
                                             }
 
-                                            if (dimension2 != null && item2.Dimension.NumberOfSegments >= settings.MinimumNumberOfEqualSegmentsToSplit)
+                                            if (runDimension != null && info.Dimension.NumberOfSegments >= settings.MinimumNumberOfEqualSegmentsToSplit)
                                             {
-                                                result.Add(dimension2);
-                                                if (dimension2.AreDimesionSegmentsEqual())
+                                                result.Add(runDimension);
+                                                if (runDimension.AreDimesionSegmentsEqual())
                                                 {
                                                     // Built-in parameter id kept as a raw number; it is
                                                     // set to 2 only when every segment of the new
                                                     // dimension has the same length.
-                                                    dimension2.SetParameterValue((BuiltInParameter)(-1004514), 2);
+                                                    runDimension.SetParameterValue((BuiltInParameter)(-1004514), 2);
                                                 }
                                             }
 
@@ -177,19 +177,19 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                                                 continue;
                                             }
 
-                                            Dimension dimension3 = null;
+                                            Dimension leftoverDimension = null;
                                             if (dt != null)
                                             {
-                                                dimension3 = v.Document.Create.NewDimension(v, line, referenceArray, dt);
+                                                leftoverDimension = v.Document.Create.NewDimension(v, line, referenceArray, dt);
                                             }
                                             else
                                             {
-                                                dimension3 = v.Document.Create.NewDimension(v, line, referenceArray);
+                                                leftoverDimension = v.Document.Create.NewDimension(v, line, referenceArray);
                                             }
 
-                                            if (dimension3.HasMinusSegments())
+                                            if (leftoverDimension.HasMinusSegments())
                                             {
-                                                flagEq = true;
+                                                splitFailed = true;
                                                 break;
                                             }
 
@@ -198,32 +198,32 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                                                 v.Document.Regenerate();
                                             }
 
-                                            if (dimension3 != null)
+                                            if (leftoverDimension != null)
                                             {
-                                                result.Add(dimension3);
+                                                result.Add(leftoverDimension);
                                             }
 
                                             referenceArray = new ReferenceArray();
-                                            list2 = new List<Reference>();
+                                            leftoverReferences = new List<Reference>();
 
                                             continue;
                                         }
 
-                                        foreach (Reference r in item3)
+                                        foreach (Reference r in run)
                                         {
                                             // References are compared by stable representation
                                             // because separate Reference objects for the same
                                             // geometry are not equal, and shared boundary
                                             // references would otherwise appear twice.
-                                            if (!list2.Any((Reference x) => x.ConvertToStableRepresentation(v.Document) == r.ConvertToStableRepresentation(v.Document)))
+                                            if (!leftoverReferences.Any((Reference x) => x.ConvertToStableRepresentation(v.Document) == r.ConvertToStableRepresentation(v.Document)))
                                             {
                                                 referenceArray.Append(r);
-                                                list2.Add(r);
+                                                leftoverReferences.Add(r);
                                             }
                                         }
                                     }
 
-                                    if (flagEq)
+                                    if (splitFailed)
                                     {
                                         SubTransactionUtilities.RollBack(trEq);
                                         continue;
@@ -233,27 +233,27 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                                     // dimension.
                                     if (referenceArray.Size > 1)
                                     {
-                                        Dimension dimension4 = null;
+                                        Dimension finalDimension = null;
                                         if (dt == null)
                                         {
-                                            dimension4 = v.Document.Create.NewDimension(v, line, referenceArray);
+                                            finalDimension = v.Document.Create.NewDimension(v, line, referenceArray);
                                         }
                                         else
                                         {
-                                            dimension4 = v.Document.Create.NewDimension(v, line, referenceArray, dt);
+                                            finalDimension = v.Document.Create.NewDimension(v, line, referenceArray, dt);
                                         }
 
-                                        if (dimension4.HasMinusSegments())
+                                        if (finalDimension.HasMinusSegments())
                                         {
-                                            flagEq = true;
+                                            splitFailed = true;
                                         }
-                                        else if (dimension4 != null)
+                                        else if (finalDimension != null)
                                         {
-                                            result.Add(dimension4);
+                                            result.Add(finalDimension);
                                         }
                                     }
 
-                                    if (flagEq)
+                                    if (splitFailed)
                                     {
                                         SubTransactionUtilities.RollBack(trEq);
                                         continue;
@@ -261,7 +261,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
 
                                     // The original string is deleted only after every replacement
                                     // succeeded; on any rollback path it stays in place.
-                                    DocumentUtils.DeleteElement(item2.Dimension);
+                                    DocumentUtils.DeleteElement(info.Dimension);
                                 }
 
                                 continue;
