@@ -313,7 +313,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
         {
             try
             {
-                var viewDimensions = ViewDimensions.GetViewDimensions((View)v);
+                var viewDimensions = ViewDimensions.GetViewDimensions(v);
                 foreach (var dim in dims)
                 {
                     viewDimensions.DimensionInstances.Add(new ViewDimensionInstance(FrameDimensionInstanceType.Manual, dim));
@@ -324,7 +324,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                     viewDimensions.DimensionInstances.Add(new ViewDimensionInstance(FrameDimensionInstanceType.Manual, item));
                 }
 
-                viewDimensions.Persist((View)v);
+                viewDimensions.Persist(v);
             }
             catch
             {
@@ -394,12 +394,12 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                 {
                     ICollection<ElementId> visibleIds = new FilteredElementCollector(v.Document, v.Id).WhereElementIsNotElementType().ToElementIds();
                     var skipElementTags = DoNotTagElementsWitSpecialParameters.GetSkipElementTaggingPredicate();
-                    List<Element> elements2 = (from x in elements
+                    List<Element> elementsToTag = (from x in elements
                         where visibleIds.Contains(x.Id) && !skipElementTags(x)
                         select x).ToList();
                     try
                     {
-                        TagsDimensionManager.CreateTags(v.Document, v, TagMode.TM_ADDBY_CATEGORY, tagWithLeaders, TagOrientation.Horizontal, (from x in elements2.Skip(1).Take(1)
+                        TagsDimensionManager.CreateTags(v.Document, v, TagMode.TM_ADDBY_CATEGORY, tagWithLeaders, TagOrientation.Horizontal, (from x in elementsToTag.Skip(1).Take(1)
                             select x).ToList(), false, null, null, true, false);
                     }
                     catch
@@ -408,8 +408,8 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
 
                     try
                     {
-                        var viewTags = ViewTags.GetViewTags((View)v, "AssemblyTags");
-                        TagsDimensionManager.CreateTags(v.Document, v, TagMode.TM_ADDBY_CATEGORY, tagWithLeaders, TagOrientation.Horizontal, elements2.Skip(2).ToList(), false, null, viewTags, false, false);
+                        var viewTags = ViewTags.GetViewTags(v, "AssemblyTags");
+                        TagsDimensionManager.CreateTags(v.Document, v, TagMode.TM_ADDBY_CATEGORY, tagWithLeaders, TagOrientation.Horizontal, elementsToTag.Skip(2).ToList(), false, null, viewTags, false, false);
                     }
                     catch
                     {
