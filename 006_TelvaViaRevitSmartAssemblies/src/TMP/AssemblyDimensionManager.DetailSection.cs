@@ -159,7 +159,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                     {
                         ShiftDimensionsInPlace(
                             widthDims,
-                            ((View)view).UpDirection,
+                            view.UpDirection,
                             view);
                     }
 
@@ -167,7 +167,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                     {
                         ShiftDimensionsInPlace(
                             allWidthDimensionInfos,
-                            ((View)view).UpDirection.Negate(),
+                            view.UpDirection.Negate(),
                             view);
                     }
 
@@ -175,7 +175,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                     {
                         ShiftDimensionsInPlace(
                             heightDims.BottomOrRightDimensions,
-                            ((View)view).RightDirection,
+                            view.RightDirection,
                             view);
                     }
 
@@ -183,7 +183,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                     {
                         ShiftDimensionsInPlace(
                             heightDims.TopOrLeftDimensions,
-                            ((View)view).RightDirection.Negate(),
+                            view.RightDirection.Negate(),
                             view);
                     }
 
@@ -191,7 +191,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
                     {
                         ShiftDimensionsInPlace(
                             allHeightDimensionInfos.BottomOrRightDimensions,
-                            ((View)view).RightDirection,
+                            view.RightDirection,
                             view);
                     }
 
@@ -200,7 +200,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
 
                         ShiftDimensionsInPlace(
                             allHeightDimensionInfos.TopOrLeftDimensions,
-                            ((View)view).RightDirection.Negate(),
+                            view.RightDirection.Negate(),
                             view);
                     }
                 }

@@ -322,7 +322,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
 					{
 						for (int i = allViews.Count - 1; i >= 0; i--)
 						{
-							var view = (View)allViews[i];
+							var view = allViews[i];
 							var viewParameters = assemblyConfig.
 								GetViewParameters(view);
 							if (viewParameters == null || viewParameters.UpdateView == true)
@@ -826,7 +826,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
 				{
 					for (int i = allViews.Count - 1; i >= 0; i--)
 					{
-						var view = (View)allViews[i];
+						var view = allViews[i];
 						// Only views carrying persisted view info but no entry in the
 						// configuration are deleted. Views without that info are kept.
 						if (view != null && AssemblyViewInfo.GetPersisted(view) != null && assemblyConfig.GetViewParameters(view) == null)

@@ -102,7 +102,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces
 			if (mainHelper.Faces != null)
 				foreach (var f in mainHelper.Faces.FindAll(x => x is PlanarFace))
 				{
-					allFaces.Add(new FaceAndReference((Face)(f as PlanarFace), t));
+					allFaces.Add(new FaceAndReference(f as PlanarFace, t));
 				}
 
 			try
@@ -130,7 +130,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces
 				if (h.Faces != null)
 					foreach (var f in h.Faces.FindAll(x => x is PlanarFace))
 					{
-						allRelatedNestedsFaces.Add(new FaceAndReference((Face)(f as PlanarFace), l));
+						allRelatedNestedsFaces.Add(new FaceAndReference(f as PlanarFace, l));
 					}
 
 				try
@@ -167,7 +167,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces
 			{
 				if (element is Element)
 				{
-					var h = new CopiedGeometryHelper((Element)element, v, false);
+					var h = new CopiedGeometryHelper(element, v, false);
 
 					t = h.T;
 					result = FaceUtils.FindPlannarFacesByDirection(element.Document, ref searchDirection, t, h.Faces);

@@ -1708,7 +1708,7 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements.Reba
                 foreach (Line line2 in geLinesAll)
                 {
                     Line l1 = LineUtils.NewLineUnbound(CurveUtils.GetEndPoint(line, 0), line.GetVectorOfCurve());
-                    if (LineUtils.IsLinesPerpendicular(line, (Curve)line2))
+                    if (LineUtils.IsLinesPerpendicular(line, line2))
                     {
 
                         Line l2 = LineUtils.NewLineUnbound(CurveUtils.GetEndPoint(line2, 0), line2.GetVectorOfCurve());
