@@ -682,8 +682,8 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.HostedElements
 
             foreach (var l in filterBy)
             {
-                var item1 = new OpeningHoleAndFaces(l, l.Faces);
-                value.Add(item1);
+                var openingAndFaces = new OpeningHoleAndFaces(l, l.Faces);
+                value.Add(openingAndFaces);
             }
             return value;
         }
