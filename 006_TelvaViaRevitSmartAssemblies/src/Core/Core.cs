@@ -468,8 +468,8 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 						transaction.Start();
 					}
 					Core.InitLoging();
-					int num = 1;
-					// num counts main assemblies, while the status total is assemblies.Count (all
+					int counter = 1;
+					// counter counts main assemblies, while the status total is assemblies.Count (all
 					// instances). With copies the counter can therefore stop below the total, e.g.
 					// "2 of 5" when two groups hold five instances.
 					foreach (MainAssemblyAndCopies mainAssemblyAndCopies in MainAssemblyAndCopiesUtils.GroupAssemblyInstancesSA(assemblies))
@@ -485,7 +485,7 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 						{
 							return;
 						}
-						if (Core.RecalculateAssemblie(mainAssemblyAndCopies.MainAssemblie, transaction, onCanceled, num, assemblies.Count))
+						if (Core.RecalculateAssemblie(mainAssemblyAndCopies.MainAssemblie, transaction, onCanceled, counter, assemblies.Count))
 						{
 							return;
 						}
@@ -497,7 +497,7 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 						{
 							return;
 						}
-						num++;
+						counter++;
 					}
 					if (useTransaction)
 					{
@@ -560,22 +560,22 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 			Progress.SetStatus(string.Format(Localization.GetString("messageRecalculatingAssembliesCount"), counter, totalCount, assemblie.Name));
 			AssmeblyUpdater.UpdateMembers(assemblie, SmartAssembliesAssemblyManager.GetIncludeOpeningsToAssembly(assemblie));
 			DocumentRefreshUtils.RegenerateDocument(assemblie.Document);
-			List<Element> list;
-			Element mainElementOfAssembly = AssemblyUtils.GetMainElementOfAssembly(assemblie, out list);
+			List<Element> members;
+			Element mainElementOfAssembly = AssemblyUtils.GetMainElementOfAssembly(assemblie, out members);
 			AssemblyErrorLoger.InitCurrent(assemblie, mainElementOfAssembly);
-			List<View> list2 = new List<View>();
+			List<View> views = new List<View>();
 			UIApplication uiapp = Core.uiApp;
 			// Pre and Post bracket the mass calculation; the rebar solid function from the same
 			// object is passed in between, so the three calls must stay in this order.
 			NoSolidRebarMass noSolidRebarMass = new NoSolidRebarMass(assemblie, true);
-			noSolidRebarMass.PreGravityMassCalculation(list);
-			Tuple<AssemblyInstance, List<Tuple<ElementId, Element, GravityPointManager.GravityPointMissinCommponent, GravityPointManager.GravityPointErroLogItemTextData>>> tuple = null;
-			GravityPointManager.CalculateAssemblyMass(assemblie, mainElementOfAssembly, ref list, uiapp, ref tuple, list2, false, LibraryUtilities.GetLibraryLocation(uiapp.ActiveUIDocument.Document.DisplayUnitSystem, ConfigAppDomain.GetComponentLibaryPath(), true), "Element Mass", "Assembly Mass", false, false, true, null, new Predicate<Element>(SmartAssemblyUtils.IsElementAllowedForGravityPointCalculation), noSolidRebarMass.GetRebarSolidFunc());
+			noSolidRebarMass.PreGravityMassCalculation(members);
+			Tuple<AssemblyInstance, List<Tuple<ElementId, Element, GravityPointManager.GravityPointMissinCommponent, GravityPointManager.GravityPointErroLogItemTextData>>> gravityPointErrors = null;
+			GravityPointManager.CalculateAssemblyMass(assemblie, mainElementOfAssembly, ref members, uiapp, ref gravityPointErrors, views, false, LibraryUtilities.GetLibraryLocation(uiapp.ActiveUIDocument.Document.DisplayUnitSystem, ConfigAppDomain.GetComponentLibaryPath(), true), "Element Mass", "Assembly Mass", false, false, true, null, new Predicate<Element>(SmartAssemblyUtils.IsElementAllowedForGravityPointCalculation), noSolidRebarMass.GetRebarSolidFunc());
 			noSolidRebarMass.PostGravityMassCalculation();
 			new GravityPointCoordinates(assemblie, mainElementOfAssembly).SetCoordinateParameters();
-			if (tuple != null && tuple.Item2.Count > 0)
+			if (gravityPointErrors != null && gravityPointErrors.Item2.Count > 0)
 			{
-				AssemblyErrorLoger.Log(ReportItemType.GravityPointError, tuple);
+				AssemblyErrorLoger.Log(ReportItemType.GravityPointError, gravityPointErrors);
 			}
 			AssemblyErrorLoger.Log(ReportItemType.CreateAssemblyError);
 			// Area and gabarit are set after the gravity point coordinates, as the last change to
@@ -726,15 +726,15 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 			try
 			{
 				string sourceFileName = Path.Combine(ConfigAppDomain.GetComponentLibaryPathToMetricOrImperial(), fileName);
-				string text = Path.Combine(ApplicationData.GetApplicationDataAndToolFolder(), fileName);
-				if (!File.Exists(text))
+				string toolFileName = Path.Combine(ApplicationData.GetApplicationDataAndToolFolder(), fileName);
+				if (!File.Exists(toolFileName))
 				{
-					File.Copy(sourceFileName, text, true);
+					File.Copy(sourceFileName, toolFileName, true);
 				}
 				// Saved before the call because creating the parameters may redirect the
 				// application to another shared parameters file.
 				string sharedParametersFilename = Core.uiApp.ActiveUIDocument.Document.Application.SharedParametersFilename;
-				CalculateElevationFromHostLevelCommand.CreateSharedParameters(Core.uiApp.ActiveUIDocument.Document, categories, sourceFileName, text, (BuiltInParameterGroup)(-5000103), isTypeParameters);
+				CalculateElevationFromHostLevelCommand.CreateSharedParameters(Core.uiApp.ActiveUIDocument.Document, categories, sourceFileName, toolFileName, (BuiltInParameterGroup)(-5000103), isTypeParameters);
 				Core.uiApp.ActiveUIDocument.Document.Application.SharedParametersFilename = sharedParametersFilename;
 			}
 			catch
@@ -798,27 +798,27 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 		/// </summary>
 		public static string PromptToSelectAnswerCreateFrame(Element el, string formCaption, bool showSkipButton)
 		{
-			List<MessageBoxExButton> list = new List<MessageBoxExButton>();
+			List<MessageBoxExButton> buttons = new List<MessageBoxExButton>();
 			if (showSkipButton)
 			{
-				list.Add(new MessageBoxExButton("SkipAndContinue", "_Skip this Element and Continue to Create Assembly for Next Element"));
+				buttons.Add(new MessageBoxExButton("SkipAndContinue", "_Skip this Element and Continue to Create Assembly for Next Element"));
 			}
-			list.Add(new MessageBoxExButton("Cancel", "_" + Localization.GetString("buttonCancel", "Cancel")));
+			buttons.Add(new MessageBoxExButton("Cancel", "_" + Localization.GetString("buttonCancel", "Cancel")));
 			Progress.Hide(false);
-			string text = Localization.GetString("warningMarkParameterIsEmpty", "'Mark' Parameter Is Empty.") + "\n\n" + Localization.GetString("labelElement", "Element") + " - " + ElementInfoUtils.GetFamilyAndTypeName(el, false) + " , Id - " + el.Id.IntegerValue.ToString();
+			string message = Localization.GetString("warningMarkParameterIsEmpty", "'Mark' Parameter Is Empty.") + "\n\n" + Localization.GetString("labelElement", "Element") + " - " + ElementInfoUtils.GetFamilyAndTypeName(el, false) + " , Id - " + el.Id.IntegerValue.ToString();
 			if (showSkipButton)
 			{
-				text = text + "\n\n" + Localization.GetString("warningHowYouWantProceed", "How do you want to proceed?") + "\n";
+				message = message + "\n\n" + Localization.GetString("warningHowYouWantProceed", "How do you want to proceed?") + "\n";
 			}
 			// The caller treats every answer but "Cancel" as continue, so "Skip" and
 			// "SkipAndContinue" behave the same.
-			string text2 = MessageBoxEx.Show(new RevitOwnerWindowHandler(), text, formCaption, list, MessageBoxExIcons.Warning, Resources.ImageSources.CreateAssembly16x16);
-			if (string.IsNullOrWhiteSpace(text2))
+			string answer = MessageBoxEx.Show(new RevitOwnerWindowHandler(), message, formCaption, buttons, MessageBoxExIcons.Warning, Resources.ImageSources.CreateAssembly16x16);
+			if (string.IsNullOrWhiteSpace(answer))
 			{
-				text2 = "Skip";
+				answer = "Skip";
 			}
 			Progress.Show(false);
-			return text2;
+			return answer;
 		}
 
 		public static void AfterShowWorkshopConfig(MainWindow form)
@@ -856,7 +856,7 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 			SMResult result = new SMResult();
 			Core.InitSmartDimensions(CoreStatic.UiAppStatic);
 			MainWindow mainWindow = Core.InitWorkshopDrawingForm(activeConfigurationName, isEditWorkshopConfiguration);
-			bool? flag = mainWindow.ShowDialog();
+			bool? dialogResult = mainWindow.ShowDialog();
 			try
 			{
 				result.Last = mainWindow.ConfigManager.GetCurentConfig().ConfigurationName;
@@ -864,7 +864,7 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 			catch
 			{
 			}
-			result.ShowResult = flag;
+			result.ShowResult = dialogResult;
 			Core.AfterShowWorkshopConfig(mainWindow);
 			return result;
 		}
@@ -962,8 +962,8 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 				RDOC = new WPF_DOC_HACk(Core.uiApp.ActiveUIDocument.Document)
 			};
 			BitmapImage cImage = new BitmapImage(new Uri("pack://application:,,,/TelvaVia.Revit.SmartAssemblies;component/Resources/DimensioningConfiguration_16x16.png", UriKind.RelativeOrAbsolute));
-			Tuple<List<SmartAssembliesSettingsVM>, int> tuple = activateConfigurations as Tuple<List<SmartAssembliesSettingsVM>, int>;
-			return TMainWindow2SmartAssembliesShower.ShowSmartAssemblies(Localization.GetString("cWorkshopConfig"), Core.uiApp.ActiveUIDocument.Document, cEHelp.GetHelpURL(), modeless, cImage, (tuple == null) ? activateConfigurations.ToString() : tuple.Item1[tuple.Item2].ConfigurationName, tuple);
+			Tuple<List<SmartAssembliesSettingsVM>, int> configsAndIndex = activateConfigurations as Tuple<List<SmartAssembliesSettingsVM>, int>;
+			return TMainWindow2SmartAssembliesShower.ShowSmartAssemblies(Localization.GetString("cWorkshopConfig"), Core.uiApp.ActiveUIDocument.Document, cEHelp.GetHelpURL(), modeless, cImage, (configsAndIndex == null) ? activateConfigurations.ToString() : configsAndIndex.Item1[configsAndIndex.Item2].ConfigurationName, configsAndIndex);
 		}
 
 		/// <summary>
@@ -1061,16 +1061,15 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 				new MessageBoxExButton("Cancel", "_Cancel")
 			};
 			Progress.Hide(false);
-			string text = MessageBoxEx.Show(new RevitOwnerWindowHandler(), "Assembly name - \"" + name + "\" already exists, possibly because Elements in project have duplicate Mark values.\n\nHow do you want to procceed?\n", "Question", buttons, MessageBoxExIcons.Question, Resources.ImageSources.CreateAssembly16x16);
-			if (string.IsNullOrWhiteSpace(text))
+			string answer = MessageBoxEx.Show(new RevitOwnerWindowHandler(), "Assembly name - \"" + name + "\" already exists, possibly because Elements in project have duplicate Mark values.\n\nHow do you want to procceed?\n", "Question", buttons, MessageBoxExIcons.Question, Resources.ImageSources.CreateAssembly16x16);
+			if (string.IsNullOrWhiteSpace(answer))
 			{
-				text = "Skip";
+				answer = "Skip";
 			}
 			Progress.Show(false);
-			string a = text;
-			if (!(a == "SkipAndContinue"))
+			if (!(answer == "SkipAndContinue"))
 			{
-				return !(a == "Cancel");
+				return !(answer == "Cancel");
 			}
 			return true;
 		}
@@ -1124,16 +1123,16 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 		private List<AssemblyInstance> GetAssembliesForDetailViewCreateUpdate(out bool allAssembliesInProjectIsSelected)
 		{
 			allAssembliesInProjectIsSelected = false;
-			List<AssemblyInstance> list = this.GetSelectedAssemblies();
-			if (!list.Any<AssemblyInstance>())
+			List<AssemblyInstance> assemblies = this.GetSelectedAssemblies();
+			if (!assemblies.Any<AssemblyInstance>())
 			{
 				ISelectionFilter selectionFilter = SmartAssembliesServiceLocator.GetCreateAssembliesSelectionFilter();
-				list = (from x in CollectorUtils.GetElementsOfCategory(this._document, BuiltInCategory.OST_Assemblies)
+				assemblies = (from x in CollectorUtils.GetElementsOfCategory(this._document, BuiltInCategory.OST_Assemblies)
 				where selectionFilter.AllowElement(x)
 				select x).Cast<AssemblyInstance>().ToList<AssemblyInstance>();
 				allAssembliesInProjectIsSelected = true;
 			}
-			return list;
+			return assemblies;
 		}
 
 		/// <summary>
@@ -1143,11 +1142,11 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 		/// </summary>
 		private List<AssemblyInstance> GetSelectedAssemblies()
 		{
-			List<AssemblyInstance> list = new List<AssemblyInstance>();
+			List<AssemblyInstance> assemblies = new List<AssemblyInstance>();
 			try
 			{
-				ISelectionFilter exportRVTElementFilter = SmartAssembliesServiceLocator.GetUpdateAssembliesSelectionFilter();
-				List<Element> elementsFromSelection = SelectionUtils.GetElementsFromSelection(this._uiDocument, exportRVTElementFilter);
+				ISelectionFilter selectionFilter = SmartAssembliesServiceLocator.GetUpdateAssembliesSelectionFilter();
+				List<Element> elementsFromSelection = SelectionUtils.GetElementsFromSelection(this._uiDocument, selectionFilter);
 				if (elementsFromSelection != null && elementsFromSelection.Count > 0)
 				{
 					using (IEnumerator<Element> enumerator = elementsFromSelection.GetEnumerator())
@@ -1157,14 +1156,14 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 							Element element = enumerator.Current;
 							if (element is AssemblyInstance)
 							{
-								list.Add(element as AssemblyInstance);
+								assemblies.Add(element as AssemblyInstance);
 							}
 							else if (element.AssemblyInstanceId != ElementId.InvalidElementId)
 							{
 								AssemblyInstance assemblyInstance = CollectorUtils.GetElement(element.Document, element.AssemblyInstanceId) as AssemblyInstance;
-								if (assemblyInstance != null && !list.Any((AssemblyInstance x) => x.Id == assemblyInstance.Id))
+								if (assemblyInstance != null && !assemblies.Any((AssemblyInstance x) => x.Id == assemblyInstance.Id))
 								{
-									list.Add(assemblyInstance);
+									assemblies.Add(assemblyInstance);
 								}
 							}
 						}
@@ -1175,7 +1174,7 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 			{
 			}
 			SelectionUtils.ClearSelection(this._uiDocument);
-			return list;
+			return assemblies;
 		}
 
 		/// <summary>
@@ -1189,11 +1188,11 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 			{
 				Result result = Result.Succeeded;
 				SelectionUtils.ClearSelection(new UIDocument(assemblies[0].Document));
-				string text = Localization.GetString("buttonUpdateAssemblies");
+				string transactionName = Localization.GetString("buttonUpdateAssemblies");
 				TransactionGroup transactionGroup = new TransactionGroup(assemblies[0].Document);
-				transactionGroup.Start(text);
+				transactionGroup.Start(transactionName);
 				Transaction transaction = new Transaction(assemblies[0].Document);
-				transaction.Start(text);
+				transaction.Start(transactionName);
 				try
 				{
 					result = Core.UpdateAssebliesList(assemblies, transaction, documentParametersProvider, false);
@@ -1252,10 +1251,10 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 				Core.InitLoging();
 				Progress.Show(Localization.GetString("cUpdateAssemblies"), true);
 				Progress.ShowCancelButton();
-				int num = 1;
+				int counter = 1;
 				assemblies = Core.SortElementsByAssemblyName(assemblies);
-				List<MainAssemblyAndCopies> list = MainAssemblyAndCopiesUtils.GroupAssemblyInstancesSA(assemblies);
-				using (List<MainAssemblyAndCopies>.Enumerator enumerator = list.GetEnumerator())
+				List<MainAssemblyAndCopies> assemblyGroups = MainAssemblyAndCopiesUtils.GroupAssemblyInstancesSA(assemblies);
+				using (List<MainAssemblyAndCopies>.Enumerator enumerator = assemblyGroups.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
 					{
@@ -1272,9 +1271,9 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 							if (assembliesGroup.MainAssemblie != null)
 							{
 								AssemblyErrorLoger.InitCurrent(assembliesGroup.MainAssemblie, AssemblyUtils.GetMainElementOfAssembly(assembliesGroup.MainAssemblie));
-								Progress.SetStatus(string.Format(Localization.GetString("messageUpdatingAssembliesCount", "Updating {0} of {1} Assembly(ies). Assembly name - {2}"), num, list.Count, assembliesGroup.MainAssemblie.Name));
+								Progress.SetStatus(string.Format(Localization.GetString("messageUpdatingAssembliesCount", "Updating {0} of {1} Assembly(ies). Assembly name - {2}"), counter, assemblyGroups.Count, assembliesGroup.MainAssemblie.Name));
 							}
-							num++;
+							counter++;
 							DefaultWorkShopmanager updatedConfiguration = AssmeblyUpdater.Update(assembliesGroup.MainAssemblie, tr, documentParameterProvider, null, "Element Mass", "Assembly Mass", updateByDc);
 							if (Progress.IsShown && Progress.WasTerminatedByUser)
 							{
@@ -1443,19 +1442,19 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 				List<View> allAssemblyViews = CollectorUtils.GetAllAssemblyViews(assembly);
 				if (workshopConf == null)
 				{
-					bool flag = true;
+					bool pickNewConfig = true;
 					if (showWrongConfigMessage)
 					{
-						flag = AssmeblyUpdater.PromptToSelectAnswerToCancelOrPickNewConfig(assembly.Name, info.ConfigurationName, Resources.ImageSources.EditConfiguration16x16, true);
+						pickNewConfig = AssmeblyUpdater.PromptToSelectAnswerToCancelOrPickNewConfig(assembly.Name, info.ConfigurationName, Resources.ImageSources.EditConfiguration16x16, true);
 					}
-					if (flag)
+					if (pickNewConfig)
 					{
 						MainWindow mainWindow = Core.InitWorkshopDrawingForm("", true);
 						Progress.Hide(false);
-						bool? flag2 = mainWindow.ShowDialog();
+						bool? dialogResult = mainWindow.ShowDialog();
 						Core.AfterShowWorkshopConfig(mainWindow);
 						Progress.Show(false);
-						if (flag2 != null && flag2.Value)
+						if (dialogResult != null && dialogResult.Value)
 						{
 							workshopConf = (DefaultWorkShopmanager)AssemblyViewConfigRepository.GetDefaultConfig(assembly.Document);
 							AssmeblyUpdater.ConfigurationChanged(assembly, ref allAssemblyViews);
@@ -1472,30 +1471,30 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 				}
 				else
 				{
-					bool flag3 = false;
+					bool dimensioningConfigMissing = false;
 					List<SmartAssembliesSettingsVM> allDimensioningConfigsFull = SmartAssembliesCache.GetAllDimensioningConfigsFull(null);
 					// Only view items that create views and point to a real dimensioning template
 					// are checked; a GUID of "-1" counts as no template.
-					List<AssemblyViewConfigItem> list = (from x in workshopConf.AssemblyViewsConfig.AssemblyViewConfigItems
+					List<AssemblyViewConfigItem> itemsWithTemplate = (from x in workshopConf.AssemblyViewsConfig.AssemblyViewConfigItems
 					where x.IsCreateViewOrCreateFreeView() && x.DimensioningTemplate != null && x.DimensioningTemplate.DimensioningGUID != null && x.DimensioningTemplate.DimensioningGUID.GUID != "-1"
 					select x).ToList<AssemblyViewConfigItem>();
-					List<AssemblyViewConfigItem> list2 = new List<AssemblyViewConfigItem>();
-					foreach (AssemblyViewConfigItem assemblyViewConfigItem in list)
+					List<AssemblyViewConfigItem> itemsWithMissingConfig = new List<AssemblyViewConfigItem>();
+					foreach (AssemblyViewConfigItem assemblyViewConfigItem in itemsWithTemplate)
 					{
 						if (allDimensioningConfigsFull.Find((SmartAssembliesSettingsVM x) => x.GUID == assemblyViewConfigItem.DimensioningTemplate.DimensioningGUID.GUID) == null)
 						{
-							list2.Add(assemblyViewConfigItem);
+							itemsWithMissingConfig.Add(assemblyViewConfigItem);
 						}
 					}
-					// flag3 is true when a referenced dimensioning configuration is missing.
+					// dimensioningConfigMissing is true when a referenced dimensioning configuration is missing.
 					// CheckConfig may change it, and it decides whether the edit window is skipped
 					// below.
-					if (list2.Count > 0)
+					if (itemsWithMissingConfig.Count > 0)
 					{
-						flag3 = true;
+						dimensioningConfigMissing = true;
 					}
 					string configurationName = workshopConf.ConfigurationName;
-					if (!AssmeblyUpdater.CheckConfig(ref workshopConf, assembly, allDimensioningConfigsFull, ref flag3))
+					if (!AssmeblyUpdater.CheckConfig(ref workshopConf, assembly, allDimensioningConfigsFull, ref dimensioningConfigMissing))
 					{
 						return Result.Cancelled;
 					}
@@ -1503,7 +1502,7 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 					{
 						AssmeblyUpdater.ConfigurationChanged(assembly, ref allAssemblyViews);
 					}
-					if (!flag3)
+					if (!dimensioningConfigMissing)
 					{
 						// The default configuration name is written before the window opens,
 						// because the window opens on the default; the result is read back through
@@ -1512,10 +1511,10 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 						defaultConfigInfo.ConfigurationName = workshopConf.ConfigurationName;
 						defaultConfigInfo.Persist();
 						Core.InitSmartDimensions(CoreStatic.UiAppStatic);
-						MainWindow mainWindow2 = Core.InitWorkshopDrawingForm("", true);
-						bool? flag4 = mainWindow2.ShowDialog();
-						Core.AfterShowWorkshopConfig(mainWindow2);
-						if (flag4 == null || !flag4.Value)
+						MainWindow mainWindow = Core.InitWorkshopDrawingForm("", true);
+						bool? dialogResult = mainWindow.ShowDialog();
+						Core.AfterShowWorkshopConfig(mainWindow);
+						if (dialogResult == null || !dialogResult.Value)
 						{
 							return Result.Cancelled;
 						}
@@ -1584,18 +1583,18 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 				Transaction transaction = new Transaction(document);
 				if (useTransaction)
 				{
-					string text = Localization.GetString("buttonUpdateToCurrentSDC");
-					transactionGroup.Start(text);
+					string transactionName = Localization.GetString("buttonUpdateToCurrentSDC");
+					transactionGroup.Start(transactionName);
 					AssemblyCreator.SetAssemblyTransactionPreprocessor(ref transaction);
-					transaction.Start(text);
+					transaction.Start(transactionName);
 				}
 				try
 				{
 					Progress.Show(Localization.GetString("cUpdateAssemblies"), true);
 					Progress.ShowCancelButton();
-					int num = 1;
-					List<MainAssemblyAndCopies> list = MainAssemblyAndCopiesUtils.GroupAssemblyInstancesSA(assemblies);
-					using (List<MainAssemblyAndCopies>.Enumerator enumerator = list.GetEnumerator())
+					int counter = 1;
+					List<MainAssemblyAndCopies> assemblyGroups = MainAssemblyAndCopiesUtils.GroupAssemblyInstancesSA(assemblies);
+					using (List<MainAssemblyAndCopies>.Enumerator enumerator = assemblyGroups.GetEnumerator())
 					{
 						while (enumerator.MoveNext())
 						{
@@ -1614,8 +1613,8 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 									continue;
 								}
 							}
-							Progress.SetStatus(string.Format("Updating {0} of {1} Assembly(ies). Assembly name - {2}", num.ToString(), list.Count.ToString(), assemblyAndCopies.MainAssemblie.Name));
-							num++;
+							Progress.SetStatus(string.Format("Updating {0} of {1} Assembly(ies). Assembly name - {2}", counter.ToString(), assemblyGroups.Count.ToString(), assemblyAndCopies.MainAssemblie.Name));
+							counter++;
 							List<View> allViews = CollectorUtils.GetAllAssemblyViews(assemblyAndCopies.MainAssemblie);
 							// ConfigurationChanged gets the view list by ref before the update, so
 							// UpdateToSingle works on the list it may have changed.
@@ -1772,8 +1771,8 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 			else
 			{
 				AssemblyInfo assembliesInfo = AssemblyInfo.Get(configurationInstance.Element);
-				string text = GLOBAL_PARAMETERS.GetWorkshopDrawingConfigurationPath() + "\\" + assembliesInfo.ConfigurationName + ".xml";
-				if (assembliesInfo != null && !File.Exists(text))
+				string configurationPath = GLOBAL_PARAMETERS.GetWorkshopDrawingConfigurationPath() + "\\" + assembliesInfo.ConfigurationName + ".xml";
+				if (assembliesInfo != null && !File.Exists(configurationPath))
 				{
 					MessageBoxUtilities.ShowMessage1(string.Format(Localization.GetString("messageOriginalConfigurationNotFound"), assembliesInfo.ConfigurationName), MessageBoxIcon.Exclamation, true, false);
 				}
@@ -1839,20 +1838,19 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 			{
 				configurationNaming = null;
 			}
-			ConfigurationNaming configurationNaming2 = configurationNaming;
-			if (configurationNaming2 != null && (configurationNaming2.NewName != configurationNaming2.OldName || configurationNaming2.OverwriteExisting))
+			if (configurationNaming != null && (configurationNaming.NewName != configurationNaming.OldName || configurationNaming.OverwriteExisting))
 			{
 				DefaultWorkShopmanager configuration = configurationInstance.Configuration;
 				string configurationName = configuration.ConfigurationName;
-				configuration.ConfigurationName = configurationNaming2.NewName;
+				configuration.ConfigurationName = configurationNaming.NewName;
 				configuration.GUID = Guid.NewGuid().ToString();
-				if (configurationName == configurationNaming2.NewName)
+				if (configurationName == configurationNaming.NewName)
 				{
 					new AssemblyInfo(configuration.Date, configuration.GUID, configuration).Persist(assembly);
 					string configurationFieldName = AssemblyPersistance.ConfigurationFieldName;
 					AssemblyInfo.Persist(assembly, configurationInstance, configurationFieldName);
 				}
-				configuration.Persist(configurationNaming2.NewName);
+				configuration.Persist(configurationNaming.NewName);
 			}
 		}
 
@@ -1863,42 +1861,42 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 		/// </summary>
 		private void PersistDimensionConfigurations(AssemblyViewInstanceConfig configurationInstance, AssemblyInstance assembly)
 		{
-			List<ConfigurationNaming> list = (from c in configurationInstance.DimensionConfigurations
+			List<ConfigurationNaming> configsToSave = (from c in configurationInstance.DimensionConfigurations
 			select new ConfigurationNaming(c.ConfigurationName, c.ConfigurationName)).ToList<ConfigurationNaming>();
-			IEnumerable<ConfigurationNaming> existingDimensionConfigs = this.GetExistingDimensionConfigs(list);
+			IEnumerable<ConfigurationNaming> existingDimensionConfigs = this.GetExistingDimensionConfigs(configsToSave);
 			if (existingDimensionConfigs != null && existingDimensionConfigs.Count<ConfigurationNaming>() > 0)
 			{
 				foreach (ConfigurationNaming item in existingDimensionConfigs)
 				{
-					list.Remove(item);
+					configsToSave.Remove(item);
 				}
 				IEnumerable<ConfigurationNaming> newConfigurationSaveAsNames = this.GetNewConfigurationSaveAsNames(configurationInstance, from n in existingDimensionConfigs
 				select n.OldName, "Dimension Configuration(-s) - Save As");
 				if (newConfigurationSaveAsNames != null)
 				{
-					List<string> list2 = new List<string>();
+					List<string> invalidNames = new List<string>();
 					foreach (ConfigurationNaming configurationNaming in newConfigurationSaveAsNames)
 					{
 						if (configurationNaming.NewName != configurationNaming.OldName || configurationNaming.OverwriteExisting)
 						{
 							if (!FileNameUtils.IsFileNameValid(configurationNaming.NewName, false))
 							{
-								list2.Add(configurationNaming.NewName);
+								invalidNames.Add(configurationNaming.NewName);
 							}
 							else
 							{
-								list.Add(configurationNaming);
+								configsToSave.Add(configurationNaming);
 							}
 						}
 					}
-					if (list2.Count > 0)
+					if (invalidNames.Count > 0)
 					{
-						FileNameUtils.ShowInvalidFilesMassage(list2);
+						FileNameUtils.ShowInvalidFilesMassage(invalidNames);
 					}
 				}
 			}
-			List<SmartAssembliesSettingsVM> list3 = new List<SmartAssembliesSettingsVM>();
-			using (List<ConfigurationNaming>.Enumerator enumerator2 = list.GetEnumerator())
+			List<SmartAssembliesSettingsVM> settingsToPersist = new List<SmartAssembliesSettingsVM>();
+			using (List<ConfigurationNaming>.Enumerator enumerator2 = configsToSave.GetEnumerator())
 			{
 				while (enumerator2.MoveNext())
 				{
@@ -1913,11 +1911,11 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 							smartAssembliesSettingsVM.GUID = Guid.NewGuid().ToString();
 						}
 						smartAssembliesSettingsVM.ConfigurationName = dimensionToSave.NewName;
-						list3.Add(smartAssembliesSettingsVM);
+						settingsToPersist.Add(smartAssembliesSettingsVM);
 					}
 				}
 			}
-			SmartAssembliesSettingsVM.Persist(list3);
+			SmartAssembliesSettingsVM.Persist(settingsToPersist);
 		}
 
 		/// <summary>
@@ -1941,16 +1939,16 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 
 		private IEnumerable<ConfigurationNaming> GetExistingDimensionConfigs(IEnumerable<ConfigurationNaming> dimensionConfigNames)
 		{
-			List<ConfigurationNaming> list = new List<ConfigurationNaming>();
+			List<ConfigurationNaming> existingConfigs = new List<ConfigurationNaming>();
 			string dimensioningConfigPath = GLOBAL_PARAMETERS.GetDimensioningConfigPath();
 			foreach (ConfigurationNaming configurationNaming in dimensionConfigNames)
 			{
 				if (File.Exists(dimensioningConfigPath + "\\" + configurationNaming.OldName + ".xml"))
 				{
-					list.Add(configurationNaming);
+					existingConfigs.Add(configurationNaming);
 				}
 			}
-			return list;
+			return existingConfigs;
 		}
 
 		/// <summary>
@@ -1960,11 +1958,11 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 		private IEnumerable<ConfigurationNaming> GetNewConfigurationSaveAsNames(AssemblyViewInstanceConfig configurationInstance, IEnumerable<string> configNames, string title = "Configuration - Save As")
 		{
 			SmartAssembliesMessageData messageData = this.GetMessageData(configurationInstance, configNames);
-			string text = MessageBoxExWPF.ShowClosable(new MessageBoxExInfo
+			string answer = MessageBoxExWPF.ShowClosable(new MessageBoxExInfo
 			{
 				Title = title
 			}, messageData);
-			if (string.IsNullOrEmpty(text) || text == "cancel")
+			if (string.IsNullOrEmpty(answer) || answer == "cancel")
 			{
 				return null;
 			}
@@ -2005,10 +2003,10 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 				int count = this._uiDocument.Selection.GetElementIds().Count;
 				DefaultWorkShopmanager defaultWorkShopmanager;
 				ElementsForAssemblySelectionFilter elementsForAssemblySelectionFilter;
-				List<Element> list = this.GetSelectedElementsForCreateAssembly(out defaultWorkShopmanager, out elementsForAssemblySelectionFilter);
+				List<Element> elements = this.GetSelectedElementsForCreateAssembly(out defaultWorkShopmanager, out elementsForAssemblySelectionFilter);
 				SelectionUtils.ClearSelection(this._uiDocument);
-				bool flag = false;
-				if (list.Count == 0 && FormUtilities.GetFormOpen("MODIFY2_TEST_ASSEMBLIES") == null)
+				bool promptToSelect = false;
+				if (elements.Count == 0 && FormUtilities.GetFormOpen("MODIFY2_TEST_ASSEMBLIES") == null)
 				{
 					AvailableCategoriesInModel availableCategoriesInModel = new AvailableCategoriesInModel();
 					Dictionary<string, Category> dictionary = CategoryUtils.ChooseCategory(this._document, null, null, GLOBAL_DIMENSION_SETTINGS.GetAllowedCategoryHashSet(), new Func<Element, bool>(this.IsElementCategoryValidForGenericModel));
@@ -2052,7 +2050,7 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 													{
 														if (result == "Select")
 														{
-															flag = true;
+															promptToSelect = true;
 														}
 													}
 													else
@@ -2105,26 +2103,26 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 						AssemblyModifyForm.ShowModifyAssemblies(false, category, watchTag, Localization.GetString("menuItemModifyAssemblies"), Core.uiApp, this._transaction, documentParametersProvider);
 					}
 				}
-				if (flag)
+				if (promptToSelect)
 				{
 					string selectPrompt = "Select elements of categories: Walls, Parts, Floors, Structural Framings,Architectural Columns, Structural Columns, Structural Foundations";
 					Element element = SelectionUtils.PromptUserToSelectInModel(this._uiDocument, ObjectType.Element, elementsForAssemblySelectionFilter, selectPrompt, true);
 					if (element != null)
 					{
-						list.Add(element);
+						elements.Add(element);
 					}
 				}
-				if (list.Count > 0)
+				if (elements.Count > 0)
 				{
 					AssemblyViewConfigRepository repository = AssemblyViewConfigRepository.GetRepository(this._document);
-					List<Element> filteredAssemblyElements = AssemblyCreationPrerequests.FilterElementsValidForAssembly(list);
+					List<Element> filteredAssemblyElements = AssemblyCreationPrerequests.FilterElementsValidForAssembly(elements);
 					StartDimensioningVM startInfo = new StartDimensioningVM(true, this._document, repository)
 					{
 						SelectedInfo = 
 						{
 							TotalCount = count,
 							ValidCount = filteredAssemblyElements.Count,
-							EmptyMarkCount = list.Count - filteredAssemblyElements.Count
+							EmptyMarkCount = elements.Count - filteredAssemblyElements.Count
 						}
 					};
 					StartCreateWindow startCreateWindow = new StartCreateWindow(startInfo);
@@ -2185,36 +2183,36 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 			{
 				DefaultWorkShopmanager defaultWorkShopmanager;
 				ElementsForAssemblySelectionFilter elementsForAssemblySelectionFilter;
-				List<Element> list = this.GetSelectedElementsForCreateAssembly(out defaultWorkShopmanager, out elementsForAssemblySelectionFilter);
-				if (!list.Any<Element>())
+				List<Element> elements = this.GetSelectedElementsForCreateAssembly(out defaultWorkShopmanager, out elementsForAssemblySelectionFilter);
+				if (!elements.Any<Element>())
 				{
 					Element element = SelectionUtils.PromptUserToSelectInModel(this._uiDocument, ObjectType.Element, elementsForAssemblySelectionFilter, Localization.GetString("menuItemModifyAssemblies"), true);
 					if (element != null)
 					{
-						list.Add(element);
+						elements.Add(element);
 					}
 				}
-				if (list.Any<Element>())
+				if (elements.Any<Element>())
 				{
-					List<Element> list2 = AssemblyCreationPrerequests.FilterElementsValidForAssembly(list);
-					if (list2.Any<Element>())
+					List<Element> validElements = AssemblyCreationPrerequests.FilterElementsValidForAssembly(elements);
+					if (validElements.Any<Element>())
 					{
-						var list3 = list2.Select((Element x) => new
+						var elementsWithConfiguration = validElements.Select((Element x) => new
 						{
 							Element = x,
 							SmartAssemblyConfiguration = ParameterUtilsAc.GetParameterValueInstaceOrTypeAsStringNotNullable(x, "Smart Assembly Configuration")
 						}).Where(x => !string.IsNullOrWhiteSpace(x.SmartAssemblyConfiguration)).OrderBy(x => Core.GetCreateAssemblyValueForComparer(x.Element), Core.GetCreateAssemblyComparer()).ToList();
-						if (list3.Any())
+						if (elementsWithConfiguration.Any())
 						{
 							Core.InitLoging();
 							AssemblyViewConfigRepository repository = AssemblyViewConfigRepository.GetRepository(this._document);
-							int num = 1;
-							foreach (var item in list3)
+							int counter = 1;
+							foreach (var item in elementsWithConfiguration)
 							{
 								defaultWorkShopmanager = repository.GetConfiguration(item.SmartAssemblyConfiguration);
 								if (defaultWorkShopmanager != null)
 								{
-									string setStatus = string.Format("Creating {0} of {1} Assembly(ies). Assembly name - {2}", num, list3.Count, ParameterUtilsAc.GetMark(item.Element));
+									string setStatus = string.Format("Creating {0} of {1} Assembly(ies). Assembly name - {2}", counter, elementsWithConfiguration.Count, ParameterUtilsAc.GetMark(item.Element));
 									if (Core.CreateAssembliesFormList(defaultWorkShopmanager, new List<Element>
 									{
 										item.Element
@@ -2223,7 +2221,7 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 										return Result.Cancelled;
 									}
 								}
-								num++;
+								counter++;
 							}
 							Core.ShowCreateReport();
 						}
@@ -2246,9 +2244,9 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 			try
 			{
 				SelectionUtils.ClearSelection(new UIDocument(elements[0].Document));
-				string text = Localization.GetString("buttonUpdateToCurrentSDC");
+				string transactionName = Localization.GetString("buttonUpdateToCurrentSDC");
 				TransactionGroup transactionGroup = new TransactionGroup(elements[0].Document);
-				transactionGroup.Start(text);
+				transactionGroup.Start(transactionName);
 				try
 				{
 					result = Core.CreateAssembliesFormList(conf, elements, _document, documentParameterProvider, true, "");
@@ -2306,39 +2304,39 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 				}
 				Progress.Show(string.Format(Localization.GetString("messageCreatingAssemblie"), conf.ConfigurationName), true);
 				Progress.ShowCancelButton();
-				int num = 1;
+				int counter = 1;
 				elements = Core.SortElementsByAssemblyName(elements);
 				foreach (Element element in elements)
 				{
-					bool flag = element is AssemblyInstance;
-					string text = string.Empty;
-					if (!flag)
+					bool isAssembly = element is AssemblyInstance;
+					string mark = string.Empty;
+					if (!isAssembly)
 					{
-						text = ParameterUtilsAc.GetParameterValueString(element, BuiltInParameter.ALL_MODEL_MARK);
+						mark = ParameterUtilsAc.GetParameterValueString(element, BuiltInParameter.ALL_MODEL_MARK);
 						if (string.IsNullOrWhiteSpace(setStatus))
 						{
-							Progress.SetStatus(string.Format("Creating {0} of {1} Assembly(ies). Assembly name - {2}", num, elements.Count, text));
+							Progress.SetStatus(string.Format("Creating {0} of {1} Assembly(ies). Assembly name - {2}", counter, elements.Count, mark));
 						}
 						else
 						{
 							Progress.SetStatus(setStatus);
 						}
-						if (string.IsNullOrWhiteSpace(text))
+						if (string.IsNullOrWhiteSpace(mark))
 						{
-							string a = Core.PromptToSelectAnswerCreateFrame(element, Localization.GetString("cCreateAssembly"), elements.Count > 1);
-							if (a == "SkipAndContinue" || !(a == "Cancel"))
+							string answer = Core.PromptToSelectAnswerCreateFrame(element, Localization.GetString("cCreateAssembly"), elements.Count > 1);
+							if (answer == "SkipAndContinue" || !(answer == "Cancel"))
 							{
 								continue;
 							}
 							return Result.Cancelled;
 						}
 					}
-					// Orientation is taken from the element before the assembly exists, and num
+					// Orientation is taken from the element before the assembly exists, and counter
 					// only advances for elements that are really created.
 					XYZ orientation = VectorUtils.CalculateFacingOrientation(element);
-					num++;
+					counter++;
 					AssemblyCreator assemblyCreator;
-					if (flag)
+					if (isAssembly)
 					{
 						assemblyCreator = new ExternalAssemblyToSmartAssemblyCreator(_document, delegate(DefaultWorkShopmanager x, AssemblyInstance y, Element z)
 						{
@@ -2356,7 +2354,7 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 					// Both a stop reported by the creator and a user cancel end the whole batch
 					// with Cancelled; the assemblies created so far stay unless the caller rolls
 					// back.
-					bool creationStopped = assemblyCreator.CreateAssemblyFromElements(element, text, orientation, out assemblyInstance);
+					bool creationStopped = assemblyCreator.CreateAssemblyFromElements(element, mark, orientation, out assemblyInstance);
 					if ((Progress.IsShown && Progress.WasTerminatedByUser) || creationStopped)
 					{
 						return Result.Cancelled;
