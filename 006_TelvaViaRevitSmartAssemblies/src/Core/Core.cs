@@ -1149,22 +1149,18 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 				List<Element> elementsFromSelection = SelectionUtils.GetElementsFromSelection(this._uiDocument, selectionFilter);
 				if (elementsFromSelection != null && elementsFromSelection.Count > 0)
 				{
-					using (IEnumerator<Element> enumerator = elementsFromSelection.GetEnumerator())
+					foreach (Element element in elementsFromSelection)
 					{
-						while (enumerator.MoveNext())
+						if (element is AssemblyInstance)
 						{
-							Element element = enumerator.Current;
-							if (element is AssemblyInstance)
+							assemblies.Add(element as AssemblyInstance);
+						}
+						else if (element.AssemblyInstanceId != ElementId.InvalidElementId)
+						{
+							AssemblyInstance assemblyInstance = CollectorUtils.GetElement(element.Document, element.AssemblyInstanceId) as AssemblyInstance;
+							if (assemblyInstance != null && !assemblies.Any((AssemblyInstance x) => x.Id == assemblyInstance.Id))
 							{
-								assemblies.Add(element as AssemblyInstance);
-							}
-							else if (element.AssemblyInstanceId != ElementId.InvalidElementId)
-							{
-								AssemblyInstance assemblyInstance = CollectorUtils.GetElement(element.Document, element.AssemblyInstanceId) as AssemblyInstance;
-								if (assemblyInstance != null && !assemblies.Any((AssemblyInstance x) => x.Id == assemblyInstance.Id))
-								{
-									assemblies.Add(assemblyInstance);
-								}
+								assemblies.Add(assemblyInstance);
 							}
 						}
 					}
@@ -1254,40 +1250,36 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 				int counter = 1;
 				assemblies = Core.SortElementsByAssemblyName(assemblies);
 				List<MainAssemblyAndCopies> assemblyGroups = MainAssemblyAndCopiesUtils.GroupAssemblyInstancesSA(assemblies);
-				using (List<MainAssemblyAndCopies>.Enumerator enumerator = assemblyGroups.GetEnumerator())
+				foreach (MainAssemblyAndCopies assembliesGroup in assemblyGroups)
 				{
-					while (enumerator.MoveNext())
+					SmartAssembliesAssemblyManager smartAssembliesAssemblyManager = new SmartAssembliesAssemblyManager(assembliesGroup, tr, documentParameterProvider, false);
+					if (Progress.IsShown && Progress.WasTerminatedByUser)
 					{
-						MainAssemblyAndCopies assembliesGroup = enumerator.Current;
-						SmartAssembliesAssemblyManager smartAssembliesAssemblyManager = new SmartAssembliesAssemblyManager(assembliesGroup, tr, documentParameterProvider, false);
+						return Result.Cancelled;
+					}
+					// Resolved-conflict groups are skipped and not counted, so the status
+					// counter only advances for groups that are really updated.
+					if (!smartAssembliesAssemblyManager.HadConflictsAndWasResolved)
+					{
+						if (assembliesGroup.MainAssemblie != null)
+						{
+							AssemblyErrorLoger.InitCurrent(assembliesGroup.MainAssemblie, AssemblyUtils.GetMainElementOfAssembly(assembliesGroup.MainAssemblie));
+							Progress.SetStatus(string.Format(Localization.GetString("messageUpdatingAssembliesCount", "Updating {0} of {1} Assembly(ies). Assembly name - {2}"), counter, assemblyGroups.Count, assembliesGroup.MainAssemblie.Name));
+						}
+						counter++;
+						DefaultWorkShopmanager updatedConfiguration = AssmeblyUpdater.Update(assembliesGroup.MainAssemblie, tr, documentParameterProvider, null, "Element Mass", "Assembly Mass", updateByDc);
 						if (Progress.IsShown && Progress.WasTerminatedByUser)
 						{
 							return Result.Cancelled;
 						}
-						// Resolved-conflict groups are skipped and not counted, so the status
-						// counter only advances for groups that are really updated.
-						if (!smartAssembliesAssemblyManager.HadConflictsAndWasResolved)
+						smartAssembliesAssemblyManager.MainAssemblyChanged();
+						if (Progress.IsShown && Progress.WasTerminatedByUser)
 						{
-							if (assembliesGroup.MainAssemblie != null)
-							{
-								AssemblyErrorLoger.InitCurrent(assembliesGroup.MainAssemblie, AssemblyUtils.GetMainElementOfAssembly(assembliesGroup.MainAssemblie));
-								Progress.SetStatus(string.Format(Localization.GetString("messageUpdatingAssembliesCount", "Updating {0} of {1} Assembly(ies). Assembly name - {2}"), counter, assemblyGroups.Count, assembliesGroup.MainAssemblie.Name));
-							}
-							counter++;
-							DefaultWorkShopmanager updatedConfiguration = AssmeblyUpdater.Update(assembliesGroup.MainAssemblie, tr, documentParameterProvider, null, "Element Mass", "Assembly Mass", updateByDc);
-							if (Progress.IsShown && Progress.WasTerminatedByUser)
-							{
-								return Result.Cancelled;
-							}
-							smartAssembliesAssemblyManager.MainAssemblyChanged();
-							if (Progress.IsShown && Progress.WasTerminatedByUser)
-							{
-								return Result.Cancelled;
-							}
-							if (updatedConfiguration == null)
-							{
-								return Result.Cancelled;
-							}
+							return Result.Cancelled;
+						}
+						if (updatedConfiguration == null)
+						{
+							return Result.Cancelled;
 						}
 					}
 				}
@@ -1325,49 +1317,45 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 						return this.ModifyInstanceConfig(instanceConfiguration, tr, documentParametersProvider);
 					}
 					Core.InitLoging();
-					using (List<MainAssemblyAndCopies>.Enumerator enumerator = MainAssemblyAndCopiesUtils.GroupAssemblyInstancesSA(selectedOrPrompt).GetEnumerator())
+					foreach (MainAssemblyAndCopies assembliesGroup in MainAssemblyAndCopiesUtils.GroupAssemblyInstancesSA(selectedOrPrompt))
 					{
-						while (enumerator.MoveNext())
+						SmartAssembliesAssemblyManager smartAssembliesAssemblyManager = new SmartAssembliesAssemblyManager(assembliesGroup, tr, documentParametersProvider, false);
+						if (Progress.IsShown && Progress.WasTerminatedByUser)
 						{
-							MainAssemblyAndCopies assembliesGroup = enumerator.Current;
-							SmartAssembliesAssemblyManager smartAssembliesAssemblyManager = new SmartAssembliesAssemblyManager(assembliesGroup, tr, documentParametersProvider, false);
+							return Result.Cancelled;
+						}
+						if (!smartAssembliesAssemblyManager.HadConflictsAndWasResolved)
+						{
+							AssemblyErrorLoger.InitCurrent(assembliesGroup.MainAssemblie, null);
+							AssemblyInfo assembliesInfo = AssemblyInfo.Get(assembliesGroup.MainAssemblie);
+							DefaultWorkShopmanager defaultWorkShopmanager = null;
+							if (!string.IsNullOrWhiteSpace(assembliesInfo.ConfigurationName))
+							{
+								defaultWorkShopmanager = AssemblyViewConfigRepository.GetConfigByName(assembliesGroup.MainAssemblie.Document, assembliesInfo.ConfigurationName);
+							}
+							Result result;
+							if (defaultWorkShopmanager == null)
+							{
+								// Committed before ChangeTo, because ChangeTo runs UpdateTo
+								// with its own group and transaction.
+								tr.Commit();
+								result = Core.ChangeTo(new List<AssemblyInstance>
+								{
+									assembliesGroup.MainAssemblie
+								}, documentParametersProvider, true);
+							}
+							else
+							{
+								result = Core.EditWdcType(assembliesGroup.MainAssemblie, defaultWorkShopmanager, assembliesInfo, tr, documentParametersProvider, true);
+							}
+							if (result == Result.Cancelled)
+							{
+								return result;
+							}
+							smartAssembliesAssemblyManager.MainAssemblyChanged();
 							if (Progress.IsShown && Progress.WasTerminatedByUser)
 							{
 								return Result.Cancelled;
-							}
-							if (!smartAssembliesAssemblyManager.HadConflictsAndWasResolved)
-							{
-								AssemblyErrorLoger.InitCurrent(assembliesGroup.MainAssemblie, null);
-								AssemblyInfo assembliesInfo = AssemblyInfo.Get(assembliesGroup.MainAssemblie);
-								DefaultWorkShopmanager defaultWorkShopmanager = null;
-								if (!string.IsNullOrWhiteSpace(assembliesInfo.ConfigurationName))
-								{
-									defaultWorkShopmanager = AssemblyViewConfigRepository.GetConfigByName(assembliesGroup.MainAssemblie.Document, assembliesInfo.ConfigurationName);
-								}
-								Result result;
-								if (defaultWorkShopmanager == null)
-								{
-									// Committed before ChangeTo, because ChangeTo runs UpdateTo
-									// with its own group and transaction.
-									tr.Commit();
-									result = Core.ChangeTo(new List<AssemblyInstance>
-									{
-										assembliesGroup.MainAssemblie
-									}, documentParametersProvider, true);
-								}
-								else
-								{
-									result = Core.EditWdcType(assembliesGroup.MainAssemblie, defaultWorkShopmanager, assembliesInfo, tr, documentParametersProvider, true);
-								}
-								if (result == Result.Cancelled)
-								{
-									return result;
-								}
-								smartAssembliesAssemblyManager.MainAssemblyChanged();
-								if (Progress.IsShown && Progress.WasTerminatedByUser)
-								{
-									return Result.Cancelled;
-								}
 							}
 						}
 					}
@@ -1594,44 +1582,40 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 					Progress.ShowCancelButton();
 					int counter = 1;
 					List<MainAssemblyAndCopies> assemblyGroups = MainAssemblyAndCopiesUtils.GroupAssemblyInstancesSA(assemblies);
-					using (List<MainAssemblyAndCopies>.Enumerator enumerator = assemblyGroups.GetEnumerator())
+					foreach (MainAssemblyAndCopies assemblyAndCopies in assemblyGroups)
 					{
-						while (enumerator.MoveNext())
+						SmartAssembliesAssemblyManager assemblyManager = null;
+						if (useTransaction)
 						{
-							MainAssemblyAndCopies assemblyAndCopies = enumerator.Current;
-							SmartAssembliesAssemblyManager assemblyManager = null;
-							if (useTransaction)
+							assemblyManager = new SmartAssembliesAssemblyManager(assemblyAndCopies, transaction, documentParameterProvider, false);
+							if (Progress.IsShown && Progress.WasTerminatedByUser)
 							{
-								assemblyManager = new SmartAssembliesAssemblyManager(assemblyAndCopies, transaction, documentParameterProvider, false);
-								if (Progress.IsShown && Progress.WasTerminatedByUser)
-								{
-									result = Result.Cancelled;
-									return result;
-								}
-								if (assemblyManager.HadConflictsAndWasResolved)
-								{
-									continue;
-								}
+								result = Result.Cancelled;
+								return result;
 							}
-							Progress.SetStatus(string.Format("Updating {0} of {1} Assembly(ies). Assembly name - {2}", counter.ToString(), assemblyGroups.Count.ToString(), assemblyAndCopies.MainAssemblie.Name));
-							counter++;
-							List<View> allViews = CollectorUtils.GetAllAssemblyViews(assemblyAndCopies.MainAssemblie);
-							// ConfigurationChanged gets the view list by ref before the update, so
-							// UpdateToSingle works on the list it may have changed.
-							AssmeblyUpdater.ConfigurationChanged(assemblyAndCopies.MainAssemblie, ref allViews);
-							result = Core.UpdateToSingle(workshopConf, assemblyAndCopies.MainAssemblie, allViews, transaction, updateByDc, documentParameterProvider);
-							if (result == Result.Cancelled)
+							if (assemblyManager.HadConflictsAndWasResolved)
 							{
-								break;
+								continue;
 							}
-							if (assemblyManager != null)
+						}
+						Progress.SetStatus(string.Format("Updating {0} of {1} Assembly(ies). Assembly name - {2}", counter.ToString(), assemblyGroups.Count.ToString(), assemblyAndCopies.MainAssemblie.Name));
+						counter++;
+						List<View> allViews = CollectorUtils.GetAllAssemblyViews(assemblyAndCopies.MainAssemblie);
+						// ConfigurationChanged gets the view list by ref before the update, so
+						// UpdateToSingle works on the list it may have changed.
+						AssmeblyUpdater.ConfigurationChanged(assemblyAndCopies.MainAssemblie, ref allViews);
+						result = Core.UpdateToSingle(workshopConf, assemblyAndCopies.MainAssemblie, allViews, transaction, updateByDc, documentParameterProvider);
+						if (result == Result.Cancelled)
+						{
+							break;
+						}
+						if (assemblyManager != null)
+						{
+							assemblyManager.MainAssemblyChanged();
+							if (Progress.IsShown && Progress.WasTerminatedByUser)
 							{
-								assemblyManager.MainAssemblyChanged();
-								if (Progress.IsShown && Progress.WasTerminatedByUser)
-								{
-									result = Result.Cancelled;
-									return result;
-								}
+								result = Result.Cancelled;
+								return result;
 							}
 						}
 					}
@@ -1896,23 +1880,19 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 				}
 			}
 			List<SmartAssembliesSettingsVM> settingsToPersist = new List<SmartAssembliesSettingsVM>();
-			using (List<ConfigurationNaming>.Enumerator enumerator2 = configsToSave.GetEnumerator())
+			foreach (ConfigurationNaming dimensionToSave in configsToSave)
 			{
-				while (enumerator2.MoveNext())
+				SmartAssembliesSettingsVM smartAssembliesSettingsVM = (from dn in configurationInstance.DimensionConfigurations
+				where dn.ConfigurationName == dimensionToSave.OldName
+				select dn).FirstOrDefault<SmartAssembliesSettingsVM>();
+				if (smartAssembliesSettingsVM != null)
 				{
-					ConfigurationNaming dimensionToSave = enumerator2.Current;
-					SmartAssembliesSettingsVM smartAssembliesSettingsVM = (from dn in configurationInstance.DimensionConfigurations
-					where dn.ConfigurationName == dimensionToSave.OldName
-					select dn).FirstOrDefault<SmartAssembliesSettingsVM>();
-					if (smartAssembliesSettingsVM != null)
+					if (smartAssembliesSettingsVM.ConfigurationName != dimensionToSave.NewName)
 					{
-						if (smartAssembliesSettingsVM.ConfigurationName != dimensionToSave.NewName)
-						{
-							smartAssembliesSettingsVM.GUID = Guid.NewGuid().ToString();
-						}
-						smartAssembliesSettingsVM.ConfigurationName = dimensionToSave.NewName;
-						settingsToPersist.Add(smartAssembliesSettingsVM);
+						smartAssembliesSettingsVM.GUID = Guid.NewGuid().ToString();
 					}
+					smartAssembliesSettingsVM.ConfigurationName = dimensionToSave.NewName;
+					settingsToPersist.Add(smartAssembliesSettingsVM);
 				}
 			}
 			SmartAssembliesSettingsVM.Persist(settingsToPersist);
