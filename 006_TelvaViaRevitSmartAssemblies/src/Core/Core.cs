@@ -734,7 +734,7 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 				// Saved before the call because creating the parameters may redirect the
 				// application to another shared parameters file.
 				string sharedParametersFilename = Core.uiApp.ActiveUIDocument.Document.Application.SharedParametersFilename;
-				CalculateElevationFromHostLevelCommand.CreateSharedParameters(Core.uiApp.ActiveUIDocument.Document, categories, sourceFileName, toolFileName, (BuiltInParameterGroup)(-5000103), isTypeParameters);
+				CalculateElevationFromHostLevelCommand.CreateSharedParameters(Core.uiApp.ActiveUIDocument.Document, categories, sourceFileName, toolFileName, BuiltInParameterGroup.PG_DATA, isTypeParameters);
 				Core.uiApp.ActiveUIDocument.Document.Application.SharedParametersFilename = sharedParametersFilename;
 			}
 			catch
@@ -990,7 +990,7 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 		{
 			try
 			{
-				if (el != null && el.Category != null && el.Category.Id.IntegerValue == -2000151)
+				if (el != null && el.Category != null && el.Category.Id.IntegerValue == (int)BuiltInCategory.OST_GenericModel)
 				{
 					FamilyInstance familyInstance = el as FamilyInstance;
 					if (familyInstance != null && ParameterUtilsAc.GetParameterValueAsBooleanNotNullable(familyInstance.Symbol.Family, (BuiltInParameter)(-1013441)))
@@ -1993,18 +1993,18 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 					// Each flag enables a category button only when that category was found in the
 					// model. The same id is used below to fetch the category, so First cannot fail
 					// for a button that was shown.
-					availableCategoriesInModel.IsArchColumn = dictionary.Values.Any((Category x) => x.Id.IntegerValue == -2000100);
-					availableCategoriesInModel.IsWall = dictionary.Values.Any((Category x) => x.Id.IntegerValue == -2000011);
-					availableCategoriesInModel.IsFloor = dictionary.Values.Any((Category x) => x.Id.IntegerValue == -2000032);
+					availableCategoriesInModel.IsArchColumn = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Columns);
+					availableCategoriesInModel.IsWall = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Walls);
+					availableCategoriesInModel.IsFloor = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Floors);
 					if (GLOBAL_DIMENSION_SETTINGS.AllowGenericModel)
 					{
-						availableCategoriesInModel.IsGenericModel = dictionary.Values.Any((Category x) => x.Id.IntegerValue == -2000151);
+						availableCategoriesInModel.IsGenericModel = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_GenericModel);
 					}
-					availableCategoriesInModel.IsParts = dictionary.Values.Any((Category x) => x.Id.IntegerValue == -2000269);
-					availableCategoriesInModel.IsStrColumn = dictionary.Values.Any((Category x) => x.Id.IntegerValue == -2001330);
-					availableCategoriesInModel.IsStrFoundation = dictionary.Values.Any((Category x) => x.Id.IntegerValue == -2001300);
-					availableCategoriesInModel.IsStrFraming = dictionary.Values.Any((Category x) => x.Id.IntegerValue == -2001320);
-					availableCategoriesInModel.IsRoof = dictionary.Values.Any((Category x) => x.Id.IntegerValue == -2000035);
+					availableCategoriesInModel.IsParts = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Parts);
+					availableCategoriesInModel.IsStrColumn = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralColumns);
+					availableCategoriesInModel.IsStrFoundation = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFoundation);
+					availableCategoriesInModel.IsStrFraming = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFraming);
+					availableCategoriesInModel.IsRoof = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Roofs);
 					ChooseAssemblyCategory chooseAssemblyCategory = new ChooseAssemblyCategory(availableCategoriesInModel, Resources.ImageSources.CreateAssembly16x16);
 					chooseAssemblyCategory.Title = Localization.GetString("captionSelectCategory");
 					chooseAssemblyCategory.ShowDialog();
@@ -2035,47 +2035,47 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 													}
 													else
 													{
-														category = dictionary.Values.First((Category x) => x.Id.IntegerValue == -2000269);
+														category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Parts);
 													}
 												}
 												else
 												{
-													category = dictionary.Values.First((Category x) => x.Id.IntegerValue == -2000151);
+													category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_GenericModel);
 												}
 											}
 											else
 											{
-												category = dictionary.Values.First((Category x) => x.Id.IntegerValue == -2001300);
+												category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFoundation);
 											}
 										}
 										else
 										{
-											category = dictionary.Values.First((Category x) => x.Id.IntegerValue == -2001320);
+											category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFraming);
 										}
 									}
 									else
 									{
-										category = dictionary.Values.First((Category x) => x.Id.IntegerValue == -2001330);
+										category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralColumns);
 									}
 								}
 								else
 								{
-									category = dictionary.Values.First((Category x) => x.Id.IntegerValue == -2000100);
+									category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Columns);
 								}
 							}
 							else
 							{
-								category = dictionary.Values.First((Category x) => x.Id.IntegerValue == -2000011);
+								category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Walls);
 							}
 						}
 						else
 						{
-							category = dictionary.Values.First((Category x) => x.Id.IntegerValue == -2000035);
+							category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Roofs);
 						}
 					}
 					else
 					{
-						category = dictionary.Values.First((Category x) => x.Id.IntegerValue == -2000032);
+						category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Floors);
 					}
 					if (category != null)
 					{
