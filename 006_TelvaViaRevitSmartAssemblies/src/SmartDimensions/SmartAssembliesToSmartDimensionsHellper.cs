@@ -448,19 +448,19 @@ namespace TelvaVia.Revit.SmartAssemblies.SmartDimensions
             
             try
             {
-                Line unlimitedTopLine = positionLine.MakeLineUnbound();
+                Line unlimitedPositionLine = positionLine.MakeLineUnbound();
                 XYZ dimensionPoint = dim.Curve.GetAnyPointOfUnboundCurve();
                 // The point is first projected onto the view plane through the position line. Any
                 // offset along the view direction then neither affects the distance nor gets
                 // applied.
                 dimensionPoint = ProjectionUtils.PointProjectionOnPlane(viewPlaneNormal,
-                    unlimitedTopLine.GetAnyPointOfUnboundCurve(), dimensionPoint);
-                double distance = unlimitedTopLine.Distance(dimensionPoint);
+                    unlimitedPositionLine.GetAnyPointOfUnboundCurve(), dimensionPoint);
+                double distance = unlimitedPositionLine.Distance(dimensionPoint);
 
                 // The offset points from the dimension point to its perpendicular foot on the
                 // position line. It is scaled by the in-plane distance between them.
                 locationChange = dimensionPoint.GetVector(
-                    ProjectionUtils.GetPointProjectedPerpendicular(unlimitedTopLine, dimensionPoint)) * distance;
+                    ProjectionUtils.GetPointProjectedPerpendicular(unlimitedPositionLine, dimensionPoint)) * distance;
 
                 ElementTransformUtils.MoveElement(dim.Document, dim.Id, locationChange);
             }
