@@ -1989,93 +1989,93 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 				if (elements.Count == 0 && FormUtilities.GetFormOpen("MODIFY2_TEST_ASSEMBLIES") == null)
 				{
 					AvailableCategoriesInModel availableCategoriesInModel = new AvailableCategoriesInModel();
-					Dictionary<string, Category> dictionary = CategoryUtils.ChooseCategory(this._document, null, null, GLOBAL_DIMENSION_SETTINGS.GetAllowedCategoryHashSet(), new Func<Element, bool>(this.IsElementCategoryValidForGenericModel));
+					Dictionary<string, Category> categoriesInModel = CategoryUtils.ChooseCategory(this._document, null, null, GLOBAL_DIMENSION_SETTINGS.GetAllowedCategoryHashSet(), new Func<Element, bool>(this.IsElementCategoryValidForGenericModel));
 					// Each flag enables a category button only when that category was found in the
 					// model. The same id is used below to fetch the category, so First cannot fail
 					// for a button that was shown.
-					availableCategoriesInModel.IsArchColumn = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Columns);
-					availableCategoriesInModel.IsWall = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Walls);
-					availableCategoriesInModel.IsFloor = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Floors);
+					availableCategoriesInModel.IsArchColumn = categoriesInModel.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Columns);
+					availableCategoriesInModel.IsWall = categoriesInModel.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Walls);
+					availableCategoriesInModel.IsFloor = categoriesInModel.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Floors);
 					if (GLOBAL_DIMENSION_SETTINGS.AllowGenericModel)
 					{
-						availableCategoriesInModel.IsGenericModel = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_GenericModel);
+						availableCategoriesInModel.IsGenericModel = categoriesInModel.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_GenericModel);
 					}
-					availableCategoriesInModel.IsParts = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Parts);
-					availableCategoriesInModel.IsStrColumn = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralColumns);
-					availableCategoriesInModel.IsStrFoundation = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFoundation);
-					availableCategoriesInModel.IsStrFraming = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFraming);
-					availableCategoriesInModel.IsRoof = dictionary.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Roofs);
+					availableCategoriesInModel.IsParts = categoriesInModel.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Parts);
+					availableCategoriesInModel.IsStrColumn = categoriesInModel.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralColumns);
+					availableCategoriesInModel.IsStrFoundation = categoriesInModel.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFoundation);
+					availableCategoriesInModel.IsStrFraming = categoriesInModel.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFraming);
+					availableCategoriesInModel.IsRoof = categoriesInModel.Values.Any((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Roofs);
 					ChooseAssemblyCategory chooseAssemblyCategory = new ChooseAssemblyCategory(availableCategoriesInModel, Resources.ImageSources.CreateAssembly16x16);
 					chooseAssemblyCategory.Title = Localization.GetString("captionSelectCategory");
 					chooseAssemblyCategory.ShowDialog();
 					Category category = null;
-					string result = chooseAssemblyCategory.RESULT;
-					if (!(result == "Floors"))
+					string choice = chooseAssemblyCategory.RESULT;
+					if (!(choice == "Floors"))
 					{
-						if (!(result == "Roofs"))
+						if (!(choice == "Roofs"))
 						{
-							if (!(result == "Walls"))
+							if (!(choice == "Walls"))
 							{
-								if (!(result == "ArchColumn"))
+								if (!(choice == "ArchColumn"))
 								{
-									if (!(result == "StrColumn"))
+									if (!(choice == "StrColumn"))
 									{
-										if (!(result == "StrFraming"))
+										if (!(choice == "StrFraming"))
 										{
-											if (!(result == "StrFoundations"))
+											if (!(choice == "StrFoundations"))
 											{
-												if (!(result == "GenericModels"))
+												if (!(choice == "GenericModels"))
 												{
-													if (!(result == "Parts"))
+													if (!(choice == "Parts"))
 													{
-														if (result == "Select")
+														if (choice == "Select")
 														{
 															promptToSelect = true;
 														}
 													}
 													else
 													{
-														category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Parts);
+														category = categoriesInModel.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Parts);
 													}
 												}
 												else
 												{
-													category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_GenericModel);
+													category = categoriesInModel.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_GenericModel);
 												}
 											}
 											else
 											{
-												category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFoundation);
+												category = categoriesInModel.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFoundation);
 											}
 										}
 										else
 										{
-											category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFraming);
+											category = categoriesInModel.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFraming);
 										}
 									}
 									else
 									{
-										category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralColumns);
+										category = categoriesInModel.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralColumns);
 									}
 								}
 								else
 								{
-									category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Columns);
+									category = categoriesInModel.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Columns);
 								}
 							}
 							else
 							{
-								category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Walls);
+								category = categoriesInModel.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Walls);
 							}
 						}
 						else
 						{
-							category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Roofs);
+							category = categoriesInModel.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Roofs);
 						}
 					}
 					else
 					{
-						category = dictionary.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Floors);
+						category = categoriesInModel.Values.First((Category x) => x.Id.IntegerValue == (int)BuiltInCategory.OST_Floors);
 					}
 					if (category != null)
 					{
@@ -2117,12 +2117,12 @@ namespace TelvaVia.Revit.SmartAssemblies.Core
 					bool? dialogResult = startCreateWindow.DialogResult;
 					if (dialogResult != null && dialogResult.Value)
 					{
-						AssemblyViewConfigRepository repository2 = AssemblyViewConfigRepository.GetRepository(this._document);
-						defaultWorkShopmanager = repository2.GetConfiguration(startInfo.SelectedConfigurationName);
+						AssemblyViewConfigRepository repositoryAfterDialog = AssemblyViewConfigRepository.GetRepository(this._document);
+						defaultWorkShopmanager = repositoryAfterDialog.GetConfiguration(startInfo.SelectedConfigurationName);
 						// The chosen configuration is stored as the new default, so the next
 						// create preselects it.
-						repository2.DefaultConfigInfo.ConfigurationName = startInfo.SelectedConfigurationName;
-						repository2.DefaultConfigInfo.Persist();
+						repositoryAfterDialog.DefaultConfigInfo.ConfigurationName = startInfo.SelectedConfigurationName;
+						repositoryAfterDialog.DefaultConfigInfo.Persist();
 						if (Core.CreateAssembliesFormList(defaultWorkShopmanager, filteredAssemblyElements, this._document, documentParametersProvider, true, "") == Result.Cancelled)
 						{
 							return Result.Cancelled;
