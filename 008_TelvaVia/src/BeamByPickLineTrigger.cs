@@ -34,30 +34,28 @@ public class BeamByPickLineTrigger : IUpdater
     /// </summary>
     public static object RegisterUpdater(AddInId addInId, UIApplication uiApp)
     {
-        object Workflows = default;
-
         {
-            var withBlock = new BeamByPickLineTrigger(addInId, uiApp);
+            var updater = new BeamByPickLineTrigger(addInId, uiApp);
             // Registration and the addition trigger on structural framing happen only once; a
             // later call only re-enables an updater that Execute switched off after a pair.
-            if (!UpdaterRegistry.IsUpdaterRegistered(withBlock.GetUpdaterId()))
+            if (!UpdaterRegistry.IsUpdaterRegistered(updater.GetUpdaterId()))
             {
-                UpdaterRegistry.RegisterUpdater(withBlock, true);
+                UpdaterRegistry.RegisterUpdater(updater, true);
                 var itemCategoryFilter = new ElementMulticategoryFilter(new List<ElementId>() 
                 { 
                     new ElementId(BuiltInCategory.OST_StructuralFraming) 
                 }, false);
-                UpdaterRegistry.AddTrigger(withBlock.GetUpdaterId(), itemCategoryFilter, Element.GetChangeTypeElementAddition());
+                UpdaterRegistry.AddTrigger(updater.GetUpdaterId(), itemCategoryFilter, Element.GetChangeTypeElementAddition());
             }
 
             // Enable if disabled
-            else if (!UpdaterRegistry.IsUpdaterEnabled(withBlock.GetUpdaterId()))
+            else if (!UpdaterRegistry.IsUpdaterEnabled(updater.GetUpdaterId()))
             {
                 EnableUpdater(addInId);
             }
         }
 
-        return Workflows;
+        return null;
     }
 
     /// <summary>
@@ -74,8 +72,7 @@ public class BeamByPickLineTrigger : IUpdater
         catch (Exception ex)
         {
             ProjectData.SetProjectError(ex);
-            var exception = ex;
-            exception.ToString();
+            ex.ToString();
             ProjectData.ClearProjectError();
         }
 
@@ -93,8 +90,7 @@ public class BeamByPickLineTrigger : IUpdater
         catch (Exception ex)
         {
             ProjectData.SetProjectError(ex);
-            var exception = ex;
-            exception.ToString();
+            ex.ToString();
             ProjectData.ClearProjectError();
         }
 
@@ -105,7 +101,6 @@ public class BeamByPickLineTrigger : IUpdater
     /// </summary>
     public static object UnregisterUpdater(AddInId addInId)
     {
-        object rv = default;
         try
         {
             var this_updater = new BeamByPickLineTrigger(addInId, null);
@@ -117,11 +112,10 @@ public class BeamByPickLineTrigger : IUpdater
         catch (Exception ex)
         {
             ProjectData.SetProjectError(ex);
-            var exception = ex;
             ProjectData.ClearProjectError();
         }
 
-        return rv;
+        return null;
     }
 
     /// <summary>
@@ -179,8 +173,7 @@ public class BeamByPickLineTrigger : IUpdater
         catch (Exception ex)
         {
             ProjectData.SetProjectError(ex);
-            var exception = ex;
-            exception.ToString();
+            ex.ToString();
             ProjectData.ClearProjectError();
         }
 
