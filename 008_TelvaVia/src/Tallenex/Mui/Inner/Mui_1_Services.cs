@@ -78,7 +78,6 @@ namespace Tallenex.Mui.Inner
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
                 ProjectData.ClearProjectError();
             }
         }
@@ -132,8 +131,7 @@ namespace Tallenex.Mui.Inner
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var e = ex;
-                _ = Interaction.MsgBox("Resource not loaded!" + "\r\nException: " + e.Message, Constants.vbExclamation, "Mui Manager");
+                _ = Interaction.MsgBox("Resource not loaded!" + "\r\nException: " + ex.Message, Constants.vbExclamation, "Mui Manager");
                 ProjectData.ClearProjectError();
             }
 
