@@ -208,7 +208,7 @@ namespace Tallenex.Mui.Forms
             // shows the translated value.
             if (!DesignMode && Created)
             {
-                string text = Mui.GetMuiControlText((Control)this);
+                string text = Mui.GetMuiControlText(this);
 
                 // An empty lookup result leaves the current Text in place, so the designer text
                 // serves as the fallback when a resource is missing.

@@ -370,7 +370,7 @@ namespace Tallenex.Mui.Forms
         {
             if (!DesignMode && Created)
             {
-                string text = Mui.GetMuiControlText((Control)this);
+                string text = Mui.GetMuiControlText(this);
 
                 // Both null and empty results keep the existing Text, so the designer value acts
                 // as the fallback.
@@ -582,7 +582,7 @@ namespace Tallenex.Mui.Forms
             // before the tab page handle exists.
             if (!DesignMode)
             {
-                string text = Mui.GetMuiControlText((Control)this);
+                string text = Mui.GetMuiControlText(this);
 
                 if (!(text == "" || text is null))
                 {
