@@ -247,7 +247,7 @@ namespace Tallenex.Revit.Libs
             ParameterType paramType = p.Definition.ParameterType;
             if (paramType == ParameterType.YesNo)
             {
-                return Interaction.IIf(p.AsInteger() == 1, true, false);
+                return p.AsInteger() == 1;
             }
             else
             {
@@ -490,13 +490,13 @@ namespace Tallenex.Revit.Libs
                     {
                         // Example: 1.0 feet shows as 1 ' = 12 " = followed by the FeetToMeters
                         // value; the label printed after that value reads "mm".
-                        GetDebugValueRet = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(newvalue, RuntimeHelpers.GetObjectValue(" '  =  ")), GuiUnits.FeetToInches(Conversions.ToDouble(newvalue))), " \" "), "  =  "), GuiUnits.FeetToMeters(Conversions.ToDouble(newvalue))), " mm    ("), Math.Round(GuiUnits.FeetToMeters(Conversions.ToDouble(newvalue)), 5)), ")"));
+                        GetDebugValueRet = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(newvalue, " '  =  "), GuiUnits.FeetToInches(Conversions.ToDouble(newvalue))), " \" "), "  =  "), GuiUnits.FeetToMeters(Conversions.ToDouble(newvalue))), " mm    ("), Math.Round(GuiUnits.FeetToMeters(Conversions.ToDouble(newvalue)), 5)), ")"));
                         break;
                     }
 
                 case ParameterType.YesNo:
                     {
-                        GetDebugValueRet = Conversions.ToString(Operators.ConcatenateObject(newvalue, RuntimeHelpers.GetObjectValue("   (yes/no)")));
+                        GetDebugValueRet = Conversions.ToString(Operators.ConcatenateObject(newvalue, "   (yes/no)"));
                         break;
                     }
 
@@ -584,13 +584,11 @@ namespace Tallenex.Revit.Libs
         }
 
         /// <summary>
-        /// The return value is never assigned, so this always returns false whatever was copied;
-        /// callers cannot use it to detect failures.
+        /// This always returns false whatever was copied; callers cannot use it to detect
+        /// failures.
         /// </summary>
         public static bool CopyValues(Element oSource, Element oTarget, Collection parameterNames, bool showErrors)
         {
-            bool CopyValuesRet=default;
-
             IEnumerator enumeration = default;
 
             try
@@ -620,7 +618,7 @@ namespace Tallenex.Revit.Libs
                 if (enumeration is IDisposable)
                     (enumeration as IDisposable).Dispose();
             }
-            return CopyValuesRet;
+            return false;
         }
 
         /// <summary>
@@ -629,8 +627,6 @@ namespace Tallenex.Revit.Libs
         /// </summary>
         public static bool CopyValues(Element oSource, Element oTarget, Dictionary<string, string> parameterNames, bool showErrors)
         {
-            bool CopyValuesRet = default;
-
             Dictionary<string, string>.Enumerator Enum = parameterNames.GetEnumerator();
             while (Enum.MoveNext())
             {
@@ -658,7 +654,7 @@ namespace Tallenex.Revit.Libs
                 }
             }
 
-            return CopyValuesRet;
+            return false;
         }
 
         /// <summary>
@@ -686,11 +682,10 @@ namespace Tallenex.Revit.Libs
                         @params[value] = RuntimeHelpers.GetObjectValue(config[key]);
                     }
                 }
-                catch (Exception obj)
+                catch (Exception ex)
                 {
                     // Any exception is swallowed and that key is skipped.
-                    ProjectData.SetProjectError(obj);
-                    Exception ex = obj;
+                    ProjectData.SetProjectError(ex);
                     ProjectData.ClearProjectError();
                 }
             }
