@@ -26,14 +26,14 @@ namespace Tallenex.Revit.Libs
         /// </summary>
         public static bool CheckParametersValues(Element oElement, Dictionary<string, object> @params)
         {
-            foreach (KeyValuePair<string, object> loopTo in @params)
+            foreach (KeyValuePair<string, object> expected in @params)
             {
-                if (loopTo.Value is double)
+                if (expected.Value is double)
                 {
                     // Doubles are compared after rounding both sides to 5 decimals, so 1.234561
                     // and 1.234559 both become 1.23456 and count as equal. A missing parameter
                     // yields null, which converts to 0.0.
-                    if (Math.Round(Conversions.ToDouble(MyParameter.GetValue(oElement, loopTo.Key)), 5) != Math.Round(Conversions.ToDouble(loopTo.Value), 5))
+                    if (Math.Round(Conversions.ToDouble(MyParameter.GetValue(oElement, expected.Key)), 5) != Math.Round(Conversions.ToDouble(expected.Value), 5))
                     {
                         return false;
                     }
@@ -43,7 +43,7 @@ namespace Tallenex.Revit.Libs
                     // Non-double values use VB object comparison with binary (case-sensitive) text
                     // compare; a missing parameter yields null and compares against the expected
                     // value by VB rules.
-                    if (Operators.ConditionalCompareObjectNotEqual(MyParameter.GetValue(oElement, loopTo.Key), loopTo.Value, false))
+                    if (Operators.ConditionalCompareObjectNotEqual(MyParameter.GetValue(oElement, expected.Key), expected.Value, false))
                     {
                         return false;
                     }
@@ -288,32 +288,32 @@ namespace Tallenex.Revit.Libs
         /// </summary>
         public static object GetValue(Element elem, string name, string alternativeName = null)
         {
-            object GetValueRet;
+            object value;
             Parameter P = MyParameter.GetParameter(elem, name, alternativeName);
             if (P != null)
             {
-                GetValueRet = MyParameter.GetValue(P);
+                value = MyParameter.GetValue(P);
             }
             else
             {
-                GetValueRet = null;
+                value = null;
             }
-            return GetValueRet;
+            return value;
 
         }
         public static object GetValue(Element elem, BuiltInParameter builtinParameter)
         {
-            object GetValueRet;
+            object value;
             Parameter P = MyParameter.GetParameter(elem, builtinParameter);
             if (P != null)
             {
-                GetValueRet = MyParameter.GetValue(P);
+                value = MyParameter.GetValue(P);
             }
             else
             {
-                GetValueRet = null;
+                value = null;
             }
-            return GetValueRet;
+            return value;
 
         }
         /// <summary>
@@ -353,12 +353,10 @@ namespace Tallenex.Revit.Libs
         public static Dictionary<string, object> GetValues(Autodesk.Revit.DB.Element elem, Dictionary<string, string> paramCorrelation, bool showErrors)
         {
             Dictionary<string, object> @params = new Dictionary<string, object>();
-            Dictionary<string, string>.Enumerator Enum = paramCorrelation.GetEnumerator();
-            while (Enum.MoveNext())
+            foreach (KeyValuePair<string, string> correlation in paramCorrelation)
             {
-                KeyValuePair<string, string> loopTo = Enum.Current;
-                string newName = loopTo.Key;
-                string oldName = loopTo.Value;
+                string newName = correlation.Key;
+                string oldName = correlation.Value;
                 // Example: {"Height": ""} reads "Height"; {"Height": "H1"} reads "H1" and stores
                 // it under "Height".
                 if (string.Compare(oldName, "", false) == 0)
@@ -448,20 +446,16 @@ namespace Tallenex.Revit.Libs
         public static Dictionary<string, object> OrderParameters(Dictionary<string, object> @params, List<string> ordering)
         {
             Dictionary<string, object> orderedParams = new Dictionary<string, object>();
-            List<string>.Enumerator en1 = ordering.GetEnumerator();
-            while (en1.MoveNext())
+            foreach (string key in ordering)
             {
-                string key = en1.Current;
                 if (@params.ContainsKey(key))
                 {
                     orderedParams[key] = RuntimeHelpers.GetObjectValue(@params[key]);
                 }
             }
 
-            Dictionary<string, object>.Enumerator en2 = @params.GetEnumerator();
-            while (en2.MoveNext())
+            foreach (KeyValuePair<string, object> p in @params)
             {
-                KeyValuePair<string, object> p = en2.Current;
                 if (!orderedParams.ContainsKey(p.Key))
                 {
                     orderedParams[p.Key] = RuntimeHelpers.GetObjectValue(p.Value);
@@ -477,12 +471,12 @@ namespace Tallenex.Revit.Libs
         /// </summary>
         public static string GetDebugValue(Parameter p, object newvalue)
         {
-            string GetDebugValueRet;
+            string debugValue;
             switch (p.Definition.ParameterType)
             {
                 case ParameterType.Angle:
                     {
-                        GetDebugValueRet = Conversions.ToString(GuiUnits.RadiansToDegrees(Conversions.ToDouble(newvalue))) + " dgr    (" + Conversions.ToString(Math.Round(GuiUnits.RadiansToDegrees(Conversions.ToDouble(newvalue)), 5)) + ")";
+                        debugValue = Conversions.ToString(GuiUnits.RadiansToDegrees(Conversions.ToDouble(newvalue))) + " dgr    (" + Conversions.ToString(Math.Round(GuiUnits.RadiansToDegrees(Conversions.ToDouble(newvalue)), 5)) + ")";
                         break;
                     }
 
@@ -490,36 +484,36 @@ namespace Tallenex.Revit.Libs
                     {
                         // Example: 1.0 feet shows as 1 ' = 12 " = followed by the FeetToMeters
                         // value; the label printed after that value reads "mm".
-                        GetDebugValueRet = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(newvalue, " '  =  "), GuiUnits.FeetToInches(Conversions.ToDouble(newvalue))), " \" "), "  =  "), GuiUnits.FeetToMeters(Conversions.ToDouble(newvalue))), " mm    ("), Math.Round(GuiUnits.FeetToMeters(Conversions.ToDouble(newvalue)), 5)), ")"));
+                        debugValue = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(newvalue, " '  =  "), GuiUnits.FeetToInches(Conversions.ToDouble(newvalue))), " \" "), "  =  "), GuiUnits.FeetToMeters(Conversions.ToDouble(newvalue))), " mm    ("), Math.Round(GuiUnits.FeetToMeters(Conversions.ToDouble(newvalue)), 5)), ")"));
                         break;
                     }
 
                 case ParameterType.YesNo:
                     {
-                        GetDebugValueRet = Conversions.ToString(Operators.ConcatenateObject(newvalue, "   (yes/no)"));
+                        debugValue = Conversions.ToString(Operators.ConcatenateObject(newvalue, "   (yes/no)"));
                         break;
                     }
 
                 case ParameterType.Integer:
                 case ParameterType.Number:
                     {
-                        GetDebugValueRet = Conversions.ToString(newvalue);
+                        debugValue = Conversions.ToString(newvalue);
                         break;
                     }
 
                 case ParameterType.Text:
                     {
-                        GetDebugValueRet = Conversions.ToString(newvalue);
+                        debugValue = Conversions.ToString(newvalue);
                         break;
                     }
 
                 default:
                     {
-                        GetDebugValueRet = "not implemented";
+                        debugValue = "not implemented";
                         break;
                     }
             }
-            return GetDebugValueRet;
+            return debugValue;
         }
 
         /// <summary>
@@ -589,34 +583,21 @@ namespace Tallenex.Revit.Libs
         /// </summary>
         public static bool CopyValues(Element oSource, Element oTarget, Collection parameterNames, bool showErrors)
         {
-            IEnumerator enumeration = default;
-
-            try
+            foreach (object name in parameterNames)
             {
-                enumeration = parameterNames.GetEnumerator();
-                while (enumeration.MoveNext())
+                string parameterName = Conversions.ToString(name);
+                if (!Tallenex.Revit.Libs.MyParameter.CopyValue(oSource, oTarget, parameterName))
                 {
-                    string parameterName = Conversions.ToString(enumeration.Current);
-                    if (!Tallenex.Revit.Libs.MyParameter.CopyValue(oSource, oTarget, parameterName))
+                    if (showErrors)
                     {
-                        if (showErrors)
+                        MuiMessageBox.ShowErrorFormatted("MyParameter_Error_CopyValuesCannotCopySame", new string[]
                         {
-                            MuiMessageBox.ShowErrorFormatted("MyParameter_Error_CopyValuesCannotCopySame", new string[]
-                            {
-                            parameterName,
-                            ElementInfoUtils.GetFamilyAndTypeName(oSource, false),
-                            ElementInfoUtils.GetFamilyAndTypeName(oTarget, false)
-                            }, "Unable to copy parameter '{0}' from '{1}' to '{2}'.", null, "TelvaVia.Revit.Rafter.Libs", false);
-                        }
+                        parameterName,
+                        ElementInfoUtils.GetFamilyAndTypeName(oSource, false),
+                        ElementInfoUtils.GetFamilyAndTypeName(oTarget, false)
+                        }, "Unable to copy parameter '{0}' from '{1}' to '{2}'.", null, "TelvaVia.Revit.Rafter.Libs", false);
                     }
                 }
-            }
-            finally
-            {
-                // The enumerator is disposed only if it implements IDisposable, so it is released
-                // even when a copy throws.
-                if (enumeration is IDisposable)
-                    (enumeration as IDisposable).Dispose();
             }
             return false;
         }
@@ -627,12 +608,10 @@ namespace Tallenex.Revit.Libs
         /// </summary>
         public static bool CopyValues(Element oSource, Element oTarget, Dictionary<string, string> parameterNames, bool showErrors)
         {
-            Dictionary<string, string>.Enumerator Enum = parameterNames.GetEnumerator();
-            while (Enum.MoveNext())
+            foreach (KeyValuePair<string, string> names in parameterNames)
             {
-                KeyValuePair<string, string> loopTo = Enum.Current;
-                string key = loopTo.Key;
-                string value = loopTo.Value;
+                string key = names.Key;
+                string value = names.Value;
                 if (string.Compare(value, "", false) == 0)
                 {
                     value = key;
@@ -645,9 +624,9 @@ namespace Tallenex.Revit.Libs
                         // empty rather than as the substituted key.
                         MuiMessageBox.ShowErrorFormatted("MyParameter_Error_CopyValuesCannotCopyDiff", new string[]
                         {
-                            loopTo.Value,
+                            names.Value,
                             ElementInfoUtils.GetFamilyAndTypeName(oSource, false),
-                            loopTo.Key,
+                            names.Key,
                             ElementInfoUtils.GetFamilyAndTypeName(oTarget, false)
                         }, "Unable to copy parameter '{0}' of '{1}' to parameter '{2}' of '{3}'.", null, "TelvaVia.Revit.Rafter.Libs", false);
                     }
@@ -665,12 +644,10 @@ namespace Tallenex.Revit.Libs
         public static Dictionary<string, object> GetParameterValues(Dictionary<string, object> config, Dictionary<string, string> paramCorrelation)
         {
             Dictionary<string, object> @params = new Dictionary<string, object>();
-            Dictionary<string, string>.Enumerator Enum = paramCorrelation.GetEnumerator();
-            while (Enum.MoveNext())
+            foreach (KeyValuePair<string, string> correlation in paramCorrelation)
             {
-                KeyValuePair<string, string> loopTo = Enum.Current;
-                string key = loopTo.Key;
-                string value = loopTo.Value;
+                string key = correlation.Key;
+                string value = correlation.Value;
                 if (string.Compare(value, "", false) == 0)
                 {
                     value = key;
