@@ -214,12 +214,12 @@ namespace Tallenex.Revit.Libs
 		}
 		public static void SetFormula(FamilyManager oFamilyManager, FamilyParameter p, string formula)
 		{
-			string key = formula;
+			string formulaText = formula;
 			// String formulas must be quoted; a formula that already contains a quote is passed as
 			// it stands.
-			if ((p.StorageType == StorageType.String) & !key.Contains("\""))
-				key = "\"" + key + "\"";
-			oFamilyManager.SetFormula(p, key);
+			if ((p.StorageType == StorageType.String) & !formulaText.Contains("\""))
+				formulaText = "\"" + formulaText + "\"";
+			oFamilyManager.SetFormula(p, formulaText);
 		}
 
 
