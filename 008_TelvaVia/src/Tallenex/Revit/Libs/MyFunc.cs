@@ -80,10 +80,8 @@ namespace Tallenex.Revit.Libs
 		{
 			// An empty array returns double.MaxValue.
 			double min = double.MaxValue;
-			double[] array = DoubleCollection;
-			for (int i = 0; i < array.Length; i++)
+			foreach (double d in DoubleCollection)
 			{
-				double d = array[i];
 				if (d < min)
 					min = d;
 			}
