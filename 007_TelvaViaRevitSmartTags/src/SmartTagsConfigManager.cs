@@ -211,26 +211,26 @@ namespace TelvaVia.Revit.SmartTags
                     // template (GUID not "-1").
                     if (taggingRule.TaggingDetails.Any(x => x.TaggingTemplate.TaggingGUID.GUID != "-1"))
                     {
-                        if (taggingRule.Category != -1)
+                        if (taggingRule.Category != (int)BuiltInCategory.INVALID)
                         { 
                             configCategories.Add((BuiltInCategory)taggingRule.Category);
                         }
                         else
                         {
-                            // Rules without a category use GroupId. Group 4 adds columns only, and
-                            // groups 1, 2, 3 and 6 add the same framing set. Other ids add
-                            // nothing.
+                            // Rules without a category use GroupId. The column group adds columns
+                            // only, and the point-based, hosted, adaptive hosted and curve-based
+                            // frame groups add the same framing set. Other ids add nothing.
                             switch (taggingRule.GroupId)
                             {
-                                case 4: configCategories.Add(BuiltInCategory.OST_StructuralColumns);
+                                case (int)ElementTypeGroup.Column: configCategories.Add(BuiltInCategory.OST_StructuralColumns);
                                     break;
-                                case 1: configCategories.AddRange(new[]{BuiltInCategory.OST_StructuralFraming, BuiltInCategory.OST_GenericModel, (BuiltInCategory)(-2009030)});
+                                case (int)ElementTypeGroup.PointBased: configCategories.AddRange(new[]{BuiltInCategory.OST_StructuralFraming, BuiltInCategory.OST_GenericModel, (BuiltInCategory)(-2009030)});
                                     break;
-                                case 6: configCategories.AddRange(new[] { BuiltInCategory.OST_StructuralFraming, BuiltInCategory.OST_GenericModel, (BuiltInCategory)(-2009030) });
+                                case (int)ElementTypeGroup.FrameCurveBased: configCategories.AddRange(new[] { BuiltInCategory.OST_StructuralFraming, BuiltInCategory.OST_GenericModel, (BuiltInCategory)(-2009030) });
                                     break;
-                                case 2: configCategories.AddRange(new[] { BuiltInCategory.OST_StructuralFraming, BuiltInCategory.OST_GenericModel, (BuiltInCategory)(-2009030) });
+                                case (int)ElementTypeGroup.Hosted: configCategories.AddRange(new[] { BuiltInCategory.OST_StructuralFraming, BuiltInCategory.OST_GenericModel, (BuiltInCategory)(-2009030) });
                                     break;
-                                case 3: configCategories.AddRange(new[] { BuiltInCategory.OST_StructuralFraming, BuiltInCategory.OST_GenericModel, (BuiltInCategory)(-2009030) });
+                                case (int)ElementTypeGroup.AdaptiveHosted: configCategories.AddRange(new[] { BuiltInCategory.OST_StructuralFraming, BuiltInCategory.OST_GenericModel, (BuiltInCategory)(-2009030) });
                                     break;
                             }
                         }
@@ -474,7 +474,7 @@ namespace TelvaVia.Revit.SmartTags
 
             // Remaps a category of -1 for point/face detail elements before the filter parameters
             // are looked up.
-            elCategoryId = elCategoryId == -1 && ElementGroupingByMeasureConfig.IsPointFaceBasedDetail(element)
+            elCategoryId = elCategoryId == (int)BuiltInCategory.INVALID && ElementGroupingByMeasureConfig.IsPointFaceBasedDetail(element)
                 ? -2009030
                 : elCategoryId;
             var parametersProvider = TaggingAvailableFilterParametersProviderByCategory(elCategoryId);
@@ -487,7 +487,7 @@ namespace TelvaVia.Revit.SmartTags
             return taggingRules.SelectMany(x => x.TaggingDetails).Where(x =>
                         (x.ViewType == vtype ||
                          ElementGroupingByMeasureConfig.IsColumn(element) ||
-                         (element.Category.Id.IntegerValue == -2000269 &&
+                         (element.Category.Id.IntegerValue == (int)BuiltInCategory.OST_Parts &&
                           x.ViewType == ElementViewType.Left && vtype == ElementViewType.Front) ||
                          (ElementGroupingByMeasureConfig.IsPointBasedElement(element) &&
                           !ElementGroupingByMeasureConfig.IsHosted(element) &&

@@ -59,8 +59,8 @@ namespace TelvaVia.Revit.SmartTags.TreeView
             // A rule saved with INVALID as its category gets a fixed category chosen by its group
             // id. Other group ids keep INVALID.
             cat = (cat == (int)BuiltInCategory.INVALID && (rule.GroupId == 1 || rule.GroupId == 3 || rule.GroupId == 2)) ? -2009030 : cat;
-            cat = (cat == (int)BuiltInCategory.INVALID && rule.GroupId == 4) ? -2001330 : cat;
-            cat = (cat == (int)BuiltInCategory.INVALID && rule.GroupId == 6) ? -2001320 : cat;
+            cat = (cat == (int)BuiltInCategory.INVALID && rule.GroupId == 4) ? (int)BuiltInCategory.OST_StructuralColumns : cat;
+            cat = (cat == (int)BuiltInCategory.INVALID && rule.GroupId == 6) ? (int)BuiltInCategory.OST_StructuralFraming : cat;
 
             var availFilterParams = SmartTagsConfigManager.TaggingAvailableFilterParametersProviderByCategory(cat);
             var tabsProviders = new NestedTreeViewTabModel()
