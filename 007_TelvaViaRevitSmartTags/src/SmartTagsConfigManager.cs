@@ -1048,13 +1048,13 @@ namespace TelvaVia.Revit.SmartTags
 
                     foreach (Element e in current_elements.GetTagElements(doc))
                     {
-                        BoundingBoxXYZ o = e.get_BoundingBox(view);
-                        if (o != null)
+                        BoundingBoxXYZ box = e.get_BoundingBox(view);
+                        if (box != null)
                         {
-                            Outline o2 = o.GetOutline();
-                            if (o2 != null)
+                            Outline boxOutline = box.GetOutline();
+                            if (boxOutline != null)
                             {
-                                elementOutlines.Add(o2);
+                                elementOutlines.Add(boxOutline);
                             }
                         }
                     }
