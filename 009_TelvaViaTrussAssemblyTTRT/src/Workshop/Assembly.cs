@@ -116,10 +116,10 @@ namespace TelvaVia.Truss.AssemblyTT.RT.Workshop
                             transaction.Start();
 
                             //Update volume
-                            var elements2 = AssemblyUtils.GetAllAssemblyElements(assembly);
+                            var assemblyElements = AssemblyUtils.GetAllAssemblyElements(assembly);
                             // Volume is added up over every assembly element, not just the picked
                             // truss.
-                            assembly.SetParameterValue("Framing Member Volume", elements2.CalculateElementsVolume());
+                            assembly.SetParameterValue("Framing Member Volume", assemblyElements.CalculateElementsVolume());
 
                             transaction.Commit();
 
@@ -140,11 +140,11 @@ namespace TelvaVia.Truss.AssemblyTT.RT.Workshop
 
                                 // Only structural-connection family instances are dimensioned and
                                 // tagged; the full element list is passed alongside.
-                                var instances = elements2.Where((x) => x.IsElementOfCategory(BuiltInCategory.OST_StructConnections) && x is FamilyInstance).Cast<FamilyInstance>().ToList();
+                                var instances = assemblyElements.Where((x) => x.IsElementOfCategory(BuiltInCategory.OST_StructConnections) && x is FamilyInstance).Cast<FamilyInstance>().ToList();
 
                                 // The transaction is handed in, so the updater may commit or
                                 // restart it itself before the finally block commits.
-                                ViewDimensionsUpdater.CreateViewDimensionsAndTagging(instances, elements2, manager, dimensionsAvailableParameterFilterRepo,
+                                ViewDimensionsUpdater.CreateViewDimensionsAndTagging(instances, assemblyElements, manager, dimensionsAvailableParameterFilterRepo,
                                 assemblyViews, doc, null, uiApp, new TelvaVia.Revit.SmartTags.SmartTagsConfigManager(), transaction);
                             }
                             catch
