@@ -298,12 +298,12 @@ namespace TelvaVia.Truss.AssemblyTT.RT.FamilyGen.Parameters
                     FamilyParameter fp = parameters[i];
                     if (fp.CanAssignFormula)
                     {
-                        string OUT1_BC4 = string.Format(TRUSS_FAMILY_GEN_PARAMETERS.BCH_O_Template, i + fromIndex);
+                        string offset = string.Format(TRUSS_FAMILY_GEN_PARAMETERS.BCH_O_Template, i + fromIndex);
                         // Index i + 1 pairs with BCH_H_L_1, but the left-height list starts at 2,
                         // so that name must exist in the family from elsewhere for the formula to
                         // be accepted.
-                        string HL3 = string.Format(TRUSS_FAMILY_GEN_PARAMETERS.BCH_H_L_Template,i + fromIndex - 1);
-                        string formula = string.Format(template, offsetFromLevel, OUT1_BC4, HL3, HD, OUT1_BC4, HD);
+                        string leftHeight = string.Format(TRUSS_FAMILY_GEN_PARAMETERS.BCH_H_L_Template,i + fromIndex - 1);
+                        string formula = string.Format(template, offsetFromLevel, offset, leftHeight, HD, offset, HD);
                         try
                         {
                             fm.SetFormula(fp, formula);
