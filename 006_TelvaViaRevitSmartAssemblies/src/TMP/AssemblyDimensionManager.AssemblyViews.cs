@@ -16,6 +16,7 @@ using TelvaVia.Revit.FramingExtensions4D.Classes.Assembly.Views.Annotations;
 using TelvaVia.Revit.FramingExtensions4D.Classes.Framing.FramingServices;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop;
 using TelvaVia.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
+using TelvaVia.Revit.FramingExtensions4D.Forms.AssemblyErrorReport;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Config;
 using TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.Faces;
@@ -29,8 +30,8 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
     {
         /// <summary>
         /// Adds grid annotations, dimensions and rebar tags to every view of one assembly.
-        /// Exceptions are swallowed, so a failure in one view stops the remaining views and leaves
-        /// the original active view unrestored.
+        /// A failure in one view stops the remaining views; it goes to the assembly report, and the
+        /// original active view and the grid annotation lengths are still put right.
         /// </summary>
         public void CreateDimensions(
             DefaultWorkShopmanager dConfig, List<Element> elements, Element mainAssemblyElement, List<View> allViews,
@@ -473,15 +474,17 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP
 
                     #endregion
 
-                    // Restores the view that was active before the loops. The view switches are
-                    // not undone on an exception.
+                    // Restores the view that was active before the loops.
                     SetActiveView(_active);
                     // Skipped for free views, where gap is null.
                     gap?.UpdateGridAnnotationLength(assembly.Document);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                AssemblyErrorLoger.Log(ReportItemType.Other_Common_Warning, ex.Message);
+                SetActiveView(_active);
+                gap?.UpdateGridAnnotationLength(assembly.Document);
             }
         }
 

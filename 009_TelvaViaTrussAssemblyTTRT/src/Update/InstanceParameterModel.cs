@@ -22,11 +22,12 @@ namespace TelvaVia.Truss.AssemblyTT.RT.Update
 
         /// <summary>
         /// Bottom and top chords are written in separate try blocks, so a failure in the bottom
-        /// chords does not stop the top chords. Within one block, however, the first failure skips
-        /// every chord after it.
+        /// chords does not stop the top chords; it is thrown again once they are written. Within
+        /// one block, however, the first failure skips every chord after it.
         /// </summary>
         internal void Update()
         {
+            System.Exception writeError = null;
             #region Update Bottom Chords Parameters
             try
             {
@@ -40,9 +41,9 @@ namespace TelvaVia.Truss.AssemblyTT.RT.Update
                     ParameterUtilsAc.SetParameterValue(_truss, bc.SlopeParameterName, bc.Slope);
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
-
+                writeError = ex;
             }
             #endregion
             #region Update Top Chords Parameters
@@ -59,6 +60,8 @@ namespace TelvaVia.Truss.AssemblyTT.RT.Update
             {
             }
             #endregion
+            if (writeError != null)
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(writeError).Throw();
         }
     }
 

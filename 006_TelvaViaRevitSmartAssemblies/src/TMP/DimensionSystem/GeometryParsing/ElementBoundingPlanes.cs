@@ -43,9 +43,9 @@ namespace TelvaVia.Revit.SmartAssemblies.TMP.DimensionSystem.GeometryParsing
                 Doc = v.Document;
             }
 
-            GetViewFaces(v, ShowErrorIfNoSolid);
-
             Pv = new PositionVectors(assemblyTransform);
+
+            GetViewFaces(v, ShowErrorIfNoSolid);
         }
 
 
